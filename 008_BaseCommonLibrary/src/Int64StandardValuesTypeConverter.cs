@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+
+namespace BaseCommonLibrary
+{
+  public class Int64StandardValuesTypeConverter : Int64Converter
+  {
+    public Int64StandardValuesTypeConverter()
+    {
+      Exclusive = false;
+      StandardValues = new List<long>();
+    }
+    public override bool GetStandardValuesSupported(ITypeDescriptorContext context)
+    {
+      return StandardValues.Count > 0;
+    }
+
+    public override bool GetStandardValuesExclusive(ITypeDescriptorContext context)
+    {
+      return Exclusive && StandardValues.Count > 0;
+    }
+
+    public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
+    {
+      return new StandardValuesCollection(StandardValues);
+    }
+
+    public bool Exclusive { get; set; }
+    public List<long> StandardValues { get; set; }
+  }
+}

@@ -1,0 +1,6 @@
+using BaseCommonLibrary;
+using ClipperLib;
+
+namespace BaseCommonLibrary
+{
+}

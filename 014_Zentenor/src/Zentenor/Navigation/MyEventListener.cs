@@ -1,0 +1,19 @@
+using NHibernate.Event;
+
+using BaseCommonLibrary;
+
+namespace Zentenor.Navigation
+{
+    /// <summary>
+    /// An NHibernate listener that writes each entity to the console after it is inserted.
+    /// </summary>
+    public class MyEventListener : IPostInsertEventListener
+    {
+        public void OnPostInsert(PostInsertEvent @event)
+        {
+            // This uses the entity's ToString, so the output depends on how the entity type
+            // overrides it.
+            Utils.WriteLineToConsole(@event.Entity.ToString());
+        }
+    }
+}

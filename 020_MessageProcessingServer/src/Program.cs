@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BaseCommonLibrary;
+using BaseCommonLibrary.Utils;
+using DataConnection;
+using DataConnection.Interfaces;
+using ZENDALOR;
+using ZENDALOR.Configuration;
+using Utils = BaseCommonLibrary.Utils.Utils;
+using System.Collections.Concurrent;
+
+namespace MessageProcessingServer
+{
+    public class Program
+    {
+        public static void Main(string[] args)
+        {
+            // Both flags are fixed here and are passed on to the uploader.
+            bool uploadFlights = true;
+            bool commitAfterEvery = false;
+            try
+            {
+                string options = string.Empty;
+                foreach (var s in args)
+                {
+                    options += s + " ";
+                }
+                // string.Trim returns a new string, so this call leaves options unchanged.
+                options.Trim();
+                Log.Add("1.Запуск MessageProcessingServer c аргументами: " + options, LogRecordType.Start);
+
+                Log.Add("1.1.Загрузка настроек", LogRecordType.Start);
+                NHModelManager nHManager = LoadAllSettings();
+                Log.Add("1.2.Загрузка настроек завершена", LogRecordType.Start);
+                
+                List<FlightInfo> flightsInfo = null;
+                ConcurrentBag<Flight> flights = null;
+
+                //загрузка и ОБРАБОТКА РПЛ
+                BaseUploader loader = null;
+                BaseLoader discharger = null;
+
+                
+				if (args.Length > 0) 
+				{
+					// The first argument picks the loader/uploader pair; an unknown mode falls
+					// back to scheduled plans five days ahead.
+					switch (args[0]) 
+					{
+						case "RPL":
+							discharger = new SchedLoader(nHManager, args);
+                            loader = new SchedUploader();
+							break;
+						case "TACTIC":
+							discharger = new TacticLoader(nHManager, args);
+                            loader = new TacticUploader();
+							break;
+                        // STRATEG sets no loader, so discharger stays null and LoadFlights throws;
+                        // the outer catch logs it.
+                        case "STRATEG":
+                            loader = new StrategUploader();
+                            break;
+						default :
+							// A synthetic argument list in date mode: the formatted date is
+							// expected to contain a dot, so SchedLoader parses it as a date.
+							discharger = new SchedLoader(nHManager,new string[] {"RPL",DateTime.Now.AddDays(5).ToString()});
+                            loader = new SchedUploader();
+							break;
+					};
+				} else
+				{
+					discharger = new SchedLoader(nHManager, new string[] { "RPL", DateTime.Now.AddDays(5).ToString() });
+                    loader = new SchedUploader();
+				}
+
+                ShowProgressHandler.DefaultUpdate(0, "2.Загрузка планов полетов...");
+                flightsInfo = discharger.LoadFlights();
+                if (ReferenceEquals(null, flightsInfo))
+                {
+                    ShowProgressHandler.DefaultUpdate(100, "3.Нет планов для загрузки");
+                    return;
+                }
+
+                ShowProgressHandler.DefaultUpdate(100, "4.Загрузка планов полетов завершена (" + flightsInfo.Count.ToString() + ")");
+
+                flights = FlightProcessingCore.RouteCalc(flightsInfo);
+                ShowProgressHandler.DefaultUpdate(100, "5.Обработка планов полетов завершена (" + (ReferenceEquals(null, flights) ? 0 : flights.Count).ToString() + ")");
+
+                if (ReferenceEquals(null, flights))
+                {
+                    Log.Add("6.Нет полетов для обработки", LogRecordType.Start);
+                    return;
+                }
+                // The uploader reads FlightManager.Flights, so it is replaced with this run's
+                // results before upload.
+                FlightManager.Flights.Clear();
+                FlightManager.Flights.AddRange(flights);
+                if (uploadFlights)
+                {
+                    loader.upload(uploadFlights, commitAfterEvery, nHManager);
+                }
+                
+                Console.WriteLine("7.Finished");
+            }
+            catch (Exception ex)
+            {
+                Log.Add("8.Ошибка работы MessagePricessing", ex);
+                // InvalidOperationException gets an extra "data retrieval error" log entry.
+                if (ex is InvalidOperationException)
+                    Log.Add("9.Ошибка получения  данных", LogRecordType.Exception);
+            }
+        }
+
+        static NHModelManager LoadAllSettings() 
+        {
+            Utils.LoadSettings();
+            RunSettings.Settings.DetermineOptions();
+            Manager.LoadMap();
+            AircraftType.LoadTypes();
+            NHModelManager nHManager = new NHModelManager();
+            return nHManager;
+        }
+    }
+}

@@ -1,0 +1,85 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Xml.Linq;
+
+namespace ZENDALOR.NHibernateModel
+{
+  [GeneratedCode("NHibernateModelGenerator", "1.0.0.0")]
+  public class Aftnsitum
+  {
+    public virtual decimal AftnsitaId { get; set; }
+    public virtual decimal? DepartId { get; set; }
+    public virtual decimal OrganizId { get; set; }
+    public virtual string Aftn { get; set; }
+    public virtual bool? Isaftn { get; set; }
+    public virtual bool? Ischeck { get; set; }
+    public virtual bool? Ischeckval { get; set; }
+    public virtual bool? Ischeckval2 { get; set; }
+    public virtual bool? Isjp { get; set; }
+    public virtual bool? Isdelete { get; set; }
+    public virtual string Username { get; set; }
+    public virtual DateTime? Updatedate { get; set; }
+    public virtual Depart Depart { get; set; }
+    public virtual Organiz Organiz { get; set; }
+
+    internal static XDocument MappingXml
+    {
+      get
+      {
+        var map = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+<hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
+                   assembly='" + typeof (Aftnsitum).Assembly.GetName().Name + @"'
+                   namespace='ZENDALOR.NHibernateModel'
+                   schema='RUSPPVD'
+                   >
+  <class name='Aftnsitum'
+         table='AFTNSITA'
+         >
+    <id name='AftnsitaId'
+        column='AFTNSITA_ID'
+        >
+      <generator class='assigned'>
+      </generator>
+    </id>
+    <property name='DepartId'
+              column='DEPART_ID'
+              />
+    <property name='OrganizId'
+              column='ORGANIZ_ID'
+              />
+    <property name='Aftn'
+              column='AFTN'
+              />
+    <property name='Isaftn'
+              column='ISAFTN'
+              />
+    <property name='Ischeck'
+              column='ISCHECK'
+              />
+    <property name='Ischeckval'
+              column='ISCHECKVAL'
+              />
+    <property name='Ischeckval2'
+              column='ISCHECKVAL2'
+              />
+    <property name='Isjp'
+              column='ISJP'
+              />
+    <property name='Isdelete'
+              column='ISDELETE'
+              />
+    <property name='Username'
+              column='USERNAME'
+              />
+    <property name='Updatedate'
+              column='UPDATEDATE'
+              />
+    <many-to-one name='Depart' class='Depart' column='DEPART_ID' />
+    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' />
+  </class>
+</hibernate-mapping>");
+        return map;
+      }
+    }
+  }
+}

@@ -1,0 +1,60 @@
+using System;
+using System.Xml.Linq;
+
+namespace ZENDALOR.NHibernateModel
+{
+  [System.CodeDom.Compiler.GeneratedCode("NHibernateModelGenerator", "1.0.0.0")]
+  public class Airlbase 
+  {
+    public virtual Decimal AirlbaseId { get; set; } 
+    public virtual Decimal AirlinesId { get; set; } 
+    public virtual Decimal AirportsId { get; set; } 
+    public virtual Nullable<Boolean> Isdelete { get; set; } 
+    public virtual System.String Username { get; set; } 
+    public virtual Nullable<DateTime> Updatedate { get; set; } 
+    public virtual Airline Airlines { get; set; }
+    public virtual Airport Airports { get; set; }
+
+    internal static XDocument MappingXml
+    {
+      get
+      {
+        var mappings = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+<hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
+                   assembly='" + typeof(Airlbase).Assembly.GetName().Name + @"'
+                   namespace='ZENDALOR.NHibernateModel'
+                   schema='RUSPPVD'
+                   >
+  <class name='Airlbase'
+         table='AIRLBASE'
+         >
+    <id name='AirlbaseId'
+        column='AIRLBASE_ID'
+        >
+      <generator class='assigned'>
+      </generator>
+    </id>
+    <property name='AirlinesId'
+              column='AIRLINES_ID'
+              />
+    <property name='AirportsId'
+              column='AIRPORTS_ID'
+              />
+    <property name='Isdelete'
+              column='ISDELETE'
+              />
+    <property name='Username'
+              column='USERNAME'
+              />
+    <property name='Updatedate'
+              column='UPDATEDATE'
+              />
+    <many-to-one name='Airlines' class='Airline' column='AIRLINES_ID' />
+    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' />
+  </class>
+</hibernate-mapping>");
+return mappings;
+      }
+	}
+  }
+}

@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+namespace ZENDALOR.NHibernateModel
+{
+	//Mapping to CELLS
+	[System.CodeDom.Compiler.GeneratedCodeAttribute("NHibernateModelGenerator", "1.0.0.0")]
+	public class Cells
+	{
+		#region Public Properties
+
+		//CELL_ID
+		
+		public virtual decimal CellId {get;set;}
+		
+		//LATITUDE
+		
+		public virtual double Latitude {get;set;}
+		
+		//LONGITUDE
+		
+		public virtual double Longitude {get;set;}
+		
+		//Mapping to METEO_CALC
+		public virtual IList<MeteoCalc> MeteoCalc
+		{
+			get { return _meteoCalc; }
+			set { _meteoCalc = value; }
+		}
+		
+		//Mapping to METEO_CLIM
+		public virtual IList<MeteoClim> MeteoClim
+		{
+			get { return _meteoClim; }
+			set { _meteoClim = value; }
+		}
+		
+		//Mapping to METEO_DATA
+		public virtual IList<MeteoData> MeteoData
+		{
+			get { return _meteoData; }
+			set { _meteoData = value; }
+		}
+		
+		//Mapping to METEO_STAT
+		public virtual IList<MeteoStat> MeteoStat
+		{
+			get { return _meteoStat; }
+			set { _meteoStat = value; }
+		}
+
+		#endregion
+		
+		#region Mapping XML
+
+		internal static System.Xml.Linq.XDocument MappingXml {
+			get {
+				System.Xml.Linq.XDocument doc = System.Xml.Linq.XDocument.Parse(
+			@"<?xml version='1.0' encoding='utf-8' ?>
+<hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
+                   assembly='" + typeof(Cells).Assembly.GetName().Name +@"'
+                   namespace='" + typeof(Cells).FullName.Substring(0, typeof(Cells).FullName.LastIndexOf('.')) +@"'
+                   schema='PTAPPVD'
+                   >
+  <class name='Cells'
+         table='CELLS'
+         >
+    <id name='CellId'
+        column='CELL_ID'
+        >
+      <generator class='assigned'>
+      </generator>
+    </id>
+    <property name='Latitude'
+              column='LATITUDE'
+              />
+    <property name='Longitude'
+              column='LONGITUDE'
+              />
+    <bag name='MeteoCalc'
+          inverse='true'
+          >
+      <key column='CELL_ID' />
+      <one-to-many class='MeteoCalc' />
+    </bag>
+    <bag name='MeteoClim'
+          inverse='true'
+          >
+      <key column='CELL_ID' />
+      <one-to-many class='MeteoClim' />
+    </bag>
+    <bag name='MeteoData'
+          inverse='true'
+          >
+      <key column='CELL_ID' />
+      <one-to-many class='MeteoData' />
+    </bag>
+    <bag name='MeteoStat'
+          inverse='true'
+          >
+      <key column='CELL_ID' />
+      <one-to-many class='MeteoStat' />
+    </bag>
+  </class>
+</hibernate-mapping>");
+				return doc;
+			}
+		}
+		#endregion
+		
+		#region private fields
+
+		//Mapping to METEO_CALC
+		private IList<MeteoCalc> _meteoCalc = new List<MeteoCalc>();
+		
+		//Mapping to METEO_CLIM
+		private IList<MeteoClim> _meteoClim = new List<MeteoClim>();
+		
+		//Mapping to METEO_DATA
+		private IList<MeteoData> _meteoData = new List<MeteoData>();
+		
+		//Mapping to METEO_STAT
+		private IList<MeteoStat> _meteoStat = new List<MeteoStat>();
+
+		#endregion
+	}
+}
