@@ -8,8 +8,8 @@ namespace BaseCommonLibrary
     /// An axis-aligned rectangle stored as min and max corners, with width and height cached from
     /// them.
     /// </summary>
-    [Transmition(TransmitionState.Transmit, authorName:"Иванов")]
-    [Transmition(TransmitionState.AttentionRequired, authorName: "Иванов", notes: "Rectangle/RectangleF")]
+    [Transmition(TransmitionState.Transmit, responsible:"Иванов")]
+    [Transmition(TransmitionState.AttentionRequired, responsible: "Иванов", comments: "Rectangle/RectangleF")]
     public class Bounds : ICloneable, IEquatable<Bounds>
     {
         private double _minX;

@@ -14,7 +14,7 @@ namespace BaseCommonLibrary
 		/// Returns the DescriptionAttribute text, or the name if there is none. A combined flags
 		/// value has no matching field, so it falls back to ToString. Null input throws.
 		/// </summary>
-		public static String GetEnumDescription(Object member)
+		public static String GetEnumDescription(this Object member)
 		{
 			if (!member.GetType().IsEnum)
 			{
@@ -57,7 +57,7 @@ namespace BaseCommonLibrary
 		#endregion Attachment
 
 		#region Attachment2
-		public static Object GetEnumAttachment2(Object member)
+		public static Object GetEnumAttachment2(this Object member)
 		{
 			if (!member.GetType().IsEnum)
 			{

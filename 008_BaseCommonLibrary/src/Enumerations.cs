@@ -73,6 +73,9 @@ namespace BaseCommonLibrary
 		Error			= 0x00000002,
 		[Description("")]
 		Warning			= 0x00000004,
+		IsActive		= Active,
+		IsError			= Error,
+		IsWarning		= Warning,
 	}
 
 	[Serializable]

@@ -479,10 +479,9 @@ namespace BaseCommonLibrary
 
       bool isIntersect = f < _end && t > _begin;
 
-      // A Once range reports true even when isIntersect is false; only Daily goes on to the slot
-      // check.
+      // Only Daily goes on to the slot check.
       if (_kind == TimeRangeKind.Once)
-        return true;
+        return isIntersect;
 
       if (!isIntersect)
         return false;

@@ -374,6 +374,24 @@ namespace BaseCommonLibrary
             }
         }
 
+        /// <summary> Выполняет команду (см. DoPerform). </summary>
+        public void Perform()
+        {
+            DoPerform();
+        }
+
+        /// <summary> Отменяет команду (см. DoUndo). </summary>
+        public void Undo()
+        {
+            DoUndo();
+        }
+
+        /// <summary> Повторяет отмененную команду (см. DoRedo). </summary>
+        public void Redo()
+        {
+            DoRedo();
+        }
+
         /// <summary>
         /// Выполняет (при необходимости отмененную) команду. 
         /// Вызывая этот метод менеджер устанавливает состояние команды в состояние «Performing». 

@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using BaseCommonLibrary;
+using Xunit;
+
+namespace Tests
+{
+	public class BaseCommonLibraryTests
+	{
+		[Theory]
+		[InlineData("ABC*", "abcdef", true)]
+		[InlineData("ABC*", "xabc", false)]
+		[InlineData("*DEF", "abcdef", true)]
+		[InlineData("B-D", "C", true)]
+		[InlineData("B-D", "E", false)]
+		[InlineData("UUEE;ULLI", "ULLI", true)]
+		[InlineData("UUEE;ULLI", "UUWW", false)]
+		[InlineData(">M", "N", true)]
+		[InlineData("bc", "ABCD", true)]
+		public void CheckTextFilterGrammar(string condition, string value, bool expected)
+		{
+			Assert.Equal(expected, Utils.CheckText(condition, value));
+		}
+
+		private class AppendCommand : UserCommand
+		{
+			private readonly List<string> _list;
+			private readonly string _item;
+			public AppendCommand(CommandHistory history, List<string> list, string item) : base(history) { _list = list; _item = item; }
+			protected override void PerformCore() { _list.Add(_item); }
+			protected override void UndoCore() { _list.Remove(_item); }
+		}
+
+		[Fact]
+		public void HistoryUndoesAndRedoesInOrder()
+		{
+			var history = new CommandHistory();
+			var list = new List<string>();
+			new AppendCommand(history, list, "a").Perform();
+			new AppendCommand(history, list, "b").Perform();
+			history.Undo(2);
+			Assert.Empty(list);
+			Assert.False(history.CanBeUndone());
+			history.Redo(1);
+			Assert.Equal(new[] { "a" }, list);
+			Assert.Throws<ArgumentException>(() => history.Redo(2));
+			// A new command after an undo drops the redo branch.
+			new AppendCommand(history, list, "c").Perform();
+			Assert.False(history.CanBeRedone());
+			Assert.Equal(new[] { "a", "c" }, list);
+		}
+
+		[Fact]
+		public void CommandCannotBeUndoneTwice()
+		{
+			var list = new List<string>();
+			var command = new AppendCommand(new CommandHistory(), list, "a");
+			command.Perform();
+			command.Undo();
+			Assert.Throws<InvalidOperationException>(() => command.Undo());
+		}
+
+		[Fact]
+		public void OnceRangeIntersectsOnlyInsideItsSpan()
+		{
+			var range = new TimeRange { Kind = TimeRangeKind.Once, IntervalOfClosing = true };
+			range.Begin = new DateTime(2026, 1, 1);
+			range.End = new DateTime(2026, 1, 2);
+			Assert.True(range.IsIntersect(new DateTime(2026, 1, 1, 12, 0, 0)));
+			Assert.False(range.IsIntersect(new DateTime(2026, 1, 3)));
+			Assert.True(range.IsClosed(new DateTime(2026, 1, 1, 12, 0, 0)));
+			Assert.False(range.IsClosed(new DateTime(2026, 1, 3)));
+		}
+	}
+}
