@@ -72,8 +72,8 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Acftgrp' class='Acftgrp' column='ACFTGRP_ID' />
-    <many-to-one name='Aircraft' class='Aircraft' column='AIRCRAFT_ID' />
+    <many-to-one name='Acftgrp' class='Acftgrp' column='ACFTGRP_ID' insert='false' update='false' />
+    <many-to-one name='Aircraft' class='Aircraft' column='AIRCRAFT_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return mappingXml;

@@ -184,7 +184,7 @@ namespace ZENDALOR.NHibernateModel
       <key column='ACFTHIST_ID' />
       <one-to-many class='Rpl' />
     </bag>
-    <many-to-one name='Aircraft' class='Aircraft' column='AIRCRAFT_ID' />
+    <many-to-one name='Aircraft' class='Aircraft' column='AIRCRAFT_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return mappingXml;

@@ -200,7 +200,7 @@ namespace ZENDALOR.NHibernateModel
       <key column='ACFTMOD_ID' />
       <one-to-many class='AprtV' />
     </bag>
-    <many-to-one name='Aircraft' class='Aircraft' column='AIRCRAFT_ID' />
+    <many-to-one name='Aircraft' class='Aircraft' column='AIRCRAFT_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return mappingXml;

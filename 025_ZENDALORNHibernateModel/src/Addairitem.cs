@@ -121,8 +121,8 @@ namespace ZENDALOR.NHibernateModel
       <key column='ADDAIRITEM_ID' />
       <one-to-many class='Timerang' />
     </bag>
-    <many-to-one name='AddAiritem' class='Airitem' column='ADD_AIRITEM_ID' />
-    <many-to-one name='MainAiritem' class='Airitem' column='MAIN_AIRITEM_ID' />
+    <many-to-one name='AddAiritem' class='Airitem' column='ADD_AIRITEM_ID' insert='false' update='false' />
+    <many-to-one name='MainAiritem' class='Airitem' column='MAIN_AIRITEM_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return mappingXml;

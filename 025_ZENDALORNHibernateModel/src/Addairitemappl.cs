@@ -72,8 +72,8 @@ namespace ZENDALOR.NHibernateModel
     <property name='Username'
               column='USERNAME'
               />
-    <many-to-one name='Addairitem' class='Addairitem' column='ADDAIRITEM_ID' />
-    <many-to-one name='Airways' class='Airway' column='AIRWAYS_ID' />
+    <many-to-one name='Addairitem' class='Addairitem' column='ADDAIRITEM_ID' insert='false' update='false' />
+    <many-to-one name='Airways' class='Airway' column='AIRWAYS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return mappingXml;

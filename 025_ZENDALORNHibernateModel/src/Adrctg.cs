@@ -64,9 +64,9 @@ namespace ZENDALOR.NHibernateModel
       <key column='ADRCTG_ID' />
       <one-to-many class='Contrelm' />
     </bag>
-    <many-to-one name='Adraftn' class='Adraftn' column='ADRAFTN_ID' />
-    <many-to-one name='Datactg' class='Datactg' column='DATACTG_ID' />
-    <many-to-one name='Eaddress' class='Eaddress' column='EADDRESS_ID' />
+    <many-to-one name='Adraftn' class='Adraftn' column='ADRAFTN_ID' insert='false' update='false' />
+    <many-to-one name='Datactg' class='Datactg' column='DATACTG_ID' insert='false' update='false' />
+    <many-to-one name='Eaddress' class='Eaddress' column='EADDRESS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
         return map;

@@ -50,8 +50,8 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Elmfmt' class='Elmfmt' column='ELMFMT_ID' />
-    <many-to-one name='Webadres' class='Webadre' column='WEBADRES_ID' />
+    <many-to-one name='Elmfmt' class='Elmfmt' column='ELMFMT_ID' insert='false' update='false' />
+    <many-to-one name='Webadres' class='Webadre' column='WEBADRES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
         return map;

@@ -59,9 +59,9 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Grpadr' class='Grpadr' column='GRPADR_ID' />
-    <many-to-one name='Pattmsg' class='Pattmsg' column='PATTMSG_ID' />
-    <many-to-one name='Tlgfrmt' class='Tlgfrmt' column='TLGFRMT_ID' />
+    <many-to-one name='Grpadr' class='Grpadr' column='GRPADR_ID' insert='false' update='false' />
+    <many-to-one name='Pattmsg' class='Pattmsg' column='PATTMSG_ID' insert='false' update='false' />
+    <many-to-one name='Tlgfrmt' class='Tlgfrmt' column='TLGFRMT_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
         return map;

@@ -54,8 +54,8 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Adraftn' class='Adraftn' column='ADRAFTN_ID' />
-    <many-to-one name='Tlgaftn' class='Tlgaftn' column='TLGAFTN_ID' />
+    <many-to-one name='Adraftn' class='Adraftn' column='ADRAFTN_ID' insert='false' update='false' />
+    <many-to-one name='Tlgaftn' class='Tlgaftn' column='TLGAFTN_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
         return map;

@@ -74,8 +74,8 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Depart' class='Depart' column='DEPART_ID' />
-    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' />
+    <many-to-one name='Depart' class='Depart' column='DEPART_ID' insert='false' update='false' />
+    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
         return map;

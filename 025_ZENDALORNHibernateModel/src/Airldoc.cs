@@ -91,10 +91,10 @@ namespace ZENDALOR.NHibernateModel
     <property name='CurCestatusId'
               column='CUR_CESTATUS_ID'
               />
-    <many-to-one name='Airlines' class='Airline' column='AIRLINES_ID' />
-    <many-to-one name='Avadmin' class='Avadmin' column='AVADMIN_ID' />
-    <many-to-one name='CurCestatus' class='Cestatus' column='CUR_CESTATUS_ID' />
-    <many-to-one name='Cestatus' class='Cestatus' column='CESTATUS_ID' />
+    <many-to-one name='Airlines' class='Airline' column='AIRLINES_ID' insert='false' update='false' />
+    <many-to-one name='Avadmin' class='Avadmin' column='AVADMIN_ID' insert='false' update='false' />
+    <many-to-one name='CurCestatus' class='Cestatus' column='CUR_CESTATUS_ID' insert='false' update='false' />
+    <many-to-one name='Cestatus' class='Cestatus' column='CESTATUS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
 return mappings;

@@ -66,9 +66,9 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Airlines' class='Airline' column='AIRLINES_ID' />
-    <many-to-one name='Fleet' class='Fleet' column='FLEET_ID' />
-    <many-to-one name='Ownertype' class='Ownrtype' column='OWNERTYPE_ID' />
+    <many-to-one name='Airlines' class='Airline' column='AIRLINES_ID' insert='false' update='false' />
+    <many-to-one name='Fleet' class='Fleet' column='FLEET_ID' insert='false' update='false' />
+    <many-to-one name='Ownertype' class='Ownrtype' column='OWNERTYPE_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
 return mappings;

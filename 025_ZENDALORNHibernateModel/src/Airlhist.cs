@@ -156,7 +156,7 @@ namespace ZENDALOR.NHibernateModel
       <key column='AIRLHIST_ID' />
       <one-to-many class='Rpl' />
     </bag>
-    <many-to-one name='Airlines' class='Airline' column='AIRLINES_ID' />
+    <many-to-one name='Airlines' class='Airline' column='AIRLINES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
             }

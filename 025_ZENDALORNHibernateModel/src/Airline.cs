@@ -360,13 +360,13 @@ namespace ZENDALOR.NHibernateModel
       <key column='AIRLINES_ID' />
       <one-to-many class='Airlbase' />
     </bag>
-    <many-to-one name='AirAirlines' class='Airline' column='AIR_AIRLINES_ID' />
-    <many-to-one name='Avadmin' class='Avadmin' column='AVADMIN_ID' />
-    <many-to-one name='AvstType' class='AvstType' column='AVST_TYPE_ID' />
-    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' />
-    <many-to-one name='Orgform' class='Orgform' column='ORGFORM_ID' />
-    <many-to-one name='Regctrl' class='Regctrl' column='REGCTRL_ID' />
-    <many-to-one name='States' class='State' column='STATES_ID' />
+    <many-to-one name='AirAirlines' class='Airline' column='AIR_AIRLINES_ID' insert='false' update='false' />
+    <many-to-one name='Avadmin' class='Avadmin' column='AVADMIN_ID' insert='false' update='false' />
+    <many-to-one name='AvstType' class='AvstType' column='AVST_TYPE_ID' insert='false' update='false' />
+    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' insert='false' update='false' />
+    <many-to-one name='Orgform' class='Orgform' column='ORGFORM_ID' insert='false' update='false' />
+    <many-to-one name='Regctrl' class='Regctrl' column='REGCTRL_ID' insert='false' update='false' />
+    <many-to-one name='States' class='State' column='STATES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
             }

@@ -273,8 +273,8 @@ namespace ZENDALOR.NHibernateModel
                                   "\' />\r\n    </bag>\r\n    <bag name=\'Routcomps\'\r\n          inverse=\'false\'\r\n          >\r\n      <key" +
                                   " column=\'AIRWAYS_ID\' />\r\n      <one-to-many class=\'Routcomp\' />\r\n    </bag>\r\n    <bag name=\'Notamobjs\'" +
                                   "\r\n          inverse=\'false\'\r\n          >\r\n      <key column=\'AIRWAYS_ID\' />\r\n      <one-to-many class" +
-                                  "=\'Notamobj\' />\r\n    </bag>\r\n    <many-to-one name=\'Airitem\' class=\'Airitem\' column=\'AIRITEM_ID\' />\r\n" +
-                                  "    <many-to-one name=\'Recovery\' class=\'Recovery\' column=\'RECOVERY_ID\' />\r\n  </class>\r\n</hiberna" +
+                                  "=\'Notamobj\' />\r\n    </bag>\r\n    <many-to-one name=\'Airitem\' class=\'Airitem\' column=\'AIRITEM_ID\' insert=\'false\' update=\'false\' />\r\n" +
+                                  "    <many-to-one name=\'Recovery\' class=\'Recovery\' column=\'RECOVERY_ID\' insert=\'false\' update=\'false\' />\r\n  </class>\r\n</hiberna" +
                                   "te-mapping>");
             }
         }

@@ -92,11 +92,11 @@ namespace ZENDALOR.NHibernateModel
     <property name='AiritemId'
               column='AIRITEM_ID'
               />
-    <many-to-one name='Acftgrp' class='Acftgrp' column='ACFTGRP_ID' />
-    <many-to-one name='Acftmod' class='Acftmod' column='ACFTMOD_ID' />
-    <many-to-one name='Aircraft' class='Aircraft' column='AIRCRAFT_ID' />
-    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' />
-    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' />
+    <many-to-one name='Acftgrp' class='Acftgrp' column='ACFTGRP_ID' insert='false' update='false' />
+    <many-to-one name='Acftmod' class='Acftmod' column='ACFTMOD_ID' insert='false' update='false' />
+    <many-to-one name='Aircraft' class='Aircraft' column='AIRCRAFT_ID' insert='false' update='false' />
+    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' insert='false' update='false' />
+    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return xml;

@@ -283,9 +283,9 @@ namespace ZENDALOR.NHibernateModel
       <key column='DEP_APRTHIST_ID' />
       <one-to-many class='Plan' />
     </bag>
-    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' />
-    <many-to-one name='Firs' class='Fir' column='FIRS_ID' />
-    <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' />
+    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' insert='false' update='false' />
+    <many-to-one name='Firs' class='Fir' column='FIRS_ID' insert='false' update='false' />
+    <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return xml;

@@ -77,7 +77,7 @@ namespace ZENDALOR.NHibernateModel
       <key column='ARCHREPT_ID' />
       <one-to-many class='Parmrept' />
     </bag>
-    <many-to-one name='Archinq' class='Archinq' column='ARCHINQ_ID' />
+    <many-to-one name='Archinq' class='Archinq' column='ARCHINQ_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return xml;

@@ -66,9 +66,9 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' />
-    <many-to-one name='InPoints' class='Point' column='IN_POINTS_ID' />
-    <many-to-one name='OutPoints' class='Point' column='OUT_POINTS_ID' />
+    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' insert='false' update='false' />
+    <many-to-one name='InPoints' class='Point' column='IN_POINTS_ID' insert='false' update='false' />
+    <many-to-one name='OutPoints' class='Point' column='OUT_POINTS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return xml;

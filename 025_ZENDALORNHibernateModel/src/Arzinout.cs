@@ -53,8 +53,8 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' />
-    <many-to-one name='Inout' class='Inout' column='INOUT_ID' />
+    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' insert='false' update='false' />
+    <many-to-one name='Inout' class='Inout' column='INOUT_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return xml;

@@ -65,10 +65,10 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='AssAirlines' class='Airline' column='ASS_AIRLINES_ID' />
-    <many-to-one name='OrgAirlines' class='Airline' column='ORG_AIRLINES_ID' />
-    <many-to-one name='AssEnterpr' class='Enterpr' column='ASS_ENTERPR_ID' />
-    <many-to-one name='OrgEnterpr' class='Enterpr' column='ORG_ENTERPR_ID' />
+    <many-to-one name='AssAirlines' class='Airline' column='ASS_AIRLINES_ID' insert='false' update='false' />
+    <many-to-one name='OrgAirlines' class='Airline' column='ORG_AIRLINES_ID' insert='false' update='false' />
+    <many-to-one name='AssEnterpr' class='Enterpr' column='ASS_ENTERPR_ID' insert='false' update='false' />
+    <many-to-one name='OrgEnterpr' class='Enterpr' column='ORG_ENTERPR_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return result;

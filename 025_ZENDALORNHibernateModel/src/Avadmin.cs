@@ -156,8 +156,8 @@ namespace ZENDALOR.NHibernateModel
       <key column='AVADMIN_ID' />
       <one-to-many class='Airline' />
     </bag>
-    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' />
-    <many-to-one name='States' class='State' column='STATES_ID' />
+    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' insert='false' update='false' />
+    <many-to-one name='States' class='State' column='STATES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return result;

@@ -67,8 +67,8 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Aircraft' class='Aircraft' column='AIRCRAFT_ID' />
-    <many-to-one name='Fllevels' class='Fllevel' column='FLLEVELS_ID' />
+    <many-to-one name='Aircraft' class='Aircraft' column='AIRCRAFT_ID' insert='false' update='false' />
+    <many-to-one name='Fllevels' class='Fllevel' column='FLLEVELS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return result;

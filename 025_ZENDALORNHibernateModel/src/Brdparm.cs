@@ -164,8 +164,8 @@ namespace ZENDALOR.NHibernateModel
       <key column='BRDPARMS_ID' />
       <one-to-many class='Brdpnt' />
     </bag>
-    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' />
-    <many-to-one name='Brdzone' class='Brdzone' column='BRDZONE_ID' />
+    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' insert='false' update='false' />
+    <many-to-one name='Brdzone' class='Brdzone' column='BRDZONE_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return result;

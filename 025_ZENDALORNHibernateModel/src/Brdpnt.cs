@@ -115,7 +115,7 @@ namespace ZENDALOR.NHibernateModel
       <key column='BRDPNTS_ID' />
       <one-to-many class='Recvitem' />
     </bag>
-    <many-to-one name='Brdparms' class='Brdparm' column='BRDPARMS_ID' />
+    <many-to-one name='Brdparms' class='Brdparm' column='BRDPARMS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return result;

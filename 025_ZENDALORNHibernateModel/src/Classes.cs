@@ -125,7 +125,7 @@ namespace ZENDALOR.NHibernateModel
       <key column='TOWN_ID' />
       <one-to-many class='Airport' />
     </bag>
-    <many-to-one name='States' class='State' column='STATES_ID' />
+    <many-to-one name='States' class='State' column='STATES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return mapping;
@@ -219,10 +219,10 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Elmfmt' class='Elmfmt' column='ELMFMT_ID' />
-    <many-to-one name='Emsg' class='Emsg' column='EMSG_ID' />
-    <many-to-one name='Tlgaftn' class='Tlgaftn' column='TLGAFTN_ID' />
-    <many-to-one name='Trnsuser' class='Trnsuser' column='TRNSUSER_ID' />
+    <many-to-one name='Elmfmt' class='Elmfmt' column='ELMFMT_ID' insert='false' update='false' />
+    <many-to-one name='Emsg' class='Emsg' column='EMSG_ID' insert='false' update='false' />
+    <many-to-one name='Tlgaftn' class='Tlgaftn' column='TLGAFTN_ID' insert='false' update='false' />
+    <many-to-one name='Trnsuser' class='Trnsuser' column='TRNSUSER_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return mapping;
@@ -355,9 +355,9 @@ namespace ZENDALOR.NHibernateModel
       <key column='TRNSUSER_ID' />
       <one-to-many class='Paramfct' />
     </bag>
-    <many-to-one name='Contrelm' class='Contrelm' column='CONTRELM_ID' />
-    <many-to-one name='Rdxsess' class='Rdxsess' column='RDXSESS_ID' />
-    <many-to-one name='DataTrnsuser' class='Trnsuser' column='DATA_TRNSUSER_ID' />
+    <many-to-one name='Contrelm' class='Contrelm' column='CONTRELM_ID' insert='false' update='false' />
+    <many-to-one name='Rdxsess' class='Rdxsess' column='RDXSESS_ID' insert='false' update='false' />
+    <many-to-one name='DataTrnsuser' class='Trnsuser' column='DATA_TRNSUSER_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return mapping;
@@ -425,7 +425,7 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Clientgrp' class='Clientgrp' column='CLIENTGRP_ID' />
+    <many-to-one name='Clientgrp' class='Clientgrp' column='CLIENTGRP_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return mapping;
@@ -488,7 +488,7 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Eaddress' class='Eaddress' column='EADDRESS_ID' />
+    <many-to-one name='Eaddress' class='Eaddress' column='EADDRESS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return mapping;
@@ -592,8 +592,8 @@ namespace ZENDALOR.NHibernateModel
       <key column='WEBADRES_ID' />
       <one-to-many class='Adrelm' />
     </bag>
-    <many-to-one name='Commtech' class='Commtech' column='COMMTECH_ID' />
-    <many-to-one name='Webusers' class='Webuser' column='WEBUSERS_ID' />
+    <many-to-one name='Commtech' class='Commtech' column='COMMTECH_ID' insert='false' update='false' />
+    <many-to-one name='Webusers' class='Webuser' column='WEBUSERS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return mapping;
@@ -695,7 +695,7 @@ namespace ZENDALOR.NHibernateModel
       <key column='WEBUSERS_ID' />
       <one-to-many class='Webadre' />
     </bag>
-    <many-to-one name='Webusertype' class='Webusertype' column='WEBUSERTYPE_ID' />
+    <many-to-one name='Webusertype' class='Webusertype' column='WEBUSERTYPE_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return mapping;

@@ -3,7 +3,6 @@ using System.CodeDom.Compiler;
 using System.Xml.Linq;
 using NHibernate;
 using NHibernate.Proxy;
-using NHibernate.Validator.Constraints;
 
 namespace ZENDALOR.NHibernateModel
 {
@@ -111,8 +110,8 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Clientgrp' class='Clientgrp' column='CLIENTGRP_ID' />
-    <many-to-one name='Tlgaftn' class='Tlgaftn' column='TLGAFTN_ID' />
+    <many-to-one name='Clientgrp' class='Clientgrp' column='CLIENTGRP_ID' insert='false' update='false' />
+    <many-to-one name='Tlgaftn' class='Tlgaftn' column='TLGAFTN_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return result;

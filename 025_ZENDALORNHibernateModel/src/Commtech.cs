@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using NHibernate;
 using NHibernate.Proxy;
-using NHibernate.Validator.Constraints;
 
 namespace ZENDALOR.NHibernateModel
 {

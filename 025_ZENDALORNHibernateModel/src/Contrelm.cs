@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using NHibernate;
 using NHibernate.Proxy;
-using NHibernate.Validator.Constraints;
 
 namespace ZENDALOR.NHibernateModel
 {
@@ -237,9 +236,9 @@ namespace ZENDALOR.NHibernateModel
       <key column='CONTRELM_ID' />
       <one-to-many class='Contrshd' />
     </bag>
-    <many-to-one name='Adrctg' class='Adrctg' column='ADRCTG_ID' />
-    <many-to-one name='Contrweb' class='Contrweb' column='CONTRWEB_ID' />
-    <many-to-one name='Datactg' class='Datactg' column='DATACTG_ID' />
+    <many-to-one name='Adrctg' class='Adrctg' column='ADRCTG_ID' insert='false' update='false' />
+    <many-to-one name='Contrweb' class='Contrweb' column='CONTRWEB_ID' insert='false' update='false' />
+    <many-to-one name='Datactg' class='Datactg' column='DATACTG_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return result;

@@ -3,7 +3,6 @@ using System.CodeDom.Compiler;
 using System.Xml.Linq;
 using NHibernate;
 using NHibernate.Proxy;
-using NHibernate.Validator.Constraints;
 
 namespace ZENDALOR.NHibernateModel
 {
@@ -123,7 +122,7 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Contrelm' class='Contrelm' column='CONTRELM_ID' />
+    <many-to-one name='Contrelm' class='Contrelm' column='CONTRELM_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return result;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using NHibernate;
 using NHibernate.Proxy;
-using NHibernate.Validator.Constraints;
 
 namespace ZENDALOR.NHibernateModel
 {
@@ -153,8 +152,8 @@ namespace ZENDALOR.NHibernateModel
       <key column='CONTRWEB_ID' />
       <one-to-many class='Contrelm' />
     </bag>
-    <many-to-one name='Contrtype' class='Contrtype' column='CONTRTYPE_ID' />
-    <many-to-one name='Webusers' class='Webuser' column='WEBUSERS_ID' />
+    <many-to-one name='Contrtype' class='Contrtype' column='CONTRTYPE_ID' insert='false' update='false' />
+    <many-to-one name='Webusers' class='Webuser' column='WEBUSERS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return result;

@@ -273,7 +273,7 @@ namespace ZENDALOR.NHibernateModel
       <key column='CRTFILES_ID' />
       <one-to-many class='Rplcrthist' />
     </bag>
-    <many-to-one name='Prdrpl' class='Prdrpl' column='PRDRPL_ID' />
+    <many-to-one name='Prdrpl' class='Prdrpl' column='PRDRPL_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
             }

@@ -101,8 +101,8 @@ namespace ZENDALOR.NHibernateModel
       <key column='CTGFMT_ID' />
       <one-to-many class='Elmfmt' />
     </bag>
-    <many-to-one name='Datactg' class='Datactg' column='DATACTG_ID' />
-    <many-to-one name='Datafmt' class='Datafmt' column='DATAFMT_ID' />
+    <many-to-one name='Datactg' class='Datactg' column='DATACTG_ID' insert='false' update='false' />
+    <many-to-one name='Datafmt' class='Datafmt' column='DATAFMT_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
             }

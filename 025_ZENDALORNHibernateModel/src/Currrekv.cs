@@ -162,7 +162,7 @@ namespace ZENDALOR.NHibernateModel
     <property name='Rekvfullnamelat'
               column='REKVFULLNAMELAT'
               />
-    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' />
+    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
             }

@@ -235,7 +235,7 @@ namespace ZENDALOR.NHibernateModel
       <key column='DATACTG_ID' />
       <one-to-many class='Paramfrm' />
     </bag>
-    <many-to-one name='Dataclas' class='Datacla' column='DATACLAS_ID' />
+    <many-to-one name='Dataclas' class='Datacla' column='DATACLAS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
             }

@@ -90,7 +90,7 @@ namespace ZENDALOR.NHibernateModel
     <property name='Username'
               column='USERNAME'
               />
-    <many-to-one name='Datactg' class='Datactg' column='DATACTG_ID' />
+    <many-to-one name='Datactg' class='Datactg' column='DATACTG_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
             }

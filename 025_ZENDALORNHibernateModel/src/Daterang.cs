@@ -103,7 +103,7 @@ namespace ZENDALOR.NHibernateModel
       <key column='DATERANG_ID' />
       <one-to-many class='Timerang' />
     </bag>
-    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' />
+    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
             }

@@ -200,8 +200,8 @@ namespace ZENDALOR.NHibernateModel
       <key column='DEPART_ID' />
       <one-to-many class='Employee' />
     </bag>
-    <many-to-one name='DepDepart' class='Depart' column='DEP_DEPART_ID' />
-    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' />
+    <many-to-one name='DepDepart' class='Depart' column='DEP_DEPART_ID' insert='false' update='false' />
+    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
 				return mapping;

@@ -83,7 +83,7 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Dataclas' class='Datacla' column='DATACLAS_ID' />
+    <many-to-one name='Dataclas' class='Datacla' column='DATACLAS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
 				return mapping;

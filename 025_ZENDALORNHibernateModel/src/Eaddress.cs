@@ -153,7 +153,7 @@ namespace ZENDALOR.NHibernateModel
       <key column='EADDRESS_ID' />
       <one-to-many class='Paramfct' />
     </bag>
-    <many-to-one name='Commtech' class='Commtech' column='COMMTECH_ID' />
+    <many-to-one name='Commtech' class='Commtech' column='COMMTECH_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
 				return mapping;

@@ -137,9 +137,9 @@ namespace ZENDALOR.NHibernateModel
       <key column='ELMFMT_ID' />
       <one-to-many class='Adrelm' />
     </bag>
-    <many-to-one name='Contrelm' class='Contrelm' column='CONTRELM_ID' />
-    <many-to-one name='Ctgfmt' class='Ctgfmt' column='CTGFMT_ID' />
-    <many-to-one name='Tlgtypes' class='Tlgtype' column='TLGTYPES_ID' />
+    <many-to-one name='Contrelm' class='Contrelm' column='CONTRELM_ID' insert='false' update='false' />
+    <many-to-one name='Ctgfmt' class='Ctgfmt' column='CTGFMT_ID' insert='false' update='false' />
+    <many-to-one name='Tlgtypes' class='Tlgtype' column='TLGTYPES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
 				return mapping;

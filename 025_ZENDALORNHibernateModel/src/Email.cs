@@ -125,9 +125,9 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Depart' class='Depart' column='DEPART_ID' />
-    <many-to-one name='Employee' class='Employee' column='EMPLOYEE_ID' />
-    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' />
+    <many-to-one name='Depart' class='Depart' column='DEPART_ID' insert='false' update='false' />
+    <many-to-one name='Employee' class='Employee' column='EMPLOYEE_ID' insert='false' update='false' />
+    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
 				return mapping;

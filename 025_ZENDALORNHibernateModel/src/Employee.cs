@@ -167,9 +167,9 @@ namespace ZENDALOR.NHibernateModel
       <key column='EMPLOYEE_ID' />
       <one-to-many class='Telfax' />
     </bag>
-    <many-to-one name='Depart' class='Depart' column='DEPART_ID' />
-    <many-to-one name='Emplrank' class='Emplrank' column='EMPLRANK_ID' />
-    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' />
+    <many-to-one name='Depart' class='Depart' column='DEPART_ID' insert='false' update='false' />
+    <many-to-one name='Emplrank' class='Emplrank' column='EMPLRANK_ID' insert='false' update='false' />
+    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
 				return mapping;

@@ -165,9 +165,9 @@ namespace ZENDALOR.NHibernateModel
       <key column='EMSG_ID' />
       <one-to-many class='Trnsmsg' />
     </bag>
-    <many-to-one name='Commtech' class='Commtech' column='COMMTECH_ID' />
-    <many-to-one name='Eaddress' class='Eaddress' column='EADDRESS_ID' />
-    <many-to-one name='Msgtypes' class='Msgtype' column='MSGTYPES_ID' />
+    <many-to-one name='Commtech' class='Commtech' column='COMMTECH_ID' insert='false' update='false' />
+    <many-to-one name='Eaddress' class='Eaddress' column='EADDRESS_ID' insert='false' update='false' />
+    <many-to-one name='Msgtypes' class='Msgtype' column='MSGTYPES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
 				return mapping;

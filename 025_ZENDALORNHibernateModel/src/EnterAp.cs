@@ -118,8 +118,8 @@ namespace ZENDALOR.NHibernateModel {
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' />
-    <many-to-one name='Enterpr' class='Enterpr' column='ENTERPR_ID' />
+    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' insert='false' update='false' />
+    <many-to-one name='Enterpr' class='Enterpr' column='ENTERPR_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
 

@@ -118,8 +118,8 @@ namespace ZENDALOR.NHibernateModel {
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Enterpr' class='Enterpr' column='ENTERPR_ID' />
-    <many-to-one name='Firs' class='Fir' column='FIRS_ID' />
+    <many-to-one name='Enterpr' class='Enterpr' column='ENTERPR_ID' insert='false' update='false' />
+    <many-to-one name='Firs' class='Fir' column='FIRS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
 

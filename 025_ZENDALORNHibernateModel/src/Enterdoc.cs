@@ -150,9 +150,9 @@ namespace ZENDALOR.NHibernateModel {
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Avadmin' class='Avadmin' column='AVADMIN_ID' />
-    <many-to-one name='WhoEnterpr' class='Enterpr' column='WHO_ENTERPR_ID' />
-    <many-to-one name='WhomEnterpr' class='Enterpr' column='WHOM_ENTERPR_ID' />
+    <many-to-one name='Avadmin' class='Avadmin' column='AVADMIN_ID' insert='false' update='false' />
+    <many-to-one name='WhoEnterpr' class='Enterpr' column='WHO_ENTERPR_ID' insert='false' update='false' />
+    <many-to-one name='WhomEnterpr' class='Enterpr' column='WHOM_ENTERPR_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
 

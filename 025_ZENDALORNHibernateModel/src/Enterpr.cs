@@ -286,9 +286,9 @@ namespace ZENDALOR.NHibernateModel {
       <key column='ENTERPR_ID' />
       <one-to-many class='EnterAp' />
     </bag>
-    <many-to-one name='EntEnterpr' class='Enterpr' column='ENT_ENTERPR_ID' />
-    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' />
-    <many-to-one name='States' class='State' column='STATES_ID' />
+    <many-to-one name='EntEnterpr' class='Enterpr' column='ENT_ENTERPR_ID' insert='false' update='false' />
+    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' insert='false' update='false' />
+    <many-to-one name='States' class='State' column='STATES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
 

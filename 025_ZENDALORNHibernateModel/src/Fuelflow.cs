@@ -74,7 +74,7 @@ namespace ZENDALOR.NHibernateModel
 "              column='UPDATEDATE'" + System.Environment.NewLine +
  
 "              />" + System.Environment.NewLine +
-"    <many-to-one name='Aircraft' class='Aircraft' column='AIRCRAFT_ID' />" + System.Environment.NewLine +
+"    <many-to-one name='Aircraft' class='Aircraft' column='AIRCRAFT_ID' insert='false' update='false' />" + System.Environment.NewLine +
 "  </class>" + System.Environment.NewLine +
 "</hibernate-mapping>");
                     return mappingDocument;

@@ -71,9 +71,9 @@ namespace ZENDALOR.NHibernateModel
 "              column='UPDATEDATE'" + System.Environment.NewLine +
  
 "              />" + System.Environment.NewLine +
-"    <many-to-one name='Grpadr' class='Grpadr' column='GRPADR_ID' />" + System.Environment.NewLine +
-"    <many-to-one name='Pattmsg' class='Pattmsg' column='PATTMSG_ID' />" + System.Environment.NewLine +
-"    <many-to-one name='Tlgfrmt' class='Tlgfrmt' column='TLGFRMT_ID' />" + System.Environment.NewLine +
+"    <many-to-one name='Grpadr' class='Grpadr' column='GRPADR_ID' insert='false' update='false' />" + System.Environment.NewLine +
+"    <many-to-one name='Pattmsg' class='Pattmsg' column='PATTMSG_ID' insert='false' update='false' />" + System.Environment.NewLine +
+"    <many-to-one name='Tlgfrmt' class='Tlgfrmt' column='TLGFRMT_ID' insert='false' update='false' />" + System.Environment.NewLine +
 "  </class>" + System.Environment.NewLine +
 "</hibernate-mapping>");
                     return mappingDocument;

@@ -79,7 +79,7 @@ namespace ZENDALOR.NHibernateModel
 "              column='TRANSHOLIDATE'" + System.Environment.NewLine +
  
 "              />" + System.Environment.NewLine +
-"    <many-to-one name='States' class='State' column='STATES_ID' />" + System.Environment.NewLine +
+"    <many-to-one name='States' class='State' column='STATES_ID' insert='false' update='false' />" + System.Environment.NewLine +
 "  </class>" + System.Environment.NewLine +
 "</hibernate-mapping>");
                     return mappingDocument;

@@ -447,14 +447,14 @@ namespace ZENDALOR.NHibernateModel
       <key column='PLUS_IN_RPL_ID' />
       <one-to-many class='InRplPm' />
     </bag>
-    <many-to-one name='Acfthist' class='Acfthist' column='ACFTHIST_ID' />
-    <many-to-one name='Airlhist' class='Airlhist' column='AIRLHIST_ID' />
-    <many-to-one name='DepAprthist' class='Aprthist' column='DEP_APRTHIST_ID' />
-    <many-to-one name='DestAprthist' class='Aprthist' column='DEST_APRTHIST_ID' />
-    <many-to-one name='Crtfiles' class='Crtfile' column='CRTFILES_ID' />
-    <many-to-one name='InPnthist' class='Pnthist' column='IN_PNTHIST_ID' />
-    <many-to-one name='OutPnthist' class='Pnthist' column='OUT_PNTHIST_ID' />
-    <many-to-one name='Rpl' class='Rpl' column='RPL_ID' />
+    <many-to-one name='Acfthist' class='Acfthist' column='ACFTHIST_ID' insert='false' update='false' />
+    <many-to-one name='Airlhist' class='Airlhist' column='AIRLHIST_ID' insert='false' update='false' />
+    <many-to-one name='DepAprthist' class='Aprthist' column='DEP_APRTHIST_ID' insert='false' update='false' />
+    <many-to-one name='DestAprthist' class='Aprthist' column='DEST_APRTHIST_ID' insert='false' update='false' />
+    <many-to-one name='Crtfiles' class='Crtfile' column='CRTFILES_ID' insert='false' update='false' />
+    <many-to-one name='InPnthist' class='Pnthist' column='IN_PNTHIST_ID' insert='false' update='false' />
+    <many-to-one name='OutPnthist' class='Pnthist' column='OUT_PNTHIST_ID' insert='false' update='false' />
+    <many-to-one name='Rpl' class='Rpl' column='RPL_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");  
         return doc;  

@@ -103,9 +103,9 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Crtfiles' class='Crtfile' column='CRTFILES_ID' />
-    <many-to-one name='MinusInRpl' class='InRpl' column='MINUS_IN_RPL_ID' />
-    <many-to-one name='PlusInRpl' class='InRpl' column='PLUS_IN_RPL_ID' />
+    <many-to-one name='Crtfiles' class='Crtfile' column='CRTFILES_ID' insert='false' update='false' />
+    <many-to-one name='MinusInRpl' class='InRpl' column='MINUS_IN_RPL_ID' insert='false' update='false' />
+    <many-to-one name='PlusInRpl' class='InRpl' column='PLUS_IN_RPL_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");  
         return doc;  

@@ -199,7 +199,7 @@ namespace ZENDALOR.NHibernateModel
 "              column='ACCOUNT'" + System.Environment.NewLine +
  
 "              />" + System.Environment.NewLine +
-"    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' />" + System.Environment.NewLine +
+"    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' insert='false' update='false' />" + System.Environment.NewLine +
 "  </class>" + System.Environment.NewLine +
 "</hibernate-mapping>");
                     return mappingDocument;

@@ -308,16 +308,16 @@ namespace ZENDALOR.NHibernateModel
       <key column='LCP_LCP_ID' />
       <one-to-many class='Lcp' />
     </bag>
-    <many-to-one name='Zc' class='Zc' column='ZC_ID' />
-    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' />
-    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' />
-    <many-to-one name='Brdzone' class='Brdzone' column='BRDZONE_ID' />
-    <many-to-one name='LcpLcp' class='Lcp' column='LCP_LCP_ID' />
-    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' />
-    <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' />
-    <many-to-one name='Spcclass' class='Spcclass' column='SPCCLASS_ID' />
-    <many-to-one name='States' class='State' column='STATES_ID' />
-    <many-to-one name='Timezone' class='Timezone' column='TIMEZONE_ID' />
+    <many-to-one name='Zc' class='Zc' column='ZC_ID' insert='false' update='false' />
+    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' insert='false' update='false' />
+    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' insert='false' update='false' />
+    <many-to-one name='Brdzone' class='Brdzone' column='BRDZONE_ID' insert='false' update='false' />
+    <many-to-one name='LcpLcp' class='Lcp' column='LCP_LCP_ID' insert='false' update='false' />
+    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' insert='false' update='false' />
+    <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' insert='false' update='false' />
+    <many-to-one name='Spcclass' class='Spcclass' column='SPCCLASS_ID' insert='false' update='false' />
+    <many-to-one name='States' class='State' column='STATES_ID' insert='false' update='false' />
+    <many-to-one name='Timezone' class='Timezone' column='TIMEZONE_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");  
         return doc;  

@@ -126,11 +126,11 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Acftgrp' class='Acftgrp' column='ACFTGRP_ID' />
-    <many-to-one name='Acftmod' class='Acftmod' column='ACFTMOD_ID' />
-    <many-to-one name='Aircraft' class='Aircraft' column='AIRCRAFT_ID' />
-    <many-to-one name='Fleet' class='Fleet' column='FLEET_ID' />
-    <many-to-one name='Licences' class='Licence' column='LICENCES_ID' />
+    <many-to-one name='Acftgrp' class='Acftgrp' column='ACFTGRP_ID' insert='false' update='false' />
+    <many-to-one name='Acftmod' class='Acftmod' column='ACFTMOD_ID' insert='false' update='false' />
+    <many-to-one name='Aircraft' class='Aircraft' column='AIRCRAFT_ID' insert='false' update='false' />
+    <many-to-one name='Fleet' class='Fleet' column='FLEET_ID' insert='false' update='false' />
+    <many-to-one name='Licences' class='Licence' column='LICENCES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return xmlResult;

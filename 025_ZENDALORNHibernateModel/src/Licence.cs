@@ -406,10 +406,10 @@ namespace ZENDALOR.NHibernateModel
       <key column='LICENCES_ID' />
       <one-to-many class='LicAcft' />
     </bag>
-    <many-to-one name='Airlines' class='Airline' column='AIRLINES_ID' />
-    <many-to-one name='FlagAirlines' class='Airline' column='FLAG_AIRLINES_ID' />
-    <many-to-one name='Avadmin' class='Avadmin' column='AVADMIN_ID' />
-    <many-to-one name='Regctrl' class='Regctrl' column='REGCTRL_ID' />
+    <many-to-one name='Airlines' class='Airline' column='AIRLINES_ID' insert='false' update='false' />
+    <many-to-one name='FlagAirlines' class='Airline' column='FLAG_AIRLINES_ID' insert='false' update='false' />
+    <many-to-one name='Avadmin' class='Avadmin' column='AVADMIN_ID' insert='false' update='false' />
+    <many-to-one name='Regctrl' class='Regctrl' column='REGCTRL_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");  
         return doc;  

@@ -130,13 +130,13 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Zc' class='Zc' column='ZC_ID' />
-    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' />
-    <many-to-one name='Avadmin' class='Avadmin' column='AVADMIN_ID' />
-    <many-to-one name='Licences' class='Licence' column='LICENCES_ID' />
-    <many-to-one name='Regctrl' class='Regctrl' column='REGCTRL_ID' />
-    <many-to-one name='States' class='State' column='STATES_ID' />
-    <many-to-one name='Town' class='Town' column='TOWN_ID' />
+    <many-to-one name='Zc' class='Zc' column='ZC_ID' insert='false' update='false' />
+    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' insert='false' update='false' />
+    <many-to-one name='Avadmin' class='Avadmin' column='AVADMIN_ID' insert='false' update='false' />
+    <many-to-one name='Licences' class='Licence' column='LICENCES_ID' insert='false' update='false' />
+    <many-to-one name='Regctrl' class='Regctrl' column='REGCTRL_ID' insert='false' update='false' />
+    <many-to-one name='States' class='State' column='STATES_ID' insert='false' update='false' />
+    <many-to-one name='Town' class='Town' column='TOWN_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return xmlResult;

@@ -128,12 +128,12 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Aircraft' class='Aircraft' column='AIRCRAFT_ID' />
-    <many-to-one name='BeginAirports' class='Airport' column='BEGIN_AIRPORTS_ID' />
-    <many-to-one name='EndAirports' class='Airport' column='END_AIRPORTS_ID' />
-    <many-to-one name='Licences' class='Licence' column='LICENCES_ID' />
-    <many-to-one name='BeginTown' class='Town' column='BEGIN_TOWN_ID' />
-    <many-to-one name='EndTown' class='Town' column='END_TOWN_ID' />
+    <many-to-one name='Aircraft' class='Aircraft' column='AIRCRAFT_ID' insert='false' update='false' />
+    <many-to-one name='BeginAirports' class='Airport' column='BEGIN_AIRPORTS_ID' insert='false' update='false' />
+    <many-to-one name='EndAirports' class='Airport' column='END_AIRPORTS_ID' insert='false' update='false' />
+    <many-to-one name='Licences' class='Licence' column='LICENCES_ID' insert='false' update='false' />
+    <many-to-one name='BeginTown' class='Town' column='BEGIN_TOWN_ID' insert='false' update='false' />
+    <many-to-one name='EndTown' class='Town' column='END_TOWN_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return xmlResult;

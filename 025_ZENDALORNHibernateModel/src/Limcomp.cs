@@ -79,10 +79,10 @@ namespace ZENDALOR.NHibernateModel
     <property name='Regno'
               column='REGNO'
               />
-    <many-to-one name='Airlines' class='Airline' column='AIRLINES_ID' />
-    <many-to-one name='DepAprthist' class='Aprthist' column='DEP_APRTHIST_ID' />
-    <many-to-one name='DestAprthist' class='Aprthist' column='DEST_APRTHIST_ID' />
-    <many-to-one name='Limdep' class='Limdep' column='LIMDEP_ID' />
+    <many-to-one name='Airlines' class='Airline' column='AIRLINES_ID' insert='false' update='false' />
+    <many-to-one name='DepAprthist' class='Aprthist' column='DEP_APRTHIST_ID' insert='false' update='false' />
+    <many-to-one name='DestAprthist' class='Aprthist' column='DEST_APRTHIST_ID' insert='false' update='false' />
+    <many-to-one name='Limdep' class='Limdep' column='LIMDEP_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return xmlResult;

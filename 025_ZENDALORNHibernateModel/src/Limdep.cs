@@ -190,11 +190,11 @@ namespace ZENDALOR.NHibernateModel
       <key column='LIMDEP_ID' />
       <one-to-many class='Limcomp' />
     </bag>
-    <many-to-one name='Acfthist' class='Acfthist' column='ACFTHIST_ID' />
-    <many-to-one name='Firs' class='Fir' column='FIRS_ID' />
-    <many-to-one name='Planstatus' class='Planst' column='PLANSTATUS' />
-    <many-to-one name='Stategrp' class='Stategrp' column='STATEGRP_ID' />
-    <many-to-one name='States' class='State' column='STATES_ID' />
+    <many-to-one name='Acfthist' class='Acfthist' column='ACFTHIST_ID' insert='false' update='false' />
+    <many-to-one name='Firs' class='Fir' column='FIRS_ID' insert='false' update='false' />
+    <many-to-one name='Planstatus' class='Planst' column='PLANSTATUS' insert='false' update='false' />
+    <many-to-one name='Stategrp' class='Stategrp' column='STATEGRP_ID' insert='false' update='false' />
+    <many-to-one name='States' class='State' column='STATES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return xmlResult;

@@ -129,10 +129,10 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Planarch' class='Planarch' column='PLANARCH_ID' />
-    <many-to-one name='Plans' class='Plan' column='PLANS_ID' />
-    <many-to-one name='Rpl' class='Rpl' column='RPL_ID' />
-    <many-to-one name='Tlgaftn' class='Tlgaftn' column='TLGAFTN_ID' />
+    <many-to-one name='Planarch' class='Planarch' column='PLANARCH_ID' insert='false' update='false' />
+    <many-to-one name='Plans' class='Plan' column='PLANS_ID' insert='false' update='false' />
+    <many-to-one name='Rpl' class='Rpl' column='RPL_ID' insert='false' update='false' />
+    <many-to-one name='Tlgaftn' class='Tlgaftn' column='TLGAFTN_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return xmlResult;

@@ -84,10 +84,10 @@ namespace ZENDALOR.NHibernateModel {
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Contrelm' class='Contrelm' column='CONTRELM_ID' />
-    <many-to-one name='Eaddress' class='Eaddress' column='EADDRESS_ID' />
-    <many-to-one name='Paramfrm' class='Paramfrm' column='PARAMFRM_ID' />
-    <many-to-one name='Trnsuser' class='Trnsuser' column='TRNSUSER_ID' />
+    <many-to-one name='Contrelm' class='Contrelm' column='CONTRELM_ID' insert='false' update='false' />
+    <many-to-one name='Eaddress' class='Eaddress' column='EADDRESS_ID' insert='false' update='false' />
+    <many-to-one name='Paramfrm' class='Paramfrm' column='PARAMFRM_ID' insert='false' update='false' />
+    <many-to-one name='Trnsuser' class='Trnsuser' column='TRNSUSER_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
         return xdoc;

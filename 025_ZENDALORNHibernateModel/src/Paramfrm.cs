@@ -118,8 +118,8 @@ namespace ZENDALOR.NHibernateModel {
       <key column='PARAMFRM_ID' />
       <one-to-many class='Paramfct' />
     </bag>
-    <many-to-one name='Commtech' class='Commtech' column='COMMTECH_ID' />
-    <many-to-one name='Datactg' class='Datactg' column='DATACTG_ID' />
+    <many-to-one name='Commtech' class='Commtech' column='COMMTECH_ID' insert='false' update='false' />
+    <many-to-one name='Datactg' class='Datactg' column='DATACTG_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
         return xdoc;

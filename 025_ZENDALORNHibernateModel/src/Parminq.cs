@@ -151,7 +151,7 @@ namespace ZENDALOR.NHibernateModel {
       <key column='PARMINQ_ID' />
       <one-to-many class='Parmrept' />
     </bag>
-    <many-to-one name='Archinq' class='Archinq' column='ARCHINQ_ID' />
+    <many-to-one name='Archinq' class='Archinq' column='ARCHINQ_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
         return xdoc;

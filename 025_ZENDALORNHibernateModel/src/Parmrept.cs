@@ -75,8 +75,8 @@ namespace ZENDALOR.NHibernateModel {
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Archrept' class='Archrept' column='ARCHREPT_ID' />
-    <many-to-one name='Parminq' class='Parminq' column='PARMINQ_ID' />
+    <many-to-one name='Archrept' class='Archrept' column='ARCHREPT_ID' insert='false' update='false' />
+    <many-to-one name='Parminq' class='Parminq' column='PARMINQ_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
         return xdoc;

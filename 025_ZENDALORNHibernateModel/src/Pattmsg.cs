@@ -341,8 +341,8 @@ namespace ZENDALOR.NHibernateModel {
 					"      <key column='PATTMSG_ID' />\r\n" +
 					"      <one-to-many class='Adrgrp' />\r\n" +
 					"    </bag>\r\n" +
-					"    <many-to-one name='Patttype' class='Patttype' column='PATTTYPE_ID' />\r\n" +
-					"    <many-to-one name='Tlgtypes' class='Tlgtype' column='TLGTYPES_ID' />\r\n" +
+					"    <many-to-one name='Patttype' class='Patttype' column='PATTTYPE_ID' insert='false' update='false' />\r\n" +
+					"    <many-to-one name='Tlgtypes' class='Tlgtype' column='TLGTYPES_ID' insert='false' update='false' />\r\n" +
 					"  </class>\r\n" +
 					"</hibernate-mapping>");
 				return mapping;

@@ -342,8 +342,8 @@ namespace ZENDALOR.NHibernateModel
         <property name='Updatedate'
                   column='UPDATEDATE'
                   />
-        <many-to-one name='Plans' class='PlansTactic' column='PLANS_ID' />
-        <many-to-one name='Telegram' class='Telegram' column='TELEGRAM_ID' />
+        <many-to-one name='Plans' class='PlansTactic' column='PLANS_ID' insert='false' update='false' />
+        <many-to-one name='Telegram' class='Telegram' column='TELEGRAM_ID' insert='false' update='false' />
       </class>
     </hibernate-mapping>");
                 return mapXml;
@@ -802,9 +802,6 @@ namespace ZENDALOR.NHibernateModel
                       <generator class='identity'>
                       </generator>
                     </id>
-                    <property name='SidrId'
-                              column='SIDR_ID'
-                              />
                     <property name='SidrCustArea'
                               column='SIDR_CUST_AREA'
                               />
@@ -987,9 +984,6 @@ namespace ZENDALOR.NHibernateModel
                         <generator class='identity'>
                         </generator>
                     </id>
-                    <property name='StarId'
-                                column='STAR_ID'
-                                />
                     <property name='StarCustArea'
                                 column='STAR_CUST_AREA'
                                 />

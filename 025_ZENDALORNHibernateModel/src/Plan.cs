@@ -516,14 +516,14 @@ namespace ZENDALOR.NHibernateModel
       <key column='PLANS_ID' />
       <one-to-many class='Msgdiag' />
     </bag>
-    <many-to-one name='Acfthist' class='Acfthist' column='ACFTHIST_ID' />
-    <many-to-one name='Airlhist' class='Airlhist' column='AIRLHIST_ID' />
-    <many-to-one name='DestAprthist' class='Aprthist' column='DEST_APRTHIST_ID' />
-    <many-to-one name='FactdestAprthist' class='Aprthist' column='FACTDEST_APRTHIST_ID' />
-    <many-to-one name='DepAprthist' class='Aprthist' column='DEP_APRTHIST_ID' />
-    <many-to-one name='Planstatus' class='Planst' column='PLANSTATUS' />
-    <many-to-one name='Rpl' class='Rpl' column='RPL_ID' />
-    <many-to-one name='States' class='State' column='STATES_ID' />
+    <many-to-one name='Acfthist' class='Acfthist' column='ACFTHIST_ID' insert='false' update='false' />
+    <many-to-one name='Airlhist' class='Airlhist' column='AIRLHIST_ID' insert='false' update='false' />
+    <many-to-one name='DestAprthist' class='Aprthist' column='DEST_APRTHIST_ID' insert='false' update='false' />
+    <many-to-one name='FactdestAprthist' class='Aprthist' column='FACTDEST_APRTHIST_ID' insert='false' update='false' />
+    <many-to-one name='DepAprthist' class='Aprthist' column='DEP_APRTHIST_ID' insert='false' update='false' />
+    <many-to-one name='Planstatus' class='Planst' column='PLANSTATUS' insert='false' update='false' />
+    <many-to-one name='Rpl' class='Rpl' column='RPL_ID' insert='false' update='false' />
+    <many-to-one name='States' class='State' column='STATES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
             return xmlDocument;

@@ -760,13 +760,13 @@ namespace ZENDALOR.NHibernateModel {
 					"      <key column='PLANARCH_ID' />\r\n" +
 					"      <one-to-many class='Msgdiag' />\r\n" +
 					"    </bag>\r\n" +
-					"    <many-to-one name='Acfthist' class='Acfthist' column='ACFTHIST_ID' />\r\n" +
-					"    <many-to-one name='ArchAirlhist' class='Airlhist' column='ARCH_AIRLHIST_ID' />\r\n" +
-					"    <many-to-one name='CalcAirlhist' class='Airlhist' column='CALC_AIRLHIST_ID' />\r\n" +
-					"    <many-to-one name='DepAprthist' class='Aprthist' column='DEP_APRTHIST_ID' />\r\n" +
-					"    <many-to-one name='DestAprthist' class='Aprthist' column='DEST_APRTHIST_ID' />\r\n" +
-					"    <many-to-one name='FactdestAprthist' class='Aprthist' column='FACTDEST_APRTHIST_ID' />\r\n" +
-					"    <many-to-one name='Planstatus' class='Planst' column='PLANSTATUS' />\r\n" +
+					"    <many-to-one name='Acfthist' class='Acfthist' column='ACFTHIST_ID' insert='false' update='false' />\r\n" +
+					"    <many-to-one name='ArchAirlhist' class='Airlhist' column='ARCH_AIRLHIST_ID' insert='false' update='false' />\r\n" +
+					"    <many-to-one name='CalcAirlhist' class='Airlhist' column='CALC_AIRLHIST_ID' insert='false' update='false' />\r\n" +
+					"    <many-to-one name='DepAprthist' class='Aprthist' column='DEP_APRTHIST_ID' insert='false' update='false' />\r\n" +
+					"    <many-to-one name='DestAprthist' class='Aprthist' column='DEST_APRTHIST_ID' insert='false' update='false' />\r\n" +
+					"    <many-to-one name='FactdestAprthist' class='Aprthist' column='FACTDEST_APRTHIST_ID' insert='false' update='false' />\r\n" +
+					"    <many-to-one name='Planstatus' class='Planst' column='PLANSTATUS' insert='false' update='false' />\r\n" +
 					"  </class>\r\n" +
 					"</hibernate-mapping>");
 				return mapping;

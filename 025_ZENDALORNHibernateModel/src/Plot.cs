@@ -144,7 +144,7 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Plotfiles' class='Plotfile' column='PLOTFILES_ID' />
+    <many-to-one name='Plotfiles' class='Plotfile' column='PLOTFILES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
             return xmlDocument;

@@ -272,9 +272,9 @@ namespace ZENDALOR.NHibernateModel {
       <key column='END_PNTHIST_ID' />
       <one-to-many class='Routes' />
     </bag>
-    <many-to-one name='Facility' class='Facility' column='FACILITY_ID' />
-    <many-to-one name='Points' class='Point' column='POINTS_ID' />
-    <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' />
+    <many-to-one name='Facility' class='Facility' column='FACILITY_ID' insert='false' update='false' />
+    <many-to-one name='Points' class='Point' column='POINTS_ID' insert='false' update='false' />
+    <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>", typeof(Pnthist).Assembly.GetName().Name);
         return XDocument.Parse(mapping);

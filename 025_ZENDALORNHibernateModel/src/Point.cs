@@ -279,12 +279,12 @@ namespace ZENDALOR.NHibernateModel {
       <key column='POINTS_ID' />
       <one-to-many class='Notamobj' />
     </bag>
-    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' />
-    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' />
-    <many-to-one name='Facility' class='Facility' column='FACILITY_ID' />
-    <many-to-one name='Firs' class='Fir' column='FIRS_ID' />
-    <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' />
-    <many-to-one name='Timezone' class='Timezone' column='TIMEZONE_ID' />
+    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' insert='false' update='false' />
+    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' insert='false' update='false' />
+    <many-to-one name='Facility' class='Facility' column='FACILITY_ID' insert='false' update='false' />
+    <many-to-one name='Firs' class='Fir' column='FIRS_ID' insert='false' update='false' />
+    <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' insert='false' update='false' />
+    <many-to-one name='Timezone' class='Timezone' column='TIMEZONE_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>", typeof(Point).Assembly.GetName().Name);
         return XDocument.Parse(mapping);

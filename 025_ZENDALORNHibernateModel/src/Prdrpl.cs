@@ -82,7 +82,7 @@ namespace ZENDALOR.NHibernateModel {
       <key column='PRDRPL_ID' />
       <one-to-many class='Crtfile' />
     </bag>
-    <many-to-one name='States' class='State' column='STATES_ID' />
+    <many-to-one name='States' class='State' column='STATES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>", typeof(Prdrpl).Assembly.GetName().Name);
         return XDocument.Parse(mapping);

@@ -77,7 +77,7 @@ namespace ZENDALOR.NHibernateModel {
     <property name='Descendrate'
               column='DESCENDRATE'
               />
-    <many-to-one name='Fllevels' class='Fllevel' column='FLLEVELS_ID' />
+    <many-to-one name='Fllevels' class='Fllevel' column='FLLEVELS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>", typeof(Prmprfl).Assembly.GetName().Name);
         return XDocument.Parse(mapping);

@@ -80,7 +80,7 @@ var doc = XDocument.Parse(
       <key column='RDXSESS_ID' />
       <one-to-many class='Trnsuser' />
     </bag>
-    <many-to-one name='Webadres' class='Webadre' column='WEBADRES_ID' />
+    <many-to-one name='Webadres' class='Webadre' column='WEBADRES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return doc;

@@ -96,13 +96,13 @@ var doc = XDocument.Parse(
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Airways' class='Airway' column='AIRWAYS_ID' />
-    <many-to-one name='Airwsegm' class='Airwsegm' column='AIRWSEGM_ID' />
-    <many-to-one name='Brdpnts' class='Brdpnt' column='BRDPNTS_ID' />
-    <many-to-one name='Points' class='Point' column='POINTS_ID' />
-    <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' />
-    <many-to-one name='Rulelevl' class='Rulelevl' column='RULELEVL_ID' />
-    <many-to-one name='Segmsec' class='Segmsec' column='SEGMSEC_ID' />
+    <many-to-one name='Airways' class='Airway' column='AIRWAYS_ID' insert='false' update='false' />
+    <many-to-one name='Airwsegm' class='Airwsegm' column='AIRWSEGM_ID' insert='false' update='false' />
+    <many-to-one name='Brdpnts' class='Brdpnt' column='BRDPNTS_ID' insert='false' update='false' />
+    <many-to-one name='Points' class='Point' column='POINTS_ID' insert='false' update='false' />
+    <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' insert='false' update='false' />
+    <many-to-one name='Rulelevl' class='Rulelevl' column='RULELEVL_ID' insert='false' update='false' />
+    <many-to-one name='Segmsec' class='Segmsec' column='SEGMSEC_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return doc;

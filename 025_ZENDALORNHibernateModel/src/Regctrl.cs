@@ -166,11 +166,11 @@ var doc = XDocument.Parse(
       <key column='REGCTRL_ID' />
       <one-to-many class='Airport' />
     </bag>
-    <many-to-one name='Avadmin' class='Avadmin' column='AVADMIN_ID' />
-    <many-to-one name='Brdzone' class='Brdzone' column='BRDZONE_ID' />
-    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' />
-    <many-to-one name='RegRegctrl' class='Regctrl' column='REG_REGCTRL_ID' />
-    <many-to-one name='States' class='State' column='STATES_ID' />
+    <many-to-one name='Avadmin' class='Avadmin' column='AVADMIN_ID' insert='false' update='false' />
+    <many-to-one name='Brdzone' class='Brdzone' column='BRDZONE_ID' insert='false' update='false' />
+    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' insert='false' update='false' />
+    <many-to-one name='RegRegctrl' class='Regctrl' column='REG_REGCTRL_ID' insert='false' update='false' />
+    <many-to-one name='States' class='State' column='STATES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return doc;

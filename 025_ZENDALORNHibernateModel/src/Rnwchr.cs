@@ -108,7 +108,7 @@ var doc = XDocument.Parse(
       <key column='RNWCHR_ID' />
       <one-to-many class='Runway' />
     </bag>
-    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' />
+    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return doc;

@@ -149,14 +149,14 @@ namespace ZENDALOR.NHibernateModel
       <key column='ROUTCOMP_ID' />
       <one-to-many class='Routcompfact' />
     </bag>
-    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' />
-    <many-to-one name='Airways' class='Airway' column='AIRWAYS_ID' />
-    <many-to-one name='Firs' class='Fir' column='FIRS_ID' />
-    <many-to-one name='BeginPnthist' class='Pnthist' column='BEGIN_PNTHIST_ID' />
-    <many-to-one name='EndPnthist' class='Pnthist' column='END_PNTHIST_ID' />
-    <many-to-one name='Routes' class='Routes' column='ROUTES_ID' />
-    <many-to-one name='Sectors' class='Sector' column='SECTORS_ID' />
-    <many-to-one name='Segments' class='Segment' column='SEGMENTS_ID' />
+    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' insert='false' update='false' />
+    <many-to-one name='Airways' class='Airway' column='AIRWAYS_ID' insert='false' update='false' />
+    <many-to-one name='Firs' class='Fir' column='FIRS_ID' insert='false' update='false' />
+    <many-to-one name='BeginPnthist' class='Pnthist' column='BEGIN_PNTHIST_ID' insert='false' update='false' />
+    <many-to-one name='EndPnthist' class='Pnthist' column='END_PNTHIST_ID' insert='false' update='false' />
+    <many-to-one name='Routes' class='Routes' column='ROUTES_ID' insert='false' update='false' />
+    <many-to-one name='Sectors' class='Sector' column='SECTORS_ID' insert='false' update='false' />
+    <many-to-one name='Segments' class='Segment' column='SEGMENTS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>";
 

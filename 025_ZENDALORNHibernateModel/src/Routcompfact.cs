@@ -114,12 +114,12 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Airways' class='Airway' column='AIRWAYS_ID' />
-    <many-to-one name='Firs' class='Fir' column='FIRS_ID' />
-    <many-to-one name='Pnthist' class='Pnthist' column='PNTHIST_ID' />
-    <many-to-one name='Routcomp' class='Routcomp' column='ROUTCOMP_ID' />
-    <many-to-one name='Routes' class='Routes' column='ROUTES_ID' />
-    <many-to-one name='Segments' class='Segment' column='SEGMENTS_ID' />
+    <many-to-one name='Airways' class='Airway' column='AIRWAYS_ID' insert='false' update='false' />
+    <many-to-one name='Firs' class='Fir' column='FIRS_ID' insert='false' update='false' />
+    <many-to-one name='Pnthist' class='Pnthist' column='PNTHIST_ID' insert='false' update='false' />
+    <many-to-one name='Routcomp' class='Routcomp' column='ROUTCOMP_ID' insert='false' update='false' />
+    <many-to-one name='Routes' class='Routes' column='ROUTES_ID' insert='false' update='false' />
+    <many-to-one name='Segments' class='Segment' column='SEGMENTS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>";
 

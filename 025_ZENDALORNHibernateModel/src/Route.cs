@@ -80,10 +80,10 @@ namespace ZENDALOR.NHibernateModel
     <property name='IsrouteNew'
               column='ISROUTE_NEW'
               />
-    <many-to-one name='Airways' class='Airway' column='AIRWAYS_ID' />
-    <many-to-one name='Firs' class='Fir' column='FIRS_ID' />
-    <many-to-one name='Inout' class='Inout' column='INOUT_ID' />
-    <many-to-one name='Pnthist' class='Pnthist' column='PNTHIST_ID' />
+    <many-to-one name='Airways' class='Airway' column='AIRWAYS_ID' insert='false' update='false' />
+    <many-to-one name='Firs' class='Fir' column='FIRS_ID' insert='false' update='false' />
+    <many-to-one name='Inout' class='Inout' column='INOUT_ID' insert='false' update='false' />
+    <many-to-one name='Pnthist' class='Pnthist' column='PNTHIST_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>";
 

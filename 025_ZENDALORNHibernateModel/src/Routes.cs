@@ -173,14 +173,14 @@ namespace ZENDALOR.NHibernateModel
       <key column='ROUTES_ID' />
       <one-to-many class='Routcomp' />
     </bag>
-    <many-to-one name='Planarch' class='Planarch' column='PLANARCH_ID' />
-    <many-to-one name='Plans' class='Plan' column='PLANS_ID' />
-    <many-to-one name='BeginPnthist' class='Pnthist' column='BEGIN_PNTHIST_ID' />
-    <many-to-one name='InGateways' class='Pnthist' column='IN_GATEWAYS_ID' />
-    <many-to-one name='OutGateways' class='Pnthist' column='OUT_GATEWAYS_ID' />
-    <many-to-one name='EndPnthist' class='Pnthist' column='END_PNTHIST_ID' />
-    <many-to-one name='Rpl' class='Rpl' column='RPL_ID' />
-    <many-to-one name='Rplarch' class='Rplarch' column='RPLARCH_ID' />
+    <many-to-one name='Planarch' class='Planarch' column='PLANARCH_ID' insert='false' update='false' />
+    <many-to-one name='Plans' class='Plan' column='PLANS_ID' insert='false' update='false' />
+    <many-to-one name='BeginPnthist' class='Pnthist' column='BEGIN_PNTHIST_ID' insert='false' update='false' />
+    <many-to-one name='InGateways' class='Pnthist' column='IN_GATEWAYS_ID' insert='false' update='false' />
+    <many-to-one name='OutGateways' class='Pnthist' column='OUT_GATEWAYS_ID' insert='false' update='false' />
+    <many-to-one name='EndPnthist' class='Pnthist' column='END_PNTHIST_ID' insert='false' update='false' />
+    <many-to-one name='Rpl' class='Rpl' column='RPL_ID' insert='false' update='false' />
+    <many-to-one name='Rplarch' class='Rplarch' column='RPLARCH_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>";
 

@@ -86,7 +86,7 @@ namespace ZENDALOR.NHibernateModel
       <key column='ROUTES_NOPLAN_ID' />
       <one-to-many class='Airwsegm' />
     </bag>
-    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' />
+    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>";
 

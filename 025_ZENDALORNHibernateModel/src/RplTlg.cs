@@ -70,9 +70,9 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Rpl' class='Rpl' column='RPL_ID' />
-    <many-to-one name='Rplarch' class='Rplarch' column='RPLARCH_ID' />
-    <many-to-one name='Tlgaftn' class='Tlgaftn' column='TLGAFTN_ID' />
+    <many-to-one name='Rpl' class='Rpl' column='RPL_ID' insert='false' update='false' />
+    <many-to-one name='Rplarch' class='Rplarch' column='RPLARCH_ID' insert='false' update='false' />
+    <many-to-one name='Tlgaftn' class='Tlgaftn' column='TLGAFTN_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>";
                 return System.Xml.Linq.XDocument.Parse(xml);

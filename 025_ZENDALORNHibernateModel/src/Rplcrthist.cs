@@ -60,8 +60,8 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Crtfiles' class='Crtfile' column='CRTFILES_ID' />
-    <many-to-one name='Rpl' class='Rpl' column='RPL_ID' />
+    <many-to-one name='Crtfiles' class='Crtfile' column='CRTFILES_ID' insert='false' update='false' />
+    <many-to-one name='Rpl' class='Rpl' column='RPL_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>";
                 return System.Xml.Linq.XDocument.Parse(xml);

@@ -111,10 +111,10 @@ namespace ZENDALOR.NHibernateModel
       <key column='RULELEVL_ID' />
       <one-to-many class='Recvitem' />
     </bag>
-    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' />
-    <many-to-one name='Airwsegm' class='Airwsegm' column='AIRWSEGM_ID' />
-    <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' />
-    <many-to-one name='Sectors' class='Sector' column='SECTORS_ID' />
+    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' insert='false' update='false' />
+    <many-to-one name='Airwsegm' class='Airwsegm' column='AIRWSEGM_ID' insert='false' update='false' />
+    <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' insert='false' update='false' />
+    <many-to-one name='Sectors' class='Sector' column='SECTORS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
 

@@ -188,9 +188,9 @@ namespace ZENDALOR.NHibernateModel
       <key column='RUNWAY_ID' />
       <one-to-many class='Star' />
     </bag>
-    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' />
-    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' />
-    <many-to-one name='Rnwchr' class='Rnwchr' column='RNWCHR_ID' />
+    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' insert='false' update='false' />
+    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' insert='false' update='false' />
+    <many-to-one name='Rnwchr' class='Rnwchr' column='RNWCHR_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
 

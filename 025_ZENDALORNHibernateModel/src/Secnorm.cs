@@ -60,7 +60,7 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Brdparms' class='Brdparm' column='BRDPARMS_ID' />
+    <many-to-one name='Brdparms' class='Brdparm' column='BRDPARMS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
 

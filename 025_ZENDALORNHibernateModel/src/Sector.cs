@@ -176,13 +176,13 @@ namespace ZENDALOR.NHibernateModel
       <key column='SECTORS_ID' />
       <one-to-many class='Routcomp' />
     </bag>
-    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' />
-    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' />
-    <many-to-one name='Brdzone' class='Brdzone' column='BRDZONE_ID' />
-    <many-to-one name='Firs' class='Fir' column='FIRS_ID' />
-    <many-to-one name='Lcp' class='Lcp' column='LCP_ID' />
-    <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' />
-    <many-to-one name='Spcclass' class='Spcclass' column='SPCCLASS_ID' />
+    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' insert='false' update='false' />
+    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' insert='false' update='false' />
+    <many-to-one name='Brdzone' class='Brdzone' column='BRDZONE_ID' insert='false' update='false' />
+    <many-to-one name='Firs' class='Fir' column='FIRS_ID' insert='false' update='false' />
+    <many-to-one name='Lcp' class='Lcp' column='LCP_ID' insert='false' update='false' />
+    <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' insert='false' update='false' />
+    <many-to-one name='Spcclass' class='Spcclass' column='SPCCLASS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
 

@@ -210,9 +210,9 @@ namespace ZENDALOR.NHibernateModel
       <key column='SEGMENTS_ID' />
       <one-to-many class='Routcomp' />
     </bag>
-    <many-to-one name='Points1' class='Point' column='POINTS1_ID' />
-    <many-to-one name='Points2' class='Point' column='POINTS2_ID' />
-    <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' />
+    <many-to-one name='Points1' class='Point' column='POINTS1_ID' insert='false' update='false' />
+    <many-to-one name='Points2' class='Point' column='POINTS2_ID' insert='false' update='false' />
+    <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
         return mapping;

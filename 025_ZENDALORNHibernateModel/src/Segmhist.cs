@@ -108,8 +108,8 @@ namespace ZENDALOR.NHibernateModel
     <property name='RecoveryId'
               column='RECOVERY_ID'
               />
-    <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' />
-    <many-to-one name='Segments' class='Segment' column='SEGMENTS_ID' />
+    <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' insert='false' update='false' />
+    <many-to-one name='Segments' class='Segment' column='SEGMENTS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
         return mapping;

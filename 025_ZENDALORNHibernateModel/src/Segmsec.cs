@@ -126,10 +126,10 @@ namespace ZENDALOR.NHibernateModel
       <key column='SEGMSEC_ID' />
       <one-to-many class='Recvitem' />
     </bag>
-    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' />
-    <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' />
-    <many-to-one name='Sectors' class='Sector' column='SECTORS_ID' />
-    <many-to-one name='Segments' class='Segment' column='SEGMENTS_ID' />
+    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' insert='false' update='false' />
+    <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' insert='false' update='false' />
+    <many-to-one name='Sectors' class='Sector' column='SECTORS_ID' insert='false' update='false' />
+    <many-to-one name='Segments' class='Segment' column='SEGMENTS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
         return mapping;

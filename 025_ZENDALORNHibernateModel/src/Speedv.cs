@@ -65,7 +65,7 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Aircraft' class='Aircraft' column='AIRCRAFT_ID' />
+    <many-to-one name='Aircraft' class='Aircraft' column='AIRCRAFT_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
         return mapping;

@@ -134,9 +134,9 @@ namespace ZENDALOR.NHibernateModel
       <key column='STAR_ID' />
       <one-to-many class='Airwsegm' />
     </bag>
-    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' />
-    <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' />
-    <many-to-one name='Runway' class='Runway' column='RUNWAY_ID' />
+    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' insert='false' update='false' />
+    <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' insert='false' update='false' />
+    <many-to-one name='Runway' class='Runway' column='RUNWAY_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
         return mapping;

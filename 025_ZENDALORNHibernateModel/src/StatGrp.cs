@@ -93,8 +93,8 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Stategrp' class='Stategrp' column='STATEGRP_ID' />
-    <many-to-one name='States' class='State' column='STATES_ID' />
+    <many-to-one name='Stategrp' class='Stategrp' column='STATEGRP_ID' insert='false' update='false' />
+    <many-to-one name='States' class='State' column='STATES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return mappingDocument;

@@ -324,7 +324,7 @@ namespace ZENDALOR.NHibernateModel
       <key column='STATES_ID' />
       <one-to-many class='Rstrarea' />
     </bag>
-    <many-to-one name='Brdzone' class='Brdzone' column='BRDZONE_ID' />
+    <many-to-one name='Brdzone' class='Brdzone' column='BRDZONE_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return mappingDocument;

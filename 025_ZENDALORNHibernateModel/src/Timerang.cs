@@ -132,8 +132,8 @@ namespace ZENDALOR.NHibernateModel
     <property name='AddairitemId'
               column='ADDAIRITEM_ID'
               />
-    <many-to-one name='Addairitem' class='Addairitem' column='ADDAIRITEM_ID' />
-    <many-to-one name='Daterang' class='Daterang' column='DATERANG_ID' />
+    <many-to-one name='Addairitem' class='Addairitem' column='ADDAIRITEM_ID' insert='false' update='false' />
+    <many-to-one name='Daterang' class='Daterang' column='DATERANG_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return mappingDocument;

@@ -2,14 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using System.Xml.Serialization;
-using Iss.Data;
-using Iss.Data.Common;
-using Iss.Data.Schema;
-using Iss.Exceptions;
-using Iss.Resources;
-using Iss.Services;
-using Iss.Services.Serialization;
-using Iss.Services.Validations;
 using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.Linq;
@@ -409,7 +401,7 @@ namespace ZENDALOR.NHibernateModel
     </bag>
     <many-to-one name=""Tlgtypes""
                  class=""Tlgtype""
-                 column=""TLGTYPES_ID""
+                 column=""TLGTYPES_ID"" insert=""false"" update=""false""
                  />
   </class>
 </hibernate-mapping>");

@@ -1,14 +1,6 @@
 using System;
 using System.Xml.Linq;
 using System.Xml.Serialization;
-using Iss.Data;
-using Iss.Data.Common;
-using Iss.Data.Schema;
-using Iss.Exceptions;
-using Iss.Resources;
-using Iss.Services;
-using Iss.Services.Serialization;
-using Iss.Services.Validations;
 using NHibernate;
 using NHibernate.Criterion;
 using NHibernate.Linq;
@@ -114,7 +106,7 @@ namespace ZENDALOR.NHibernateModel
               />
     <many-to-one name=""Tlgaftn""
                  class=""Tlgaftn""
-                 column=""TLGAFTN_ID""
+                 column=""TLGAFTN_ID"" insert=""false"" update=""false""
                  />
   </class>
 </hibernate-mapping>");

@@ -188,12 +188,12 @@ namespace ZENDALOR.NHibernateModel
       <key column='ZC_ID' />
       <one-to-many class='Fir' />
     </bag>
-    <many-to-one name='ZcZc' class='Zc' column='ZC_ZC_ID' />
-    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' />
-    <many-to-one name='Brdzone' class='Brdzone' column='BRDZONE_ID' />
-    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' />
-    <many-to-one name='Regctrl' class='Regctrl' column='REGCTRL_ID' />
-    <many-to-one name='States' class='State' column='STATES_ID' />
+    <many-to-one name='ZcZc' class='Zc' column='ZC_ZC_ID' insert='false' update='false' />
+    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' insert='false' update='false' />
+    <many-to-one name='Brdzone' class='Brdzone' column='BRDZONE_ID' insert='false' update='false' />
+    <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' insert='false' update='false' />
+    <many-to-one name='Regctrl' class='Regctrl' column='REGCTRL_ID' insert='false' update='false' />
+    <many-to-one name='States' class='State' column='STATES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
                 return mappingXml;

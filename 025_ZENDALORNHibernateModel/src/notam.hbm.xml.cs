@@ -118,12 +118,12 @@ namespace ZENDALOR.NHibernateModel
       <key column='NOTAM_ID' />
       <one-to-many class='Notamobj' />
     </bag>
-    <many-to-one name='Zc' class='Zc' column='ZC_ID' />
-    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' />
-    <many-to-one name='Firs' class='Fir' column='FIRS_ID' />
-    <many-to-one name='NotNotam' class='Notam' column='NOT_NOTAM_ID' />
-    <many-to-one name='Notamobc' class='Notamobc' column='NOTAMOBC_ID' />
-    <many-to-one name='States' class='State' column='STATES_ID' />
+    <many-to-one name='Zc' class='Zc' column='ZC_ID' insert='false' update='false' />
+    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' insert='false' update='false' />
+    <many-to-one name='Firs' class='Fir' column='FIRS_ID' insert='false' update='false' />
+    <many-to-one name='NotNotam' class='Notam' column='NOT_NOTAM_ID' insert='false' update='false' />
+    <many-to-one name='Notamobc' class='Notamobc' column='NOTAMOBC_ID' insert='false' update='false' />
+    <many-to-one name='States' class='State' column='STATES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
     }

@@ -61,7 +61,7 @@ namespace ZENDALOR.NHibernateModel
       <key column='NOTAMOBC_ID' />
       <one-to-many class='Notamsob' />
     </bag>
-    <many-to-one name='Notamsbc' class='Notamsbc' column='NOTAMSBC_ID' />
+    <many-to-one name='Notamsbc' class='Notamsbc' column='NOTAMSBC_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
     }

@@ -70,15 +70,15 @@ namespace ZENDALOR.NHibernateModel
     <property name='TlgaftnId'
               column='TLGAFTN_ID'
               />
-    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' />
-    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' />
-    <many-to-one name='Airways' class='Airway' column='AIRWAYS_ID' />
-    <many-to-one name='Airwsegm' class='Airwsegm' column='AIRWSEGM_ID' />
-    <many-to-one name='Firs' class='Fir' column='FIRS_ID' />
-    <many-to-one name='Notam' class='Notam' column='NOTAM_ID' />
-    <many-to-one name='Points' class='Point' column='POINTS_ID' />
-    <many-to-one name='Runway' class='Runway' column='RUNWAY_ID' />
-    <many-to-one name='Tlgaftn' class='Tlgaftn' column='TLGAFTN_ID' />
+    <many-to-one name='Airitem' class='Airitem' column='AIRITEM_ID' insert='false' update='false' />
+    <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' insert='false' update='false' />
+    <many-to-one name='Airways' class='Airway' column='AIRWAYS_ID' insert='false' update='false' />
+    <many-to-one name='Airwsegm' class='Airwsegm' column='AIRWSEGM_ID' insert='false' update='false' />
+    <many-to-one name='Firs' class='Fir' column='FIRS_ID' insert='false' update='false' />
+    <many-to-one name='Notam' class='Notam' column='NOTAM_ID' insert='false' update='false' />
+    <many-to-one name='Points' class='Point' column='POINTS_ID' insert='false' update='false' />
+    <many-to-one name='Runway' class='Runway' column='RUNWAY_ID' insert='false' update='false' />
+    <many-to-one name='Tlgaftn' class='Tlgaftn' column='TLGAFTN_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
     }

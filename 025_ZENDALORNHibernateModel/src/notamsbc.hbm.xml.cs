@@ -49,7 +49,7 @@ namespace ZENDALOR.NHibernateModel
       <key column='NOTAMSBC_ID' />
       <one-to-many class='Notamobc' />
     </bag>
-    <many-to-one name='Notamcat' class='Notamcat' column='NOTAMCAT_ID' />
+    <many-to-one name='Notamcat' class='Notamcat' column='NOTAMCAT_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
     }

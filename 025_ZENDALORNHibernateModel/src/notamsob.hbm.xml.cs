@@ -43,7 +43,7 @@ namespace ZENDALOR.NHibernateModel
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Notamobc' class='Notamobc' column='NOTAMOBC_ID' />
+    <many-to-one name='Notamobc' class='Notamobc' column='NOTAMOBC_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
     }

@@ -55,7 +55,7 @@ namespace ZENDALOR.NHibernateModel.OBREREN
     <id name='TmplName'
         column='`tmpl_name`'
         >
-      <generator class='increment'>
+      <generator class='assigned'>
       </generator>
     </id>
     <property name='TmplTo'

@@ -40,7 +40,7 @@ namespace ZENDALOR.NHibernateModel.OBREREN
     <id name='Name'
         column='`Name`'
         >
-      <generator class='increment'>
+      <generator class='assigned'>
       </generator>
     </id>
     <property name='Pass'
