@@ -9,9 +9,9 @@ namespace ZENDALOR.RPLFileParse
 
         public IncomingRPLFilesManager()
         {
-            // The default folder is a fixed placeholder path; use the other constructor to read
-            // from a real location.
-            RPLFileAccess = new RPLFilesLocation_InLocalDirectory(@"C:\Укажите директорию с файлами РПЛ.");
+            // The default folder is the working directory, the one the window also writes its test
+            // file to; use the other constructor to read from another location.
+            RPLFileAccess = new RPLFilesLocation_InLocalDirectory(Directory.GetCurrentDirectory());
             _RPLFilesToAnalize = new List<RPLFile_SyntaxAnalizeData>();
         }
 

@@ -164,7 +164,7 @@ namespace ZENDALOR.RPLFileParse
             this.FileOrderNumberInSeason = FileOrderNumberInSeason;
             this.FileKind = FileKind;
             //Формируем имя файла
-            _FileName = String.Format("{0}{1:00}{2}{3}{4}",
+            _FileName = String.Format("{0}{1:00}{2}{3:000}{4}",
                                        FileSenderCode, 
                                        FileYearOfRPL % 100,
                                        RPLStdTypesFormatter.FormatForRPLFileHeader(FileSeason),

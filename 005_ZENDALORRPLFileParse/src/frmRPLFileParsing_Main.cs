@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace ZENDALOR.RPLFileParse
@@ -19,7 +20,11 @@ namespace ZENDALOR.RPLFileParse
 
         private void btnRunProcess_Click(object sender, EventArgs e)
         {
+            int alreadyRead = RPLProcessModel.RPLFilesToAnalize.Count;
             RPLProcessModel.ProcessIncomingRPLFiles();
+            // Shows what this run read: each file with its errors.
+            MessageBox.Show(string.Join(Environment.NewLine, RPLProcessModel.RPLFilesToAnalize.Skip(alreadyRead).Select(f =>
+                f.FileName + ": " + f.FoundedErrors.Count + string.Concat(f.FoundedErrors.Select(er => Environment.NewLine + "  " + er.RowPos + ": " + er.ErrorMsg)))), Text);
         }
 
         private void btnTestSaveRPLFile_Click(object sender, EventArgs e)

@@ -30,6 +30,17 @@ namespace BaseCommonLibrary
 			}
 		}
 
+		/// <summary>
+		/// Writes the text to the file (UTF-8) under the same process-wide lock as the loads.
+		/// </summary>
+		public static void SaveTextToFile(string fileName, string text)
+		{
+			lock(LockObject)
+			{
+				File.WriteAllText(fileName, text, Encoding.UTF8);
+			}
+		}
+
 		public static MemoryStream LoadBinary(string fileName, bool lockMode = true)
 		{
 			if(File.Exists(fileName) == false)

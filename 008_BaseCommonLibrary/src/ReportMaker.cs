@@ -60,9 +60,22 @@ namespace BaseCommonLibrary
 			}
 		}
 
-		protected abstract String MakeHtmlReport(T data);
+		// By default the HTML and RTF reports carry the text report.
+		protected virtual String MakeHtmlReport(T data)
+		{
+			return ReportMaker.GetHtmlDocument(_reportName, ReportMaker.Text(MakeTextReport(data)));
+		}
 		protected abstract String MakeTextReport(T data);
-		protected abstract String MakeRtfReport(T data);
+		protected virtual String MakeRtfReport(T data)
+		{
+			System.Text.StringBuilder sb = new System.Text.StringBuilder(@"{\rtf1\ansi\deff0{\fonttbl{\f0 Courier New;}}\f0 ");
+			foreach (char c in MakeTextReport(data) ?? "")
+				if (c == '\\' || c == '{' || c == '}') sb.Append('\\').Append(c);
+				else if (c == '\n') sb.Append(@"\par ");
+				else if (c > 127) sb.Append(@"\u").Append((short)c).Append('?');
+				else if (c != '\r') sb.Append(c);
+			return sb.Append('}').ToString();
+		}
 
 		public object Tag
 		{

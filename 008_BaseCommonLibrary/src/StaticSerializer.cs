@@ -615,9 +615,10 @@ namespace BaseCommonLibrary
         /// </summary>
         /// <param name="reader">Читатель сведений из XML</param>
         /// <param name="closeStream">Необходимо close stream</param>
-        public static T DeserializeFromXml<T>(XmlReader reader, bool closeStream)
+        /// <param name="extraTypes">Дополнительные типы для XmlSerializer (если заданы)</param>
+        public static T DeserializeFromXml<T>(XmlReader reader, bool closeStream = true, params Type[] extraTypes)
         {
-            return (T)DeserializeFromXml(GetXmlSerializer(typeof(T)), reader, closeStream);
+            return (T)DeserializeFromXml(extraTypes.Length == 0 ? GetXmlSerializer(typeof(T)) : new XmlSerializer(typeof(T), extraTypes), reader, closeStream);
         }
 
         /// <summary>
@@ -694,7 +695,7 @@ namespace BaseCommonLibrary
         /// </summary>
         /// <param name="stream">Поток для чтения сведений</param>
         /// <param name="closeStream">Необходимо close stream</param>
-        public static T DeserializeFromBinary<T>(Stream stream, bool closeStream)
+        public static T DeserializeFromBinary<T>(Stream stream, bool closeStream = true)
         {
             return (T)DeserializeFromBinary(new BinaryFormatter(), stream, closeStream);
         }

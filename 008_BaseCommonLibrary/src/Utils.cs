@@ -178,8 +178,9 @@ namespace BaseCommonLibrary
 
 		public static string GetStartupPath()
 		{
-			var path = Process.GetCurrentProcess().MainModule.FileName;
-			path = Path.GetDirectoryName(path);
+			// The program's own folder: under Mono the process's main module is the mono runtime itself.
+			var path = AppDomain.CurrentDomain.BaseDirectory;
+			path = path.TrimEnd(Path.DirectorySeparatorChar);
 			return path;
 		}
 
@@ -311,7 +312,7 @@ namespace BaseCommonLibrary
 			else return d1;
 		}
 
-		public static Boolean ValueBetween(DateTime value, DateTime t1, DateTime t2)
+		public static Boolean ValueBetween(this DateTime value, DateTime t1, DateTime t2)
 		{
 			if (t1 < t2)
 				return (t1 <= value) && (value <= t2);
@@ -345,7 +346,7 @@ namespace BaseCommonLibrary
 		/// <param name="begin2"></param>
 		/// <param name="end2"></param>
 		/// <returns></returns>
-		public static Boolean IsLengthIntersect(Object begin1, Object end1, Object begin2, Object end2)
+		public static Boolean IsLengthIntersect(this Object begin1, Object end1, Object begin2, Object end2)
 		{
 			Object t1begin = begin1;
 			Object t1end = end1;
@@ -555,7 +556,7 @@ namespace BaseCommonLibrary
 			return dt.ToString(format);
 		}
 
-		public static bool StringContainsWords(string text, string[] words)
+		public static bool StringContainsWords(string text, params string[] words)
 		{
 			bool result = false;
 			foreach (string word in words)

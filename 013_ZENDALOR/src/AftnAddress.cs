@@ -3,14 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Xml;
-using UMapX.VisualComponents;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Data;
-using BaseCommonLibrary.Diagnostics;
-using BaseCommonLibrary.Exceptions;
-using BaseCommonLibrary.Geographical;
-using BaseCommonLibrary.Logs;
-using BaseCommonLibrary.Permissions;
 
 namespace ZENDALOR
 {

@@ -816,7 +816,7 @@ namespace ZENDALOR
 
             var result = new CompareResults<AircraftType>(aType1, aType2);
             // This preliminary value is always overwritten from the difference count below.
-            result.Type = aType1.Equals(aType2) ? CompareResultsType.Identical : CompareResultsType.Difference;
+            result.Type = aType1.Equals(aType2) ? CompareResultsType.ExistInBothListAndEquals : CompareResultsType.ExistInBothListButNotEquals;
             if (aType1.Category != aType2.Category)
             {
                 result.Differences.Add(new CRDiff("Category", aType1.Category, aType2.Category));
@@ -883,7 +883,7 @@ namespace ZENDALOR
 
             // Type depends on the listed fields only; two types that differ in an unlisted base
             // field count as Identical here, while Equals would say they differ.
-            result.Type = result.Differences.Count == 0 ? CompareResultsType.Identical : CompareResultsType.Difference;
+            result.Type = result.Differences.Count == 0 ? CompareResultsType.ExistInBothListAndEquals : CompareResultsType.ExistInBothListButNotEquals;
             CompareHandler.SetDisplayNamesInDifferences(result, aType1);
 
             return result;

@@ -4,8 +4,7 @@ using System.Threading;
 using System.ComponentModel;
 using BaseCommonLibrary;
 using System.Linq;
-using BaseCommonLibrary.Map;
-using ZENDALOR.Atfcm;
+using Atfcm;
 
 namespace ZENDALOR
 {

@@ -112,7 +112,7 @@ namespace ZENDALOR
                 {
                     // Three-digit F levels are converted by Level.Align into a metre value. Codes
                     // "А"/"A" keep the raw number.
-                    _altitude = Level.Align(AltitudeUnit.Meter, _altitude).GetValue();
+                    _altitude = Level.Align(AltitudeUnit.Meters, _altitude).GetValue();
                 }
             }
         }

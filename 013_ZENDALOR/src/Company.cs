@@ -45,7 +45,7 @@ namespace ZENDALOR
             string file = Utils.ExtendPathToSharedData("Companies.xml");
             // The saving overload is passed as a delegate, so the backup helper decides which file
             // path it writes to.
-            Utils.SaveWithBackup(file, SaveCompanies, (int)BackupManager.Instance.LimitCounter1);
+            Utils.SaveWithBackup(file, SaveCompanies);
         }
 
         /// <summary>
@@ -467,7 +467,7 @@ namespace ZENDALOR
             CompareResults<Company> cr = new CompareResults<Company>(om, ot);
 
             // This value is overwritten further down, based on the list of differences.
-            cr.Type = om.Equals(ot) ? CompareResultsType.Equals : CompareResultsType.NotEquals;//равны по характерихстикам
+            cr.Type = om.Equals(ot) ? CompareResultsType.ExistInBothListAndEquals : CompareResultsType.ExistInBothListButNotEquals;//равны по характерихстикам
             if (om.Address != ot.Address)
                 cr.Differences.Add(new CRDiff("Address", om.Address, ot.Address));
             if (om.Aftn != ot.Aftn)
@@ -502,7 +502,7 @@ namespace ZENDALOR
 
             // The final result depends only on the fields listed above. Inherited fields that are
             // not listed here do not affect it.
-            cr.Type = cr.Differences.Count == 0  ? CompareResultsType.Equals : CompareResultsType.NotEquals;
+            cr.Type = cr.Differences.Count == 0  ? CompareResultsType.ExistInBothListAndEquals : CompareResultsType.ExistInBothListButNotEquals;
 
             CompareHandler.SetDisplayNamesInDifferences(cr, om);
             return cr;

@@ -39,12 +39,12 @@ namespace ZENDALOR
 
             // The order of this list sets the order of the report sections.
             List<VolumeType> types = new List<VolumeType>();
-            types.Add(VolumeType.AVA_Airway);
+            types.Add(VolumeType.Airway);
             types.Add(VolumeType.ObstacleArea);
-            types.Add(VolumeType.RLP_AirspaceWithRestriction);
-            types.Add(VolumeType.R_Danger);
-            types.Add(VolumeType.R_Prohibited);
-            types.Add(VolumeType.AVA_AirspaceOfTemporarilyReservedUseage);
+            types.Add(VolumeType.ConstraintsZone);
+            types.Add(VolumeType.DangerousZone);
+            types.Add(VolumeType.RestrictedZone);
+            types.Add(VolumeType.TempRestriction);
             volumes = volumes.FindAll(delegate(AirspaceVolume v) { return types.Contains(v.Type); });
             volumes = volumes.FindAll(
                         delegate(AirspaceVolume v)

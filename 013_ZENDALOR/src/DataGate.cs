@@ -4,14 +4,6 @@ using System;
 using System.Threading;
 
 using BaseCommonLibrary;
-using BaseCommonLibrary.Data;
-using BaseCommonLibrary.Reports;
-using BaseCommonLibrary.Mail;
-using ZENDALOR.Utils;
-using ZENDALOR.DBConnection;
-using AdexpConverter;
-using BaseCommonLibrary.Diagnostics;
-using BaseCommonLibrary.Geo;
 
 #endregion
 

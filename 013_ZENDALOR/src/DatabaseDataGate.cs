@@ -6,14 +6,6 @@ using System.Threading;
 using System.Diagnostics;
 
 using BaseCommonLibrary;
-using BaseCommonLibrary.Data;
-using BaseCommonLibrary.Reports;
-using BaseCommonLibrary.Mail;
-using ZENDALOR.Utils;
-using ZENDALOR.DBConnection;
-using AdexpConverter;
-using BaseCommonLibrary.Diagnostics;
-using BaseCommonLibrary.Geo;
 
 #endregion
 
@@ -106,7 +98,7 @@ namespace ZENDALOR
 			if (!ReferenceEquals(null, telegram))
 			{
 				Manager.DataConnection.SendTelegram(telegram);
-				Utils.Log.Add(string.Format("Сообщение {0} отправлено", telegram.Identifier), LogRecordType.Output);
+				Utils.Log.Add(string.Format("Сообщение {0} отправлено", telegram.Identifier), LogRecordType.Event);
 			}
 			else
 			{

@@ -1,8 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Diagnostics;
-using BaseCommonLibrary.Exceptions;
 
 namespace ZENDALOR
 {

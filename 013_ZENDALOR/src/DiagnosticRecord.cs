@@ -3,7 +3,6 @@ using System.Text;
 using System.Xml.Serialization;
 
 using BaseCommonLibrary;
-using BaseCommonLibrary.Geo;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 

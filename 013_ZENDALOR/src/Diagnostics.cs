@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 
 using BaseCommonLibrary;
-using BaseCommonLibrary.Diagnostics;
 using System.Xml.Serialization;
-using BaseCommonLibrary.Geo;
 
 namespace ZENDALOR
 {

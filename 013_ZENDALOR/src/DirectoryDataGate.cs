@@ -7,13 +7,6 @@ using System.Linq;
 using System.Text;
 
 using BaseCommonLibrary;
-using BaseCommonLibrary.Data;
-using BaseCommonLibrary.Reports;
-using BaseCommonLibrary.Mail;
-using ZENDALOR.Utils;
-using AdexpConverter;
-using BaseCommonLibrary.Diagnostics;
-using BaseCommonLibrary.Geo;
 
 #endregion
 
@@ -169,7 +162,7 @@ namespace ZENDALOR
 				File.WriteAllText(Path.Combine(path, fileName), toSend, encoding);
 				// Only Telegram data gives an identifier; for any other data it is logged as
 				// empty.
-				Utils.Log.Add(string.Format("Сообщение {0} отправлено", toSendIdentifier), LogRecordType.Output);
+				Utils.Log.Add(string.Format("Сообщение {0} отправлено", toSendIdentifier), LogRecordType.Event);
 			}
 			catch (Exception ex)
 			{

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 
 using BaseCommonLibrary;
-using DPM = PhisycalDataModel;
-using ZENDALOR.Utils;
 
 #endregion
 
@@ -32,7 +30,7 @@ namespace ZENDALOR
 			// consistent. Later changes to the map are not reflected in it.
 			lock (Manager.Map.Volumes)
 			{
-				_zcList = Manager.Map.Volumes.FindAll(v => v.Type == VolumeType.Control);
+				_zcList = Manager.Map.Volumes.FindAll(v => v.Type == VolumeType.ZC);
 			}
 		}
 

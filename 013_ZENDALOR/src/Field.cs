@@ -8,7 +8,7 @@ using System.Collections;
 using System.Net;
 
 using BaseCommonLibrary;
-using BaseCommonLibrary.Utils;
+using static BaseCommonLibrary.Utils;
 using ZENDALOR.Common;
 using Settings = BaseCommonLibrary.Settings;
 

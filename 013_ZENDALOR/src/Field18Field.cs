@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Collections;
 
 namespace ZENDALOR
 {

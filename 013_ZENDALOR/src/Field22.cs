@@ -1,7 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Collections;
 
 namespace ZENDALOR
 {

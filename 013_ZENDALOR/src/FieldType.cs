@@ -361,6 +361,7 @@ namespace ZENDALOR
         SGMField,
         TRSField,
         TVSField,
-        TVTField
+        TVTField,
+        Flag
     }
 }

@@ -230,7 +230,7 @@ namespace ZENDALOR
             Fleet other = another;
             CompareResults<Fleet> result = new CompareResults<Fleet>(self, other);
             // This first value is always overwritten by the count of differences further down.
-            result.Type = self.Equals(other) ? CompareResultsType.Equal : CompareResultsType.NotEqual;
+            result.Type = self.Equals(other) ? CompareResultsType.ExistInBothListAndEquals : CompareResultsType.ExistInBothListButNotEquals;
             // Reading the name properties can cache derived names on both objects, so this
             // comparison can change their state.
             if (self.AircraftTypeCode != other.AircraftTypeCode)
@@ -257,7 +257,7 @@ namespace ZENDALOR
             }
             // The final result depends only on whether any difference was found, not on Equals.
             // Differences in the names alone therefore count as NotEqual.
-            result.Type = result.Differences.Count == 0 ? CompareResultsType.Equal : CompareResultsType.NotEqual;
+            result.Type = result.Differences.Count == 0 ? CompareResultsType.ExistInBothListAndEquals : CompareResultsType.ExistInBothListButNotEquals;
             CompareHandler.SetDisplayNamesInDifferences(result, self);
             return result;
         }

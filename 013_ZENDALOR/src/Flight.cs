@@ -3,13 +3,12 @@ namespace ZENDALOR {
 	using System.Linq;
 	using Coordinates;
 	using BaseCommonLibrary;
-	using Log = BaseCommonLibrary.Utils.Log;
+	using static BaseCommonLibrary.Utils;
 	using System.Collections.Generic;
 	using System.Runtime.Serialization;
 	using System.Security.Permissions;
 	using System.Xml.Serialization;
 	using System.Text;
-	using CoordinateFormat = ZENDALOR.CoordinateFormat;
 	
 	/// <summary>
 	/// Flight data unit of the planning system. Fields marked NonSerialized are rebuilt after
@@ -1102,7 +1101,7 @@ namespace ZENDALOR {
 				}
 				_history = value;
 				if (_history != null) {
-					Log.RegisterHistory(_history, LogRecordType.Flights, true);
+					Log.RegisterHistory(_history, LogRecordType.FlightUpdate, true);
 					_history.Changed += OnHistoryChanged;
 					_history.CommandUndone += OnHistoryCommandUndone;
 				}
@@ -1566,7 +1565,7 @@ namespace ZENDALOR {
 		public string GenerateSendAddress() {
 			// Any configured control area type other than LocalCenter is treated as TransferPoint.
 			VolumeType controlAreaType =
-				App.Current.ControlAreaType == (int)VolumeType.LocalCenter ? VolumeType.LocalCenter : VolumeType.TransferPoint;
+				App.Current.ControlAreaType == (int)VolumeType.LCP ? VolumeType.LCP : VolumeType.Sector;
 			List<string> addresses = new List<string>();
 
 			List<ZoneIntersect> intersects = new List<ZoneIntersect>();
@@ -1580,12 +1579,12 @@ namespace ZENDALOR {
 			});
 
 			switch (controlAreaType) {
-				case VolumeType.TransferPoint: {
+				case VolumeType.Sector: {
 						// In transfer-point mode each crossed sector maps to its enclosing
 						// conditional-stop volume. Consecutive sectors in the same volume produce
 						// one address.
 						AirspaceVolume lastZC = null;
-						List<AirspaceVolume> cas = Manager.Map.Volumes.FindAll(v => v.Type == VolumeType.ConditionalStop);
+						List<AirspaceVolume> cas = Manager.Map.Volumes.FindAll(v => v.Type == VolumeType.ZC);
 						foreach (ZoneIntersect zi in intersects) {
 							AirspaceVolume zc = cas.Find(v => v.Children.ContainsByRE(zi.Zone));
 							if (zc != null && lastZC != zc) {
@@ -1647,7 +1646,7 @@ namespace ZENDALOR {
 		/// </summary>
 		public List<Pair<string, string>> GetEETList() {
 			VolumeType controlAreaType =
-				App.Current.ControlAreaType == (int)VolumeType.LocalCenter ? VolumeType.LocalCenter : VolumeType.TransferPoint;
+				App.Current.ControlAreaType == (int)VolumeType.LCP ? VolumeType.LCP : VolumeType.Sector;
 
 			List<Pair<string, string>> eets = new List<Pair<string, string>>();
 
@@ -1663,9 +1662,9 @@ namespace ZENDALOR {
 			});
 
 			switch (controlAreaType) {
-				case VolumeType.TransferPoint: {
+				case VolumeType.Sector: {
 						AirspaceVolume lastZC = null;
-						List<AirspaceVolume> cas = Manager.Map.Volumes.FindAll(v => v.Type == VolumeType.ConditionalStop);
+						List<AirspaceVolume> cas = Manager.Map.Volumes.FindAll(v => v.Type == VolumeType.ZC);
 						foreach (ZoneIntersect zi in intersects) {
 							AirspaceVolume zc = cas.Find(v => v.Children.ContainsByRE(zi.Zone));
 							if (zc != null && lastZC != zc) {
@@ -2520,24 +2519,24 @@ namespace ZENDALOR {
 		public void DetermineSpaceType() {
 			_spaceType = 0;
 			if (_liter.Contains("23"))
-				_spaceType |= FlightSpaceType.VFR;
+				_spaceType |= FlightSpaceType.G;
 			foreach (FlightPart part in FlightPlan.Parts) {
 				AirwaySegment seg = part.First.Segment;
 				if (part.IsCruiserPart && seg != null) {
 					Airway airway = seg.Airway;
-					if (airway.Type == AirwayType.RNAV || airway.Type == AirwayType.RVSM) {
-						_spaceType |= FlightSpaceType.RNAV;
+					if (airway.Type == AirwayType.ZoneNavigational || airway.Type == AirwayType.RVSM) {
+						_spaceType |= FlightSpaceType.C;
 					}
 					else {
-						_spaceType |= FlightSpaceType.ATS;
+						_spaceType |= FlightSpaceType.A;
 					}
 				}
 				if (seg == null) {
-					if (part.First.HasClass(FlightSpaceType.RNAV) || part.Second.HasClass(FlightSpaceType.RNAV)) {
-						_spaceType |= FlightSpaceType.RNAV;
+					if (part.First.HasClass(FlightSpaceType.C) || part.Second.HasClass(FlightSpaceType.C)) {
+						_spaceType |= FlightSpaceType.C;
 					}
 					else if (part.First.Altitude < 1500 && part.First.Speed < 450) {
-						_spaceType |= FlightSpaceType.VFR;
+						_spaceType |= FlightSpaceType.G;
 					}
 				}
 			}
@@ -2612,7 +2611,7 @@ namespace ZENDALOR {
 		public void InsertZoneIntersectsToPlan() {
 			List<ZoneIntersect> volumes = new List<ZoneIntersect>();
 			foreach (AirspaceVolume zone in _zoneIntersects.Keys) {
-				if (zone.Type == VolumeType.TransferPoint) {
+				if (zone.Type == VolumeType.Sector) {
 					foreach (ZoneIntersect intersect in _zoneIntersects[zone]) {
 						volumes.Add(intersect);
 					}
@@ -2646,7 +2645,7 @@ namespace ZENDALOR {
 				if (!addresses.Contains(str))
 					addresses.Add(str);
 			}
-			List<AirspaceVolume> volumes = GetVolumesFromPoints(new[] { VolumeType.TransferPoint });
+			List<AirspaceVolume> volumes = GetVolumesFromPoints(new[] { VolumeType.Sector });
 
 			for (int i = 0; i < volumes.Count; i++) {
 				Sector z = volumes[i] as Sector;
@@ -2694,7 +2693,7 @@ namespace ZENDALOR {
 			List<AirspaceVolume> result = new List<AirspaceVolume>();
 			if (_zoneIntersects == null || _zoneIntersects.Count == 0)
 				return null;
-			List<AirspaceVolume> zcList = Map.Current[VolumeType.ControlZone];
+			List<AirspaceVolume> zcList = Map.Current[VolumeType.ZC];
 			foreach (AirspaceVolume zc in zcList) {
 				foreach (AirspaceVolume vol in _zoneIntersects.Keys) {
 					if (zc.HasChild(vol) && !result.ContainsByRE(zc))

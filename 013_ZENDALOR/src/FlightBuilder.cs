@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Utils;
-using BaseCommonLibrary.Geo;
-using PhisycalDataModel;
-using PhisycalDataModel.Geo;
-using Field = Handlers.Aviation.Field;
+using static BaseCommonLibrary.Utils;
 
 namespace ZENDALOR
 {
@@ -380,7 +376,7 @@ namespace ZENDALOR
                     }
                     if (!Manager.Map.ControlArea.HasNear(pnt))
                     {
-                        return flight.Diagnostics.Add(FlightManager.GetRouteDiagnosticsType(), DiagnosticRecordContent.TraceNotEndToZone, f15[j], "Невозможно найти точку входа по трассе " + ((AirspaceElement)trace).Code + ". Точка выхода " + ((AirspaceElement)point).Code + ".");
+                        return flight.Diagnostics.Add(FlightManager.GetRouteDiagnosticsType(), DiagnosticRecordContent.PointInNotFound, f15[j], "Невозможно найти точку входа по трассе " + ((AirspaceElement)trace).Code + ". Точка выхода " + ((AirspaceElement)point).Code + ".");
                     }
 
                     // If the final point is outside the area, there is no exit point, and both
@@ -765,7 +761,7 @@ namespace ZENDALOR
         {
             FlightPoint p = fp;
             TimeRange tr = new TimeRange();
-            tr.Kind = TimeRangeKind.DateTimeRange;
+            tr.Kind = TimeRangeKind.Once;
             tr.IntervalOfClosing = true;
 
             Coordinate c = fp != null ? new Coordinate(fp.Point) : null;
@@ -858,7 +854,7 @@ namespace ZENDALOR
             AirspaceVolume zone;
             zone = new AirspaceVolume();
             zone.Type = VolumeType.ArmZone;
-            zone.ShapeType = VolumeShapeType.Singly;
+            zone.ShapeType = VolumeShapeType.Circle;
             zone.Center = c;
             zone.Radius = rf.Radius;
             zone.Bottom = 0;
@@ -1384,8 +1380,8 @@ namespace ZENDALOR
             try
             {
                 FlightPoint p = null;
-                Coordinate c1 = trace.Points.Find(p1 => Coordinate.SameWithPrecision(p1, from));
-                Coordinate c2 = trace.Points.Find(p1 => Coordinate.SameWithPrecision(p1, to));
+                Coordinate c1 = trace.Points.Find(p1 => Coordinate.SameWithPrecision(p1, from, 0.1));
+                Coordinate c2 = trace.Points.Find(p1 => Coordinate.SameWithPrecision(p1, to, 0.1));
 
                 int ind1 = -1;
                 if (c1 != null)

@@ -1,7 +1,6 @@
 using System;
 
 
-using PDM;
 using BaseCommonLibrary;
 
 namespace ZENDALOR

@@ -4,11 +4,7 @@ using System.Text;
 
 using System.Xml.Serialization;
 
-using PDM;
-using ARM;
 using Coordinates;
-using Map;
-using AdexpConverter;
 using System.Xml.XPath;
 
 namespace ZENDALOR
@@ -230,7 +226,7 @@ namespace ZENDALOR
                 if (_speed <= 0)
                 {
                     if (!string.IsNullOrWhiteSpace(SpeedStr))
-                        _speed = (int)(PDM.FlightPlan.ParseSpeed(SpeedStr));
+                        _speed = (int)(FlightPlan.ParseSpeed(SpeedStr));
                     else
                         _speed = 0;
                 }
@@ -274,7 +270,7 @@ namespace ZENDALOR
 				|| TelegramType == ZENDALOR.TelegramType.PLR
 				|| TelegramType == ZENDALOR.TelegramType.DLA
 				|| TelegramType == ZENDALOR.TelegramType.DEP
-				|| TelegramType == ZENDALOR.TelegramType.Reject)
+				|| TelegramType == ZENDALOR.TelegramType.REJ)
 				return DOF + TimeSpan.Parse(TimeIn.Insert(2, ":"));
 			if (TelegramType == ZENDALOR.TelegramType.ARR
 				|| TelegramType == ZENDALOR.TelegramType.PCN)
@@ -307,7 +303,7 @@ namespace ZENDALOR
 				return TimeSpan.MinValue;
 			}
 			var result = new TimeSpan();
-			result = PDM.FlightPlan.ParseSpan(FlyTime);
+			result = FlightPlan.ParseSpan(FlyTime);
 			return result;
 		}
 

@@ -8,13 +8,9 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using BaseCommonLibrary;
-using ZENDALOR.OBREREN.NHibernateModel;
 using ZENDALOR.RPLFileParse;
 using ZENDALOR.NHibernateModel;
-using BaseCommonLibrary.Database.DBObjects;
-using ZENDALOR.RPLFileParse.DBObjects;
-using ZENDALOR.RPLFileParse.RPLStdTypes;
-using ZENDALOR.FlightSource;
+using static ZENDALOR.RPLFileParse.RPLStdTypes;
 
 namespace ZENDALOR
 {
@@ -190,15 +186,15 @@ namespace ZENDALOR
 
 			switch (e.Operation)
 			{
-				case ListOperation.Inserted:
-				case ListOperation.InsertedRange:
+				case ListOperation.Add:
+				case ListOperation.AddRange:
 					break;
-				case ListOperation.Removed:
-				case ListOperation.RemovedRange:
-				case ListOperation.Cleared:
+				case ListOperation.Remove:
+				case ListOperation.RemoveRange:
+				case ListOperation.Clearance:
 					break;
 
-				case ListOperation.NewValue:
+				case ListOperation.SyncRequired:
 					break;
 			}
 
@@ -211,14 +207,14 @@ namespace ZENDALOR
 		/// </summary>
 		private static void OnVolumesAfterChanged(object sender, ListEventArgs e)
 		{
-			if (e.Operation == ListOperation.Inserted)
+			if (e.Operation == ListOperation.Add)
 				UpdateZoneIntersects(e.Target as AirspaceVolume, false);
 
-			if (e.Operation == ListOperation.InsertedRange)
+			if (e.Operation == ListOperation.AddRange)
 				foreach (AirspaceVolume v in e.Target as List<AirspaceVolume>)
 					UpdateZoneIntersects(v, false);
 
-			if (e.Operation == ListOperation.Removed)
+			if (e.Operation == ListOperation.Remove)
 			{
 				AirspaceVolume vol = e.Target as AirspaceVolume;
 				foreach (Flight flight in Flights)
@@ -227,7 +223,7 @@ namespace ZENDALOR
 				Conflicts.RemoveAll(c => c is ZoneConflict && object.ReferenceEquals((c as ZoneConflict).ConflictZone, vol));
 			}
 
-			if (e.Operation == ListOperation.RemovedRange)
+			if (e.Operation == ListOperation.RemoveRange)
 			{
 				List<AirspaceVolume> list = e.Target as List<AirspaceVolume>;
 				foreach (AirspaceVolume vol in list)
@@ -338,8 +334,8 @@ namespace ZENDALOR
 						{
 							var zc = c as ZoneConflict;
 							ZoneIntersect zi = null;
-							if (c.Flight.ZoneIntersects.ContainsKey(zc.ConflictZone))
-								zi = c.Flight.ZoneIntersects[zc.ConflictZone].Find(zii => zii.IsConflict());
+							if (c.Flight.ZoneIntersects.ContainsKey((AirspaceVolume)zc.ConflictZone))
+								zi = c.Flight.ZoneIntersects[(AirspaceVolume)zc.ConflictZone].Find(zii => zii.IsConflict());
 							return zi == null || zi.Exit.Time < Manager.CurrentUTCTime || c.Flight.ExecuteState == FlightExecuteState.Executed;
 						}
 						return false;
@@ -552,7 +548,7 @@ namespace ZENDALOR
 			return false;
 		}
 
-		public static void UpdateZoneIntersects(Flight flight, IList<VolumeType> volumeTypes, bool modifyPlan = false)
+		public static void UpdateZoneIntersects(Flight flight, IList<VolumeType> volumeTypes = null, bool modifyPlan = false)
 		{
 			if (volumeTypes == null)
 				volumeTypes = VolumeTypesToIntersectWith;
@@ -1204,7 +1200,7 @@ namespace ZENDALOR
                 // edits. It fires when CheckFlightRulesAltitude rejects the flight rules or the
                 // levels.
                 if (RunSettings.Settings.AutoIgnoreTelegrams && !telegram.LocalChange && !telegram.IsEditing)
-                    if (args == null || args.UpdateReson != TelegramUpdatedReason.Changed)
+                    if (args == null || args.UpdateReson != TelegramUpdatedReason.TelegramTextChanged)
                         if (!CheckFlightRulesAltitude(telegram))
                         {
                             IgnoreTelegram(telegram);
@@ -1240,7 +1236,7 @@ namespace ZENDALOR
 					var restTelegrams = new List<Telegram>();
 					foreach (var inf in acceptedInfos)
 						restTelegrams.AddRange(TelegramManager.Telegrams.FindAll(t =>
-						{try	{return t.ProcessState == TelegramProcessState.Processing && t.SearchFlightInfo != null && inf.FlightNumber == t.SearchFlightInfo.Number;}
+						{try	{return t.ProcessState == TelegramProcessState.None && t.SearchFlightInfo != null && inf.FlightNumber == t.SearchFlightInfo.Number;}
 							catch { }
 							return false;}));
 
@@ -1275,7 +1271,7 @@ namespace ZENDALOR
                 if (!RunSettings.Settings.AutoAddNewPoints)
                     Manager.Map.TempPoints.Clear();
 
-                if (telegram.ProcessState != TelegramProcessState.Processing && RunSettings.Settings.DBConnect
+                if (telegram.ProcessState != TelegramProcessState.None && RunSettings.Settings.DBConnect
                     && RunSettings.Settings.DBTelegramSync && Manager.DataConnection != null)
                     Manager.DataConnection.AddOrUpdateTelegram(telegram);
             }
@@ -1401,7 +1397,7 @@ namespace ZENDALOR
                                 info.Telegram.SourceFiles.ForEach(f => flight.Sources.Add(new FlightSourceFile(f, Path.GetFileName(f), Manager.CurrentUTCTime)));
                                 flight.EndUpdate(true);
                                 if (telegramWasPresented)
-                                Utils.Log.Add(new LogRecord { Type = LogRecordType.Info, Text = "Создан из телеграммы "+info.Telegram.Identifier, Attachment =flight, Time = Manager.CurrentUTCTime}, true);
+                                Utils.Log.Add(new LogRecord { Type = LogRecordType.Information, Text = "Создан из телеграммы "+info.Telegram.Identifier, Attachment =flight, Time = Manager.CurrentUTCTime}, true);
 
 								List<AirspaceVolume> vols = null;
 								lock (Manager.Map.Volumes)
@@ -1563,7 +1559,7 @@ namespace ZENDALOR
 			var diags = new Diagnostics();
 
             if (info.FlightNumber == string.Empty)
-                diags.Add(DiagnosticType.Error, DiagnosticRecordContent.MissingFlightNumber, info.Field == null ? null : info.Field[FieldType.Field07, withTagContent : false]);                            
+                diags.Add(DiagnosticType.Error, DiagnosticRecordContent.MissingFlightNumber, info.Field == null ? null : info.Field[FieldType.Field07, false]);                            
 
 		    if (RunSettings.Settings.IsGC)
 			{
@@ -1578,10 +1574,10 @@ namespace ZENDALOR
 
             if (info.TelegramType != TelegramType.CNL && info.TelegramType != TelegramType.CHG && info.TelegramType != TelegramType.FLI && info.TelegramType != TelegramType.PCN &&
 		        info.TelegramType != TelegramType.PCH && info.TelegramType != TelegramType.ARR && info.DepartureTime == string.Empty)
-                diags.Add(DiagnosticType.Error, DiagnosticRecordContent.MissingDepartureTime, info.Field == null ? null : info.Field[FieldType.Field13, withTagContent : false]);
+                diags.Add(DiagnosticType.Error, DiagnosticRecordContent.MissingDepartureTime, info.Field == null ? null : info.Field[FieldType.Field13, false]);
 
 	        if (!info.IsRPL && !info.IsChange && info.DOF == DateTime.MinValue)
-                diags.Add(DiagnosticType.Error, DiagnosticRecordContent.MissingDepartureDate, info.Field == null ? null : info.Field[FieldType.Field18, withTagContent : false]);
+                diags.Add(DiagnosticType.Error, DiagnosticRecordContent.MissingDepartureDate, info.Field == null ? null : info.Field[FieldType.Field18, false]);
 
 		    if (!info.IsChange)
 		    {
@@ -1593,7 +1589,7 @@ namespace ZENDALOR
                     diags.Add(DiagnosticType.Error, DiagnosticRecordContent.MissingTimeIn, info.Field);
 
                 if (string.IsNullOrWhiteSpace(info.AircraftTypeCode))
-                    diags.Add(DiagnosticType.Error, DiagnosticRecordContent.MissingAircraftType, info.Field == null ? null : info.Field[FieldType.Field09, withTagContent : false]);
+                    diags.Add(DiagnosticType.Error, DiagnosticRecordContent.MissingAircraftType, info.Field == null ? null : info.Field[FieldType.Field09, false]);
 
                 // A past departure date gives FlightOutdated. An FPL dated before one hour after
                 // its sending time with no existing flight gives FPLOutdated.
@@ -1656,7 +1652,7 @@ namespace ZENDALOR
 			Field ftmp = f18[TagFieldType.DEP];
 			if (ftmp != null && ftmp[FieldType.Point, false] != null)
 			{
-				ftmp[FieldType.Point, false].Tag = FacilityType.ReportingObligatory;
+				ftmp[FieldType.Point, false].Tag = FacilityType.POD;
 				tmp.Add(ftmp[FieldType.Point, false]);
 				if (_referecedPoints.ContainsKey(f13))
 					_referecedPoints.Remove(f13);
@@ -1665,7 +1661,7 @@ namespace ZENDALOR
 			ftmp = f18[TagFieldType.DEST];        
 			if (ftmp != null && ftmp[FieldType.Point, false] != null)
 			{
-				ftmp[FieldType.Point, false].Tag = FacilityType.ReportingObligatory;
+				ftmp[FieldType.Point, false].Tag = FacilityType.POD;
 				tmp.Add(ftmp[FieldType.Point, false]);
 				if (_referecedPoints.ContainsKey(f16))
 					_referecedPoints.Remove(f16);
@@ -1691,7 +1687,7 @@ namespace ZENDALOR
 						paps++;
 					}
 					if (ff[FieldType.Times, false] != null && ff[FieldType.Times, false].Subfields.Count == 2)
-						addThis.Tag = FacilityType.ReportingObligatory;
+						addThis.Tag = FacilityType.POD;
 					tmp.Add(addThis);
 				}
 	
@@ -1745,7 +1741,7 @@ namespace ZENDALOR
 
 					point = new MapPoint(coord);
 					point.Name = point.Code = f[FieldType.PointName, false].Value;
-					point.Type = f.Tag == null ? FacilityType.AeroBeacon : FacilityType.ReportingObligatory;
+					point.Type = f.Tag == null ? FacilityType.PDZ : FacilityType.POD;
 					point.LastUpdate = DateTime.UtcNow;
 
 					resultPoints.Add(point);
@@ -1960,7 +1956,7 @@ namespace ZENDALOR
 
                     if (flight.AircraftType == null || flight.AircraftType.Vk == 0 && RunSettings.Settings.CheckAircraftSpeed)
                     {
-                        var diagContent = string.IsNullOrWhiteSpace(info.AircraftTypeCode) ? DiagnosticRecordContent.MissingAircraftType : DiagnosticRecordContent.UnknownAircraft;
+                        var diagContent = string.IsNullOrWhiteSpace(info.AircraftTypeCode) ? DiagnosticRecordContent.MissingAircraftType : DiagnosticRecordContent.UnknownAircraftType;
                         flight.Diagnostics.Add(DiagnosticType.Warning, diagContent, (Field)info.Telegram?.TelegramField[FieldType.Field09, false]);
                         flight.AircraftType = new AircraftType { Code = info.AircraftTypeCode, Vk = (short)flight.FlightPlan.Speed };
                     }
@@ -2354,7 +2350,7 @@ namespace ZENDALOR
 			List<Tuple<FlightPart, List<Obstacle>>> obList = flight.FlightPlan.GetObstacles();
 			foreach (var i in obList)
 				foreach (Obstacle o in i.Item2)
-					flight.Diagnostics.Add(DiagnosticType.Warning, DiagnosticRecordContent.UnstablePoint, null, "Препятствие " + o.Code + " " + o.ToString() + " на участке " + i.Item1.ToString());
+					flight.Diagnostics.Add(DiagnosticType.Warning, DiagnosticRecordContent.ObstacleAffect, null, "Препятствие " + o.Code + " " + o.ToString() + " на участке " + i.Item1.ToString());
 		}
 
 		public static void CheckFlightZones(Flight flight)
@@ -2400,22 +2396,22 @@ namespace ZENDALOR
 								flight.Diagnostics.Add(DiagnosticType.Warning, DiagnosticRecordContent.LevelNotPermitted, flight.GetField(trl), "Эшелон не разрешен на участке " + firstRoutePoint + " трассы " + trl.Code);
 							if (matchLevel == null)
 							{
-								if (firstRoutePoint.Direction == PartDirection.FromEndToBegin && samedAzimut != false
-									|| firstRoutePoint.Direction == PartDirection.FromBeginToEnd && samedAzimut == false)
-									flight.Diagnostics.Add(DiagnosticType.Warning, DiagnosticRecordContent.AirwayDirection, flight.GetField(trl), "Направление на участке " + firstRoutePoint + " трассы " + trl.Code + " не соблюдается");
+								if (firstRoutePoint.Direction == PartDirection.Backward && samedAzimut != false
+									|| firstRoutePoint.Direction == PartDirection.Forward && samedAzimut == false)
+									flight.Diagnostics.Add(DiagnosticType.Warning, DiagnosticRecordContent.WrongDirection, flight.GetField(trl), "Направление на участке " + firstRoutePoint + " трассы " + trl.Code + " не соблюдается");
 							}
 							else
 							{
-								if (matchLevel.Direction == PartDirection.FromEndToBegin && samedAzimut != false
-									|| matchLevel.Direction == PartDirection.FromBeginToEnd && samedAzimut == false)
-									flight.Diagnostics.Add(DiagnosticType.Warning, DiagnosticRecordContent.AirwayDirection, flight.GetField(trl), "Направление на участке " + firstRoutePoint + " трассы " + trl.Code + " не соблюдается");
+								if (matchLevel.Direction == PartDirection.Backward && samedAzimut != false
+									|| matchLevel.Direction == PartDirection.Forward && samedAzimut == false)
+									flight.Diagnostics.Add(DiagnosticType.Warning, DiagnosticRecordContent.WrongDirection, flight.GetField(trl), "Направление на участке " + firstRoutePoint + " трассы " + trl.Code + " не соблюдается");
 								if (matchLevel.Concurrence)
 									flight.Diagnostics.Add(DiagnosticType.Warning, DiagnosticRecordContent.LevelRequiresNegotiation, flight.GetField(trl), "Эшелон требует согласования на участке " + firstRoutePoint + " трассы " + trl.Code);
 							}
 
 							if (flight.IsInternational != null)
 							{
-								if ((bool)flight.IsInternational && trl.Type == AirwayType.Internal)
+								if ((bool)flight.IsInternational && trl.Type == AirwayType.Inner)
 									flight.Diagnostics.Add(DiagnosticType.Warning, DiagnosticRecordContent.AirwayForInternalFlightsOnly, flight.GetField(trl), "Tрасса " + trl.Code + " только для внутренних полетов");
 							}
 							// At or above 8850 a non-RVSM flight is warned once per flight.

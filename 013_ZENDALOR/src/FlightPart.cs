@@ -1,5 +1,4 @@
 using System;
-using PDM = PhisycalDataModel;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 
@@ -356,8 +355,8 @@ namespace ZENDALOR{
 			AirwaySegment segment = GetAirwaySegmentByPoints(First, Second);
 			PartDirection direction = GetDirection(First.Point, Second.Point, segment);
 
-			if(direction != PartDirection.None){
-				Level level = new Level(AltitudeUnit.FT, First.Altitude, false, false);
+			if(direction != PartDirection.Both){
+				Level level = new Level(AltitudeUnit.Feet, First.Altitude, false, false);
 				if(level.ForwardDirection != (direction == PartDirection.Forward)){
 					string errorText = string.Format("Нарушение правил эшелонирования на участке {0}-{1}", First, Second);
 					return SetIsValidate(new BaseCommonLibrary.ValidateResult(false, errorText), raisePropertyChangedEvent);
@@ -384,7 +383,7 @@ namespace ZENDALOR{
             // A segment set on the first point wins without checking point2.
             if(ReferenceEquals(null, point1.Segment) == false) return point1.Segment;
 			if(ReferenceEquals(null, point2))return null;
-            var airways = PDM.Map.Current.Airways.FindAll(delegate(Airway a) {
+            var airways = Map.Current.Airways.FindAll(delegate(Airway a) {
                 // Matches only Begin-to-End in this order; reversed airway parts are not found.
                 return ReferenceEquals(null, a.Parts.Find(p => p.Begin == point1.Point && p.End == point2.Point)) == false;
             });

@@ -778,7 +778,7 @@ namespace ZENDALOR
             switch (vol.ShapeType)
             {
                     
-                    case VolumeShapeType.CircleWithRadius:
+                    case VolumeShapeType.Circle:
                     return IntersectWithCircle(vol);
                 case VolumeShapeType.Polygon:
                     return IntersectWithRegion(vol.Border);
@@ -1469,7 +1469,7 @@ namespace ZENDALOR
                 {
                     // Each zone point gives its zone a working time range from arrival to
                     // departure.
-                    fp.Zone.WorkingTimeRange.Kind = TimeRangeKind.Range;
+                    fp.Zone.WorkingTimeRange.Kind = TimeRangeKind.Once;
                     fp.Zone.WorkingTimeRange.Begin = fp.Time;
                     fp.Zone.WorkingTimeRange.End = fp.OffTime;
                 }
@@ -2031,7 +2031,7 @@ namespace ZENDALOR
             string retVal = aprt;
             // Anything that is not a known aerodrome with a 4-letter code becomes the "ЗЗЗЗ"
             // placeholder. IsPointReference recognises that placeholder.
-            if (ReferenceEquals(mp, null) || mp.Type != FacilityType.Aerodrome || mp.Code.Length != 4)
+            if (ReferenceEquals(mp, null) || mp.Type != FacilityType.Airport || mp.Code.Length != 4)
                 retVal = "ЗЗЗЗ";
             return retVal;
         }
@@ -2350,7 +2350,7 @@ namespace ZENDALOR
             MapPoint mapPoint = point.Point as MapPoint;
 
             if (!ReferenceEquals(null, mapPoint)
-                && mapPoint.Type !=  FacilityType.Corner
+                && mapPoint.Type !=  FacilityType.Coordinate
                     && mapPoint.Type != FacilityType.VFRPoint)
             {
                 return point.Point.Code;
@@ -2605,7 +2605,7 @@ namespace ZENDALOR
             double alt2 = Int32.MinValue;
             FlightPart fp = null;
             TimeInterval fullTimeRange = null;
-            VolumeType volumeType = VolumeType.Custom;
+            VolumeType volumeType = VolumeType.Default;
             for (int i = 0; i < _parts.Count;i++)
             {
                 fp = _parts[i];
@@ -2615,7 +2615,7 @@ namespace ZENDALOR
                     alt1 = Math.Min(fp.First.AltitudeActual, fp.Second.AltitudeActual);
                     alt2 = Math.Max(fp.First.AltitudeActual, fp.Second.AltitudeActual);
                     fullTimeRange = new TimeInterval();
-                    fullTimeRange.Kind = TimeIntervalKind.AbsoluteRange;
+                    fullTimeRange.Kind = TimeIntervalKind.Once;
                     fullTimeRange.Close = fp.First.TimeActual;
                     fullTimeRange.Open = fp.Second.TimeActual;
                     AirspaceVolume point =  Map.GetCircleVolumeForPoint(fp.First, radius / 2);
@@ -2675,20 +2675,20 @@ namespace ZENDALOR
             List<AirspaceElement> retVal = new List<AirspaceElement>();
             List<FlightPoint> points = new List<FlightPoint>(this._points);
             List<FacilityType> fTypes = new List<FacilityType>();
-            fTypes.Add(FacilityType.Aerodrome);
-            fTypes.Add(FacilityType.Beacon);
-            fTypes.Add(FacilityType.NDB);
-            fTypes.Add(FacilityType.RADAR);
-            fTypes.Add(FacilityType.VOR);
+            fTypes.Add(FacilityType.Airport);
+            fTypes.Add(FacilityType.OPRS);
+            fTypes.Add(FacilityType.OPRS);
+            fTypes.Add(FacilityType.RadarStation);
+            fTypes.Add(FacilityType.VORDME);
 
             List<VolumeType> vTypes = new List<VolumeType>();
-            vTypes.Add(VolumeType.Ahtung);
-            vTypes.Add(VolumeType.Prohibited);
+            vTypes.Add(VolumeType.Notification);
+            vTypes.Add(VolumeType.RestrictedZone);
             vTypes.Add(VolumeType.Special);
-            vTypes.Add(VolumeType.Dangerous);
-            vTypes.Add(VolumeType.Restricted);
+            vTypes.Add(VolumeType.DangerousZone);
+            vTypes.Add(VolumeType.ConstraintsZone);
             vTypes.Add(VolumeType.Classification);
-            vTypes.Add(VolumeType.ATZ);
+            vTypes.Add(VolumeType.AirportSpace);
             vTypes.Add(VolumeType.Radio);
             vTypes.Add(VolumeType.RadioSafety);
             vTypes.Add(VolumeType.Special);
@@ -2829,7 +2829,7 @@ namespace ZENDALOR
             FlightPoint from = null;
             FlightPoint to = null;
             List<AirspaceVolume> listInter = new List<AirspaceVolume>() { Manager.Map.ControlArea };
-            List<AirspaceVolume> noreports = Manager.Map[VolumeType.ATZ];
+            List<AirspaceVolume> noreports = Manager.Map[VolumeType.AirportSpace];
             from = to = First;
             int i = 0;
             while (i < _points.Count)

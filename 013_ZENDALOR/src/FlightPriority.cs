@@ -10,6 +10,11 @@ namespace ZENDALOR
     public enum FlightPriority
     {
         /// <summary>
+        /// Не определён (ещё не вычислен)
+        /// </summary>
+        [Description("?")]
+        Unknown = 0,
+        /// <summary>
         /// Литерный рейс
         /// </summary>
         [Description("Лит.")]

@@ -1,6 +1,5 @@
 using System;
 using BaseCommonLibrary;
-using UtilityLibrary;
 
 namespace ZENDALOR
 {

@@ -4,7 +4,6 @@ using System.Text;
 using System.Xml;
 using System.Xml.Xsl;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Reports;
 
 namespace ZENDALOR
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BaseCommonLibrary;
-using ARM_RPL;
-using UtilityLibrary;
-using Map;
 
 namespace ZENDALOR
 {
@@ -18,7 +15,7 @@ namespace ZENDALOR
         /// Callers should check the result before using the other members.
         /// </summary>
         bool Open();
-        void LoadAirspaceStructure(Map.Map map, DateTime date);
+        void LoadAirspaceStructure(Map map, DateTime date);
         /// <summary>
         /// Selects telegrams by both a date range and an ID range.
         /// </summary>

@@ -5,7 +5,6 @@ using System.IO;
 using System.Text;
 using ActiveUp.Net.Mail;
 using BaseCommonLibrary;
-using BaseCommonLibrary.SerializationSafeTypes;
 
 namespace ZENDALOR
 {

@@ -12,20 +12,11 @@ using System.Security.Cryptography;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Xml;
-using ZENDALOR.Adexp;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Collections;
 using ICSharpCode.SharpZipLib.Zip;
 using Atfcm;
 using Coordinates;
-using PhisycalDataModel;
-using PhisycalDataModel.Guides;
-using PhisycalDataModel.PhisycalParameters;
-using ZENDALOR.ARM_RPL;
-using ZENDALOR.ARM_RPL.Messages;
-using ZENDALOR.NewMail;
 using PCoordinate = System.Drawing.PointF;
-using Winmail.ARMS.NF.RPL;
 
 namespace ZENDALOR
 {
@@ -696,7 +687,7 @@ namespace ZENDALOR
                     gate.Stop();
                     gate.DataReceived -= OnTextRecieved;
                     break;
-                case ListOperation.RemoveMany:
+                case ListOperation.RemoveRange:
                     for (int i = 0; i < gates.Count; i++)
                     {
                         gates[i].Stop();
@@ -706,14 +697,14 @@ namespace ZENDALOR
                 case ListOperation.Insert:
                     gate.DataReceived += OnTextRecieved;
                     break;
-                case ListOperation.Clear:
+                case ListOperation.Clearance:
                     _gates.ForEach(g =>
                                        {
                                            g.DataReceived -= OnTextRecieved;
                                            g.Stop();
                                        });
                     break;
-                case ListOperation.Fill:
+                case ListOperation.SyncRequired:
                     _gates.ForEach(g =>
                                        {
                                            g.DataReceived -= OnTextRecieved;
@@ -918,7 +909,7 @@ namespace ZENDALOR
             if (RunSettings.Settings.ControlAreaLargerThenZone)
             {
                 Map.ViewArea = Map.ControlArea = Map.LoadBorder(Utils.ExtendPathToLocalData("russia_bnd.txt"));
-                Map[VolumeType.ControlZone].ForEach(av => Utils.Settings.ControlArea += av.Code + ",");
+                Map[VolumeType.ZC].ForEach(av => Utils.Settings.ControlArea += av.Code + ",");
             }
             else
             {
@@ -1101,14 +1092,14 @@ namespace ZENDALOR
                         string number = string.Empty;
                         foreach (Flight f in data.Flights)
                             number = number + f.ToString() + " ";
-                        Utils.Log.Add(string.Format("Загружено {0} планов: {1}", data.Flights.Count, number), LogRecordType.Normal);
+                        Utils.Log.Add(string.Format("Загружено {0} планов: {1}", data.Flights.Count, number), LogRecordType.Information);
                     }
                     {
                         string number = string.Empty;
                         foreach (RPLFlight f in data.RplFlights)
                             number = number + f.ToString() + " ";
                         Utils.Log.Add(string.Format("Загружено {0} РПЛ: {1}", data.RplFlights.Count, number),
-                                      LogRecordType.Normal);
+                                      LogRecordType.Information);
                     }
                     #endregion
                     #region Обработка телеграмм
@@ -1213,7 +1204,7 @@ namespace ZENDALOR
             try
             {
                 var data = SessionLogData.LoadCompressedData(fileName);
-                Utils.Log.Add( string.Format("Успешная загрузка сессии из файла \"{0}\". Дата/время создания файла: {1}", fileName, System.IO.File.GetCreationTime(fileName)), LogRecordType.Normal);
+                Utils.Log.Add( string.Format("Успешная загрузка сессии из файла \"{0}\". Дата/время создания файла: {1}", fileName, System.IO.File.GetCreationTime(fileName)), LogRecordType.Information);
                 return data;
             }
             catch (Exception ex)

@@ -2,11 +2,8 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Geo;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
-using API;
-using DataGateway;
 
 namespace ZENDALOR
 {
@@ -552,8 +549,8 @@ namespace ZENDALOR
                 if (this.Point is MapPoint)
                 {
                     MapPoint mp = this.Point as MapPoint;
-                    return mp.Type == FacilityType.Airport || mp.Type == FacilityType.Airway || mp.Type == FacilityType.Point
-                        || mp.Type == FacilityType.ReportingPoint || mp.Type == FacilityType.NAV;
+                    return mp.Type == FacilityType.Airport || mp.Type == FacilityType.POD || mp.Type == FacilityType.GeoPoint
+                        || mp.Type == FacilityType.PDZ || mp.Type == FacilityType.VORDME;
                 }
                 return false;
             }
@@ -583,8 +580,8 @@ namespace ZENDALOR
             if (Point is Airport)
             {
                 var airport = Point as Airport;
-                return (airport.Class == AirportSpaceClass.BZone && spaceType == FlightSpaceType.BZone)
-                    || (airport.Class == AirportSpaceClass.CZone && spaceType == FlightSpaceType.CZone);
+                return (airport.Class == AirportSpaceClass.G && spaceType == FlightSpaceType.G)
+                    || (airport.Class == AirportSpaceClass.C && spaceType == FlightSpaceType.C);
             }
             return false;
         }

@@ -913,7 +913,7 @@ namespace ZENDALOR
 					int firId = info.GetInt32("firid");
 					// Only FIR-type volumes are matched, so an id that belongs to some other kind
 					// of volume yields null.
-					_fir = Map.Current.Volumes.Find(v => (v.Type == Kernel.VolumeType.FIR) && (v.Id == firId));
+					_fir = Map.Current.Volumes.Find(v => (v.Type == VolumeType.FIR) && (v.Id == firId));
 				}
 				catch
 				{

@@ -8,11 +8,8 @@ using System.Security.Permissions;
 using System.Xml.Serialization;
 using BaseCommonLibrary;
 using Coordinates;
-using BaseCommonLibrary.ColorPicker;
 using ZENDALOR;
-using ZENDALOR.RealProj;
 
-using Pointer = MapPointer;
 
 namespace ZENDALOR
 {

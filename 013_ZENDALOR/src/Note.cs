@@ -31,7 +31,7 @@ namespace ZENDALOR
         private bool _isCollapse = false;
         private string _collapseHeader = "";
         private string _collapseContent = "";
-        private NoteType _type = NoteType.Information;
+        private NoteType _type = NoteType.Default;
         private SeverityLevel _severityLevel = SeverityLevel.None;
         private AirspaceElement _bindingElement;
         /// <summary>
@@ -232,11 +232,11 @@ namespace ZENDALOR
             {
                 double x = (double)info.GetValue("b", typeof(double));
                 double y = (double)info.GetValue("c", typeof(double));
-                _point = new ChartPoint(ChartUnit.Millimeter, x, y);
+                _point = new ChartPoint(ChartUnit.Source, x, y);
 
                 x = (double)info.GetValue("d", typeof(double));
                 y = (double)info.GetValue("e", typeof(double));
-                _shift = new ChartPoint(ChartUnit.Millimeter, x, y);
+                _shift = new ChartPoint(ChartUnit.Source, x, y);
             }
 
             _header = (string)info.GetValue("f", typeof(string));

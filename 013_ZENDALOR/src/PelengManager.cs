@@ -190,7 +190,7 @@ namespace ZENDALOR
 					
 					try
 					{
-						RaiseEquipmentStateChanged(EquipmentState.Loading);
+						RaiseEquipmentStateChanged(EquipmentState.Warning);
 						while (_listenSocket.Connected)
 						{
 						    byte[] packet_byte = new byte[4];
@@ -201,12 +201,12 @@ namespace ZENDALOR
 						        // Ready means a byte arrived; Okay is raised only after it has
 						        // been handled.
 						        _listenSocket.Receive(buffer);
-						        RaiseEquipmentStateChanged(EquipmentState.Ready);
+						        RaiseEquipmentStateChanged(EquipmentState.Active);
                                 isReceived = true;
 						    }
 						    catch (Exception)
 						    {
-						        RaiseEquipmentStateChanged(EquipmentState.Loading);
+						        RaiseEquipmentStateChanged(EquipmentState.Warning);
 						        // On timeout with the socket still connected, the loop just waits
 						        // again; only a dropped link is rebuilt in place.
 						        if (!_listenSocket.Connected)
@@ -248,7 +248,7 @@ namespace ZENDALOR
 						            // from channels not in the filter still raise PelengAdded.
 						            if (!pel.ArpState || !pel.ChannelState)
 						            {
-						                RaiseEquipmentStateChanged(EquipmentState.Loading);
+						                RaiseEquipmentStateChanged(EquipmentState.Warning);
 						            }
 						            else if (!pel.Service && !pel.IsChannelServiceInfo)
 						            {
@@ -269,7 +269,7 @@ namespace ZENDALOR
 						            RaisePelengAdded();
 						        }
 						        
-						        RaiseEquipmentStateChanged(EquipmentState.Okay);
+						        RaiseEquipmentStateChanged(EquipmentState.Active);
 						    }
 						}
 					}
@@ -281,14 +281,14 @@ namespace ZENDALOR
 					finally
 					{
                         // Fault is raised on any end of a session, clean or not.
-                        RaiseEquipmentStateChanged(EquipmentState.Fault);
+                        RaiseEquipmentStateChanged(EquipmentState.Error);
 						_listenSocket.Shutdown(SocketShutdown.Both);
 						_listenSocket.Close();
 					}
 				}
 				catch (SocketException ex)
 				{
-                    RaiseEquipmentStateChanged(EquipmentState.Fault);
+                    RaiseEquipmentStateChanged(EquipmentState.Error);
 					// 10061 is the Winsock code for connection refused.
 					if(ex.ErrorCode == 10061)
 					{

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Win32;
-using PhisycalDataModel;
-using PhisycalDataModel.Airspaces;
 using Coordinates;
-using PhisycalDataModel.Aeronautics;
 using ZENDALOR.NHibernateModel;
 
 namespace ZENDALOR

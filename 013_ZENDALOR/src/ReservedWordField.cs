@@ -32,7 +32,7 @@ namespace ZENDALOR
 			{
 				ReservedWordType resWord = (ReservedWordType)EnumHandler.GetEnumValues(typeof(ReservedWordType))[i];
 
-				if (resWord != ReservedWordType.Unknown)
+				if (resWord != ReservedWordType.Another)
 				{
 					// The closing parenthesis is added only when the last enum index is reached;
 					// the separator choice depends on the index, not on whether the entry was

@@ -1,7 +1,6 @@
 namespace ZENDALOR
 {
     using Coordinates;
-    using Map;
     using System;
     using System.Runtime.CompilerServices;
     using System.Text.RegularExpressions;

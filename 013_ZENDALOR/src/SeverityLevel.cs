@@ -1,7 +1,5 @@
 using System;
 using Coordinates;
-using ARM_RPL;
-using UtilityLibrary;
 using BaseCommonLibrary;
 using System.ComponentModel;
 using System.Xml.Serialization;

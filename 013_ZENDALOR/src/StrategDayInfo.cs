@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PhisycalDataModel;
 using BaseCommonLibrary;
-using ARM_RPL.Components.Strateg;
 
 namespace ZENDALOR
 {

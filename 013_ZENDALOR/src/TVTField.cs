@@ -75,7 +75,7 @@ namespace ZENDALOR
                 this._mapPoint.Name = group3.Value;
                 this._mapPoint.Latitude = double.Parse(str);
                 this._mapPoint.Longitude = double.Parse(str2);
-                this._mapPoint.Type = FacilityType.FreeWaypoint;
+                this._mapPoint.Type = FacilityType.Coordinate;
             }
         }
     }

@@ -286,9 +286,9 @@ namespace ZENDALOR
                                 if (coordIndex > 0)
                                 {
                                     int start = allfields[0].StartIndex;
-                                    int length = allfields[coordIndex - 1].End - start;
+                                    int nameLength = allfields[coordIndex - 1].End - start;
                                     field15Subfield.Subfields.Clear();
-                                    field15Subfield.Subfields.Add(new PointNameField().Custom(start, length, text.Substring(start, length)));
+                                    field15Subfield.Subfields.Add(new PointNameField().Custom(start, nameLength, text.Substring(start, nameLength)));
 
                                     if (!object.ReferenceEquals(null, coordField))
                                         field15Subfield.Subfields.Add(coordField);
@@ -333,8 +333,8 @@ namespace ZENDALOR
                                         }
                                         else
                                         {
-                                            int length = su2[i].End - su.StartIndex;
-                                            su.Custom(su.StartIndex, length, text.Substring(su.StartIndex, length));
+                                            int newLength = su2[i].End - su.StartIndex;
+                                            su.Custom(su.StartIndex, newLength, text.Substring(su.StartIndex, newLength));
                                             su2.Subfields.RemoveAt(i);
                                             i--;
                                         }

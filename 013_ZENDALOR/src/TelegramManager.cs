@@ -275,7 +275,7 @@ namespace ZENDALOR
                 if (telegram.Incoming)
                     telegramLog.Add(new LogRecord()
                                         {
-                                            Type = LogRecordType.Special,
+                                            Type = LogRecordType.Event,
                                             Attachment = telegram,
                                             Text = $"Телеграмма {telegram.Identifier} ({telegram.ID}) поступила на обработку"
                                         });
@@ -389,7 +389,7 @@ namespace ZENDALOR
                 if (!ReferenceEquals(null, t) && telegram.LastUpdate <= t.LastUpdate)
                 {
                     Utils.Log.Add("Телеграмма с ID " + telegram.ID + " уже обработана. Новая игнорирована.",
-                                  LogRecordType.Special);
+                                  LogRecordType.Event);
 
                     return true;
                 }
@@ -429,7 +429,7 @@ namespace ZENDALOR
 
             if (!ReferenceEquals(null, t))
             {
-                Utils.Log.Add("Телеграмма " + telegram.Identifier + " уже обработана. Новая игнорирована", LogRecordType.FlightEdited);
+                Utils.Log.Add("Телеграмма " + telegram.Identifier + " уже обработана. Новая игнорирована", LogRecordType.Warning);
                 return true;
             }
 
@@ -610,7 +610,7 @@ namespace ZENDALOR
                     {
                         ignored.Add(telegram);
                         telegram.ProcessState = TelegramProcessState.AutoIgnored;
-                        Utils.Log.Add(comment, LogRecordType.Special);
+                        Utils.Log.Add(comment, LogRecordType.Event);
                     }
                 }
             }

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Diagnostics;
-using BaseCommonLibrary.Exceptions;
-using BaseCommonLibrary.Logs;
 
 namespace ZENDALOR
 {

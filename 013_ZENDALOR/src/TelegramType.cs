@@ -243,6 +243,9 @@ namespace ZENDALOR
 		TRS = 86,
 
 		[Attachment("МПЛ"), Description("МПЛ")]
-		MPL = 87
+		MPL = 87,
+
+		[Attachment("CPR"), Description("CPR")]
+		CPR = 88
 	}
 }

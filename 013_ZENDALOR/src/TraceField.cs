@@ -1,6 +1,5 @@
 using System;
 using System.Text.RegularExpressions;
-using AdexpConverterData;
 using BaseCommonLibrary;
 using System.Xml.Serialization;
 

@@ -40,7 +40,7 @@ namespace ZENDALOR
                 eqlAltitudeE = 0.0;
             // Stops when the path's altitude range does not overlap the zone's vertical range; the
             // out values are the overlap bounds.
-            if (!Utils.LengthIntersect(_zone.Bottom, _zone.Top, _entrance.Altitude, _exit.Altitude, out eqlAltitudeB, out eqlAltitudeE))
+            if (!Utils.LengthIntersect(_zone.Bottom, _zone.Top, _entrance.Altitude, _exit.Altitude, ref eqlAltitudeB, ref eqlAltitudeE))
                 return;
 
             if (RestrictionsManager.IsClosed(

@@ -1,6 +1,9 @@
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Windows.Forms;
 using BaseCommonLibrary;
+using ZENDALOR;
 
 namespace Launcher
 {
@@ -21,6 +24,13 @@ namespace Launcher
             {
                 workplaceTypes.Add(currentWorkplace);
             }
+            // The types are listed by description; a double click starts the GUI program beside
+            // this one for the chosen type, which then reads Settings/Settings_<type>.xml.
+            ListBox workplacesBox = new ListBox { Dock = DockStyle.Fill, FormattingEnabled = true, DataSource = workplaceTypes };
+            workplacesBox.Format += (sender, e) => e.Value = e.ListItem.GetEnumDescription();
+            workplacesBox.DoubleClick += (sender, e) =>
+                Process.Start(Path.Combine(Utils.GetStartupPath(), "ZENDALOR.GUI.exe"), workplacesBox.SelectedItem.ToString());
+            Controls.Add(workplacesBox);
         }
     }
 }

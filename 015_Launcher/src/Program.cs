@@ -33,11 +33,13 @@ namespace Launcher
                 // Only error entries are kept, and they are dropped before saving, so the file
                 // never holds other kinds.
                 Utils.Log.Records.RemoveAll(r => r.Type != LogRecordType.Error);
+                // The logs folder is created when missing, as AdminTools does.
+                Directory.CreateDirectory(Path.Combine(Utils.GetStartupPath(), Utils.Settings.PathToLogs));
                 // The time stamp uses dots rather than colons because Windows file names cannot
                 // contain colons.
-                Utils.Log.SaveToXml(Path.Combine(Path.Combine(Utils.GetExecutablePath(), Utils.Settings.PathToLogs),
+                Utils.Log.SaveToXml(Path.Combine(Path.Combine(Utils.GetStartupPath(), Utils.Settings.PathToLogs),
                                                  String.Format("ErrorLog - {0}.xml",
-                                                               DateTime.Now.ToString("yyyy.MM.dd HH.mm.ss"))));
+                                                               DateTime.Now.ToString("yyyy.MM.dd HH.mm.ss"))), false);
             }
         }
     }

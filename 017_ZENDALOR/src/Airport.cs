@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Permissions;
 
 
 namespace ZENDALOR
@@ -24,13 +23,13 @@ namespace ZENDALOR
 		{
             // Every airport starts with a non-null working time range of Unknown kind, which the
             // setter and serialization rely on.
-            _workingTimeRange = new TimeRange {Kind = TimeRangeKind.Unknown, IntervalOfClosing = false};
+            _workingTimeRange = new TimeRange {Kind = TimeRangeKind.Always, IntervalOfClosing = false};
 		}
 
 		public Airport(Coordinate c)
 			: base(c)
 		{
-            _workingTimeRange = new TimeRange { Kind = TimeRangeKind.Unknown, IntervalOfClosing = false };
+            _workingTimeRange = new TimeRange { Kind = TimeRangeKind.Always, IntervalOfClosing = false };
 		}
 		public Airport(Airport other)
 			: base(other)
@@ -117,7 +116,7 @@ namespace ZENDALOR
 		{
 			// в случае старой истории проверяем чтоб был создан обязательный объект класса TimeRange.
 			if (ReferenceEquals(null, _workingTimeRange))
-				_workingTimeRange = new TimeRange { Kind = TimeRangeKind.Unknown, IntervalOfClosing = false };
+				_workingTimeRange = new TimeRange { Kind = TimeRangeKind.Always, IntervalOfClosing = false };
 			if (!ReferenceEquals(null, _workingTimeRange))
 				RegisterInnerObject(_workingTimeRange);
 		}

@@ -343,7 +343,7 @@ namespace ZENDALOR
             if (ReferenceEquals(null, _workingTimeRange))
                 _workingTimeRange = new TimeRange
                 {
-                    Kind = TimeRangeKind.Period,
+                    Kind = TimeRangeKind.Once,
                     IntervalOfClosing = (_type == VolumeType.ConstraintsZone || _type == VolumeType.DangerousZone || _type == VolumeType.RestrictedZone) ? true : false
                 };
             // The range is registered so that its changes are forwarded as inner-object events of
@@ -710,7 +710,7 @@ namespace ZENDALOR
                 if (ReferenceEquals(null, _workingTimeRange))
                     _workingTimeRange = new TimeRange
                     {
-                        Kind = TimeRangeKind.Period,
+                        Kind = TimeRangeKind.Once,
                         IntervalOfClosing = (_type == VolumeType.ConstraintsZone || _type == VolumeType.DangerousZone || _type == VolumeType.RestrictedZone) ? true : false
                     };
                 return _workingTimeRange;
@@ -1495,7 +1495,7 @@ namespace ZENDALOR
             CompareResults<AirspaceVolume> res = new CompareResults<AirspaceVolume>(mapAV, foreignAV);
 
             // This first classification is overwritten at the end by the count of differences.
-            res.Type = (mapAV is Sector) ? (((Sector)mapAV).Equals((Sector)foreignAV) ? CompareResultsType.Identical : CompareResultsType.Difference) : (mapAV.Equals(foreignAV) ? CompareResultsType.Identical : CompareResultsType.Difference);
+            res.Type = (mapAV is Sector) ? (((Sector)mapAV).Equals((Sector)foreignAV) ? CompareResultsType.ExistInBothListAndEquals : CompareResultsType.ExistInBothListButNotEquals) : (mapAV.Equals(foreignAV) ? CompareResultsType.ExistInBothListAndEquals : CompareResultsType.ExistInBothListButNotEquals);
 
             // Sector load figures are compared only when both sides are sectors.
             if ((mapAV is Sector) && (foreignAV is Sector))
@@ -1546,7 +1546,7 @@ namespace ZENDALOR
 
 
             // The result is Identical exactly when no property difference was found.
-            res.Type = (res.Differences.Count == 0) ? CompareResultsType.Identical : CompareResultsType.Difference;
+            res.Type = (res.Differences.Count == 0) ? CompareResultsType.ExistInBothListAndEquals : CompareResultsType.ExistInBothListButNotEquals;
 
             CompareHandler.SetDisplayNamesInDifferences(res, mapAV);
             return res;
@@ -1887,7 +1887,7 @@ namespace ZENDALOR
 
                                         if (j - i > maxdelta * newcounteredcircles.Count)
                                         {
-                                            posPoint1 = CoordinatePosition.None;
+                                            posPoint1 = CoordinatePosition.Nowhere;
                                         }
 
                                         if (posPoint1 == CoordinatePosition.Left)
@@ -2444,7 +2444,7 @@ namespace ZENDALOR
 
                                         if (j - i > maxdelta * newcounteredcircles.Count)
                                         {
-                                            posPoint1 = CoordinatePosition.None;
+                                            posPoint1 = CoordinatePosition.Nowhere;
                                         }
 
                                         if (posPoint1 == CoordinatePosition.Left)

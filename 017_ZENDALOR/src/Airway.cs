@@ -5,12 +5,7 @@ using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Aim;
-using BaseCommonLibrary.Serialization;
 using System.Data;
-using RefsDataSet = BaseCommonLibrary.Aim.RefsDataSet;
-using TechNet = BaseCommonLibrary.TechNet;
-using TechNetDataSet = BaseCommonLibrary.TechNetDataSet;
 using Utils = BaseCommonLibrary.Utils;
 
 namespace ZENDALOR {
@@ -227,7 +222,7 @@ namespace ZENDALOR {
 			_parts.Changed -= OnPartsChanged;
 			_parts.BeginUpdate();
 			switch (e.Operation) {
-				case ListOperation.Append:
+				case ListOperation.Add:
 					// With no segments yet, every adjacent pair of points becomes a segment; a
 					// single point produces none.
 					if (_parts.Count == 0) {
@@ -241,7 +236,7 @@ namespace ZENDALOR {
 						_parts.List.Add(new AirwaySegment(this, lastPart.End, e.Target as Coordinate));
 					}
 					break;
-				case ListOperation.AppendRange:
+				case ListOperation.AddRange:
 					if (_parts.Count == 0) {
 						if (_points.Count > 1)
 							for (var i = 0; i < _points.Count - 1; i++)
@@ -415,7 +410,7 @@ namespace ZENDALOR {
 			var another1 = another;
 			var compareResult = new CompareResults<Airway>(other, another1);
 			// This result is replaced once the field-by-field differences have been collected.
-			compareResult.Type = other.Equals(another1) ? CompareResultsType.AllEquals : CompareResultsType.NonEquals;
+			compareResult.Type = other.Equals(another1) ? CompareResultsType.ExistInBothListAndEquals : CompareResultsType.ExistInBothListButNotEquals;
 			if (other.IsCompleted != another1.IsCompleted)
 				compareResult.Differences.Add(new CRDiff("IsCompleted", other.IsCompleted, another1.IsCompleted));
 			if (other.Type != another1.Type)
@@ -436,7 +431,7 @@ namespace ZENDALOR {
 				compareResult.Differences.Add(new CRDiff("Name", other.Name, another1.Name));
 			// The final status depends only on the listed fields, so differences in points or
 			// segments do not make a route non-equal here.
-			compareResult.Type = compareResult.Differences.Count == 0 ? CompareResultsType.AllEquals : CompareResultsType.NonEquals;
+			compareResult.Type = compareResult.Differences.Count == 0 ? CompareResultsType.ExistInBothListAndEquals : CompareResultsType.ExistInBothListButNotEquals;
 			CompareHandler.SetDisplayNamesInDifferences(compareResult, other);
 			return compareResult;
 		}

@@ -236,7 +236,7 @@ namespace ZENDALOR
             if (ReferenceEquals(null, _workingTimeRange))
                 _workingTimeRange = new TimeRange
                 {
-                    Kind = TimeRangeKind.AlwaysOn,
+                    Kind = TimeRangeKind.Always,
                     IntervalOfClosing = false
                 };
 

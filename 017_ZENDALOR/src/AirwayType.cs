@@ -41,7 +41,11 @@ namespace ZENDALOR
 
         [Description("СТАР")]
         [Attachment("СТАР")]
-        STAR = 7
+        STAR = 7,
+
+        [Description("RVSM")]
+        [Attachment("RVSM")]
+        RVSM = 8
 
     }
 }

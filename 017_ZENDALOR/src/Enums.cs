@@ -1,7 +1,6 @@
 using System;
 using BaseCommonLibrary;
 using System.ComponentModel;
-using BaseCommonLibrary.Utils;
 
 namespace ZENDALOR
 {
@@ -103,6 +102,30 @@ namespace ZENDALOR
         [Attachment2Attribute("Координата")]
         [Description("Координата")]
         Coordinate = 10,
+
+        /// <summary>
+        /// MHP0 (точки МВЛ, см. Map.DetermineMVLPoints)
+        /// </summary>
+        [AttachmentAttribute(11)]
+        [Attachment2Attribute("MHP0")]
+        [Description("MHP0")]
+        MHP0 = 11,
+
+        /// <summary>
+        /// Точка ПВП
+        /// </summary>
+        [AttachmentAttribute(12)]
+        [Attachment2Attribute("ПВП")]
+        [Description("Точки ПВП")]
+        VFRPoint = 12,
+
+        /// <summary>
+        /// РЛС
+        /// </summary>
+        [AttachmentAttribute(13)]
+        [Attachment2Attribute("РЛС")]
+        [Description("РЛС")]
+        RadarStation = 13,
     }
 
     [Serializable, TypeConverter(typeof(EnumTypeConverter))]
@@ -112,6 +135,8 @@ namespace ZENDALOR
         AFTN = 0,
         [Description("X.25")]
         X25 = 1,
+        [Description("Каталог")]
+        Directory = 2,
     }
 
     /// <summary>

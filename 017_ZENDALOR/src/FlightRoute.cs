@@ -360,7 +360,7 @@ namespace ZENDALOR
             FlightRoute di = another;
 
             var cr = new CompareResults<FlightRoute>(add, di);
-            cr.Type = add.Equals(di) ? CompareResultsType.Equal : CompareResultsType.NotEqual;
+            cr.Type = add.Equals(di) ? CompareResultsType.ExistInBothListAndEquals : CompareResultsType.ExistInBothListButNotEquals;
 
             if (add.Group != di.Group) cr.Differences.Add(new CRDiff("Group", add.Group, di.Group, null, null, null, null, null));
             if (add.Id != di.Id) cr.Differences.Add(new CRDiff("Id", add.Id, di.Id, null, null, null, null, null));
@@ -373,7 +373,7 @@ namespace ZENDALOR
 
             // The result is Equal only if none of the listed properties differ. A change made only
             // to Points is reported as Equal.
-            cr.Type = cr.Differences.Count == 0 ? CompareResultsType.Equal : CompareResultsType.NotEqual;
+            cr.Type = cr.Differences.Count == 0 ? CompareResultsType.ExistInBothListAndEquals : CompareResultsType.ExistInBothListButNotEquals;
             CompareHandler.SetDisplayNamesInDifferences(cr, add);
             return cr;
         }

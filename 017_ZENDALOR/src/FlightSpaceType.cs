@@ -1,7 +1,6 @@
 using System;
 using BaseCommonLibrary;
 using System.ComponentModel;
-using BaseCommonLibrary.Utils;
 
 namespace ZENDALOR
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Utils;
 
 namespace ZENDALOR
 {
@@ -83,7 +82,7 @@ namespace ZENDALOR
         {
             // The file lives under Settings.PathToGis. A file name that is a rooted path makes
             // Path.Combine ignore that folder.
-            string fullName = Path.Combine(Settings.PathToGis, fileName);
+            string fullName = Path.Combine(Utils.Settings.PathToGis, fileName);
 
             if (File.Exists(fullName))
             {
@@ -96,7 +95,7 @@ namespace ZENDALOR
                 }
                 catch (Exception e)
                 {
-                    Log.Add(e);
+                    Utils.Log.Add(e);
                 }
             }
             return false;
@@ -109,7 +108,7 @@ namespace ZENDALOR
         /// <returns></returns>
         public static bool SaveClassifier(string fileName = "Classifier.xml")
         {
-            string fullName = Path.Combine(Settings.PathToGis, fileName);
+            string fullName = Path.Combine(Utils.Settings.PathToGis, fileName);
 
             try
             {
@@ -121,7 +120,7 @@ namespace ZENDALOR
             }
             catch (Exception e)
             {
-                Log.Add(e);
+                Utils.Log.Add(e);
             }
 
             return false;

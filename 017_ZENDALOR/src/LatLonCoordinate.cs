@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Serialization;
 using Utils = BaseCommonLibrary.Utils;
 
 namespace ZENDALOR {

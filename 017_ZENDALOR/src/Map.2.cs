@@ -156,9 +156,9 @@ namespace ZENDALOR {
                 return false;
 
             if (p.Trim().Contains("Круглосуточно"))
-                vol.WorkingTimeRange = new TimeRange { Kind = TimeRangeKind.ByNotam, IntervalOfClosing = true };
+                vol.WorkingTimeRange = new TimeRange { Kind = TimeRangeKind.Always, IntervalOfClosing = true };
             else if (p.Trim().Contains("NOTAM"))
-                vol.WorkingTimeRange = new TimeRange { Kind = TimeRangeKind.ByNotam, IntervalOfClosing = false };
+                vol.WorkingTimeRange = new TimeRange { Kind = TimeRangeKind.Always, IntervalOfClosing = false };
             else
                 return false;
 
@@ -468,7 +468,7 @@ namespace ZENDALOR {
 
             foreach (var point in _points) {
                 if (point.Type == FacilityType.MHP0 || point.Type == FacilityType.PDZ) {
-                    var airway = _airways.Find(a => a.HasPoint(point));
+                    var airway = _airways.Find(a => a.Points.ContainsByRE(point));
                     if (airway == null) {
                         toReserve.Add(point);
                         continue;
@@ -602,7 +602,7 @@ namespace ZENDALOR {
 
             if (point == null && precision != 0.0)
                 lock (_points)
-                    point = _points.Find(p => Math.Abs((p as Coordinate).DistanceTo(coord)) <= precision);
+                    point = _points.Find(p => Math.Abs(Coordinate.DistanceBetween(p, coord)) <= precision);
             return point;
         }
 

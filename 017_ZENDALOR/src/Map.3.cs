@@ -221,10 +221,10 @@ namespace ZENDALOR
             // Volumes whose outline contains this coordinate come first. Only when there are none
             // is the search widened to volumes that contain it inside. At most three volumes are
             // returned through the out parameters, but the return value is the full count.
-            var cl = _volumes.FindAll(v => v.Type.HasFlag(type) && v.FindCoordinateIndex(c) != -1);
+            var cl = _volumes.FindAll(v => v.Type.HasFlag(type) && v.HasBorderPoint(c));
             vol3 = vol2 = vol1 = null;
             if (cl.Count == 0)
-                cl = _volumes.FindAll(v => v.Type.HasFlag(type) && v.IsInside(c));
+                cl = _volumes.FindAll(v => v.Type.HasFlag(type) && v.HasInside(c));
             if (cl.Count > 0) { vol1 = cl[0]; }
             if (cl.Count > 1) { vol2 = cl[1]; }
             if (cl.Count > 2) { vol3 = cl[2]; }
@@ -243,7 +243,7 @@ namespace ZENDALOR
             // Port codes are matched in upper case. The stored codes are compared as they are.
             code = code.ToUpper();
             lock (_ports)
-                return _ports.Find(p => (p as Port).Code == code);
+                return _ports.Find(p => p.Code == code);
         }
 
         /// <summary>
@@ -253,7 +253,7 @@ namespace ZENDALOR
         public AirspaceElement FindPort(int id)
         {
             lock (_ports)
-                return _ports.Find(p => (p as Port).Id == id);
+                return _ports.Find(p => p.Id == id);
         }
 
         /// <summary>
@@ -569,7 +569,7 @@ namespace ZENDALOR
             }
             else
             {
-                LogRecord lr = new LogRecord() { Type = LogRecordType.Important, Text = "Ошибка синхронизации данных " + element.ToString(), Attachment = element };
+                LogRecord lr = new LogRecord() { Type = LogRecordType.Warning, Text = "Ошибка синхронизации данных " + element.ToString(), Attachment = element };
                 Utils.Log.Add(lr, true);
                 return null;
             }
@@ -582,10 +582,10 @@ namespace ZENDALOR
         /// <returns>Объём/Null</returns>
         public AirspaceVolume GetParentVolume(AirspaceVolume child)
         {
-            // Finds the first volume whose Childs list contains this volume. Gives null for a
+            // Finds the first volume whose Children list contains this volume. Gives null for a
             // top-level volume.
             lock (_volumes)
-                return _volumes.Find(v => v.Childs.Contains(child));
+                return _volumes.Find(v => v.Children.Contains(child));
         }
 
         /// <summary>
@@ -646,8 +646,8 @@ namespace ZENDALOR
             if (ReferenceEquals(null, airspaceElement))
                 return null;
 
-            // Attributes are found by reference to the element, not by code or id.
-            GisCaptionPlace gcp = _gisCaptionPlaces.Find(p => ReferenceEquals(p.Element, airspaceElement));
+            // Attributes are found by the element's ObjectId, not by code.
+            GisCaptionPlace gcp = _gisCaptionPlaces.Find(p => p.ObjectId == airspaceElement.ObjectId);
             if (ReferenceEquals(null, gcp))
                 return null;
 
@@ -791,7 +791,7 @@ namespace ZENDALOR
             if (RunSettings.Settings.IsOBREREN && volType == VolumeType.ZC)
             {
                 volType = VolumeType.LCP;
-                vols = _volumes.FindAll(v => v.Type == VolumeType.RC || v.Type == VolumeType.LCP || v.Type == VolumeType.LCP4 || v.Type == VolumeType.LCP9);
+                vols = _volumes.FindAll(v => v.Type == VolumeType.FIR || v.Type == VolumeType.LCP || v.Type == VolumeType.LCP4 || v.Type == VolumeType.LCP9);
             }
             else
                 lock (_volumes)
@@ -801,7 +801,7 @@ namespace ZENDALOR
             // A point is kept only if it lies on the outline of the cropping volume or of one of
             // the kept volumes. Points must be removed first, because the airway step below tests
             // membership in _points.
-            _points.RemoveAll(p => vol.FindCoordinateIndex(p) == -1 && !vols.Exists(v => v.FindCoordinateIndex(p) != -1));
+            _points.RemoveAll(p => !vol.HasBorderPoint(p) && !vols.Exists(v => v.HasBorderPoint(p)));
             _points.EndUpdate();
 
             List<Airway> airways = new List<Airway>(_airways);

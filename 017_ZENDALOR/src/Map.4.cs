@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using System.Threading.Tasks;
 using System.Runtime.Serialization;
 using BaseCommonLibrary;
-using CommonTypes;
 using Coordinates; 
 
 namespace ZENDALOR
@@ -123,12 +122,12 @@ namespace ZENDALOR
             // Points
             _points.BeginUpdate();
             // Points go first: the airway trim below keeps only points still present in _points.
-            int cr = _points.RemoveAll(p => !(vol.IsPointInVolume(p)));
+            int cr = _points.RemoveAll(p => !(vol.HasInsideOrNearBorder(p)));
             _points.EndUpdate(false);
 
             // Volumes
             _volumes.BeginUpdate();
-            cr = _volumes.RemoveAll(p => !(vol.ContainsEx(p)));
+            cr = _volumes.RemoveAll(p => !(vol.HasInsideOrNearBorder(p)));
             _volumes.EndUpdate(false);
 
             // Airways
@@ -394,7 +393,7 @@ namespace ZENDALOR
                     {
                         if (!ReferenceEquals(null, seg))
                         {
-                            if (begin == seg.BeginPoint && end == seg.EndPoint)
+                            if (begin == seg.Begin && end == seg.End)
                                 return true;
                         }
                         return false;
@@ -410,7 +409,7 @@ namespace ZENDALOR
                     {
                         if (!ReferenceEquals(null, seg))
                         {
-                            if (end == seg.BeginPoint && begin == seg.EndPoint)
+                            if (end == seg.Begin && begin == seg.End)
                                 return true;
                         }
                         return false;
@@ -662,7 +661,8 @@ namespace ZENDALOR
         {
             Map cur = Map.Current;
 
-            // BeginUpdate is called on all four lists with no matching EndUpdate here.
+            // The four lists are refilled in update mode; EndUpdate then reports one change each,
+            // which rebuilds AllElements and the sorted indices.
             cur.Points.BeginUpdate();
             cur.Volumes.BeginUpdate();
             cur.Airways.BeginUpdate();
@@ -679,6 +679,11 @@ namespace ZENDALOR
 
             cur.Routes.Clear();
             cur.Routes.AddRange(Map.MergedMap.Routes);
+
+            cur.Points.EndUpdate(true);
+            cur.Volumes.EndUpdate(true);
+            cur.Airways.EndUpdate(true);
+            cur.Routes.EndUpdate(true);
         }
         public static string MapFileName
         {
@@ -697,6 +702,8 @@ namespace ZENDALOR
         }
 
         #region static Events and their supplying code
+
+        private static EventHandler<ElementChangedEventArgs> di;
 
         /// <summary>
         /// Вызывается, когда что-то из элементов карты изменилось.

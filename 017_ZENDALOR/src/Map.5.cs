@@ -42,18 +42,15 @@ namespace ZENDALOR
                 // Duplicates are dropped by Equals rather than by reference, so two separately
                 // deserialized copies of the same element collapse to one before the code indexes
                 // are rebuilt from these lists.
-                _points.List.RemoveEquals(new BaseCommonLibrary.EqualityComparer<MapPoint>((points, i, j) => points[i].Equals(points[j])));
-                _volumes.List.RemoveEquals(new BaseCommonLibrary.EqualityComparer<AirspaceVolume>((volumes, i, j) => volumes[i].Equals(volumes[j])));
-                _airways.List.RemoveEquals(new BaseCommonLibrary.EqualityComparer<Airway>((lst, i, j) => lst[i].Equals(lst[j])));
-                _ports.RemoveEquals(new BaseCommonLibrary.EqualityComparer<AirspaceElement>((ports, i, j) => ports[i].Equals(ports[j])));
-                _routes.List.RemoveEquals(new BaseCommonLibrary.EqualityComparer<FlightRoute>((routes, i, j) => routes[i].Equals(routes[j])));
-                _sidstar.List.RemoveEquals(new BaseCommonLibrary.EqualityComparer<Airway>((routes, i, j) => routes[i].Equals(routes[j])));
+                ListHandler.RemoveEquals(_points.List, (x, y) => x.Equals(y));
+                ListHandler.RemoveEquals(_volumes.List, (x, y) => x.Equals(y));
+                ListHandler.RemoveEquals(_airways.List, (x, y) => x.Equals(y));
+                ListHandler.RemoveEquals(_ports, (x, y) => x.Equals(y));
+                ListHandler.RemoveEquals(_routes.List, (x, y) => x.Equals(y));
+                ListHandler.RemoveEquals(_sidstar.List, (x, y) => x.Equals(y));
 
-                // Point lists are reset before the indexes and links are rebuilt, so no point
-                // keeps references gathered before duplicates were removed.
-                _points.ForEach(point => point.ResetPointsList());
                 bool lockTaken = false;
-                EventedList<AirspaceVolume> tempVolumes;
+                EventedList<AirspaceVolume> tempVolumes = null;
                 try
                 {
                     // The volume list object is captured in a local before locking, so the same
@@ -87,7 +84,7 @@ namespace ZENDALOR
         private void UpdateSortedAirways()
         {
             bool lockTaken = false;
-            EventedList<Airway> tempAirways;
+            EventedList<Airway> tempAirways = null;
             try
             {
                 System.Threading.Monitor.Enter(tempAirways = _airways, ref lockTaken);
@@ -216,6 +213,8 @@ namespace ZENDALOR
                     new VolumesXmlReader().WriteToXmlString("all", map.ACSpacesVolumes)));
             plainActions.Add(() => FileDataLoader.SaveTextToFile(Path.Combine(pathToFolder, "Volumes.xml"),
                     new VolumesXmlReader().WriteToXmlString("all", map.Volumes)));
+            plainActions.Add(() => FileDataLoader.SaveTextToFile(Path.Combine(pathToFolder, "GisCaptionPlaces.xml"),
+                    new GisCaptionPlaceXmlSerializer().Serialize(map.GisCaptionPlaces)));
             if(parallel)
             {
                 ParallelManager.Execute("MapXmlSerialization", plainActions);
@@ -301,11 +300,10 @@ namespace ZENDALOR
             actions.Add(() => new GisCaptionPlaceXmlSerializer().Deserialize(fileContents["GisCaptionPlaces"], map.GisCaptionPlaces));
 
             actions.Add(() => new MapTxtSerializer().ReadMapTrf(Path.Combine(pathToFolder, "PilotMap.trf"), map));
-            actions.Add(() => map.Points.ForEach(p => p.ResetPointsList()));
             actions.Add(() => new MapPointsXmlReader().ReadFromXmlString("all", fileContents["AdditionalPoints"], map.AdditionalPoints));
 
-            // This pass always runs sequentially because the PilotMap.trf read, the point reset
-            // and the additional-points read depend on the order in which they run.
+            // This pass always runs sequentially because the PilotMap.trf read and the
+            // additional-points read depend on the order in which they run.
             ExecuteActions(false, actions, "MapXmlDeserialization");
             actions.Clear();
             
@@ -526,7 +524,7 @@ namespace ZENDALOR
             get
             {
                 bool lockTaken = false;
-                EventedList<AirspaceVolume> tempList;
+                EventedList<AirspaceVolume> tempList = null;
                 try
                 {
                     System.Threading.Monitor.Enter(tempList = _volumes, ref lockTaken);
@@ -731,7 +729,7 @@ namespace ZENDALOR
                 else
                 {
                     bool lockTaken = false;
-                    EventedList<AirspaceVolume> tempList;
+                    EventedList<AirspaceVolume> tempList = null;
                     try
                     {
                         System.Threading.Monitor.Enter(tempList = _volumes, ref lockTaken);
@@ -793,33 +791,33 @@ namespace ZENDALOR
             {
                 switch (e.Operation)
                 {
-                    case ListOperation.AddItem:
+                    case ListOperation.Add:
                         AddToSortedPoints(mapPoint.Code, mapPoint);
                         break;
                     case ListOperation.AddRange:
                         foreach (var point in listPoints)
                             AddToSortedPoints(point.Code, point);
                         break;
-                    case ListOperation.Put:
+                    case ListOperation.Insert:
                         // Put only adds under the new code; an entry for a point's previous code
                         // is not removed here.
                         AddToSortedPoints(mapPoint.Code.ToUpper(), mapPoint);
                         break;
-                    case ListOperation.RemoveItem:
+                    case ListOperation.Remove:
                         _sortedPoints.Remove(mapPoint.Code.ToUpper());
                         break;
                     case ListOperation.RemoveRange:
                         foreach (var point in listPoints)
                             _sortedPoints.Remove(point.Code.ToUpper());
                         break;
-                    case ListOperation.Clear:
+                    case ListOperation.Clearance:
                         _sortedPoints.Clear();
                         break;
                     // Load rebuilds the whole index from a snapshot of the points taken under the
                     // list lock.
-                    case ListOperation.Load:
+                    case ListOperation.SyncRequired:
                         _sortedPoints.Clear();
-                        EventedList<MapPoint> tempList;
+                        EventedList<MapPoint> tempList = null;
                         bool lockTaken = false;
                         try
                         {

@@ -8,102 +8,9 @@ using Coordinates;
 
 namespace ZENDALOR
 {
-	[Serializable]
-	[TypeConverter (typeof (ExpandConverter))]
 	public partial class Map : BaseBeginEndUpdateClass
 	{
-		#region Свойства
-
-		/// <summary>
-		/// Текущая карта.
-		/// </summary>
-		public static Map Current { get; set; }
-
-		/// <summary>
-		/// Изменялась ли карта.
-		/// </summary>
-		protected bool _mapChanged = false;
-		#endregion
-
 		#region Список элементов
-
-		/// <summary>
-		/// Список всех элементов карты.
-		/// </summary>
-		protected EventedList<AirspaceElement> _allElements;
-
-		/// <summary>
-		/// Список аэронавигационного объекта линия.
-		/// </summary>
-		protected EventedList<Airway> _airways;
-
-		/// <summary>
-		/// Структура для быстрого доступа к линиям.
-		/// </summary>
-		protected SortedList <string, Airway> _sortedAirways;
-
-		/// <summary>
-		/// Список аэронавигационного объекта точка.
-		/// </summary>
-		protected EventedList<MapPoint> _points;
-
-		/// <summary>
-		/// Список полигонов.
-		/// </summary>
-		protected EventedList<AirspaceVolume> _volumes;
-
-		/// <summary>
-		/// Список путей SidStar.
-		/// </summary>
-		protected EventedList<Airway> _sidstar;
-
-		/// <summary>
-		/// Список маршрутов.
-		/// </summary>
-		protected EventedList<FlightRoute> _routes;
-
-		/// <summary>
-		/// Список надписей из гис карт.
-		/// </summary>
-		protected List<GisCaptionPlace> _gisCaptionPlaces;
-
-		/// <summary>
-		/// Список портов.
-		/// </summary>
-		protected List<AirspaceElement> _ports;
-
-		/// <summary>
-		/// Список временных точек
-		/// </summary>
-		protected EventedList<MapPoint> _tempPoints;
-
-		/// <summary>
-		/// Список объемов АС
-		/// </summary>
-		protected EventedList<AirspaceVolume> _acSpacesVolumes;
-
-		/// <summary>
-		/// Список объемов BorderSpace
-		/// </summary>
-		protected EventedList<AirspaceVolume> _borderSpacesVolumes;
-
-		/// <summary>
-		/// Список дополнительных мапопинтов, наличие которых не требуется в карте, но при их выделении они должны отображаться на карте.
-		/// </summary>
-		private List<MapPoint> _additionalPoints;
-		public List<MapPoint> AdditionalPoints { get { return _additionalPoints; } }
-
-		public EventedList<MapPoint> Points
-		{
-			get {return _points;}
-			set {_points = value;}
-		}
-
-		public EventedList<AirspaceVolume> Volumes
-		{
-			get {return _volumes;}
-			set {_volumes = value;}
-		}
 
 		/// <summary>
 		/// Обработчик для события изменения списка аэронавигационных объектов типа линия.
@@ -121,7 +28,7 @@ namespace ZENDALOR
 				switch (e.Operation)
 				{
 					case ListOperation.Add:
-					case ListOperation.InsertBefore:
+					case ListOperation.Insert:
 						AddToSortedAirways(airway.Code, airway);
 						break;
 					case ListOperation.AddRange:
@@ -135,12 +42,12 @@ namespace ZENDALOR
 						foreach (Airway a in airways)
 							_sortedAirways.Remove(a.Code);
 						break;
-					case ListOperation.Clear:
+					case ListOperation.Clearance:
 						_sortedAirways.Clear();
 						break;
 					// After a sort, the index is rebuilt from the whole _airways list under its
 					// lock, rather than patched item by item.
-					case ListOperation.Sort:
+					case ListOperation.SyncRequired:
 						_sortedAirways.Clear();
 						lock (_airways)
 							foreach (Airway a in _airways)
@@ -234,16 +141,16 @@ namespace ZENDALOR
 			int startIndex = Utils.GetIndexByRE(airway.Points, begin);
 			int endIndex = Utils.GetIndexByRE(airway.Points, end);
 
-			// An airport that is not on the airway by reference is matched by ValueId instead, so
+			// An airport that is not on the airway by reference is matched by PointsId instead, so
 			// a different instance of the same airport still counts.
 			if (startIndex == -1 && begin is Airport)
 			{
-				MapPoint point = airway.Points.Find(p => ((MapPoint)p).ValueId == ((Airport)begin).ValueId) as MapPoint;
+				MapPoint point = airway.Points.Find(p => ((MapPoint)p).PointsId == ((Airport)begin).PointsId) as MapPoint;
 				startIndex = Utils.GetIndexByRE(airway.Points, point);
 			}
 			if (endIndex == -1 && end is Airport)
 			{
-				MapPoint point = airway.Points.Find(p => ((MapPoint)p).ValueId == ((Airport)end).ValueId) as MapPoint;
+				MapPoint point = airway.Points.Find(p => ((MapPoint)p).PointsId == ((Airport)end).PointsId) as MapPoint;
 				endIndex = Utils.GetIndexByRE(airway.Points, point);
 			}
 
@@ -259,7 +166,7 @@ namespace ZENDALOR
 			for (int i = startIndex; i != endIndex; i += step)
 				res.Add(airway.Points[i] as MapPoint);
 			// The caller's end object is appended, not airway.Points[endIndex]. For an airport
-			// matched by ValueId, this returns the caller's instance. Null entries, from
+			// matched by PointsId, this returns the caller's instance. Null entries, from
 			// non-MapPoint items, are dropped afterwards.
 			res.Add(end);
 			res.RemoveAll (p => object.ReferenceEquals (null, p));
@@ -331,8 +238,8 @@ namespace ZENDALOR
 						newVolumes.AddRange(Current.CalculateACSpacesVolumes());
 						//Если объемов нет, то пересчёт и установку списка объемов нужно производить, иначе состояние объемов не будет правильно изменяться. 
 						_acSpacesVolumes.BeginUpdate();
-						// The new AC volumes are appended, and _borderSpacesVolumes is appended
-						// too. Nothing is removed from _acSpacesVolumes first.
+						// The list is rebuilt: the new AC volumes, then the border-space volumes.
+						_acSpacesVolumes.Clear();
 						_acSpacesVolumes.AddRange(newVolumes);
 						_acSpacesVolumes.AddRange(_borderSpacesVolumes);
 						_acSpacesVolumes.EndUpdate();
@@ -363,15 +270,9 @@ namespace ZENDALOR
 			{
 				#region Задание координат для гис-объектов
 
-				// A clone of the projection is used, so parallel conversion does not share the
-				// global Coordinate.Projection instance.
-				SSPProjection prj = Coordinate.Projection.Clone();
-				lock (prj)
-					ParallelManager.For<GisMapObject>(o => 
-					                 {
-							o.Latitude = prj.ToLatitude(o.PointX, o.PointY);
-							o.Longitude = prj.ToLongitude(o.PointX, o.PointY);
-					}, gisMap.Objects, "LatLon");
+				// GisMapObject keeps no separate X/Y: its List already holds lon, lat pairs (the GIS
+				// map is saved after ChangeXYInGisMapObjectToLatLon, and GisMap.Add reads them as
+				// geographic), so there is nothing to convert here.
 
 				#endregion
 

@@ -10,7 +10,7 @@ using System.ComponentModel;
 namespace ZENDALOR {
 	[Serializable, TypeConverter( typeof( ExpandConverter ) )]
 	public partial class Map : BaseBeginEndUpdateClass {
-		private static CoordinateFormat CSVCoordinateFormat = CoordinateFormat.Format2;
+		private static CoordinateFormat CSVCoordinateFormat = CoordinateFormat.FormatCSV;
 		
 		#region . Properties .
 		protected AirspaceVolume _controlArea = null;
@@ -339,13 +339,12 @@ namespace ZENDALOR {
 					continue;
 				}
 				double longitude, latitude;
-				if ( !double.TryParse( words[ 0 ].CorrectDecimalSepartor(), out longitude ) )
+				if ( !double.TryParse( Utils.CorrectDecimalSepartor( words[ 0 ] ), out longitude ) )
 					continue;
-				if ( !double.TryParse( words[ 1 ].CorrectDecimalSepartor(), out latitude ) )
+				if ( !double.TryParse( Utils.CorrectDecimalSepartor( words[ 1 ] ), out latitude ) )
 					continue;
-				// This passes the values in longitude, latitude order, which is the reverse of the
-				// order used by LoadBorder.
-				list.Add( Coordinate.FromGeographical( longitude, latitude ) );
+				// Latitude first, as FromGeographical expects and as LoadBorder passes it.
+				list.Add( Coordinate.FromGeographical( latitude, longitude ) );
 			}
 			return stateBorder;
 		}

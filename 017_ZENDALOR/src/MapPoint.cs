@@ -157,7 +157,7 @@ namespace ZENDALOR
         {
             // Deserialized name lists can carry duplicate entries, and they are removed once the
             // whole graph is built.
-            _names.List.RemoveEquals();
+            ListHandler.RemoveEquals(_names.List);
         }
 
         #region Properties
@@ -772,18 +772,18 @@ namespace ZENDALOR
             // Equals. Either way, this Type is overwritten at the end of the method.
             if (thisProject is Airport)
                 results.Type = ((Airport) thisProject).Equals((Airport) anotherProject)
-                                   ? CompareResultsType.Same
-                                   : CompareResultsType.Different;
+                                   ? CompareResultsType.ExistInBothListAndEquals
+                                   : CompareResultsType.ExistInBothListButNotEquals;
             else if (thisProject is Obstacle)
                 results.Type = ((Obstacle) thisProject).Equals((Obstacle) anotherProject)
-                                   ? CompareResultsType.Same
-                                   : CompareResultsType.Different;
+                                   ? CompareResultsType.ExistInBothListAndEquals
+                                   : CompareResultsType.ExistInBothListButNotEquals;
             else if (thisProject is NavigationPoint)
                 results.Type = ((NavigationPoint) thisProject).Equals((NavigationPoint) anotherProject)
-                                   ? CompareResultsType.Same
-                                   : CompareResultsType.Different;
+                                   ? CompareResultsType.ExistInBothListAndEquals
+                                   : CompareResultsType.ExistInBothListButNotEquals;
             else
-                results.Type = thisProject.Equals(anotherProject) ? CompareResultsType.Same : CompareResultsType.Different;
+                results.Type = thisProject.Equals(anotherProject) ? CompareResultsType.ExistInBothListAndEquals : CompareResultsType.ExistInBothListButNotEquals;
 
             Airport thisAirport;
             Airport anotherAirport;
@@ -931,7 +931,7 @@ namespace ZENDALOR
             // The final result comes only from the field list, replacing the Equals result above.
             // This way Names, which Equals ignores, and any field that Equals compares but this
             // list leaves out do not decide the outcome.
-            results.Type = results.Differences.Count == 0 ? CompareResultsType.Same : CompareResultsType.Different;
+            results.Type = results.Differences.Count == 0 ? CompareResultsType.ExistInBothListAndEquals : CompareResultsType.ExistInBothListButNotEquals;
             CompareHandler.SetDisplayNamesInDifferences(results, thisProject);
 
             return results;

@@ -116,7 +116,7 @@ namespace ZENDALOR
                 using (var textReader = new StringReader(FileDataLoader.LoadXmlOrText(fileName)))
                 {
                     var xmlReader = XmlReader.Create(textReader);
-                    var list = StaticSerializer.DeserializeFromXml<EventedList<MeteoGridCell>>(ser, xmlReader);
+                    var list = StaticSerializer.DeserializeFromXml<EventedList<MeteoGridCell>>(ser, xmlReader, true);
                     // Loaded cells are appended to the static list without clearing it, so calling
                     // this twice duplicates every cell.
                     Cells.List.AddRange(list);

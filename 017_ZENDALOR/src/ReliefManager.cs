@@ -9,8 +9,6 @@ using ZENDALOR;
 using System.Diagnostics;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
-using Log = BaseCommonLibrary.Utils.Log;
-using Settings = BaseCommonLibrary.Utils.Settings;
 
 namespace ZENDALOR
 {
@@ -135,7 +133,7 @@ namespace ZENDALOR
                 }
                 catch (Exception exc)
                 {
-                    Log.Add("Ошибка чтения рельефа", exc);
+                    Utils.Log.Add("Ошибка чтения рельефа", exc);
                 }
                 return ReadFromNasaFile(YIndex, XIndex, relief);
             }
@@ -149,12 +147,12 @@ namespace ZENDALOR
             {
                 // The data file shares the header's base name and sits under the Relief folder of
                 // the local data path. An open failure logs and gives height 0, not null.
-                fileName = Path.Combine(Settings.PathToLocalData, "Relief", relief.FileName) + ".DEM";
+                fileName = Path.Combine(Utils.Settings.PathToLocalData, "Relief", relief.FileName) + ".DEM";
                 fileStream = new StreamReader(File.OpenRead(fileName), Encoding.Default).BaseStream;
             }
             catch (Exception e)
             {
-                Log.Add("Ошибка открытия файла рельефа:" + relief.FileName, e);
+                Utils.Log.Add("Ошибка открытия файла рельефа:" + relief.FileName, e);
                 return 0;
             }
 
@@ -187,7 +185,7 @@ namespace ZENDALOR
             if (!File.Exists(fileName + ".HDR") ||
                 !File.Exists(fileName + ".DEM"))
             {
-                Log.Add("Файл не найден " + reliefFileName);
+                Utils.Log.Add("Файл не найден " + reliefFileName);
                 return null;
             }
 
@@ -242,8 +240,8 @@ namespace ZENDALOR
             DRy = ULy - (double)((res.RowsCount - 1) * res.YStep);
 
             // Координаты углов
-            res.UpLeftCorner = Coordinate.FromGeographical(fi: ULy, lambda: ULx);
-            res.RightDownCorner = Coordinate.FromGeographical(fi: DRy, lambda: DRx);
+            res.UpLeftCorner = Coordinate.FromGeographical(latitude: ULy, longitude: ULx);
+            res.RightDownCorner = Coordinate.FromGeographical(latitude: DRy, longitude: DRx);
             res.FileName = reliefFileName;
             return res;
         }
@@ -383,10 +381,10 @@ namespace ZENDALOR
                     }
                     catch (Exception exObj)
                     {
-                        Log.Add("Ошибка вычисления высоты для координаты: " +
+                        Utils.Log.Add("Ошибка вычисления высоты для координаты: " +
                             Coordinate.FromGeographical(leftDownCorner.Latitude + latStep * latIndex,
                                 leftDownCorner.Longitude + longStep * longIndex).ToString(), LogRecordType.Error);
-                        Log.Add(exObj, LogRecordType.Exception);
+                        Utils.Log.Add(exObj, LogRecordType.Error);
                     }
                 }
 
@@ -459,9 +457,9 @@ namespace ZENDALOR
                 }
                 catch (Exception exc)
                 {
-                    Log.Add(exc);
+                    Utils.Log.Add(exc);
                 }
-                Log.Add(e);
+                Utils.Log.Add(e);
             }
             return false;
         }
@@ -472,7 +470,7 @@ namespace ZENDALOR
         /// </summary>
         public static bool LoadReliefFromFolderNASA()
         {
-            var folderName = Settings.PathToLocalData;
+            var folderName = Utils.Settings.PathToLocalData;
             if (!Directory.Exists(folderName)) return false;
 
             // Считываем файлы
@@ -497,7 +495,7 @@ namespace ZENDALOR
             }
             catch (Exception exc)
             {
-                Log.Add("Ошибка открытия файла " + reliefFileName, exc);
+                Utils.Log.Add("Ошибка открытия файла " + reliefFileName, exc);
                 return false;
             }
             return false;
@@ -525,7 +523,7 @@ namespace ZENDALOR
             }
             catch (Exception exc)
             {
-                exc.StackTrace.WriteLineToConsole();
+                Utils.WriteLineToConsole(exc.StackTrace);
                 Console.WriteLine("Ошибка открытия файла " + reliefFileName);
                 return false;
             }
@@ -602,8 +600,8 @@ namespace ZENDALOR
             Relief.Current.XStep = int.Parse(lines[3].Substring(ZXstartIndex));
             Relief.Current.YStep = int.Parse(lines[3].Substring(ZXstartIndex));
             // Вычисление координат
-            Relief.Current.LeftDownCorner = Coordinate.FromGeographical(fi: ZcoordXtempLD, lambda: ZcoordYtempLD);
-            Relief.Current.RightUpCorner = Coordinate.FromGeographical(fi: ZcoordXtempRU, lambda: ZcoordYtempRU);
+            Relief.Current.LeftDownCorner = Coordinate.FromGeographical(latitude: ZcoordXtempLD, longitude: ZcoordYtempLD);
+            Relief.Current.RightUpCorner = Coordinate.FromGeographical(latitude: ZcoordXtempRU, longitude: ZcoordYtempRU);
 
             Console.WriteLine("Kolichestvo strok! " + (sLines - 8));
             Console.WriteLine("Shirina massiva! " + sColumns);

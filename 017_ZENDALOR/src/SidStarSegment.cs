@@ -1,5 +1,4 @@
 using BaseCommonLibrary;
-using BaseCommonLibrary.Triplex;
 
 namespace ZENDALOR
 {

@@ -6,7 +6,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Permissions;
 using System.Xml.Serialization;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Utils;
 
 namespace ZENDALOR
 {
@@ -94,7 +93,7 @@ namespace ZENDALOR
             }
             catch (Exception exception)
             {
-                Log.Add(exception);
+                Utils.Log.Add(exception);
             }
         }
 
@@ -205,9 +204,9 @@ namespace ZENDALOR
                 // When the window crosses midnight, Open is moved to the next day. For example,
                 // closing at 22:00 and opening at 06:00 gives a window from 22:00 to 30:00.
                 if (_open < _close) open = open.Add(TimeSpan.FromDays(1));
-                // A time before today's closing moment shifts the reference date, and the test
-                // below compares that shifted date against the unshifted when.
-                if (time < time.Date + close) time = time.AddDays(1);
+                // A time before today's closing moment belongs to the window that began the day
+                // before, so the reference date moves back one day (03:00 falls in 22:00-06:00).
+                if (time < time.Date + close) time = time.AddDays(-1);
                 return time.Date + close <= when && when <= time.Date + open;
             }
         }
@@ -344,15 +343,15 @@ namespace ZENDALOR
             switch (_kind)
             {
                 case TimeIntervalKind.AlwaysClosed:
-                    result.Kind = TimeRangeKind.Interval;
+                    result.Kind = TimeRangeKind.Always;
                     result.IntervalOfClosing = true;
                     break;
                 case TimeIntervalKind.AlwaysOpened:
-                    result.Kind = TimeRangeKind.Interval;
+                    result.Kind = TimeRangeKind.Always;
                     result.IntervalOfClosing = false;
                     break;
                 case TimeIntervalKind.Daily:
-                    result.Kind = TimeRangeKind.Cyclic;
+                    result.Kind = TimeRangeKind.Daily;
                     result.Begin = DateTime.MinValue;
                     result.End = DateTime.MaxValue;
                     result.TimeSpanRanges.Add(new TimeSpanRange
@@ -364,7 +363,7 @@ namespace ZENDALOR
                     });
                     break;
                 case TimeIntervalKind.Once:
-                    result.Kind = TimeRangeKind.Simple;
+                    result.Kind = TimeRangeKind.Once;
                     result.IntervalOfClosing = true;
                     result.Begin = _close;
                     result.End = _open;

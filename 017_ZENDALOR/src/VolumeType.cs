@@ -151,7 +151,7 @@ namespace ZENDALOR
         TrainingZone = 22,
 
         /// <summary>
-        /// Numbers continue in order up to 25. The next new member should take 26.
+        /// Numbers continue in order up to 38. The next new member should take 39.
         /// </summary>
         [Description("Оповещение")]
         [Attachment("Оповещение")]
@@ -165,7 +165,62 @@ namespace ZENDALOR
         ///<summary>МР</summary>
         [Description("МР")]
         [Attachment("МР")]
-        LocalRestriction = 25
+        LocalRestriction = 25,
+
+        ///<summary>МДП-4</summary>
+        [Description("МДП-4")]
+        [Attachment("МДП-4")]
+        LCP4 = 26,
+
+        ///<summary>МДП-9</summary>
+        [Description("МДП-9")]
+        [Attachment("МДП-9")]
+        LCP9 = 27,
+
+        ///<summary>Устаревший тип; такие объемы удаляются при загрузке карты</summary>
+        [Description("ORG")]
+        [Attachment("ORG")]
+        ORG = 28,
+
+        [Description("Зона АРМ")]
+        [Attachment("Зона АРМ")]
+        ArmZone = 29,
+
+        [Description("Зона входа")]
+        [Attachment("Зона входа")]
+        Entry = 30,
+
+        [Description("Маршрут")]
+        [Attachment("Маршрут")]
+        Route = 31,
+
+        [Description("Трасса")]
+        [Attachment("Трасса")]
+        Airway = 32,
+
+        [Description("Зона без донесений")]
+        [Attachment("Зона без донесений")]
+        NoReport = 33,
+
+        [Description("Район препятствий")]
+        [Attachment("Район препятствий")]
+        ObstacleArea = 34,
+
+        [Description("Особая зона")]
+        [Attachment("Особая зона")]
+        Special = 35,
+
+        [Description("Класс пространства")]
+        [Attachment("Класс пространства")]
+        Classification = 36,
+
+        [Description("Зона радиосвязи")]
+        [Attachment("Зона радиосвязи")]
+        Radio = 37,
+
+        [Description("Зона радиобезопасности")]
+        [Attachment("Зона радиобезопасности")]
+        RadioSafety = 38
 
     }
 }

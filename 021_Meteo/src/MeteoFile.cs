@@ -41,7 +41,7 @@ namespace Meteo
 				// Reading starts just after "GRIB": 3 length bytes, the version byte and 4 bytes
 				// of part 1 length and table version are skipped before the centre byte.
 				FindGRIBWord( binr );
-				readBytes( binr, 8 );
+				binr.ReadBytes( 8 );
 				byte fTemp = binr.ReadByte(); //供应商
 				string City ="";
 				if(fTemp == 4)
@@ -265,7 +265,7 @@ namespace Meteo
 				file.Part1Length = readBytes( binr, 3 );
 				GRIB_decode.Logwr.AddLog( "Длина первой части " + Name + ": " + file.Part1Length, true, false, GRIB_decode.WrCons.Decoding );
 				// The 3 length bytes count toward the part length. Part1Length is decremented per
-				// field read, but the bytes left over are never skipped.
+				// field read, and the bytes left over are skipped at the end.
 				file.Part1Length = file.Part1Length - 3;
 				
 				file.IsInternational = binr.ReadByte();
@@ -375,6 +375,9 @@ namespace Meteo
 				file.Part1Length = file.Part1Length - 2;
 				GRIB_decode.Logwr.AddLog( "Масштабный коэффициент " + Name + ": " + file.D, true, false, GRIB_decode.WrCons.Decoding );
 				
+				// Skips the bytes of part 1 that were not read field by field (a local extension), so
+				// the reader ends up at part 2.
+				binr.ReadBytes( (int)file.Part1Length );
 			} catch (Exception ex) {GRIB_decode.ErrorMessage.ErrorFound("MP.Error IN MeteoFile.ReadPart1", ex);}
 		}
 		void ReadPart2(BinaryReader binr, String Name, FileStructure file)
@@ -846,15 +849,14 @@ namespace Meteo
 		{
 			try {
 				int flag = 0;
-				// The first character is read and thrown away before the loop, so a "G" in the
-				// very first position is not matched.
-				string word = new string(binr.ReadChars( 1 ));
+				string word;
 				do
 				{
 					// A partial match that fails drops the mismatched character, so "GGRIB" is not
-					// found. At end of stream ReadChars returns an empty array, word stays empty
-					// and the loop never ends.
+					// found. At end of stream ReadChars returns an empty array and the search stops.
 					word = new string(binr.ReadChars( 1 ));
+					if (word.Length == 0)
+						throw new EndOfStreamException("GRIB not found");
 					if (word == "G")
 					{
 						word = new string(binr.ReadChars( 1 ));

@@ -123,16 +123,19 @@ namespace Meteo
             Int64 Long = GRIB_decode.fileU.Lo1;//Начальное значение долготы
 
             GRIB_decode.UV.p = 0;
+            // Index of the current grid point in the value arrays; it counts every point, kept
+            // or trimmed.
+            long k = 0;
 
             for (uint i2 = 0; i2 < GRIB_decode.fileU.NJ; i2++)
             {
                 Long = GRIB_decode.fileU.Lo1;
-                for (uint j2 = 0; j2 < GRIB_decode.fileU.NI; j2++)
+                for (uint j2 = 0; j2 < GRIB_decode.fileU.NI; j2++, k++)
                 {
                     grid newgrid = new grid();
                     // Stop taking values once the cursor reaches the end of the value array, so
                     // indexing never goes past it.
-                    if (GRIB_decode.UV.p == GRIB_decode.fileU.ArrayOfValues.Length)
+                    if (k >= GRIB_decode.fileU.ArrayOfValues.Length)
                         break;
 
                     // Cells are numbered row by row with 288 cells per row, counting from 1. For
@@ -142,8 +145,10 @@ namespace Meteo
                     newgrid.Long2 = GRIB_decode.fileU.Lo2;
                     newgrid.Lat1 = GRIB_decode.fileU.La1;
                     newgrid.Lat2 = GRIB_decode.fileU.La2;
-                    newgrid.U = GRIB_decode.fileU.ArrayOfValues[GRIB_decode.UV.p];
-                    newgrid.V = GRIB_decode.fileV.ArrayOfValues[GRIB_decode.UV.p];
+                    newgrid.Lat = Lat;
+                    newgrid.Long = Long;
+                    newgrid.U = GRIB_decode.fileU.ArrayOfValues[k];
+                    newgrid.V = GRIB_decode.fileV.ArrayOfValues[k];
 
                     // Only points inside the configured trim box are stored. p advances only for
                     // kept points, so the stored points stay packed from index 0.

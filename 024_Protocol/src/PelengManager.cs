@@ -22,13 +22,14 @@ namespace Protocol
         private Dictionary<int, bool> _channelClosed;
         private int port = 4001;
         private int backlog = 10; //число ожидания входящих соединений
-        public PelengManager(int port, int backlog)
+        /// <param name="address">The device's address (a setting of the caller; 127.0.0.1 here).</param>
+        public PelengManager(int port, int backlog, string address = "192.168.1.254")
         {
             _stopListening = false;
             this.port = port;
             _pelengs = new List<PelengPacket>();
             this.backlog = backlog;
-            IPAddress ipAddr = IPAddress.Parse("192.168.1.254"); 
+            IPAddress ipAddr = IPAddress.Parse(address); 
             // конечная точка
             _ep = new IPEndPoint(ipAddr, this.port);
             // The receiver is a foreground thread, so it keeps the process alive until the
@@ -75,13 +76,14 @@ namespace Protocol
                 int packetCounter = 0;
                 try
                 {
-                    // Each Receive asks for four bytes but may return fewer; the count is not
-                    // checked, so a short read leaves zero bytes in the buffer and fails the check
-                    // byte.
+                    // Each Receive asks for four bytes but may return fewer; a short read leaves
+                    // zero bytes in the buffer and fails the check byte. A read of nothing means
+                    // the device closed the connection, which ends the loop.
                     while (_listenSocket.Connected)
                     {
                         byte[] pelengRaw = new byte[4];
-                        _listenSocket.Receive(pelengRaw);
+                        if (_listenSocket.Receive(pelengRaw) == 0)
+                            break;
                         // A decode failure ends the loop through the catch below, closing the
                         // connection.
                         var peleng = PelengBuilder.Build(pelengRaw);
@@ -116,8 +118,7 @@ namespace Protocol
             }
             finally
             {
-                // Shutdown and Close run a second time after the inner finally.
-                _listenSocket.Shutdown(SocketShutdown.Both);
+                // The inner finally has shut the socket down already; Close is harmless twice.
                 _listenSocket.Close();
             }
 

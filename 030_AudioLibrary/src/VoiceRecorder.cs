@@ -45,6 +45,9 @@ namespace AudioLibrary
 
             Stream dataStream = response.GetResponseStream();
             string responseFromServer = new StreamReader(dataStream).ReadToEnd();
+            // Closed once read: an open response holds its connection, and with two of them
+            // open the next call waits for a free connection forever. The headers stay readable.
+            response.Close();
             // HasKeys is checked first because Get on an empty header collection yields null
             // anyway; only the exact lowercase value "true" marks a service error.
             if(response.Headers.HasKeys())

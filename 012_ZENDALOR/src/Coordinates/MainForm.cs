@@ -17,7 +17,7 @@ namespace Coordinates
 
     public MainForm()
     {
-      Utils.LoadSettings(null);
+      Utils.LoadSettings((string[])null);
 
       // Both points start at fixed geographic values so every box has content before the user
       // types anything.

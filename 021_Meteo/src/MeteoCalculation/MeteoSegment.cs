@@ -170,6 +170,8 @@ namespace Meteo.MeteoCalculation
         public MeteoSegment(IMeteoDataConnection connection)
         {
             _meteoConn = connection;
+            // Without a connection the data come from MeteoStorage.
+            _useDB = !ReferenceEquals(null, connection);
             Corr = new Correction();
             // The constructor loads the configuration for the current flags (database, forecast).
             // It throws rather than leave an object that has no grid step or cell range.
@@ -205,9 +207,9 @@ namespace Meteo.MeteoCalculation
             {
                 // Moves the period index forward to the last period starting at or before FlyDate.
                 // Example: with periods 0,6,12 and FlyDate 8h after the start, the index stops at
-                // 6. The index never moves backward, and it reads entry index+1, so a FlyDate at
-                // or beyond the last period start runs past the list.
-                while (FlyDate >= minTimePeriod.AddHours(AnalysisPeriods[analysisPeriodIndex + 1]))
+                // 6. The index never moves backward, and stops at the last period.
+                while (analysisPeriodIndex + 1 < AnalysisPeriods.Count &&
+                       FlyDate >= minTimePeriod.AddHours(AnalysisPeriods[analysisPeriodIndex + 1]))
                     analysisPeriodIndex++;
                 useClim = false;
             }
@@ -312,6 +314,7 @@ namespace Meteo.MeteoCalculation
                     gridStep = MeteoStorage.MeteoDataStorage.GridStep;
                     minCellId = MeteoStorage.MeteoDataStorage.GetCells().Min();
                     maxCellId = MeteoStorage.MeteoDataStorage.GetCells().Max();
+                    AnalysisPeriods = MeteoStorage.MeteoDataStorage.GetForecasts().OrderBy(f => f).ToList();
                 }
                 if (!reloadStandartArrays())
                     return false;
@@ -332,11 +335,11 @@ namespace Meteo.MeteoCalculation
             }
             else if (useClim)
             {
-                LevelsClim = MeteoStorage.MeteoClimStorage.GetHights();
+                LevelsClim = MeteoStorage.MeteoClimStorage.GetHights().OrderBy(h => h).ToList();
             }
             else
             {
-                LevelsData = MeteoStorage.MeteoDataStorage.GetHights();
+                LevelsData = MeteoStorage.MeteoDataStorage.GetHights().OrderBy(h => h).ToList();
             }
             // Succeeds if the level list for the current source is not null; an empty list still
             // counts as success.
@@ -417,8 +420,8 @@ namespace Meteo.MeteoCalculation
             {
                 if (useClim)
                 {
-                    // Database and file branches make the same calls; every point always reads
-                    // winds through _meteoConn.
+                    // The database branch reads winds through _meteoConn, the other one from
+                    // MeteoStorage.
                     if (!Begin.GetClimWind(altitude, FlyDate, mConfId, _meteoConn))
                         return false;
                     if (!Middle.GetClimWind(altitude, FlyDate, mConfId, _meteoConn))
@@ -440,20 +443,20 @@ namespace Meteo.MeteoCalculation
             {
                 if (useClim)
                 {
-                    if (!Begin.GetClimWind(altitude, FlyDate, mConfId, _meteoConn))
+                    if (!Begin.GetClimWind(altitude, FlyDate))
                         return false;
-                    if (!Middle.GetClimWind(altitude, FlyDate, mConfId, _meteoConn))
+                    if (!Middle.GetClimWind(altitude, FlyDate))
                         return false;
-                    if (!End.GetClimWind(altitude, FlyDate, mConfId, _meteoConn))
+                    if (!End.GetClimWind(altitude, FlyDate))
                         return false;
                 }
                 else
                 {
-                    if (!Begin.GetDataWind(altitude, forecast, mConfId, _meteoConn))
+                    if (!Begin.GetDataWind(altitude, forecast))
                         return false;
-                    if (!Middle.GetDataWind(altitude, forecast, mConfId, _meteoConn))
+                    if (!Middle.GetDataWind(altitude, forecast))
                         return false;
-                    if (!End.GetDataWind(altitude, forecast, mConfId, _meteoConn))
+                    if (!End.GetDataWind(altitude, forecast))
                         return false;
                 }
             }
@@ -530,13 +533,12 @@ namespace Meteo.MeteoCalculation
                 return 0;
             if (!calcAvgUVForActualAltitude(loadUVFromDB))
                 return 0;
-            PointD a = new PointD(0.0, 0.0);
             // The leg is treated as a vector in degree space starting at the origin.
             PointD b = new PointD(End.Longitude - Begin.Longitude, End.Latitude - Begin.Latitude);
-            Line l1 = Line.LineFromTwoPoints(a, b);
-            // Projects the averaged wind vector onto the leg line. The length of the projection is
-            // the size of the correction.
-            PointD interPoint = Line.GetInteresectionPoint(l1, Line.GetPerpendicularLine(l1, Corr.CorrectionU, Corr.CorrectionV));
+            // Projects the averaged wind vector onto the leg line: the foot of the perpendicular
+            // from (U, V) to the line. The length of the projection is the size of the correction.
+            double t = (Corr.CorrectionU * b.X + Corr.CorrectionV * b.Y) / (b.X * b.X + b.Y * b.Y);
+            PointD interPoint = new PointD(t * b.X, t * b.Y);
             // Positive when the projection has the same sign as the leg on any axis, meaning a
             // tailwind part. Otherwise it is negative.
             if ((b.X > 0.0) && (interPoint.X > 0.0) || ((b.X < 0.0) && (interPoint.X < 0.0)) ||
@@ -606,10 +608,7 @@ namespace Meteo.MeteoCalculation
         {
             if (!ApplyInputData(begin, end, altitude, inFlyDate))
                 return 0;
-            // The return value is ignored. A failed run returns the previous DirectionCorrection,
-            // not 0.
-            CalcCorrection();
-            return Corr.DirectionCorrection;
+            return CalcCorrection();
         }
         #endregion
     }

@@ -2,6 +2,8 @@ using System;
 using System.Net;
 using System.Net.Sockets;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("SenderApp")]
+
 namespace ProtocolInterfaceTransport
 {
     /// <summary>
@@ -52,8 +54,8 @@ namespace ProtocolInterfaceTransport
             if (_sender.Connected)
             {
                 Protocol.PelengPacket packet = new Protocol.PelengPacket(
-                        chN: 7, chSt: true, arpSt: false,
-                        startcomSgn: false, azim: 25.340
+                        chanelNumber: 7, chanelState: true, arpState: false,
+                        startCommunicationSign: false, azimuth: 25.340
                         );
                 for (int i = 0; i < 10000; i++)
                 {

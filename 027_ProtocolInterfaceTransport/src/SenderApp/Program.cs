@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 
 namespace SenderApp
 {
@@ -6,9 +7,11 @@ namespace SenderApp
     {
         static void Main(string[] args)
         {
-            // Empty address and zero port select the defaults; the constructor blocks until
-            // connected.
-            ProtocolInterfaceTransport.OutTransport tr = new ProtocolInterfaceTransport.OutTransport("", 0);
+            // Address and port come from the command line ("SenderApp.exe address port") or else
+            // from SenderApp.exe.config; the constructor blocks until connected.
+            string address = args.Length > 0 ? args[0] : ConfigurationManager.AppSettings["Address"];
+            int port = args.Length > 1 ? int.Parse(args[1]) : int.Parse(ConfigurationManager.AppSettings["Port"] ?? "0");
+            ProtocolInterfaceTransport.OutTransport tr = new ProtocolInterfaceTransport.OutTransport(address, port);
             Console.WriteLine("Begin sending data.");
             tr.SendData();
             tr.CloseConnection();

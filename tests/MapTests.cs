@@ -1,0 +1,209 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using BaseCommonLibrary;
+using Xunit;
+using ZENDALOR;
+
+namespace Tests
+{
+	[Collection("Map")]
+	public class MapTests
+	{
+		static MapPoint Point(string code, double lat, double lon)
+		{
+			var p = new MapPoint(Coordinate.FromGeographical(lat, lon)) { Code = code, Name = code + " пункт", Type = FacilityType.PDZ };
+			return p;
+		}
+
+		static AirspaceVolume Volume(AirspaceVolume v, string code, VolumeType type, params double[] latLon)
+		{
+			v.Code = code;
+			v.Type = type;
+			for (int i = 0; i < latLon.Length; i += 2)
+				v.Border.Add(Coordinate.FromGeographical(latLon[i], latLon[i + 1]));
+			return v;
+		}
+
+		static string TempDir()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "MapTests_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			return dir;
+		}
+
+		// Points АА1, ББ2, ВВ3 (in the map), ГГ4 (only on airway Б2), airway А1 over the first three,
+		// restricted zone ЗОНА1 with child sector СЕК1, route М1 and one GIS caption.
+		static Map BuildMap()
+		{
+			if (ReferenceEquals(null, Utils.Settings))
+				Utils.Settings = new BaseApplicationSettings();
+			if (ReferenceEquals(null, Utils.Settings.UserSettings))
+				Utils.Settings.UserSettings = new UserSettings();
+
+			var map = new Map();
+			Map.Current = map;
+			MapPoint a = Point("АА1", 55, 37), b = Point("ББ2", 56, 38), c = Point("ВВ3", 57, 39), d = Point("ГГ4", 58, 41);
+			map.Points.AddRange(new[] { a, b, c });
+			var aw = new Airway { Code = "А1", Name = "А1" };
+			aw.Points.Add(a); aw.Points.Add(b); aw.Points.Add(c);
+			map.Airways.Add(aw);
+			var aw2 = new Airway { Code = "Б2", Name = "Б2" };
+			aw2.Points.Add(c); aw2.Points.Add(d);
+			map.Airways.Add(aw2);
+			var zone = Volume(new AirspaceVolume(), "ЗОНА1", VolumeType.RestrictedZone, 54, 36, 58, 36, 58, 40, 54, 40);
+			var sector = (Sector)Volume(new Sector(), "СЕК1", VolumeType.Sector, 54.5, 36.5, 56.5, 36.5, 56.5, 38.5, 54.5, 38.5);
+			zone.Children.Add(sector);
+			map.Volumes.Add(zone);
+			map.Volumes.Add(sector);
+			var route = new FlightRoute { Code = "М1" };
+			route.Points.Add(a); route.Points.Add(c);
+			map.Routes.Add(route);
+			map.AddGisCaptionPlace(a.ObjectId, new Dictionary<string, object> { { "Angle", 12.5 }, { "Text", "АА1" } });
+			return map;
+		}
+
+		// Job: a map saved to the XML folder with SerializeToXmlFiles loads back equal with
+		// DeserializeFromXmlFiles, its airways and routes linked to the loaded map's own points.
+		[Fact]
+		public void XmlFolderSaveAndLoadGiveEqualMap()
+		{
+			Map map = BuildMap();
+			string dir = TempDir();
+			Map.SerializeToXmlFiles(map, dir);
+			Map loaded = Map.DeserializeFromXmlFiles(dir);
+
+			// ГГ4 was saved as an additional point of airway Б2 and joins the loaded map's points.
+			Assert.Equal(new[] { "АА1", "ББ2", "ВВ3", "ГГ4" }, loaded.Points.Select(p => p.Code).OrderBy(s => s).ToArray());
+			foreach (MapPoint p in map.Points)
+				Assert.True(p.Equals(loaded.FindPoint(p.Code)), p.Code);
+
+			Assert.Equal(2, loaded.Airways.Count);
+			foreach (Airway aw in map.Airways)
+			{
+				Airway other = loaded.FindAirway(aw.Code);
+				Assert.Equal(CompareResultsType.ExistInBothListAndEquals, aw.GetCompareResults(other).Type);
+				Assert.Equal(aw.Points.Cast<MapPoint>().Select(p => p.Code), other.Points.Cast<MapPoint>().Select(p => p.Code));
+				Assert.Equal(aw.Parts.Count, other.Parts.Count);
+				Assert.All(other.Points, p => Assert.True(loaded.Points.ContainsByRE((MapPoint)p)));
+			}
+
+			AirspaceVolume zone = loaded.FindVolume("ЗОНА1"), sector = loaded.FindVolume("СЕК1");
+			Assert.True(map.FindVolume("ЗОНА1").Equals(zone));
+			Assert.IsType<Sector>(sector);
+			Assert.Same(sector, Assert.Single(zone.Children));
+
+			FlightRoute route = Assert.Single(loaded.Routes);
+			Assert.Equal(CompareResultsType.ExistInBothListAndEquals, map.Routes[0].GetCompareResults(route).Type);
+			Assert.Same(loaded.FindPoint("ВВ3"), route.Points[1]);
+
+			GisCaptionPlace caption = Assert.Single(loaded.GisCaptionPlaces);
+			Assert.Equal(12.5, caption.Dictionary["Angle"]);
+			Assert.Equal("АА1", caption.Dictionary["Text"]);
+			Assert.Empty(loaded.AdditionalPoints);
+		}
+
+		// Job: points are imported from a CSV file (sections, CSV coordinates, elevation).
+		[Fact]
+		public void CsvImportReadsPoints()
+		{
+			string dir = TempDir(), file = Path.Combine(dir, "points.csv");
+			File.WriteAllText(file, "Населенные пункты;;\r\nПОСЕЛОК;;554500с0373000в;;150\r\nбитая строка;;xx\r\n", Encoding.UTF8);
+			Map map = Map.LoadFromCsv(file, CsvFileType.Points);
+			MapPoint p = Assert.Single(map.Points);
+			Assert.Equal("ПОСЕЛОК", p.Code);
+			Assert.Equal(FacilityType.GeoPoint, p.Type);
+			Assert.Equal(55.75, p.Latitude, 6);
+			Assert.Equal(37.5, p.Longitude, 6);
+			Assert.Equal(150, p.Elevation);
+		}
+
+		// Job: the binary map file is written with a backup of the previous one and reads back with
+		// its points, airways and volumes found by code.
+		[Fact]
+		public void BinarySaveKeepsBackupAndLoadsBack()
+		{
+			Map map = BuildMap();
+			string dir = TempDir(), file = Path.Combine(dir, "map.dat");
+			map.SaveMap(file);
+			map.SaveMap(file);
+			Assert.True(File.Exists(Path.Combine(dir, "Backup of map.dat")));
+
+			Map loaded = StaticSerializer.DeserializeFromBinary<Map>(file);
+			Assert.True(map.FindPoint("ББ2").Equals(loaded.FindPoint("ББ2")));
+			Assert.Equal(new[] { "АА1", "ББ2", "ВВ3" }, loaded.FindAirway("А1").Points.Cast<MapPoint>().Select(p => p.Code));
+			Assert.True(map.FindVolume("ЗОНА1").Equals(loaded.FindVolume("ЗОНА1")));
+		}
+
+		// Job: cropping to a volume keeps the points and volumes inside it, trims the airways to the
+		// kept points, makes the volume the control area and writes map-cut.dat.
+		[Fact]
+		public void CropToVolumeKeepsWhatIsInside()
+		{
+			Map map = BuildMap();
+			string dir = TempDir(), saved = Utils.Settings.PathToLocalData;
+			Utils.Settings.PathToLocalData = dir;
+			try
+			{
+				AirspaceVolume sector = map.FindVolume("СЕК1");
+				map.Crop2(sector);
+				Assert.Equal(new[] { "АА1", "ББ2" }, map.Points.Select(p => p.Code).ToArray());
+				Assert.Equal(new[] { "СЕК1" }, map.Volumes.Select(v => v.Code).ToArray());
+				Airway aw = Assert.Single(map.Airways);
+				Assert.Equal(new[] { "АА1", "ББ2" }, aw.Points.Cast<MapPoint>().Select(p => p.Code));
+				Assert.Same(sector, map.ControlArea);
+				Assert.True(File.Exists(Path.Combine(dir, "map-cut.dat")));
+			}
+			finally
+			{
+				Utils.Settings.PathToLocalData = saved;
+			}
+		}
+
+		// Rule: volume hit tests - inside, on the border, outside; a border-less volume is hit
+		// through its children.
+		[Fact]
+		public void VolumeHitTests()
+		{
+			var zone = Volume(new AirspaceVolume(), "З", VolumeType.RestrictedZone, 54, 36, 58, 36, 58, 40, 54, 40);
+			Assert.True(zone.HasInside(Coordinate.FromGeographical(56, 38)));
+			Assert.False(zone.HasInside(Coordinate.FromGeographical(59, 38)));
+			Assert.True(zone.HasBorderPoint(Coordinate.FromGeographical(58, 40)));
+			Assert.True(zone.HasInsideOrNearBorder(Coordinate.FromGeographical(58, 40)));
+			var parent = new AirspaceVolume { Code = "Р" };
+			parent.Border = null;
+			parent.Children.Add(zone);
+			Assert.True(parent.HasInside(Coordinate.FromGeographical(56, 38)));
+			Assert.False(parent.HasInside(Coordinate.FromGeographical(50, 38)));
+		}
+
+		// Rule: flight levels and metres convert through the standard table, off-table values by
+		// the foot factor.
+		[Fact]
+		public void LevelConversions()
+		{
+			Assert.Equal(1850, Level.FLToMeters(60));
+			Assert.Equal(60, Level.MetersToFL(1850));
+			Assert.Equal(457, Level.FLToMeters(15));
+			Assert.Equal(32, Level.MetersToFL(1000));
+		}
+
+		// Rule: a daily interval that crosses midnight is closed after midnight too.
+		[Fact]
+		public void DailyIntervalAcrossMidnight()
+		{
+			var interval = new TimeInterval
+			{
+				Kind = TimeIntervalKind.Daily,
+				Close = new DateTime(2024, 1, 1, 22, 0, 0),
+				Open = new DateTime(2024, 1, 1, 6, 0, 0)
+			};
+			Assert.True(interval.IsClosed(new DateTime(2024, 3, 5, 23, 0, 0)));
+			Assert.True(interval.IsClosed(new DateTime(2024, 3, 5, 3, 0, 0)));
+			Assert.False(interval.IsClosed(new DateTime(2024, 3, 5, 12, 0, 0)));
+			Assert.False(new TimeInterval(true).IsClosed(new DateTime(2024, 3, 5, 3, 0, 0)));
+		}
+	}
+}
