@@ -8,7 +8,7 @@ namespace aftn_db_dump
     {
         public static void Main(string[] args)
         {
-            Utils.LoadSettings(null);
+            Utils.LoadSettings((string[])null);
             var connection = new MySqlConnection(Utils.Settings.ConnectionString);
             connection.Open();
             // Ordering by key_id keeps output in key order.

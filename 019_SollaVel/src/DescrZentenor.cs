@@ -1115,7 +1115,7 @@ namespace SollaVel
 
 			// This must run last, so that every table added above appears in the schema. It writes
 			// under the current working directory, which depends on how the process was started.
-			zenteNor.WriteXmlSchema(Environment.CurrentDirectory+dr.xml+"zentenor.xsd");
+			zenteNor.WriteXmlSchema(Environment.CurrentDirectory+PathFolders.xml+"zentenor.xsd");
 		}
 		/// <summary>
 		/// Creates a column from a format code. 0 makes an auto-increment ID starting at 1, 1 makes

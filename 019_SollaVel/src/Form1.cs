@@ -19,6 +19,9 @@ namespace SollaVel
 	 static public string txt = "";
 	}
 
+	// Form1 hands its diagn(string) to the table helpers through this, to show progress in ldiagn.
+	public delegate void MyMes(string text);
+
 	public partial class Form1 : Form
 	{
 	/// <summary>
@@ -136,7 +139,9 @@ namespace SollaVel
           stW = File.Open(cd + PathFolders.txt + nt + ".TXT", FileMode.Create, FileAccess.Write);
          do
          {
-          st.Read(buffer, 0, 134);
+          // A short last record is filled out with blanks, not with the bytes of the record read before it.
+          int nread = st.Read(buffer, 0, 134);
+          for (int k = nread; k < 134; k++) buffer[k] = (byte)' ';
           razd = Convert.ToChar(buffer[4]);
           // Codes starting with E, D or U, and PN, take the subsection from byte 5; the rest take
           // it from byte 12. For example, 'P' at byte 4 and 'C' at byte 12 go to PC.TXT.
