@@ -1,6 +1,6 @@
 using System;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Utils;
+using static BaseCommonLibrary.Utils;
 
 namespace Chart
 {
@@ -49,9 +49,9 @@ namespace Chart
 		{
 			switch (unit)
 			{
-				// Buffer coordinates are offset by the buffer area's minimum corner. For example,
+				// Panel (buffer) coordinates are offset by the buffer area's minimum corner. For example,
 				// a buffer starting at (10, 20) gives DX = 10 and DY = 20.
-				case ChartUnit.Buffer:
+				case ChartUnit.Panel:
 					var nullPoint = 0.0;
 					var bufferZero = 0.0;
 					var buffer = chart.GetBufferArea();
@@ -61,10 +61,10 @@ namespace Chart
 						bufferZero = buffer.Min.Y;
 					}
 					return new ChartPoint(unit, x, y, chart.Zoom, nullPoint, bufferZero);
-				case ChartUnit.Screen:
+				case ChartUnit.ZoomedChart:
 					return new ChartPoint(unit, x, y, chart.Zoom, 0, 0);
-				// Unit None ignores zoom and offsets, so it gets zoom 1 and no shift.
-				case ChartUnit.None:
+				// Chart100 ignores zoom and offsets, so it gets zoom 1 and no shift.
+				case ChartUnit.Chart100:
 				default:
 					return new ChartPoint(unit, x, y, 1, 0, 0);
 			}
@@ -73,7 +73,7 @@ namespace Chart
 		{
 			switch (unit)
 			{
-				case ChartUnit.Buffer:
+				case ChartUnit.Panel:
 					var nullPoint = 0.0;
 					var bufferZero = 0.0;
 					var buffer = chart.GetBufferArea();
@@ -83,9 +83,9 @@ namespace Chart
 						bufferZero = buffer.Min.Y;
 					}
 					return new ChartRectangle(unit, minX, minY, maxX, maxY, chart.Zoom, nullPoint, bufferZero);
-				case ChartUnit.Screen:
+				case ChartUnit.ZoomedChart:
 					return new ChartRectangle(unit, minX, minY, maxX, maxY, chart.Zoom, 0, 0);
-				case ChartUnit.None:
+				case ChartUnit.Chart100:
 				default:
 					return new ChartRectangle(unit, minX, minY, maxX, maxY, 1, 0, 0);
 			}

@@ -2,7 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Utils;
+using static BaseCommonLibrary.Utils;
+using ChartMouseEventArgs = Chart.OpenGL.ChartMouseEventArgs;
 
 namespace Chart
 {
@@ -111,7 +112,7 @@ namespace Chart
 		}
 		public static void OnChartMouseHover(IChart chart, ChartMouseEventArgs e)
 		{
-			var visualizers = e.Visualizers.FindAll(delegate(Visualizer v)
+			var visualizers = e.Visualizers.FindAll(delegate(OpenGL.Visualizer v)
 			{
 				return v.ShowHint && !string.IsNullOrEmpty(v.Hint);
 			});
@@ -126,7 +127,7 @@ namespace Chart
 				chart.PopupVisualizer.Show(
 					chart,
 					hint,
-					new ChartPoint(ChartUnit.None, e.XOnSource, e.YOnSource, 1, 0, 0));
+					new ChartPoint(ChartUnit.Source, e.XOnSource, e.YOnSource, 1, 0, 0));
 		}
 	}
 }

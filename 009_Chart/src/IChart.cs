@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using BaseCommonLibrary;
+using BrushInfo = Chart.OpenGL.BrushInfo;
+using ChartMouseEventArgs = Chart.OpenGL.ChartMouseEventArgs;
 
 namespace Chart
 	{

@@ -1,3 +1,5 @@
+using SelectObjectinfo = Chart.OpenGL.SelectObjectinfo;
+
 namespace Chart
 	{
 	/// <summary>

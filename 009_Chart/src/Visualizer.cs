@@ -61,7 +61,7 @@ namespace Chart
     private IAxis _axisY = null;
     private int _zIndex = 0;
     private int _correctedByShowStateZIndex = 0;
-    private VisualizerShowState _showState = VisualizerShowState.Back;
+    private VisualizerShowState _showState = VisualizerShowState.Normal;
     private bool _isBackground = false;
     private bool _allowDrag = false;
     private string _code = null;
@@ -193,10 +193,10 @@ namespace Chart
         if ( ZIndex != value && value > 0 )
         {
           _zIndex = value;
-          // The corrected order puts any element not in the Back show state one step above others
-          // with the same ZIndex. For example, ZIndex 5 in the Back state gives 5, and in any
+          // The corrected order puts any element not in the Normal show state one step above others
+          // with the same ZIndex. For example, ZIndex 5 in the Normal state gives 5, and in any
           // other state gives 6.
-          _correctedByShowStateZIndex = _zIndex + ( ShowState == VisualizerShowState.Back ? 0 : 1 );
+          _correctedByShowStateZIndex = _zIndex + ( ShowState == VisualizerShowState.Normal ? 0 : 1 );
           RaisePropertyChangedEvent ( "ZIndex" );
         }
       }
@@ -256,7 +256,7 @@ namespace Chart
         if ( _showState != value )
         {
           _showState = value;
-          _correctedByShowStateZIndex = _zIndex + ( ShowState == VisualizerShowState.Back ? 0 : 1 );
+          _correctedByShowStateZIndex = _zIndex + ( ShowState == VisualizerShowState.Normal ? 0 : 1 );
           RaisePropertyChangedEvent ( "ShowState" );
         }
       }
@@ -269,9 +269,9 @@ namespace Chart
     {
       get
       {
-        // IsBackground reads false whenever the show state is not Back, even if the flag is set;
+        // IsBackground reads false whenever the show state is not Normal, even if the flag is set;
         // the stored flag keeps its value.
-        return _showState == VisualizerShowState.Back && _isBackground;
+        return _showState == VisualizerShowState.Normal && _isBackground;
       }
       set
       {
@@ -680,7 +680,7 @@ namespace Chart
     public void SetZIndex ( int zIndex, bool raisePropertyChangedEvent = false )
     {
       _zIndex = zIndex;
-      _correctedByShowStateZIndex = _zIndex + ( ShowState == VisualizerShowState.Back ? 0 : 1 );
+      _correctedByShowStateZIndex = _zIndex + ( ShowState == VisualizerShowState.Normal ? 0 : 1 );
       if ( raisePropertyChangedEvent )
         RaisePropertyChangedEvent ( "ZIndex" );
     }
@@ -769,7 +769,7 @@ namespace Chart
     public void SetShowState ( VisualizerShowState showState, bool raisePropertyChangedEvent = false )
     {
       _showState = showState;
-      _correctedByShowStateZIndex = _zIndex + ( ShowState == VisualizerShowState.Back ? 0 : 1 );
+      _correctedByShowStateZIndex = _zIndex + ( ShowState == VisualizerShowState.Normal ? 0 : 1 );
       if ( raisePropertyChangedEvent )
         RaisePropertyChangedEvent ( "ShowState" );
     }
@@ -916,12 +916,12 @@ namespace Chart
       if ( !object.ReferenceEquals ( null, shift ) )
       {
         PointF shift_in_point = new PointF ( 0, 0 );
-        // A shift given in data percent is converted as if it were chart percent, at the current
+        // A shift in screen pixels (Independent) is converted as a ZoomedChart offset at the current
         // chart zoom.
-        if ( shift.Unit == ChartUnit.DataPercent )
-          shift_in_point = chart.Convert ( ChartUnit.Point, new ChartPoint ( ChartUnit.ChartPercent, shift.X, shift.Y, chart.Zoom ), chart.AxisX, chart.AxisY ).GetPointF ( );
+        if ( shift.Unit == ChartUnit.Independent )
+          shift_in_point = chart.Convert ( ChartUnit.Chart100, new ChartPoint ( ChartUnit.ZoomedChart, shift.X, shift.Y, chart.Zoom ), chart.AxisX, chart.AxisY ).GetPointF ( );
         else
-          shift_in_point = chart.Convert ( ChartUnit.Point, shift, chart.AxisX, chart.AxisY ).GetPointF ( );
+          shift_in_point = chart.Convert ( ChartUnit.Chart100, shift, chart.AxisX, chart.AxisY ).GetPointF ( );
         p.X += shift_in_point.X;
         p.Y += shift_in_point.Y;
       }

@@ -69,8 +69,8 @@ namespace Chart.OpenGL
 		/// <summary>Creates a copy of the instance</summary>
 		public BrushInfo Clone()
 		{
-			// Only the color is copied; the copy has a null PolygonStipple.
-			return new BrushInfo(_color);
+			// The stipple is copied too, so cloned styles keep their hatch.
+			return new BrushInfo(_color, ReferenceEquals(null, _polygonStipple) ? null : _polygonStipple.Clone());
 		}
 
 

@@ -20,12 +20,12 @@ namespace Chart.OpenGL
         #region Поля
 
         /// <summary>
-        /// Anchor point in any chart unit; it is converted to ChartUnit.Unit before layout, and a
+        /// Anchor point in any chart unit; it is converted to ChartUnit.Chart100 before layout, and a
         /// null value clears the regions.
         /// </summary>
         private ChartPoint _point;
         /// <summary>
-        /// Offset from the anchor; Move always rewrites it in ChartUnit.Chart, accumulating the
+        /// Offset from the anchor; Move always rewrites it in ChartUnit.Independent (screen pixels), accumulating the
         /// previous offset.
         /// </summary>
         private ChartPoint _shift;
@@ -290,7 +290,7 @@ namespace Chart.OpenGL
                 dChartY += _shift.Y;
             }
             // Setting through the property raises Shift changed inside the update bracket.
-            Shift = new ChartPoint(ChartUnit.Chart, dChartX, dChartY);
+            Shift = new ChartPoint(ChartUnit.Independent, dChartX, dChartY);
             EndUpdate(true);
             SetRequiredReappend(true, false);
             RaiseMovedEvent();
@@ -344,7 +344,7 @@ namespace Chart.OpenGL
                 relsize = new SizeF(relsize.Width / z, relsize.Height / z);
             }
             // Положение относительно указанной точки.
-            point = Chart.Convert(ChartUnit.Unit, _point, AxisX, AxisY).GetPointF();
+            point = Chart.Convert(ChartUnit.Chart100, _point, AxisX, AxisY).GetPointF();
             // Смещение.
             point = Visualizer.ApplyShiftToPoint(_shift, point, Chart);
             // Выравнивание.
@@ -363,7 +363,7 @@ namespace Chart.OpenGL
             // Если задать extend = 0, то точки пересечения с границей графика будут неопределены.
 
             // полилайн, служащий описанием прямоугольника надписи.
-            PointF[] polylinePoints = rectangle.ExtendRectangleF(extend).GetPointsFromRectangle();
+            PointF[] polylinePoints = Utils.GetPointsFromRectangle(Utils.ExtendRectangleF(rectangle, extend));
 
             // Теперь поворачиваем, соблюдая выравнивания.
             if (RunSettings.Settings.SupportRotatingCaptionsOnChart == true)
@@ -373,7 +373,7 @@ namespace Chart.OpenGL
                 matrix.TransformPoints(polylinePoints);
             }
             // Вычисляем габариты, покрывающие все полученные точки.
-            Bounds = polylinePoints.GetBounds();
+            Bounds = Utils.GetBounds(polylinePoints);
             // ЗДЕСЬ ЗВОНИМ SETREGIONS!
             PolylineRegion nr = new PolylineRegion(polylinePoints, true);
             if (setRegions == true)

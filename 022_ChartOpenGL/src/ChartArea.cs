@@ -56,7 +56,7 @@ namespace Chart.OpenGL {
             // Bounds are converted back to chart-100 units once here, because every intersection
             // test against item bounds is done in those units.
             _boundsOnChart100 = chart
-                .Convert(ChartUnit.HeightScale, _boundsOnZoomedChart)
+                .Convert(ChartUnit.Chart100, _boundsOnZoomedChart)
                 .GetBounds();
         }
 

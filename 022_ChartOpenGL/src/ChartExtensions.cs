@@ -27,8 +27,8 @@ namespace Chart.OpenGL {
             }
 
             double areaX = 0.0, areaY = 0.0;
-            // Without a buffer area the offset stays zero, so Buffer coordinates then coincide
-            // with Display ones.
+            // Without a buffer area the offset stays zero, so Panel coordinates then coincide
+            // with ZoomedChart ones.
             var area = chart.GetBufferArea();
             if (!Object.ReferenceEquals(null, area)) {
                 areaX = area.Min.X;
@@ -47,7 +47,7 @@ namespace Chart.OpenGL {
         }
         public static ChartPoint GetChartPoint(this OpenGLChart chart, ChartUnit unit, double x, double y) {
             switch (unit) {
-                case ChartUnit.Buffer:
+                case ChartUnit.Panel:
                     double areaX = 0.0, areaY = 0.0;
                     var area = chart.GetBufferArea();
                     if (!Object.ReferenceEquals(null, area)) {
@@ -56,17 +56,17 @@ namespace Chart.OpenGL {
                     }
 
                     return new ChartPoint(unit, x, y, chart.Zoom, areaX, areaY);
-                case ChartUnit.Display:
+                case ChartUnit.ZoomedChart:
                     return new ChartPoint(unit, x, y, chart.Zoom, 0.0, 0.0);
                 // Chart (data) coordinates ignore zoom and offset, hence zoom 1 and no shift.
-                default://ChartUnit.Chart
+                default://ChartUnit.Chart100
                     return new ChartPoint(unit, x, y, 1.0, 0.0, 0.0);
             }
         }
 
         public static ChartRectangle GetChartRectangle(this OpenGLChart chart, ChartUnit unit, double minX, double minY, double maxX, double maxY) {
             switch (unit) {
-                case ChartUnit.Buffer:
+                case ChartUnit.Panel:
                     double areaX = 0.0, areaY = 0.0;
                     var area = chart.GetBufferArea();
                     if (!Object.ReferenceEquals(null, area)) {
@@ -75,9 +75,9 @@ namespace Chart.OpenGL {
                     }
 
                     return new ChartRectangle(unit, minX, minY, maxX, maxY, chart.Zoom, areaX, areaY);
-                case ChartUnit.Display:
+                case ChartUnit.ZoomedChart:
                     return new ChartRectangle(unit, minX, minY, maxX, maxY, chart.Zoom, 0.0, 0.0);
-                default://ChartUnit.Chart
+                default://ChartUnit.Chart100
                     return new ChartRectangle(unit, minX, minY, maxX, maxY, 1.0, 0.0, 0.0);
             }
         }

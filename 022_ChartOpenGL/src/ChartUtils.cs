@@ -138,7 +138,7 @@ namespace Chart.OpenGL {
 
             if (!ReferenceEquals(null, chart.PopupVisualizer)) {
                 chart.PopupVisualizer.Show(chart, text,
-                    new ChartPoint(ChartUnit.WidthScale, e.XOnSource, e.YOnSource,
+                    new ChartPoint(ChartUnit.Source, e.XOnSource, e.YOnSource,
                         1, 0, 0));
             }
         }

@@ -241,12 +241,12 @@ namespace Chart.OpenGL
         {
             BeginUpdate();
             // Получаем координаты точки в координатах графика без учета прокрутки и масштабирования.
-            PointD point = Chart.Convert(ChartUnit.Unit, _point, AxisX, AxisY).GetPointD();
+            PointD point = Chart.Convert(ChartUnit.Chart100, _point, AxisX, AxisY).GetPointD();
             point.X += dxOnChart;
             point.Y += dyOnChart;
             // Moves the anchor itself, not the Shift as CaptionVisualizer does; a null _point
             // throws here, and Chart is not checked first.
-            Point = Chart.Convert(_point.Unit, new ChartPoint(ChartUnit.Unit, point.X, point.Y),
+            Point = Chart.Convert(_point.Unit, new ChartPoint(ChartUnit.Chart100, point.X, point.Y),
                 AxisX, AxisY);
             EndUpdate();
             RaiseMovedEvent();
@@ -278,7 +278,7 @@ namespace Chart.OpenGL
             // Фактический размер отображаемой картинки с учетом масштабирования.
             SizeF isize = new SizeF(_image.Size.Width * scale, _image.Size.Height * scale);
             // Точка, куда привязано изображение.
-            PointF point = Chart.Convert(ChartUnit.Unit, _point, AxisX, AxisY).GetPointF();
+            PointF point = Chart.Convert(ChartUnit.Chart100, _point, AxisX, AxisY).GetPointF();
             // Смещение.
             point = Visualizer.ApplyShiftToPoint(_shift, point, Chart);
             // Размер уже вычисленный для текущего масштаба координат (требуется для возможности иметь такое
@@ -294,7 +294,7 @@ namespace Chart.OpenGL
             // Если задать extend = 0, то точки пересечения с границей графика будут неопределены.
 
             // полилайн, служащий описанием прямоугольника изображения.
-            PointF[] polylinePoints = ((RectangleF)_layout).ExtendRectangleF(extend).GetPointsFromRectangle();
+            PointF[] polylinePoints = Utils.GetPointsFromRectangle(Utils.ExtendRectangleF((RectangleF)_layout, extend));
 
             // Теперь поворачиваем относительно точки привязки.
             if (RunSettings.Settings.SupportRotatingCaptionsOnChart == true)
@@ -306,7 +306,7 @@ namespace Chart.OpenGL
             }
 
             // Вычисляем габариты, покрывающие все полученные точки.
-            Bounds = polylinePoints.GetBounds();
+            Bounds = Utils.GetBounds(polylinePoints);
             PolylineRegion nr = new PolylineRegion(polylinePoints, true);
             if (setRegions == true)
             {

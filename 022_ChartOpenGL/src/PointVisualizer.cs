@@ -149,13 +149,16 @@ namespace Chart.OpenGL
             // were last computed.
             _ellipse = new RectangleF(chartPoint.X - w / 2f, chartPoint.Y - h / 2f, w, h);
 
-            // Область видимости
-            Bounds = new RectangleF(chartPoint.X - _size.Width / 2f, chartPoint.Y - _size.Height / 2f, _size.Width, _size.Height);
-            
             // Область восприятия
             float borderExtendsion = (Style.BorderPen.Width + 1) / 2f;
+
+            // Область видимости: at zoom < 1 the marker (_ellipse plus its border) is larger than
+            // the pixel-sized box, so both are covered.
+            Bounds = RectangleF.Union(
+                new RectangleF(chartPoint.X - _size.Width / 2f, chartPoint.Y - _size.Height / 2f, _size.Width, _size.Height),
+                Utils.ExtendRectangleF(_ellipse, borderExtendsion / zoom));
             IRegion region;
-            if (Shape == PointShapeType.Ellipse)
+            if (Shape == PointShapeType.Circle)
             {
                 // The hit radius is at least 1 unit, so a very small marker can still be hit.
                 region = new CircleRegion(chartPoint.X, chartPoint.Y,
@@ -184,7 +187,7 @@ namespace Chart.OpenGL
             RectangleF rect = _ellipse;
 
             Pen pen = Style.BorderPen.CreatePen();
-            if (_shape == PointShapeType.Ellipse)
+            if (_shape == PointShapeType.Circle)
             {
                 PointF center = Utils.GetCenterPoint(rect);
                 // A non-square size is drawn as a circle of the smaller side, while the hit region

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Utils;
+using static BaseCommonLibrary.Utils;
 
 namespace Chart.OpenGL
 {

@@ -88,7 +88,7 @@ namespace Chart.OpenGL
                 return ClearRegions();
 
             float zoom = (float)Chart.Zoom;
-            PointF pointf = ChartExtensions.Convert(Chart, ChartUnit.Zero, Point, AxisX, AxisY).GetPointF();
+            PointF pointf = ChartExtensions.Convert(Chart, ChartUnit.Chart100, Point, AxisX, AxisY).GetPointF();
 
             // Unit triangle centred at the origin with its tip at (0, -1); the other two corners
             // lie 120 degrees away on the unit circle.

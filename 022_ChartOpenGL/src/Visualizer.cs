@@ -12,22 +12,22 @@ namespace Chart.OpenGL
 		#region Static Methods
 
 		/// <summary>
-		/// Shifts p by a chart offset converted to points. A Percent shift is first turned into
-		/// chart units at the current zoom. A null shift returns p unchanged.
+		/// Shifts p (Chart100) by an offset converted to Chart100. An Independent shift is in screen
+		/// pixels and is turned into chart units at the current zoom. A null shift returns p unchanged.
 		/// </summary>
 		public static PointF ApplyShiftToPoint(ChartPoint shift, PointF p, OpenGLChart chart)
 		{
 			if (!ReferenceEquals(null, shift))
 			{
 				var shiftPointF = new PointF();
-				if (shift.Unit == ChartUnit.Percent)
+				if (shift.Unit == ChartUnit.Independent)
 				{
-					var shiftPoint = chart.Convert(ChartUnit.Point, new ChartPoint(ChartUnit.Chart, shift.X, shift.Y, chart.Zoom, 0, 0), chart.AxisX, chart.AxisY);
+					var shiftPoint = chart.Convert(ChartUnit.Chart100, new ChartPoint(ChartUnit.ZoomedChart, shift.X, shift.Y, chart.Zoom, 0, 0), chart.AxisX, chart.AxisY);
 					shiftPointF = shiftPoint.GetPointF();
 				}
 				else
 				{
-					var shiftPoint = chart.Convert(ChartUnit.Point, shift, chart.AxisX, chart.AxisY);
+					var shiftPoint = chart.Convert(ChartUnit.Chart100, shift, chart.AxisX, chart.AxisY);
 					shiftPointF = shiftPoint.GetPointF();
 				}
 				p.X += shiftPointF.X;
@@ -466,10 +466,10 @@ namespace Chart.OpenGL
 				if (_zIndex != value && value > 0)
 				{
 					_zIndex = value;
-					// CorrectedZIndex lifts items not in the Save state by one, so they draw above
-					// saved items of the same ZIndex. Every setter of ZIndex or ShowState must
+					// CorrectedZIndex lifts items not in the Normal state by one, so they draw above
+					// normal items of the same ZIndex. Every setter of ZIndex or ShowState must
 					// recompute it.
-					_correctedByShowStateZIndex = _zIndex + (ShowState == VisualizerShowState.Save ? 0 : 1);
+					_correctedByShowStateZIndex = _zIndex + (ShowState == VisualizerShowState.Normal ? 0 : 1);
 					RaisePropertyChangedEvent("ZIndex");
 				}
 			}
@@ -507,7 +507,7 @@ namespace Chart.OpenGL
 				if (_showState != value)
 				{
 					_showState = value;
-					_correctedByShowStateZIndex = _zIndex + (ShowState == VisualizerShowState.Save ? 0 : 1);
+					_correctedByShowStateZIndex = _zIndex + (ShowState == VisualizerShowState.Normal ? 0 : 1);
 					RaisePropertyChangedEvent("ShowState");
 				}
 			}
@@ -515,8 +515,8 @@ namespace Chart.OpenGL
 
 		public bool IsBackground
 		{
-			// Reports background only while in the Save state, whatever the stored flag is.
-			get { return ShowState == VisualizerShowState.Save && _isBackground; }
+			// Reports background only while in the Normal state, whatever the stored flag is.
+			get { return ShowState == VisualizerShowState.Normal && _isBackground; }
 			set
 			{
 				if (_isBackground != value)
@@ -842,7 +842,7 @@ namespace Chart.OpenGL
 		public void SetZIndex(int zIndex, bool raisePropertyChangedEvent = false)
 		{
 			_zIndex = zIndex;
-			_correctedByShowStateZIndex = _zIndex + (ShowState == VisualizerShowState.Save ? 0 : 1);
+			_correctedByShowStateZIndex = _zIndex + (ShowState == VisualizerShowState.Normal ? 0 : 1);
 			if (raisePropertyChangedEvent) RaisePropertyChangedEvent("ZIndex");
 		}
 
@@ -891,7 +891,7 @@ namespace Chart.OpenGL
 		public void SetShowState(VisualizerShowState showState, bool raisePropertyChangedEvent = false)
 		{
 			_showState = showState;
-			_correctedByShowStateZIndex = _zIndex + (ShowState == VisualizerShowState.Save ? 0 : 1);
+			_correctedByShowStateZIndex = _zIndex + (ShowState == VisualizerShowState.Normal ? 0 : 1);
 			if (raisePropertyChangedEvent) RaisePropertyChangedEvent("ShowState");
 		}
 
