@@ -251,13 +251,12 @@ namespace ZENDALOR
             }
 
             /// <summary>
-            /// This uses the main module of the process instead of Application.ExecutablePath, but
-            /// for a normal WinForms executable both give the same folder.
+            /// The program's own folder: under Mono the process's main module is the mono runtime
+            /// itself, so the application domain's base folder is used.
             /// </summary>
             public static String GetStartupPath()
             {
-                String s2 = Process.GetCurrentProcess().MainModule.FileName;
-                String s4 = Path.GetDirectoryName(s2);
+                String s4 = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
                 return s4;
             }
 

@@ -11,6 +11,10 @@ namespace Authentication
 		{
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
+			// Settings.xml beside the exe gives PathToSharedData, the folder of Passwords.xml (made here
+			// at the first start, since PasswordManagerForm writes the file there on closing).
+			Utils.LoadSettings();
+			System.IO.Directory.CreateDirectory(Utils.Settings.PathToSharedData);
 
 			System.Collections.Generic.List<User> users;
 			try

@@ -7,7 +7,7 @@ namespace BaseCommonLibrary
 	public static class ListHandler
 	{
 		/// <summary>Удаляет объекты списка с совпадающими значениями</summary>
-		public static int RemoveEquals(IList list)
+		public static int RemoveEquals(this IList list)
 		{
 			Int32 n = 0;
 
@@ -30,7 +30,7 @@ namespace BaseCommonLibrary
 			return n;
 		}
 		/// <summary>Удаляет объекты списка с совпадающими значениями</summary>
-		public static void RemoveEquals(IList list, EqualityComparer comparer)
+		public static void RemoveEquals(this IList list, EqualityComparer comparer)
 		{
 			// The first occurrence of each group is kept and later matches are removed; unlike the
 			// overload that uses Equals, no count is returned.

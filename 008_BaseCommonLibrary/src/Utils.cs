@@ -274,7 +274,7 @@ namespace BaseCommonLibrary
 					Settings.WorkplaceType, Path.GetFileName(FileName));
 		}
 
-		public static string ExtendPathToLocalData(string FileName)
+		public static string ExtendPathToLocalData(this string FileName)
 		{
 			// Before settings are loaded this returns an empty string instead of a path. The
 			// file-existence checks that follow then find nothing.
@@ -319,7 +319,7 @@ namespace BaseCommonLibrary
 			else return (t2 <= value) && (value <= t1);
 		}
 
-		public static Boolean ValueBetween(Double t, Double t1, Double t2)
+		public static Boolean ValueBetween(this Double t, Double t1, Double t2)
 		{
 			if (t1 < t2)
 				return (t1 <= t) && (t <= t2);
@@ -547,7 +547,7 @@ namespace BaseCommonLibrary
 			return true;
 		}
 
-		public static string TimeSpanToString(TimeSpan time, string format)
+		public static string TimeSpanToString(this TimeSpan time, string format)
 		{
 			// The span becomes a time of day on day one, so this formats spans under 24 hours
 			// correctly. A negative span throws, and days beyond the first are lost unless the
@@ -1692,7 +1692,7 @@ namespace BaseCommonLibrary
 				executeMethod();
 		}
 
-		public static string RP(string text)
+		public static string RP(this string text)
 		{
 			if (String.IsNullOrEmpty(text))
 				return text;
@@ -1701,7 +1701,7 @@ namespace BaseCommonLibrary
 			return text;
 		}
 
-		public static string RPNLT(string text)
+		public static string RPNLT(this string text)
 		{
 			if (String.IsNullOrEmpty(text))
 				return text;
@@ -1710,7 +1710,7 @@ namespace BaseCommonLibrary
 			return ReplaceNewLinesAndTabs(text);
 		}
 
-		public static string ReplaceNewLinesAndTabs(string text)
+		public static string ReplaceNewLinesAndTabs(this string text)
 		{
 			if (String.IsNullOrEmpty(text))
 				return "";
@@ -1738,7 +1738,7 @@ namespace BaseCommonLibrary
 			return -1;
 		}
 
-		public static bool ContainsByRE(IList items, object item)
+		public static bool ContainsByRE(this IList items, object item)
 		{
 			for (int i = 0; i < items.Count; i++)
 			{

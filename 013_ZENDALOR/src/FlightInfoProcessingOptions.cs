@@ -44,6 +44,10 @@ namespace ZENDALOR
         j = 0x1000,
         k = 0x2000,
         l = 0x4000,
-        m = 0x8000
+        m = 0x8000,
+        /// <summary>
+        /// План проверяется при расчёте маршрута (MessageProcessingServer).
+        /// </summary>
+        Validate = 0x10000
     }
 }

@@ -21,7 +21,7 @@ namespace ZENDALOR {
 
 		private static Map _current;
 		private static Map _mergedMap;
-		private static string _mapFileName;
+		private static string _mapFileName = "map.dat";
 		private static string _mapBackupFileName;
 		#endregion
 

@@ -2,6 +2,7 @@ using BaseCommonLibrary;
 using System;
 using Devart.Data.Oracle;
 using ZENDALOR;
+using Zentenor.Navigation;
 
 namespace MapLoader
 {
@@ -10,7 +11,7 @@ namespace MapLoader
         static void Main(string[] args)
         {
             // loading configuration file for load from Oracle DB
-            Utils.LoadSettings(null);
+            Utils.LoadSettings((string[])null);
             RunSettings.Settings.DetermineOptions();
 
             bool mapLoading = true; // set to true to load airspaces and points from Oracle DB

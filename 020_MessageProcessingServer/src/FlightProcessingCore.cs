@@ -5,7 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Utils;
+using static BaseCommonLibrary.Utils;
 using ZENDALOR;
 
 namespace MessageProcessingServer
@@ -76,16 +76,16 @@ namespace MessageProcessingServer
                 {
                     // A failed calculation still yields a flight marked Invalid, so every input
                     // produces exactly one output and the totals stay consistent.
-                    flight.Diagnostics.Add(DiagnosticType.Invalid, DiagnosticRecordContent.RouteCalc, ex, "Ошибка расчета плана:" + flightInfo.ToString() + ", RplId=" + flightInfo.Key);
+                    flight.Diagnostics.Add(DiagnosticType.Error, DiagnosticRecordContent.CannotBuildRoute, ex, "Ошибка расчета плана:" + flightInfo.ToString() + ", RplId=" + flightInfo.Key);
                     Log.Add(ex);
-                    Log.Add("Ошибка расчета плана:" + flightInfo.ToString() + ", RplId = " + flightInfo.Key, LogRecordType.Exception);
+                    Log.Add("Ошибка расчета плана:" + flightInfo.ToString() + ", RplId = " + flightInfo.Key, LogRecordType.Error);
                 }
                 flights.Add(flight);
                 Console.WriteLine(flight.ToString() + " - " +
                     EnumHandler.GetEnumDescription(flight.Diagnostics.Result));
                 Console.WriteLine(flight.Diagnostics.ToString());
                 Interlocked.Increment(ref count);
-                if (flight.Diagnostics.Result == DiagnosticType.Invalid)
+                if (flight.Diagnostics.Result == DiagnosticType.Error)
                 {
                     Interlocked.Increment(ref invalidCount);
                 }

@@ -2,12 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Utils;
-using DataConnection;
-using DataConnection.Interfaces;
+using static BaseCommonLibrary.Utils;
 using ZENDALOR;
-using ZENDALOR.Configuration;
-using Utils = BaseCommonLibrary.Utils.Utils;
 using System.Collections.Concurrent;
 
 namespace MessageProcessingServer
@@ -28,11 +24,11 @@ namespace MessageProcessingServer
                 }
                 // string.Trim returns a new string, so this call leaves options unchanged.
                 options.Trim();
-                Log.Add("1.Запуск MessageProcessingServer c аргументами: " + options, LogRecordType.Start);
+                Log.Add("1.Запуск MessageProcessingServer c аргументами: " + options, LogRecordType.Information);
 
-                Log.Add("1.1.Загрузка настроек", LogRecordType.Start);
+                Log.Add("1.1.Загрузка настроек", LogRecordType.Information);
                 NHModelManager nHManager = LoadAllSettings();
-                Log.Add("1.2.Загрузка настроек завершена", LogRecordType.Start);
+                Log.Add("1.2.Загрузка настроек завершена", LogRecordType.Information);
                 
                 List<FlightInfo> flightsInfo = null;
                 ConcurrentBag<Flight> flights = null;
@@ -89,7 +85,7 @@ namespace MessageProcessingServer
 
                 if (ReferenceEquals(null, flights))
                 {
-                    Log.Add("6.Нет полетов для обработки", LogRecordType.Start);
+                    Log.Add("6.Нет полетов для обработки", LogRecordType.Information);
                     return;
                 }
                 // The uploader reads FlightManager.Flights, so it is replaced with this run's
@@ -108,7 +104,7 @@ namespace MessageProcessingServer
                 Log.Add("8.Ошибка работы MessagePricessing", ex);
                 // InvalidOperationException gets an extra "data retrieval error" log entry.
                 if (ex is InvalidOperationException)
-                    Log.Add("9.Ошибка получения  данных", LogRecordType.Exception);
+                    Log.Add("9.Ошибка получения  данных", LogRecordType.Error);
             }
         }
 

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 
 using BaseCommonLibrary;
-using BaseCommonLibrary.Utils.Settings;
 
 using Chart.OpenGL;
 
@@ -84,9 +83,9 @@ namespace Visualization.OpenGL
 
                     if (!ReferenceEquals(null, _airway))
                     {
-                        // FiksUVD airways are grouped under the MVLInFIKS name, so both types are
+                        // LAL1 airways are grouped under the LAL2 name, so both MVL types are
                         // shown or hidden together.
-                        GroupName = (_airway.Type == ZENDALOR.AirwayType.FiksUVD) ? ZENDALOR.AirwayType.MVLInFIKS.ToString() : _airway.Type.ToString();
+                        GroupName = (_airway.Type == ZENDALOR.AirwayType.LAL1) ? ZENDALOR.AirwayType.LAL2.ToString() : _airway.Type.ToString();
                     }
 
                     RaisePropertyChangedEvent("Airway");
@@ -215,7 +214,7 @@ namespace Visualization.OpenGL
 
                 string caption = "";
                 double magic = 0.0;
-                if (UserSettings.ShowAirwaySegmentLevelsOnMap)
+                if (Utils.Settings.UserSettings.ShowAirwaySegmentLevelsOnMap)
                 {
                     caption = subCaption;
                     magic = subSize.Width;
@@ -265,7 +264,7 @@ namespace Visualization.OpenGL
                 child.Text = caption;
                 child.Turn = turn;
                 child.Style = Style.CaptionStyle;
-                child.Point = new ChartPoint(ChartUnit.WndBase, (p22.X + p1.X) / 2, (p22.Y + p1.Y) / 2, 1, 0.0, 0.0);
+                child.Point = new ChartPoint(ChartUnit.Chart100, (p22.X + p1.X) / 2, (p22.Y + p1.Y) / 2, 1, 0.0, 0.0);
                 // The style's minimum zoom still applies when the segment is long enough to show
                 // its caption at a lower zoom.
                 child.MinimumZoom = Math.Max(child.Style.MinZoom, coef);
@@ -273,7 +272,7 @@ namespace Visualization.OpenGL
 
                 if (needAppend)
                 {
-                    child.SetChart(Chart);
+                    child.SetChart(Chart, false);
                 }
             }
 
@@ -281,7 +280,7 @@ namespace Visualization.OpenGL
             // and released.
             while (index < Childs.Count)
             {
-                Childs[index].SetChart(null);
+                Childs[index].SetChart(null, false);
                 Childs[index].ResetTargetObject();
                 Childs.RemoveAt(index);
             }
@@ -321,9 +320,9 @@ namespace Visualization.OpenGL
                 // segment is drawn separately with its own pen.
                 if (_partsPens.Count == 0)
                 {
-                    // A hidden airway is drawn as a red line over a wider highlight line, so it
-                    // stays visible and marked as hidden.
-                    if (ShowState == VisualizerShowState.Hidden)
+                    // A selected airway is drawn as a red line over a wider highlight line, so it
+                    // stands out and is marked as selected.
+                    if (ShowState == VisualizerShowState.Select)
                     {
                         pen = new PenInfo(PenInfo.Highlight.Color,
                                           Style.Pen.Width + PenInfo.Highlight.Width,
@@ -343,7 +342,7 @@ namespace Visualization.OpenGL
                 }
                 else
                 {
-                    if (ShowState == VisualizerShowState.Hidden)
+                    if (ShowState == VisualizerShowState.Select)
                     {
                         for (int i = 0; i < _points.Length - 1; i++)
                         {

@@ -137,10 +137,10 @@ namespace Visualization.OpenGL
             // positions in world units and keeps its visibility.
             if (ReferenceEquals(null, v1) || ReferenceEquals(null, v2))
             {
-                SetPoint1Point2(new ChartPoint(ChartUnit.World,
+                SetPoint1Point2(new ChartPoint(ChartUnit.Source,
                     _conflict.Flight.CurrentPosition.Point.X,
                     _conflict.Flight.CurrentPosition.Point.Y),
-                    new ChartPoint(ChartUnit.World,
+                    new ChartPoint(ChartUnit.Source,
                         _conflict.Flight2.CurrentPosition.Point.X,
                         _conflict.Flight2.CurrentPosition.Point.Y), false);
                 return;
@@ -154,10 +154,10 @@ namespace Visualization.OpenGL
             var rect1 = regions1.Count == 0 ? RectangleF.Empty : regions1[0].GetBounds(null);
             // Marker bounds are scaled by the zoom so they match screen units before the geometry
             // tests.
-            rect1 = Utils.ScaleRectangleF(rect1, zoom, scaleLocation: true);
+            rect1 = Utils.ScaleRectangleF(rect1, zoom, scaleWidthHeight: true);
             var regions2 = v2.GetRegions(false);
             var rect2 = regions2.Count == 0 ? RectangleF.Empty : regions2[0].GetBounds(null);
-            rect2 = Utils.ScaleRectangleF(rect2, zoom, scaleLocation: true);
+            rect2 = Utils.ScaleRectangleF(rect2, zoom, scaleWidthHeight: true);
             if (!rect1.IsEmpty && !rect2.IsEmpty)
             {
                 // Each rectangle grows by 4 so the line stops a little short of the markers.
@@ -167,8 +167,8 @@ namespace Visualization.OpenGL
                 // hidden.
                 if (!rect1.IntersectsWith(rect2))
                 {
-                    Bounds b1 = Bounds.FromRectangleF(rect1);
-                    Bounds b2 = Bounds.FromRectangleF(rect2);
+                    Bounds b1 = BaseCommonLibrary.Bounds.FromRectangleF(rect1);
+                    Bounds b2 = BaseCommonLibrary.Bounds.FromRectangleF(rect2);
                     PointD p1 = b1.GetCenterPoint();
                     PointD p2 = b2.GetCenterPoint();
 
@@ -180,8 +180,8 @@ namespace Visualization.OpenGL
                     // point where the line leaves the marker.
                     if (ips.Count == 1)
                     {
-                        SetPoint1(Chart.Convert(ChartUnit.World,
-                            new ChartPoint(ChartUnit.Screen, ips[0].X, ips[0].Y, zoom), this.AxisX, this.AxisY), false);
+                        SetPoint1(Chart.Convert(ChartUnit.Source,
+                            new ChartPoint(ChartUnit.ZoomedChart, ips[0].X, ips[0].Y, zoom), this.AxisX, this.AxisY), false);
                         ok = true;
                     }
 
@@ -189,8 +189,8 @@ namespace Visualization.OpenGL
                     // any earlier endpoints remain.
                     if (ok && ips2.Count == 1)
                     {
-                        SetPoint2(Chart.Convert(ChartUnit.World,
-                            new ChartPoint(ChartUnit.Screen, ips2[0].X, ips2[0].Y, zoom), this.AxisX, this.AxisY), false);
+                        SetPoint2(Chart.Convert(ChartUnit.Source,
+                            new ChartPoint(ChartUnit.ZoomedChart, ips2[0].X, ips2[0].Y, zoom), this.AxisX, this.AxisY), false);
                     }
                     else ok = false;
                 }

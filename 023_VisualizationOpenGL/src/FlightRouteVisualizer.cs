@@ -174,8 +174,8 @@ namespace Visualization.OpenGL
                     ZoomIndependent = true,
                     Size = new System.Drawing.SizeF(16, 16),
                     Turn = GetTurn(p1.X, p1.Y, p2.X, p2.Y),
-                    Point = Chart.Convert(ChartUnit.World,
-                        new ChartPoint(ChartUnit.Chart, p1.X + (p2.X - p1.X) / 2.1, p1.Y + (p2.Y - p1.Y) / 2.1),
+                    Point = Chart.Convert(ChartUnit.Source,
+                        new ChartPoint(ChartUnit.Chart100, p1.X + (p2.X - p1.X) / 2.1, p1.Y + (p2.Y - p1.Y) / 2.1),
                         this.AxisX, this.AxisY),
                     Owner = this
                 });
@@ -201,7 +201,7 @@ namespace Visualization.OpenGL
                         AllowDrag = true,
                         IsBackground = false,
                         Style = new CaptionStyle(Style.CaptionStyle) { Foreground = brush },
-                        Point = new ChartPoint(ChartUnit.World, p.Point.X, p.Point.Y),
+                        Point = new ChartPoint(ChartUnit.Source, p.Point.X, p.Point.Y),
                         GroupName = "Route[Captions]",
                         Visible = groupcaptionsvisible,
                         Text = GetTextForFlightPoint(p),
@@ -224,7 +224,7 @@ namespace Visualization.OpenGL
             }
 
             //Добавляем
-            Chart.AddRange(Childs, raisePropertyChangedEvent: false);
+            Chart.AddRange(Childs, false);
         }
 
         /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Utils;
+using static BaseCommonLibrary.Utils;
 using Chart.OpenGL;
 using ZENDALOR;
 
@@ -201,8 +201,8 @@ namespace Visualization.OpenGL
 
                 // Blue means no report, orange means report missing, and every other state,
                 // including ones added later, gets the red mark.
-                SetImage((_flight.ReportState == FlightReportingState.NoReport) ? _blueMarkImage :
-                        ((_flight.ReportState == FlightReportingState.ReportMissing) ? _orangeMarkImage : _redMarkImage));
+                SetImage((_flight.ReportState == FlightReportingState.Ok) ? _blueMarkImage :
+                        ((_flight.ReportState == FlightReportingState.Warning) ? _orangeMarkImage : _redMarkImage));
 
                 // With rotating captions enabled, the marker image is turned 45 degrees.
                 if (RunSettings.Settings.SupportRotatingCaptionsOnChart) SetTurn(45.0);
@@ -212,7 +212,7 @@ namespace Visualization.OpenGL
             if (Visible != visible) SetVisible(visible);
 
             // Скорректируем координаты.
-            if (Visible) SetPoint(new ChartPoint(ChartUnit.Axis, coordinate.X, coordinate.Y));
+            if (Visible) SetPoint(new ChartPoint(ChartUnit.Source, coordinate.X, coordinate.Y));
         }
 
         /// <summary>
@@ -283,9 +283,9 @@ namespace Visualization.OpenGL
                 visible = false;
 
                 // Проверим координаты.
-                if (_flight.ExecuteState == FlightExecuteState.Execute && FlightManager.VectorLength.TotalMinutes > 0 && (!x2.Equals(0.0) || !y2.Equals(0.0)))
+                if (_flight.ExecuteState == FlightExecuteState.Departured && FlightManager.VectorLength.TotalMinutes > 0 && (!x2.Equals(0.0) || !y2.Equals(0.0)))
                 {
-                    _vectorLine.SetPoint1Point2(new ChartPoint(ChartUnit.Axis, x1, y1), new ChartPoint(ChartUnit.Axis, x2, y2), false);
+                    _vectorLine.SetPoint1Point2(new ChartPoint(ChartUnit.Source, x1, y1), new ChartPoint(ChartUnit.Source, x2, y2), false);
 
                     visible = true;
                     update = true;
@@ -318,7 +318,7 @@ namespace Visualization.OpenGL
                 // Установим цвет заголовка.
                 Color caption = Color.DarkBlue;
 
-                if (_flight.ExecuteState == FlightExecuteState.Execute) caption = Color.DarkGreen;
+                if (_flight.ExecuteState == FlightExecuteState.Departured) caption = Color.DarkGreen;
                 // Conflict takes priority over execution: red, then dark green, then dark blue.
                 if (_flight.Conflicted) caption = Color.Red;
 
@@ -333,7 +333,7 @@ namespace Visualization.OpenGL
                 }
 
                 _note.Note.BeginUpdate();
-                _note.Note.SetPoint(new ChartPoint(ChartUnit.Axis, x1, y1));
+                _note.Note.SetPoint(new ChartPoint(ChartUnit.Source, x1, y1));
 
                 _note.Note.Header = _flight.NumberWithReg;
                 _note.Note.CollapseHeader = _flight.Number;
@@ -373,8 +373,8 @@ namespace Visualization.OpenGL
                 visible = false;
 
                 // A missing-report line is drawn only for an executing flight that has a reporting
-                // state other than NoReport.
-                if (_flight.ExecuteState == FlightExecuteState.Execute && _flight.ReportState != FlightReportingState.NoReport)
+                // state other than Ok.
+                if (_flight.ExecuteState == FlightExecuteState.Departured && _flight.ReportState != FlightReportingState.Ok)
                 {
                     var point = _flight.FlightPlan.GetNextReportingPoint();
 
@@ -390,7 +390,7 @@ namespace Visualization.OpenGL
                         {
                             _missingReportLine.Style.Pen.Color = FlightReportingStateToColor(_flight.ReportState);
 
-                            _missingReportLine.SetPoint1Point2(new ChartPoint(ChartUnit.Axis, x1, y1), new ChartPoint(ChartUnit.Axis, x2, y2), false);
+                            _missingReportLine.SetPoint1Point2(new ChartPoint(ChartUnit.Source, x1, y1), new ChartPoint(ChartUnit.Source, x2, y2), false);
 
                             visible = true;
                             update = true;
@@ -415,9 +415,9 @@ namespace Visualization.OpenGL
             // back to gray.
             switch (state)
             {
-                case FlightReportingState.NoReport: return Color.Blue;
-                case FlightReportingState.ReportMissing: return Color.OrangeRed;
-                case FlightReportingState.ReportExecuted: return Color.Red;
+                case FlightReportingState.Ok: return Color.Blue;
+                case FlightReportingState.Warning: return Color.OrangeRed;
+                case FlightReportingState.Alarmed: return Color.Red;
                 default: return Color.Gray;
             }
         }

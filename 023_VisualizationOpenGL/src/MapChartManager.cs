@@ -496,7 +496,7 @@ namespace Visualization.OpenGL
                 }
                 else
                 {
-                    centerPoint = new ChartPoint(ChartUnit.User, center.X, center.Y);
+                    centerPoint = new ChartPoint(ChartUnit.Source, center.X, center.Y);
                 }
 
                 Bounds sourceBounds = new Bounds(bounds.MinX, bounds.MinY, bounds.MaxX, bounds.MaxY);
@@ -912,9 +912,9 @@ namespace Visualization.OpenGL
                 // they are rebuilt from the current data here.
                 OnSelectedFlightsAfterChanged(null, null);
                 OnFlightsAfterChanged(null, null);
-                // ListOperation.All with the conflict list as sender makes the handler replace
+                // ListOperation.SyncRequired with the conflict list as sender makes the handler replace
                 // every conflict visualizer.
-                OnConflictsChanged(FlightManager.Conflicts, new ListEventArgs(ListOperation.All, null, -1));
+                OnConflictsChanged(FlightManager.Conflicts, new ListEventArgs(ListOperation.SyncRequired, null, -1));
 
                 // This closes the BeginUpdate made in UpdateChart. If anything above throws, the
                 // catch only logs and this call is skipped.
@@ -938,13 +938,13 @@ namespace Visualization.OpenGL
                 {
                     ChartGuiUtils.Invoke(_chart, new Action(() =>
                         {
-                            _chart.StartBackgroundUpdate(UpdateBackgroundReason.Normal);
+                            _chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
                             _chart.ScrollToDefault();
                             Manager.ScheduleHandler.AddTask(new Action(() =>
                                 {
                                     ChartGuiUtils.Invoke(_chart, new Action(() =>
                                         {
-                                            _chart.StartBackgroundUpdate(UpdateBackgroundReason.Normal);
+                                            _chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
                                         }), false);
                                 }), DateTime.Now.Add(TimeSpan.FromMilliseconds(50)));
                         }), false);
@@ -1018,7 +1018,7 @@ namespace Visualization.OpenGL
                 {
                     try
                     {
-                        if (ReferenceEquals(null, list) || list.ContainsByRE(_volumesVisualizers[i].AirspaceVolume))
+                        if (ReferenceEquals(null, list) || Utils.ContainsByRE(list, _volumesVisualizers[i].AirspaceVolume))
                         {
                             // The update is placed first so that it always runs; putting
                             // needUpdateChart first would let the || skip every update after the
@@ -1039,7 +1039,7 @@ namespace Visualization.OpenGL
                 {
                     try
                     {
-                        if (ReferenceEquals(null, list) || list.ContainsByRE(_airwaysVisualizers[i].Airway))
+                        if (ReferenceEquals(null, list) || Utils.ContainsByRE(list, _airwaysVisualizers[i].Airway))
                         {
                             needUpdateChart = _airwaysVisualizers[i].UpdateRestriction(currentTime) || needUpdateChart;
                         }
@@ -1057,7 +1057,7 @@ namespace Visualization.OpenGL
                 {
                     try
                     {
-                        if (ReferenceEquals(null, list) || list.ContainsByRE(_mapPointsVisualizers[i].MapPoint))
+                        if (ReferenceEquals(null, list) || Utils.ContainsByRE(list, _mapPointsVisualizers[i].MapPoint))
                         {
                             needUpdateChart = _mapPointsVisualizers[i].UpdateRestriction(currentTime) || needUpdateChart;
                         }
@@ -1076,7 +1076,7 @@ namespace Visualization.OpenGL
                 for (int i = 0; i < _chart.ActiveVisualizers.Count; i++)
                 {
                     var visualizer = _chart.ActiveVisualizers[i];
-                    if (!ReferenceEquals(null, list) && !list.ContainsByRE((visualizer.TargetObject)))
+                    if (!ReferenceEquals(null, list) && !Utils.ContainsByRE(list, (visualizer.TargetObject)))
                     {
                         continue;
                     }
@@ -1109,7 +1109,7 @@ namespace Visualization.OpenGL
             {
                 if (needUpdateChart)
                 {
-                    _chart.StartBackgroundUpdate(UpdateBackgroundReason.Normal);
+                    _chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
                 }
             }
         }
@@ -1185,7 +1185,7 @@ namespace Visualization.OpenGL
                         _chart.EndUpdate();
                     }
                     break;
-                case ListOperation.Clear:
+                case ListOperation.Clearance:
                     canBeginUpdatedChart = _сonflictsVisualizers.Count > 2;
                     if (canBeginUpdatedChart)
                     {
@@ -1202,8 +1202,8 @@ namespace Visualization.OpenGL
                         _chart.EndUpdate();
                     }
                     break;
-                case ListOperation.All:
-                    // For ListOperation.All the new contents come from the sender, not from
+                case ListOperation.SyncRequired:
+                    // For ListOperation.SyncRequired the new contents come from the sender, not from
                     // e.Target; the initial call in the completion handler depends on this.
                     conflicts = sender as System.Collections.IList;
                     canBeginUpdatedChart = _сonflictsVisualizers.Count + conflicts.Count > 2;
@@ -1332,7 +1332,7 @@ namespace Visualization.OpenGL
                             }
                         }
                         break;
-                    case ListOperation.Clear:
+                    case ListOperation.Clearance:
                         foreach (Visualizer v in visualizers)
                         {
                             v.SetChart(null, true);
@@ -1343,7 +1343,7 @@ namespace Visualization.OpenGL
                     // Full resync: visualizers whose target is gone are detached, and new targets
                     // get new visualizers. The list is then rebuilt in the source collection's
                     // order, reusing existing visualizers by reference.
-                    case ListOperation.All:
+                    case ListOperation.SyncRequired:
                         _chart.BeginUpdate();
 
                         System.Collections.IList list = (System.Collections.IList) sender;
@@ -1411,7 +1411,7 @@ namespace Visualization.OpenGL
                         break;
                 }
             }
-            _chart.StartBackgroundUpdate(UpdateBackgroundReason.Normal);
+            _chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
         }
 
         /// <summary>
@@ -1471,7 +1471,7 @@ namespace Visualization.OpenGL
                         _notesVisualizers.Add(CreateNoteVisuzlizer(n));
                     }
                     break;
-                case ListOperation.Clear:
+                case ListOperation.Clearance:
                     for (int i = 0; i < _notesVisualizers.Count; i++)
                     {
                         _notesVisualizers[i].Visible = false;
@@ -1480,7 +1480,7 @@ namespace Visualization.OpenGL
                     }
                     _notesVisualizers.Clear();
                     break;
-                case ListOperation.All:
+                case ListOperation.SyncRequired:
                     for (int i = 0; i < _notesVisualizers.Count; i++)
                     {
                         _notesVisualizers[i].Visible = false;
@@ -1527,8 +1527,8 @@ namespace Visualization.OpenGL
             if (addToChart)
             {
                 visualizers.ForEach(v => v.Refresh());
-                _chart.AddRange(visualizers, false);
-                _chart.StartBackgroundUpdate(UpdateBackgroundReason.Normal);
+                _chart.AddRange(visualizers.ConvertAll<Visualizer>(v => v), false);
+                _chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
             }
 
             // The list is converted to the base type so that callers can merge it into a
@@ -1564,7 +1564,7 @@ namespace Visualization.OpenGL
 
             if (needUpdateChart)
             {
-                _chart.StartBackgroundUpdate(UpdateBackgroundReason.Normal);
+                _chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
             }
         }
 
@@ -1579,7 +1579,7 @@ namespace Visualization.OpenGL
             Chart.InputAction = null;
 
             VectorVisualizer visualizer = CreateVectorVisualizer();
-            visualizer.SetPoint1Point2(new ChartPoint(ChartUnit.User, e.XOnSource, e.YOnSource), new ChartPoint(ChartUnit.User, e.XOnSource, e.YOnSource), false);
+            visualizer.SetPoint1Point2(new ChartPoint(ChartUnit.Source, e.XOnSource, e.YOnSource), new ChartPoint(ChartUnit.Source, e.XOnSource, e.YOnSource), false);
             visualizer.SetChart(_chart, true);
 
             _chart.StartDrag(visualizer.Second, null);
@@ -1635,7 +1635,7 @@ namespace Visualization.OpenGL
                 _chart.DontAddVisualizers = false;
                 _chart.AddRange(visualizers, true);
 
-                _chart.StartBackgroundUpdate(UpdateBackgroundReason.Normal);
+                _chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
             }
             catch (Exception e)
             {
@@ -1930,7 +1930,7 @@ namespace Visualization.OpenGL
             List<AirspaceVolume> volumes;
             if (RunSettings.Settings.IsOBREREN)
             {
-                volumes = _map.Volumes.FindAll(v => v.Type == VolumeType.FirKorBorder1);
+                volumes = _map.Volumes.FindAll(v => v.Type == VolumeType.FIR);
                 geo = ZENDALOR.Map.GetGeoDimensions(volumes);
             }
 
@@ -2026,7 +2026,7 @@ namespace Visualization.OpenGL
                             IsBackground = true,
                             CanSelect = false,
                             Text = tuple.Item3,
-                            Point = new ChartPoint(ChartUnit.User, tuple.Item1, tuple.Item2),
+                            Point = new ChartPoint(ChartUnit.Source, tuple.Item1, tuple.Item2),
                             Style = captionStyle,
                             Alignment = tuple.Item4,
                             GroupName = "GeographicBoundary[Captions]"
@@ -2076,13 +2076,13 @@ namespace Visualization.OpenGL
                 return;
             }
 
-            ChartRectangle screenChartRectangle = _chart.Convert(ChartUnit.Screen, _chart.GetViewArea());
+            ChartRectangle screenChartRectangle = _chart.Convert(ChartUnit.ZoomedChart, _chart.GetViewArea());
             screenChartRectangle.Min.X += (40);
             screenChartRectangle.Min.Y += (40);
             screenChartRectangle.Max.X -= (40);
             screenChartRectangle.Max.Y -= (40);
 
-            ChartRectangle chartRectangle = _chart.Convert(ChartUnit.User, screenChartRectangle);
+            ChartRectangle chartRectangle = _chart.Convert(ChartUnit.Source, screenChartRectangle);
 
             Coordinate p;
             Coordinate coordinate;
@@ -2100,12 +2100,12 @@ namespace Visualization.OpenGL
                     // and the caption keeps its own longitude.
                     coordinate = new Coordinate(axes.X, chartRectangle.Min.Y);
                     coordinate = Coordinate.FromGeographical(coordinate.Latitude, p.Longitude);
-                    captionVisualizer.SetPoint(new ChartPoint(ChartUnit.User, coordinate.X, coordinate.Y), false);
+                    captionVisualizer.SetPoint(new ChartPoint(ChartUnit.Source, coordinate.X, coordinate.Y), false);
                     break;
                 }
                 coordinate = new Coordinate(axes.X, chartRectangle.Max.Y);
                 coordinate = Coordinate.FromGeographical(coordinate.Latitude, p.Longitude);
-                captionVisualizer.SetPoint(new ChartPoint(ChartUnit.User, coordinate.X, coordinate.Y), false);
+                captionVisualizer.SetPoint(new ChartPoint(ChartUnit.Source, coordinate.X, coordinate.Y), false);
                 break;
             }
 
@@ -2117,12 +2117,12 @@ namespace Visualization.OpenGL
                 {
                     coordinate = new Coordinate(chartRectangle.Min.X, axes.Y);
                     coordinate = Coordinate.FromGeographical(p.Latitude, coordinate.Longitude);
-                    captionVisualizer.SetPoint(new ChartPoint(ChartUnit.User, coordinate.X, coordinate.Y), false);
+                    captionVisualizer.SetPoint(new ChartPoint(ChartUnit.Source, coordinate.X, coordinate.Y), false);
                     break;
                 }
                 coordinate = new Coordinate(chartRectangle.Max.X, axes.Y);
                 coordinate = Coordinate.FromGeographical(p.Latitude, coordinate.Longitude);
-                captionVisualizer.SetPoint(new ChartPoint(ChartUnit.User, coordinate.X, coordinate.Y), false);
+                captionVisualizer.SetPoint(new ChartPoint(ChartUnit.Source, coordinate.X, coordinate.Y), false);
                 break;
             }
 
@@ -2178,7 +2178,7 @@ namespace Visualization.OpenGL
                 // other threads.
                 lock (ZENDALOR.Manager.Map.Volumes)
                 {
-                    kabAirspace = ZENDALOR.Manager.Map.Volumes.Find(v => (v.Type == VolumeType.FirKorBorder1) && (v.Code == "УХХХ"));
+                    kabAirspace = ZENDALOR.Manager.Map.Volumes.Find(v => (v.Type == VolumeType.FIR) && (v.Code == "УХХХ"));
                 }
 
                 Bounds geo = ZENDALOR.Map.GetGeoDimensions(new[] { kabAirspace });
@@ -2223,7 +2223,7 @@ namespace Visualization.OpenGL
                         int index = i * _longitudeSubCellsCount + j;
                         string code = (82 - (int)(geoLatitude - 0.1)).ToString("00") + "0" + (193 - (int)geoLongitude).ToString("00") + "[" + "АБВГДЕ"[index] + "]";
 
-                        AirspaceVolume volume = new AirspaceVolume { Type = VolumeType.OBRERENArea };
+                        AirspaceVolume volume = new AirspaceVolume { Type = VolumeType.Cell };
                         ((AirspaceElement)volume).Code = code;
                         kabAirspace = volume;
                         // The border is a closed ring, with the first corner repeated, starting at
@@ -2379,17 +2379,17 @@ namespace Visualization.OpenGL
             else if (obj is AirwaySegment)
             {
                 AirwaySegment segment = obj as AirwaySegment;
-                point = new ChartPoint(ChartUnit.User, (segment.Begin.X + segment.End.X)/2, (segment.Begin.Y + segment.End.Y)/2);
+                point = new ChartPoint(ChartUnit.Source, (segment.Begin.X + segment.End.X)/2, (segment.Begin.Y + segment.End.Y)/2);
             }
             else if (obj is FlightPoint)
             {
                 FlightPoint flightPoint = obj as FlightPoint;
-                point = new ChartPoint(ChartUnit.User, flightPoint.Point.X, flightPoint.Point.Y);
+                point = new ChartPoint(ChartUnit.Source, flightPoint.Point.X, flightPoint.Point.Y);
             }
             else if (obj is Coordinate)
             {
                 Coordinate coord = obj as Coordinate;
-                point = new ChartPoint(ChartUnit.User, coord.X, coord.Y);
+                point = new ChartPoint(ChartUnit.Source, coord.X, coord.Y);
             }
 
             if (ReferenceEquals(null, point))
@@ -2406,11 +2406,11 @@ namespace Visualization.OpenGL
                 }
 
                 // Visualizer bounds are in chart units, not user units, so the point is created in
-                // ChartUnit.Chart.
-                point = new ChartPoint(ChartUnit.Chart, (rect.Left + rect.Right)/2, (rect.Top + rect.Bottom)/2);
+                // ChartUnit.Chart100.
+                point = new ChartPoint(ChartUnit.Chart100, (rect.Left + rect.Right)/2, (rect.Top + rect.Bottom)/2);
             }
 
-            _chart.SetViewArea(point, ChangeShowBoundsReason.Move, true, false);
+            _chart.SetViewArea(point, ChangeShowBoundsReason.Manual, true, false);
         }
 
         /// <summary>
@@ -2443,8 +2443,8 @@ namespace Visualization.OpenGL
                     visualizer = new LineVisualizer
                                      {
                                          Style = new LineStyle(1000, new PenInfo(Color.Red, 3, 0x0001, 0xFFFF, System.Drawing.Drawing2D.DashStyle.Solid), 0, double.MaxValue),
-                                         Point1 = new ChartPoint(ChartUnit.User, segment.Begin.X, segment.Begin.Y),
-                                         Point2 = new ChartPoint(ChartUnit.User, segment.End.X, segment.End.Y)
+                                         Point1 = new ChartPoint(ChartUnit.Source, segment.Begin.X, segment.Begin.Y),
+                                         Point2 = new ChartPoint(ChartUnit.Source, segment.End.X, segment.End.Y)
                                      };
 
                 }
@@ -2479,7 +2479,7 @@ namespace Visualization.OpenGL
                 {
                     visualizer.SetIsBackground(false, false);
                     visualizer.SetCanSelect(false, false);
-                    visualizer.SetShowState(VisualizerShowState.MustShow, false);
+                    visualizer.SetShowState(VisualizerShowState.Select, false);
                     visualizer.SetChart(_chart, true, true, false, false);
                     selectObjectinfo.AppendedVisualizers.Add(visualizer);
                 }
@@ -2490,7 +2490,7 @@ namespace Visualization.OpenGL
             {
                 for (int i = 0; i < selectObjectinfo.ActiveVisualizers.Count; i++)
                 {
-                    selectObjectinfo.ActiveVisualizers[i].ShowState = VisualizerShowState.MustShow;
+                    selectObjectinfo.ActiveVisualizers[i].ShowState = VisualizerShowState.Select;
                 }
             }
             
@@ -2551,8 +2551,8 @@ namespace Visualization.OpenGL
                     RectangleF bounds = center.Bounds;
                     if (!bounds.IsEmpty)
                     {
-                        ChartPoint point = new ChartPoint(ChartUnit.Chart, (bounds.Left + bounds.Right)/2,(bounds.Top + bounds.Bottom)/2);
-                        _chart.SetViewArea(point, ChangeShowBoundsReason.Move, true, false);
+                        ChartPoint point = new ChartPoint(ChartUnit.Chart100, (bounds.Left + bounds.Right)/2,(bounds.Top + bounds.Bottom)/2);
+                        _chart.SetViewArea(point, ChangeShowBoundsReason.Manual, true, false);
                     }
                 }
                 catch
@@ -2588,7 +2588,7 @@ namespace Visualization.OpenGL
             }
             for (int i = 0; i < selectObjectinfo.ActiveVisualizers.Count; i++)
             {
-                selectObjectinfo.ActiveVisualizers[i].ShowState = VisualizerShowState.None;
+                selectObjectinfo.ActiveVisualizers[i].ShowState = VisualizerShowState.Normal;
             }
 
             _selectionList.Remove(selectObjectinfo);
@@ -2618,7 +2618,7 @@ namespace Visualization.OpenGL
 
             if (needUpdateChart)
             {
-                _chart.StartBackgroundUpdate(UpdateBackgroundReason.Normal);
+                _chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
             }
         }
 
@@ -2652,7 +2652,7 @@ namespace Visualization.OpenGL
 
             if (needUpdateChart)
             {
-                _chart.StartBackgroundUpdate(UpdateBackgroundReason.Normal);
+                _chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
             }
         }
 

@@ -5,7 +5,6 @@ using System.Drawing;
 using ZENDALOR;
 using Chart.OpenGL;
 using System.ComponentModel;
-using Map;
 
 namespace Visualization.OpenGL
 {
@@ -367,15 +366,15 @@ namespace Visualization.OpenGL
         {
             switch (state)
             {
-                case SectorLoadState.Free:
+                case SectorLoadState.NoLoad:
                     return Color.Transparent;
-                case SectorLoadState.Usual:
+                case SectorLoadState.NormalLoad:
                     return Resources.Colors.SectorGreenLoadColor;
-                case SectorLoadState.Loaded:
+                case SectorLoadState.HigherLoad:
                     return Resources.Colors.SectorYellowLoadColor;
-                case SectorLoadState.HighlyLoaded:
+                case SectorLoadState.LoadOverNorm:
                     return Resources.Colors.SectorOrangeLoadColor;
-                case SectorLoadState.Closed:
+                case SectorLoadState.LoadOverMaxNorm:
                     return Resources.Colors.SectorRedLoadColor;
             }
             return Color.White;

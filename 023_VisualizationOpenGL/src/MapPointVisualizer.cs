@@ -256,11 +256,11 @@ namespace Visualization.OpenGL
             MapPointStyle style = MapChartStyle.MapChart.MapPoints.Default;
 			switch (_mapPoint.Type)
 			{
-				case FacilityType.IAF:
+				case FacilityType.POD:
 					style = MapChartStyle.MapChart.MapPoints.POD;
 					SetSize(new SizeF(7,7));
 					break;
-				case FacilityType.FAF:
+				case FacilityType.PDZ:
 					style = MapChartStyle.MapChart.MapPoints.PDZ;
 					SetSize(new SizeF(7, 7));
 					break;
@@ -397,7 +397,7 @@ namespace Visualization.OpenGL
                 SetStyle();
             }
             // The icon is placed at the point's world X/Y.
-            SetPoint(new ChartPoint(ChartUnit.World, _mapPoint.X, _mapPoint.Y, 1, 0, 0));
+            SetPoint(new ChartPoint(ChartUnit.Source, _mapPoint.X, _mapPoint.Y, 1, 0, 0));
         }
 
         protected override void UpdateChilds()
@@ -441,7 +441,7 @@ namespace Visualization.OpenGL
                     {
                         SetNeedApplyAdditions(false);
                         var s = (PointD)Additions["Shift"];
-                        _captionVisualizer.Shift = new ChartPoint(ChartUnit.Relative, s.X, s.Y, 1, 0, 0);
+                        _captionVisualizer.Shift = new ChartPoint(ChartUnit.Independent, s.X, s.Y, 1, 0, 0);
                     }
                 }
             }
@@ -493,7 +493,7 @@ namespace Visualization.OpenGL
 
                 int sightTexId = -1;
 
-                if (ShowState == VisualizerShowState.Sight)
+                if (ShowState == VisualizerShowState.Select)
                 {
                     // есть ли текстура прицела?
                     var id = _mapPointImage.Size.Width <= 16 && _mapPointImage.Size.Height <= 16 ? "Sight16" : "Sight32";
@@ -556,10 +556,10 @@ namespace Visualization.OpenGL
             
 			switch (mapPoint.Type)
 			{
-				case FacilityType.IAF:
+				case FacilityType.POD:
                     key = "POD";
 					break;
-				case FacilityType.FAF:
+				case FacilityType.PDZ:
                     key = "PDZ";
 					break;
                 case FacilityType.OPRS:
@@ -634,10 +634,10 @@ namespace Visualization.OpenGL
 
         protected virtual string GetGroupName(MapPoint point, bool caption)
         {
-            // IAF and FAF points with IsMvl get their own group, so they can be shown or hidden
+            // POD and PDZ points with IsMvl get their own group, so they can be shown or hidden
             // apart from the others.
             string groupName = _mapPoint.Type.ToString() + (caption ? "[Caption]" : "");
-            if (_mapPoint.Type == FacilityType.IAF || _mapPoint.Type == FacilityType.FAF)
+            if (_mapPoint.Type == FacilityType.POD || _mapPoint.Type == FacilityType.PDZ)
             {
                 if (_mapPoint.IsMvl)
                 {

@@ -119,7 +119,7 @@ namespace Visualization.OpenGL
                 return;
             }
 
-            PointsUnits = ChartUnit.Value;
+            PointsUnits = ChartUnit.Source;
             var coord = _meteoCell.Item1;
             var meteoCell = _meteoCell.Item2;
 

@@ -162,8 +162,8 @@ namespace Visualization.OpenGL
                     ZoomIndependent = true,
                     Alignment = ContentAlignment.TopLeft,
                     GroupName = "Метеосетка[Captions]",
-                    Point = new ChartPoint(ChartUnit.World, coord.X, coord.Y, 1, 0, 0),
-                    Shift = new ChartPoint(ChartUnit.Relative, 10, 5, 1, 0, 0),
+                    Point = new ChartPoint(ChartUnit.Source, coord.X, coord.Y, 1, 0, 0),
+                    Shift = new ChartPoint(ChartUnit.Independent, 10, 5, 1, 0, 0),
                     Padding = new Padding(0),
                     Owner = this,
                 });

@@ -11,11 +11,10 @@ using OpenTK.Input;
 using System.Windows.Forms;
 
 using ZENDALOR;
-using Chart;
 using Chart.OpenGL;
 using BaseCommonLibrary;
 using System.IO;
-using MapChartStyle;
+using static Visualization.OpenGL.MapChartStyle;
 
 namespace Visualization.OpenGL
 {
@@ -236,9 +235,9 @@ namespace Visualization.OpenGL
             BeginUpdate();
             try
             {
-                if (_note.Type == NoteType.WeatherStation)
+                if (_note.Type == NoteType.Flight)
                 {
-                    // WeatherStation shifts are kept in ChartPixel units, so the drag delta is
+                    // Flight note shifts are kept in ZoomedChart units, so the drag delta is
                     // scaled by zoom; the shift stays the same screen offset from the anchor
                     // whatever the zoom.
                     double dxChart = dxOnChart * Chart.Zoom;
@@ -246,11 +245,11 @@ namespace Visualization.OpenGL
 
                     if (Object.ReferenceEquals(null, _note.Shift))
                     {
-                        _note.Shift = new ChartPoint(ChartUnit.ChartPixel, dxChart, dyChart);
+                        _note.Shift = new ChartPoint(ChartUnit.ZoomedChart, dxChart, dyChart);
                     }
                     else
                     {
-                        _note.Shift = new ChartPoint(ChartUnit.ChartPixel,
+                        _note.Shift = new ChartPoint(ChartUnit.ZoomedChart,
                             _note.Shift.X + dxChart, _note.Shift.Y + dyChart);
                     }
                 }
@@ -261,12 +260,12 @@ namespace Visualization.OpenGL
                     ChartPoint currentPoint = Object.ReferenceEquals(null, _note.Shift) ?
                       _note.Point : _note.Shift;
 
-                    PointF p = Chart.Convert(ChartUnit.ChartValue, currentPoint, AxisX, AxisY).GetPointF();
+                    PointF p = Chart.Convert(ChartUnit.Chart100, currentPoint, AxisX, AxisY).GetPointF();
                     p.X += (float)dxOnChart;
                     p.Y += (float)dyOnChart;
 
-                    _note.SetShift(Chart.Convert(ChartUnit.ScreenPixel,
-                        new ChartPoint(ChartUnit.ChartValue, p.X, p.Y), AxisX, AxisY), false);
+                    _note.SetShift(Chart.Convert(ChartUnit.Panel,
+                        new ChartPoint(ChartUnit.Chart100, p.X, p.Y), AxisX, AxisY), false);
                 }
             }
             catch (Exception ex)
@@ -299,21 +298,20 @@ namespace Visualization.OpenGL
 
         public override void SetStyle(bool raisePropertyChangedEvent = true)
         {
-            // These types keep the style they already have; they are not restyled from the note's
+            // Flight notes keep the style they already have; they are not restyled from the note's
             // type or severity.
             if (Object.ReferenceEquals(null, _note) ||
-                _note.Type == NoteType.WeatherStation ||
-                _note.Type == NoteType.PositionMark)
+                _note.Type == NoteType.Flight)
                 return;
 
             NoteStyle style = null;
-            if (_note.Type == NoteType.Text)
+            if (_note.Type == NoteType.Default)
             {
                 style = MapChartStyle.MapChart.Notes.Default;
             }
             else
             {
-                if (_note.SeverityLevel == SeverityLevel.Alarming)
+                if (_note.SeverityLevel == SeverityLevel.Dangerous)
                 {
                     style = MapChartStyle.MapChart.Notes.MeteoDangerous;
                 }
@@ -414,7 +412,7 @@ namespace Visualization.OpenGL
 
                 if (!Object.ReferenceEquals(null, _drawHeaderFont))
                 {
-                    headerSize = OpenGLPainter.MeasureString(_drawHeaderFont, _note.CurrentHeader.RP());
+                    headerSize = OpenGLPainter.MeasureString(_drawHeaderFont, Utils.RP(_note.CurrentHeader));
 
                     headerSize = new Size(
                         headerSize.Width + _padding.Left + _padding.Right,
@@ -429,7 +427,7 @@ namespace Visualization.OpenGL
 
                 if (!Object.ReferenceEquals(null, _drawContentFont))
                 {
-                    contentSize = OpenGLPainter.MeasureString(_drawContentFont, _note.CurrentContent.RP());
+                    contentSize = OpenGLPainter.MeasureString(_drawContentFont, Utils.RP(_note.CurrentContent));
 
                     contentSize = new Size(
                         contentSize.Width + _padding.Left + _padding.Right,
@@ -449,22 +447,22 @@ namespace Visualization.OpenGL
 			PointF layoutPosition = PointF.Empty;
             if (Object.ReferenceEquals(null, _note.Shift))
             {
-                layoutPosition = Chart.Convert(ChartUnit.ChartValue, _note.Point, AxisX, AxisY).GetPointF();
+                layoutPosition = Chart.Convert(ChartUnit.Chart100, _note.Point, AxisX, AxisY).GetPointF();
             }
             else
             {
-                // A shift in any unit other than ChartPixel is an absolute position; a ChartPixel
+                // A shift in any unit other than ZoomedChart is an absolute position; a ZoomedChart
                 // shift is an offset added to the anchor point after converting it with the
                 // current zoom.
-                if (_note.Shift.Unit != ChartUnit.ChartPixel)
+                if (_note.Shift.Unit != ChartUnit.ZoomedChart)
                 {
-                    layoutPosition = Chart.Convert(ChartUnit.ChartValue, _note.Shift, AxisX, AxisY).GetPointF();
+                    layoutPosition = Chart.Convert(ChartUnit.Chart100, _note.Shift, AxisX, AxisY).GetPointF();
                 }
                 else
                 {
-                    layoutPosition = Chart.Convert(ChartUnit.ChartValue, _note.Point, AxisX, AxisY).GetPointF();
-                    PointF shiftInScreenPixel = Chart.Convert(ChartUnit.ChartValue,
-                        new ChartPoint(ChartUnit.WeatherVisualizerShift, _note.Shift.X, _note.Shift.Y, 
+                    layoutPosition = Chart.Convert(ChartUnit.Chart100, _note.Point, AxisX, AxisY).GetPointF();
+                    PointF shiftInScreenPixel = Chart.Convert(ChartUnit.Chart100,
+                        new ChartPoint(ChartUnit.ZoomedChart, _note.Shift.X, _note.Shift.Y, 
                             Chart.Zoom, 0, 0),
                         AxisX, AxisY).GetPointF();
 
@@ -491,7 +489,7 @@ namespace Visualization.OpenGL
 			if (!Object.ReferenceEquals(null, _line) && _line.Visible && _showLine)
 			{
 				_line.BeginUpdate();
-				ChartPoint lineLocation = Chart.Convert(ChartUnit.ChartValue, _note.Point, AxisX, AxisY);
+				ChartPoint lineLocation = Chart.Convert(ChartUnit.Chart100, _note.Point, AxisX, AxisY);
 				_line.SetPoint1(lineLocation, false);
 
                 BaseCommonLibrary.Bounds visibleItemBounds = BaseCommonLibrary.Bounds.FromRectangleF(visibleItemRec);
@@ -505,7 +503,7 @@ namespace Visualization.OpenGL
                 if (points.Count == 1)
                 {
                     _line.SetPoint2(new ChartPoint(
-                        ChartUnit.ChartValue, points[0].X, points[0].Y), false);
+                        ChartUnit.Chart100, points[0].X, points[0].Y), false);
                     _line.SetVisible(true);
                 }
                 else if (points.Count == 0)
@@ -555,9 +553,8 @@ namespace Visualization.OpenGL
 										_layout.Width / zoom,
 										_headerRec.Height / zoom);
             
-            // While dragging, only the border outline is drawn, except for position marks and
-            // weather stations.
-            if (DragMode && _note.Type != NoteType.PositionMark && _note.Type != NoteType.WeatherStation)
+            // While dragging, only the border outline is drawn, except for flight notes.
+            if (DragMode && _note.Type != NoteType.Flight)
             {
                 Pen pen = Style.BorderPen.CreatePen();
                 if (pen.Color == Color.Transparent)
@@ -636,7 +633,7 @@ namespace Visualization.OpenGL
                     }
                     catch { }
 
-                    OpenGLPainter.DrawString(_note.CurrentHeader.RP(), _drawHeaderFont, new Vector2(
+                    OpenGLPainter.DrawString(Utils.RP(_note.CurrentHeader), _drawHeaderFont, new Vector2(
                       (int)(headerRec.X * zoom) + _padding.Left,
                       (int)(headerRec.Y * zoom) + _padding.Top));
                 }
@@ -659,7 +656,7 @@ namespace Visualization.OpenGL
                     catch { }
                 }
 
-				OpenGLPainter.DrawString(_note.CurrentContent.RP(), _drawContentFont, new Vector2(
+				OpenGLPainter.DrawString(Utils.RP(_note.CurrentContent), _drawContentFont, new Vector2(
 									(int)(contentRec.X * zoom) + _padding.Left,
 									(int)(contentRec.Y * zoom) + _padding.Top));
 			}

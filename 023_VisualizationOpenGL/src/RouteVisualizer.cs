@@ -147,7 +147,7 @@ namespace Visualization.OpenGL
             if (ReferenceEquals(null, Chart) || ReferenceEquals(null, _flightRoute) || ReferenceEquals(null, _flightRoute.Points)) return;
 
             // Удалим старые дочерние объекты.
-            for (int i = 0; i < Childs.Count; i++) Childs[i].SetChart(null);
+            for (int i = 0; i < Childs.Count; i++) Childs[i].SetChart(null, false);
 
             Childs.Clear();
 
@@ -169,15 +169,15 @@ namespace Visualization.OpenGL
                     // Dividing by 2.1 places the arrow slightly before the midpoint: for p1.X = 0
                     // and p2.X = 42 it sits at 20 rather than 21.
                     Childs.Add(new SmallTriangleVisualizer { AllowRaiseEvents = false, LocateToCenter = false, Style = new PointStyle(Style.ZIndex + 1, PenInfo.Empty, brush), ZoomIndependent = true, Size = new SizeF(16, 16), Turn = Visualizer.GetTurn(p1.X, p1.Y, p2.X, p2.Y),
-                        Point = new ChartPoint(ChartUnit.Chart, p1.X + (p2.X  - p1.X) / 2.1, p1.Y + (p2.Y  - p1.Y) / 2.1).Convert(Chart, ChartUnit.Axis, AxisX, AxisY), Owner = this
+                        Point = Chart.Convert(ChartUnit.Source, new ChartPoint(ChartUnit.Chart100, p1.X + (p2.X  - p1.X) / 2.1, p1.Y + (p2.Y  - p1.Y) / 2.1), AxisX, AxisY), Owner = this
                     });
                 }
             }
 
             // Добавим дочерние объекты.
-            for (int i = 0; i < Childs.Count; i++) Childs[i].SetChart(Chart);
+            for (int i = 0; i < Childs.Count; i++) Childs[i].SetChart(Chart, false, false, true, true);
             // Children must have their chart set before they are added to it.
-            Chart.AddRange(Childs);
+            Chart.AddRange(Childs, false);
         }
 
         #endregion

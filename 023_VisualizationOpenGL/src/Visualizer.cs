@@ -7,13 +7,10 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using BaseCommonLibrary;
 using Chart.OpenGL;
-using BaseCommonLibrary.Utils;
+using static BaseCommonLibrary.Utils;
 using OpenTK.Graphics;
-using BaseCommonLibrary.Collections;
 
-using ZENDALOR.Common.Graphics;
-using Chart;
-using MapChartStyle;
+using static Visualization.OpenGL.MapChartStyle;
 
 namespace Visualization.OpenGL
 {
@@ -574,8 +571,8 @@ namespace Visualization.OpenGL
       if (this._pelengator.Azimuth < 0.0 || this._pelengator.Azimuth > 360.0)
         return;
 
-      // A bearing in the Need state is hidden, but its geometry is still recomputed below.
-      this.Visible = (this._pelengator.PelengState != ZENDALOR.PelengState.Need);
+      // A bearing in the Dead state is hidden, but its geometry is still recomputed below.
+      this.Visible = (this._pelengator.PelengState != ZENDALOR.PelengState.Dead);
 
       PointF center = new PointF((float)this.Chart.AxisX.ValueToChart(this._pelengator.Location.X), (float)this.Chart.AxisY.ValueToChart(this._pelengator.Location.Y));
 
@@ -591,7 +588,7 @@ namespace Visualization.OpenGL
       double x2 = center.X + length * Math.Cos(turn);
       double y2 = center.Y + length * Math.Sin(turn);
 
-      ChartRectangle viewArea = ChartExtensions.Convert(this.Chart, ChartUnit.Device, this.Chart.GetViewArea());
+      ChartRectangle viewArea = ChartExtensions.Convert(this.Chart, ChartUnit.Chart100, this.Chart.GetViewArea());
       // The segment from the station to the far end is intersected with the view-area outline.
       // Exactly one hit means the station lies inside the view, so the far end is pulled back to
       // the border. With zero or two hits the far end is left as computed.
@@ -617,7 +614,7 @@ namespace Visualization.OpenGL
         }
       }
 
-      this.SetPoint1Point2(new ChartPoint(ChartUnit.Device, center.X, center.Y, 1, 0, 0), new ChartPoint(ChartUnit.Device, x2, y2, 1, 0, 0), false);
+      this.SetPoint1Point2(new ChartPoint(ChartUnit.Chart100, center.X, center.Y, 1, 0, 0), new ChartPoint(ChartUnit.Chart100, x2, y2, 1, 0, 0), false);
       
 			return;
 		}
@@ -650,8 +647,8 @@ namespace Visualization.OpenGL
       double azimuth = this._pelengator.Azimuth;
       // The magnetic declination correction changes only the caption text. The line itself and the
       // alignment choice below use the uncorrected azimuth.
-      if (Settings.UserSettings.CorrectPelengByMagneticDeclination)
-          azimuth += Settings.DefaultMagneticDeclination;
+      if (Utils.Settings.UserSettings.CorrectPelengByMagneticDeclination)
+          azimuth += Utils.Settings.DefaultMagneticDeclination;
       ZENDALOR.PelengatorInfo info = ZENDALOR.PelengatorInfo.GetPelengatorInfo(this._pelengator.Code);
       // The caption shows the forward and reverse bearings and then the frequencies. Example:
       // azimuth 350 gives "350°/170°" because (180 + 350) % 360 = 170. Both values are rounded to
@@ -893,8 +890,8 @@ namespace Visualization.OpenGL
 
       // Both ends are converted to axis values. Distance and azimuth are computed from these axis
       // values, while the on-screen angle uses their chart projections.
-      PointD firstValue = ChartExtensions.Convert(this.Chart, ChartUnit.Axis, this.First.Point, this.AxisX, this.AxisY).GetPointD();
-      PointD secondValue = ChartExtensions.Convert(this.Chart, ChartUnit.Axis, this.Second.Point, this.AxisX, this.AxisY).GetPointD();
+      PointD firstValue = ChartExtensions.Convert(this.Chart, ChartUnit.Source, this.First.Point, this.AxisX, this.AxisY).GetPointD();
+      PointD secondValue = ChartExtensions.Convert(this.Chart, ChartUnit.Source, this.Second.Point, this.AxisX, this.AxisY).GetPointD();
 
       double x1Value = firstValue.X;
       double y1Value = firstValue.Y;
@@ -963,18 +960,18 @@ namespace Visualization.OpenGL
         alignment = ContentAlignment.TopRight;
       }
 
-      this._pointVisualizer.SetPoint(new ChartPoint(ChartUnit.Axis, x1Value, y1Value, 1, 0, 0), false); 
+      this._pointVisualizer.SetPoint(new ChartPoint(ChartUnit.Source, x1Value, y1Value, 1, 0, 0), false); 
       
       this._captionVisualizer.SetText(captionText);
       // The caption is anchored at the midpoint of the segment in axis units.
-      this._captionVisualizer.SetPoint(new ChartPoint(ChartUnit.Axis, (x1Value + x2Value) / 2, (y1Value + y2Value) / 2, 1, 0, 0), false);
-      this._captionVisualizer.SetShift(new ChartPoint(ChartUnit.Logical, captionShiftX, captionShiftY, 1, 0, 0), false);
+      this._captionVisualizer.SetPoint(new ChartPoint(ChartUnit.Source, (x1Value + x2Value) / 2, (y1Value + y2Value) / 2, 1, 0, 0), false);
+      this._captionVisualizer.SetShift(new ChartPoint(ChartUnit.Independent, captionShiftX, captionShiftY, 1, 0, 0), false);
       // The caption is rotated perpendicular to the line: -90 for angles 0..180, +90 otherwise.
       // Example: an angle of 30 gives a turn of -60.
       this._captionVisualizer.SetTurn(((captionTurn >= 0 && captionTurn <= 180) ? -90 : 90) + captionTurn);
       this._captionVisualizer.SetAlignment(alignment);
 
-      this._arrowVisualizer.SetPoint(new ChartPoint(ChartUnit.Axis, x2Value, y2Value, 1, 0, 0), false); 
+      this._arrowVisualizer.SetPoint(new ChartPoint(ChartUnit.Source, x2Value, y2Value, 1, 0, 0), false); 
 
       // The arrow uses the same angle as the line, so it points along the direction from the start
       // point to the end point.

@@ -135,7 +135,7 @@ namespace Visualization.OpenGL
             Note.Content = _conflict.ConflictZone + "/" + _conflict.Time.ToString("HHmm");
             Note.CollapseHeader = _conflict.Flight.Number + "/" + _conflict.Time.ToString("HHmm");
             Note.CollapseContent = "";
-            Note.SetPoint(new ChartPoint(ChartUnit.Axis, _conflict.Point.X, _conflict.Point.Y));
+            Note.SetPoint(new ChartPoint(ChartUnit.Source, _conflict.Point.X, _conflict.Point.Y));
 
             Note.EndUpdate(false);
         }

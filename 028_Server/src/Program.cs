@@ -18,7 +18,7 @@ namespace Server
                 return;
             }
 
-            Utils.Log.Add(new LogRecord { Type = LogRecordType.Program, Text = "Начало работы, пользователь " + Session.CurrentSession.UserName, Time = DateTime.UtcNow }, true);
+            Utils.Log.Add(new LogRecord { Type = LogRecordType.Event, Text = "Начало работы, пользователь " + Session.CurrentSession.UserName, Time = DateTime.UtcNow }, true);
             Utils.LoadSettings(args);
 
             try
@@ -43,11 +43,11 @@ namespace Server
                 // App.Current was set to an RSServer above, so this cast result is not null here.
                 ServerApp.Current.Work();
 
-                Utils.Log.Add(new LogRecord { Type = LogRecordType.Program, Text = "Корректное завершение сервера, пользователь " + Session.CurrentSession.UserName, Time = DateTime.UtcNow }, true);
+                Utils.Log.Add(new LogRecord { Type = LogRecordType.Event, Text = "Корректное завершение сервера, пользователь " + Session.CurrentSession.UserName, Time = DateTime.UtcNow }, true);
             }
             catch (Exception Err)
             {
-                Utils.Log.Add(new LogRecord { Type = LogRecordType.Program, Text = "Работа завершена из-за ошибки, пользователь " + Session.CurrentSession.UserName, Time = DateTime.UtcNow }, true);
+                Utils.Log.Add(new LogRecord { Type = LogRecordType.Event, Text = "Работа завершена из-за ошибки, пользователь " + Session.CurrentSession.UserName, Time = DateTime.UtcNow }, true);
                 Utils.Log.Add(Err);
                 hasError = true;
             }

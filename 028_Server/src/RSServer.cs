@@ -109,7 +109,6 @@ namespace Server
                 case DataGateType.Database:
                     dataGate = new DatabaseDataGate();
                     break;
-                case DataGateType.Unknown:
                 default:
                     break;
             }

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using System.IO;
 using BaseCommonLibrary;
 using ZENDALOR;
+using Zentenor.Navigation;
 using System.Threading;
 
 namespace Server
@@ -181,7 +182,6 @@ namespace Server
                 case DataGateType.Database:
                     dataGate = new DatabaseDataGate();
                     break;
-                case DataGateType.Unknown:
                 default:
                     break;
             }

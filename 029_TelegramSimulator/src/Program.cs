@@ -123,7 +123,7 @@ namespace TelegramSimulator {
                 return;
             }
 
-            if (_dataGate.Settings.GateType == DataGateType.Indirect) {
+            if (_dataGate.Settings.GateType == DataGateType.Directory) {
                 DirectoryDataGate directoryDataGate = _dataGate as DirectoryDataGate;
 
                 string pathOut = directoryDataGate.Settings.DirectoryOut;
@@ -193,15 +193,13 @@ namespace TelegramSimulator {
             DataGate dataGate = null;
 
             switch (settings.GateType) {
-                case DataGateType.Indirect:
+                case DataGateType.Directory:
                     dataGate = new DirectoryDataGate();
 
                     break;
-                case DataGateType.Direct:
+                case DataGateType.Database:
                     dataGate = new DatabaseDataGate();
 
-                    break;
-                case DataGateType.Both:
                     break;
             }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using BaseCommonLibrary;
 using Zentenor.Navigation;
 using Zentenor.Navigation.NHibernateModel;
+using ZENDALOR;
 
 namespace Atfcm {
     public partial class AtfcmConnection : IAtfcmConnection {

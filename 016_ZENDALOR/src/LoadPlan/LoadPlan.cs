@@ -3,6 +3,7 @@ using BaseCommonLibrary;
 using ZENDALOR.TacticFlightsCorrect;
 using ZENDALOR.NHibernateModel;
 using NHibernate;
+using Zentenor.Navigation.NHibernateModel;
 
 
 
@@ -82,7 +83,7 @@ namespace LoadPlan
 
         static void ProcessingPlanStages(string[] args)
         {
-            Utils.Log.Add("Ver. 2.0 with Nhibernate", LogRecordType.Info);
+            Utils.Log.Add("Ver. 2.0 with Nhibernate", LogRecordType.Information);
             // Five days ahead is the default; a date in args[0] replaces it.
             Day = DateTime.Now.AddDays(5);
             if(args.Length > 0)
@@ -147,7 +148,7 @@ namespace LoadPlan
 
             try
             {
-                Utils.Log.Add("Connecting...", LogRecordType.Info);
+                Utils.Log.Add("Connecting...", LogRecordType.Information);
                 session = SessionHelper.OpenSession;
             }
             catch (Exception e)
@@ -158,10 +159,10 @@ namespace LoadPlan
             // If the connect step threw, session stays null and only an error is logged.
             if (session != null && session.IsOpen)
             {
-                Utils.Log.Add("Connected", LogRecordType.Info);
+                Utils.Log.Add("Connected", LogRecordType.Information);
 
                 String DayOfMonth = Date.Day + "." + Date.Month + "." + Date.Year;
-                Utils.Log.Add("Loading date on " + DayOfMonth, LogRecordType.Info);
+                Utils.Log.Add("Loading date on " + DayOfMonth, LogRecordType.Information);
                 string days = string.Empty;
                 // A seven-character weekday mask where only the weekday's own digit is set. Friday
                 // gives "____5__", which matches LIKE patterns.
@@ -203,8 +204,8 @@ namespace LoadPlan
                     query.ExecuteUpdate();
                     // Elapsed is computed but not used; the log line works out the time again.
                     TimeSpan Elapsed = DateTime.Now - DBLoadingDate;
-                    Utils.Log.Add("Data succesfully loaded", LogRecordType.Info);
-                    Utils.Log.Add("Estimated time.Загрузка заняла: " + (DateTime.Now - DBLoadingDate).TotalSeconds.ToString("00.00") + " сек.", LogRecordType.Info);
+                    Utils.Log.Add("Data succesfully loaded", LogRecordType.Information);
+                    Utils.Log.Add("Estimated time.Загрузка заняла: " + (DateTime.Now - DBLoadingDate).TotalSeconds.ToString("00.00") + " сек.", LogRecordType.Information);
 
                     Console.WriteLine();
                     ShowProgressHandler.DefaultUpdate(100, "L.stop.Завершение работы по переносу планов полетов", 1);

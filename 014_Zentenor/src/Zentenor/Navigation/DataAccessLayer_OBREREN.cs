@@ -11,8 +11,7 @@ using System.Threading;
 using BaseCommonLibrary;
 using System.Windows.Forms;
 
-using BaseCommonLibrary.Coordinate;
-using Map;
+using ZENDALOR;
 using MySql.Data.MySqlClient;
 
 namespace Zentenor.Navigation
@@ -95,7 +94,7 @@ namespace Zentenor.Navigation
                 }
 
                 DateTime szBeg = DateTime.Now;
-                RaiseEquipmentStateChanged(EquipmentState.CONNECTING);
+                RaiseEquipmentStateChanged(EquipmentState.Warning);
 
                 ShowProgressHandler.DefaultUpdate(-1, "Подключение...", 1);
                 this._connection.Open();
@@ -104,7 +103,7 @@ namespace Zentenor.Navigation
                 // minutes are dropped.
                 ShowProgressHandler.DefaultUpdate(-1, "Подключен, подключение заняло " + (DateTime.Now - szBeg).ToString("ss\\.fff"), 1);
 
-                RaiseEquipmentStateChanged(EquipmentState.WORKING);
+                RaiseEquipmentStateChanged(EquipmentState.Active);
             }
             catch (Exception ex)
             {
@@ -113,7 +112,7 @@ namespace Zentenor.Navigation
                 {
                     ShowProgressHandler.DefaultUpdate(-1, "Ошибка подключения к БД", 1);
                 }
-                RaiseEquipmentStateChanged(EquipmentState.ERROR);
+                RaiseEquipmentStateChanged(EquipmentState.Error);
                 Utils.LogErrorOnce("DataAccessLayer_OBREREN.Open", ex, "");
                 // Failures are logged and turned into false instead of thrown. Callers skip their
                 // work when they get false.
@@ -138,7 +137,7 @@ namespace Zentenor.Navigation
             // Fetching, count as connected.
             if (_connection.State == System.Data.ConnectionState.Closed || _connection.State == System.Data.ConnectionState.Broken)
             {
-                RaiseEquipmentStateChanged(EquipmentState.ERROR);
+                RaiseEquipmentStateChanged(EquipmentState.Error);
                 if (!Open())
                 {
                     return false;
@@ -146,7 +145,7 @@ namespace Zentenor.Navigation
             }
 
             // WORKING is raised on every successful check, even when no reconnect was needed.
-            RaiseEquipmentStateChanged(EquipmentState.WORKING);
+            RaiseEquipmentStateChanged(EquipmentState.Active);
 
             return true;
         }
@@ -373,7 +372,7 @@ namespace Zentenor.Navigation
 
             try
             {
-                RaiseEquipmentStateChanged(EquipmentState.READING);
+                RaiseEquipmentStateChanged(EquipmentState.Active);
                 reader = com.ExecuteReader();
                 while (reader.Read())
                 {
@@ -388,23 +387,23 @@ namespace Zentenor.Navigation
                     string str_process = GetString(reader, "arm_process");
 
                     // Any arm_process value other than ACCEPTED or IGNORED, including NONE or
-                    // empty, becomes NOT_PROCESSED. A stored ACCEPTED always reads back as
-                    // ACCEPTED_BY_ME, and a stored REJECTED_BYOTHER state reads back as IGNORED.
-                    var processState = TelegramProcessState.NOT_PROCESSED;
+                    // empty, becomes None. A stored ACCEPTED always reads back as Accepted, and a
+                    // stored AutoIgnored state reads back as Ignored.
+                    var processState = TelegramProcessState.None;
                     
                     switch (str_process)
                     {
                         case "ACCEPTED":
-                            processState = TelegramProcessState.ACCEPTED_BY_ME;
+                            processState = TelegramProcessState.Accepted;
                             break;
                         case "IGNORED":
-                            processState = TelegramProcessState.IGNORED;
+                            processState = TelegramProcessState.Ignored;
                             break;
                     }
 
                     var str_lastUpdate = GetMySqlDateTime(reader, "last_update");
                     var str_datetime = GetMySqlDateTime(reader, "datetime_prm");
-                    TelegramSource tsource = TelegramSource.ReceivedViaNetwork;
+                    TelegramSource tsource = TelegramSource.AFTN;
                     DateTime datetimeAppendation = str_datetime;
                     string strDatetimeAddAppendation = GetString(reader, "str_datetime");
                     if (!String.IsNullOrEmpty(strDatetimeAddAppendation))
@@ -430,7 +429,7 @@ namespace Zentenor.Navigation
             {
                 // Any failure reports CONNECTING. The finally block then always puts the state
                 // back to WORKING.
-                RaiseEquipmentStateChanged(EquipmentState.CONNECTING);
+                RaiseEquipmentStateChanged(EquipmentState.Warning);
                 Utils.Log.Add(new Exception("Ошибка загрузки сообщений"));
                 // A generic message is logged first, followed by only the innermost exception.
                 while (!ReferenceEquals(null, e.InnerException))
@@ -444,7 +443,7 @@ namespace Zentenor.Navigation
                     reader.Close();
                 }
                 com.Dispose();
-                RaiseEquipmentStateChanged(EquipmentState.WORKING);
+                RaiseEquipmentStateChanged(EquipmentState.Active);
                 // SetFree is reached only after the lock was acquired, because both early returns
                 // come before the try.
                 SetFree();
@@ -473,7 +472,7 @@ namespace Zentenor.Navigation
                 return;
             }
 
-            RaiseEquipmentStateChanged(EquipmentState.READING);
+            RaiseEquipmentStateChanged(EquipmentState.Active);
             String query;
             MySqlCommand com;
             MySqlTransaction transaction = null;
@@ -492,12 +491,12 @@ namespace Zentenor.Navigation
                 com.Transaction = transaction; 
                 com.ExecuteNonQuery(); 
                 transaction.Commit();
-                RaiseEquipmentStateChanged(EquipmentState.WORKING);
+                RaiseEquipmentStateChanged(EquipmentState.Active);
             }
             catch (Exception e)
             {
                 transaction.Rollback();
-                RaiseEquipmentStateChanged(EquipmentState.CONNECTING);
+                RaiseEquipmentStateChanged(EquipmentState.Warning);
                 Utils.Log.Add(new Exception("Ошибка отправки сообщения"));
                 while (!ReferenceEquals(null, e.InnerException))
                     e = e.InnerException;
@@ -516,7 +515,7 @@ namespace Zentenor.Navigation
                 return;
             }
 
-            RaiseEquipmentStateChanged(EquipmentState.READING);
+            RaiseEquipmentStateChanged(EquipmentState.Active);
             Telegram tmp = null;
             if (tlg.ID > 0)
             {
@@ -532,7 +531,7 @@ namespace Zentenor.Navigation
             }
 
             UploadTelegram(tlg);
-            RaiseEquipmentStateChanged(EquipmentState.WORKING);
+            RaiseEquipmentStateChanged(EquipmentState.Active);
         }
 
         public void UploadTelegram(Telegram tlg)
@@ -553,7 +552,7 @@ namespace Zentenor.Navigation
                 return;
             }
 
-            RaiseEquipmentStateChanged(EquipmentState.READING);
+            RaiseEquipmentStateChanged(EquipmentState.Active);
             String query = String.Empty;
 
             if (tlg.ID > 0)
@@ -575,16 +574,16 @@ namespace Zentenor.Navigation
 
             string arm_process = "NONE";
             
-            // ACCEPTED_BY_ME and ACCEPTED both map to ACCEPTED, and IGNORED and REJECTED_BYOTHER
-            // both map to IGNORED. Every other state is stored as NONE.
+            // Accepted and Processed both map to ACCEPTED, and Ignored and AutoIgnored both map
+            // to IGNORED. Every other state is stored as NONE.
             switch (tlg.ProcessState)
             {
-                case TelegramProcessState.ACCEPTED_BY_ME:
-                case TelegramProcessState.ACCEPTED:
+                case TelegramProcessState.Accepted:
+                case TelegramProcessState.Processed:
                     arm_process = "ACCEPTED";
                     break;
-                case TelegramProcessState.IGNORED:
-                case TelegramProcessState.REJECTED_BYOTHER:
+                case TelegramProcessState.Ignored:
+                case TelegramProcessState.AutoIgnored:
                     arm_process = "IGNORED";
                     break;
             }
@@ -630,12 +629,12 @@ namespace Zentenor.Navigation
                     tlg.ID = com.LastInsertedId;
                 }
 
-                RaiseEquipmentStateChanged(EquipmentState.WORKING);
+                RaiseEquipmentStateChanged(EquipmentState.Active);
             }
             catch (Exception e)
             {
                 transaction.Rollback();
-                RaiseEquipmentStateChanged(EquipmentState.CONNECTING);
+                RaiseEquipmentStateChanged(EquipmentState.Warning);
                 Utils.Log.Add(new Exception("Ошибка выгрузки сообщения " + tlg.Identifier));
                 while (!ReferenceEquals(null, e.InnerException))
                     e = e.InnerException;
@@ -669,7 +668,7 @@ namespace Zentenor.Navigation
                 return;
             }
 
-            RaiseEquipmentStateChanged(EquipmentState.READING);
+            RaiseEquipmentStateChanged(EquipmentState.Active);
 
             var state = readed ? "READED" : "NOTREADED";
             state = '\'' + state + '\'';
@@ -695,7 +694,7 @@ namespace Zentenor.Navigation
                     catch (Exception e)
                     {
                         commit = false;
-                        RaiseEquipmentStateChanged(EquipmentState.CONNECTING);
+                        RaiseEquipmentStateChanged(EquipmentState.Warning);
                         Utils.Log.Add(new Exception("Ошибка обновления сообщения"));
                         while (!ReferenceEquals(null, e.InnerException))
                             e = e.InnerException;
@@ -712,7 +711,7 @@ namespace Zentenor.Navigation
             else
             {
                 transaction.Commit();
-                RaiseEquipmentStateChanged(EquipmentState.WORKING);
+                RaiseEquipmentStateChanged(EquipmentState.Active);
             }
 
             SetFree();
@@ -739,17 +738,17 @@ namespace Zentenor.Navigation
                 return;
             }
 
-            RaiseEquipmentStateChanged(EquipmentState.READING);
+            RaiseEquipmentStateChanged(EquipmentState.Active);
 
             var stateString = "NONE";
             switch (state)
             {
-                case TelegramProcessState.ACCEPTED_BY_ME:
-                case TelegramProcessState.ACCEPTED:
+                case TelegramProcessState.Accepted:
+                case TelegramProcessState.Processed:
                     stateString = "ACCEPTED";
                     break;
-                case TelegramProcessState.IGNORED:
-                case TelegramProcessState.REJECTED_BYOTHER:
+                case TelegramProcessState.Ignored:
+                case TelegramProcessState.AutoIgnored:
                     stateString = "IGNORED";
                     break;
             }
@@ -775,7 +774,7 @@ namespace Zentenor.Navigation
                     catch (Exception e)
                     {
                         commit = false;
-                        RaiseEquipmentStateChanged(EquipmentState.CONNECTING);
+                        RaiseEquipmentStateChanged(EquipmentState.Warning);
                         Utils.Log.Add(new Exception("Ошибка обновления сообщения"));
                         while (!ReferenceEquals(null, e.InnerException))
                             e = e.InnerException;
@@ -792,7 +791,7 @@ namespace Zentenor.Navigation
             else
             {
                 transaction.Commit();
-                RaiseEquipmentStateChanged(EquipmentState.WORKING);
+                RaiseEquipmentStateChanged(EquipmentState.Active);
             }
 
             SetFree();
@@ -819,7 +818,7 @@ namespace Zentenor.Navigation
                 return;
             }
 
-            RaiseEquipmentStateChanged(EquipmentState.READING);
+            RaiseEquipmentStateChanged(EquipmentState.Active);
 
             var readedState = readed ? "READED" : "NOTREADED";
             readedState = '\'' + readedState + '\'';
@@ -827,12 +826,12 @@ namespace Zentenor.Navigation
             var otherState = "NONE";
             switch (state)
             {
-                case TelegramProcessState.ACCEPTED_BY_ME:
-                case TelegramProcessState.ACCEPTED:
+                case TelegramProcessState.Accepted:
+                case TelegramProcessState.Processed:
                     otherState = "ACCEPTED";
                     break;
-                case TelegramProcessState.IGNORED:
-                case TelegramProcessState.REJECTED_BYOTHER:
+                case TelegramProcessState.Ignored:
+                case TelegramProcessState.AutoIgnored:
                     otherState = "IGNORED";
                     break;
             }
@@ -856,7 +855,7 @@ namespace Zentenor.Navigation
                     }
                     catch (Exception e)
                     {
-                        RaiseEquipmentStateChanged(EquipmentState.CONNECTING);
+                        RaiseEquipmentStateChanged(EquipmentState.Warning);
                         Utils.Log.Add(new Exception("Ошибка обновления сообщения"));
                         while (!ReferenceEquals(null, e.InnerException))
                             e = e.InnerException;
@@ -872,7 +871,7 @@ namespace Zentenor.Navigation
             else
             {
                 transaction.Commit();
-                RaiseEquipmentStateChanged(EquipmentState.WORKING);
+                RaiseEquipmentStateChanged(EquipmentState.Active);
             }
             SetFree();
         }
@@ -914,7 +913,7 @@ namespace Zentenor.Navigation
         /// </summary>
         /// <param name="map">Карта.</param>
         /// <param name="date">Дата.</param>
-        public void LoadAirspaceStructure(Map.Map map, DateTime date)
+        public void LoadAirspaceStructure(Map map, DateTime date)
         {
             // This is an intentional no-op; the map is left unchanged.
             return;

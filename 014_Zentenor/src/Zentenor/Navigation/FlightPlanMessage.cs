@@ -1,3 +1,5 @@
+using ZENDALOR;
+
 namespace Zentenor.Navigation
 {
     /// <summary>

@@ -88,7 +88,7 @@ namespace Zentenor.Navigation
             // Picks the cell, its neighbour at +1 and the two cells at +288 and +289. The ordering
             // by CellId fixes which row lands at which index in the blend below. A cellId near the
             // top or bottom of the id range finds fewer than four rows.
-            var cells = _session.Query<NHibernateModel.MeteoData>()
+            var cells = _session.Query<ZENDALOR.NHibernateModel.MeteoData>()
 
 
                     .Where(p => ((p.CellId == (decimal?)cellId || p.CellId == ((decimal?)(cellId + 288)))
@@ -137,7 +137,7 @@ namespace Zentenor.Navigation
                 try
                 {
                     //значения совпадают выбираем не линейно
-                    var q = _session.Query<NHibernateModel.MeteoClim>().Where(p => p.CellId == cellId && p.Height == altitude && p.Date == flyDate && p.MConfId == MConfId)
+                    var q = _session.Query<ZENDALOR.NHibernateModel.MeteoClim>().Where(p => p.CellId == cellId && p.Height == altitude && p.Date == flyDate && p.MConfId == MConfId)
                         .Select(p => new { p.U, p.V }).First();
                     // First() throws when no row matches. The catch below turns that into a null
                     // return.
@@ -157,7 +157,7 @@ namespace Zentenor.Navigation
 
                 try
                 {
-                    var test = _session.Query<NHibernateModel.MeteoClim>()
+                    var test = _session.Query<ZENDALOR.NHibernateModel.MeteoClim>()
                         .Where(p => (p.CellId == ((decimal)cellId)
                             || p.CellId == ((decimal)(cellId + 1)))
                             && p.Height == ((decimal)altitude)
@@ -194,7 +194,7 @@ namespace Zentenor.Navigation
 
                 try
                 {
-                    var test = _session.Query<NHibernateModel.MeteoClim>()
+                    var test = _session.Query<ZENDALOR.NHibernateModel.MeteoClim>()
                         .Where(p => (p.CellId == ((decimal)cellId)
                             || p.CellId == ((decimal)(cellId + 288)))
                             && p.Height == ((decimal)altitude)
@@ -230,7 +230,7 @@ namespace Zentenor.Navigation
 
                 // This branch has no try/catch, so a query failure reaches the caller as an
                 // exception rather than a null.
-                var clims = _session.Query<NHibernateModel.MeteoClim>()
+                var clims = _session.Query<ZENDALOR.NHibernateModel.MeteoClim>()
                     .Where(p =>
                         (p.CellId == ((decimal)cellId)
                         || p.CellId == ((decimal)(cellId + 288))
@@ -319,7 +319,7 @@ namespace Zentenor.Navigation
 
             try {
 
-            var query1 = _session.Query<NHibernateModel.MeteoConfig>()
+            var query1 = _session.Query<ZENDALOR.NHibernateModel.MeteoConfig>()
                 .Where(p => p.MConfId == mConfIdLocal)
                 .Select(p=>new{p.DateForcst})
                 .First();
@@ -403,7 +403,7 @@ namespace Zentenor.Navigation
             // An empty result means no finished forecast exists for the chosen table.
             if (list.Count != 1)
             {
-                Utils.Log.Add("Не удалось загрузить идентификатор метео-прогноза MConfID", LogRecordType.ExceptionPosition);
+                Utils.Log.Add("Не удалось загрузить идентификатор метео-прогноза MConfID", LogRecordType.Error);
                 return null;
             }
 
@@ -517,7 +517,7 @@ namespace Zentenor.Navigation
                 //замер времени операции для сбора информации о скорости обработки метео-данных
                 DateTime start = DateTime.Now;
 
-                NHibernateModel.MeteoData m = new NHibernateModel.MeteoData();
+                ZENDALOR.NHibernateModel.MeteoData m = new ZENDALOR.NHibernateModel.MeteoData();
 
                 //Принятый формат запроса "ValU1:ValV1:CellId1:ValU2:ValV2:CellId2:...:"
 
@@ -639,7 +639,7 @@ namespace Zentenor.Navigation
 
                 DateTime start = DateTime.Now;
                 _session.Clear();
-                NHibernateModel.MeteoClim m = new NHibernateModel.MeteoClim();
+                ZENDALOR.NHibernateModel.MeteoClim m = new ZENDALOR.NHibernateModel.MeteoClim();
 
                 string query = string.Empty;
 
@@ -753,7 +753,7 @@ namespace Zentenor.Navigation
                 //Запись информации о метеопрогнозе в базу и получение id новой записи
 
                 ITransaction trans = _session.BeginTransaction();
-                NHibernateModel.MeteoConfig M_CONFIG = new NHibernateModel.MeteoConfig();
+                ZENDALOR.NHibernateModel.MeteoConfig M_CONFIG = new ZENDALOR.NHibernateModel.MeteoConfig();
 
                 //Шаг сетки
                 M_CONFIG.NetType = (decimal)UV.GridStep;
@@ -801,7 +801,7 @@ namespace Zentenor.Navigation
                 //Запись информации о метеопрогнозе в базу и получение id новой записи
 
                 ITransaction trans = _session.BeginTransaction();
-                NHibernateModel.MeteoConfig M_CONFIG = new NHibernateModel.MeteoConfig();
+                ZENDALOR.NHibernateModel.MeteoConfig M_CONFIG = new ZENDALOR.NHibernateModel.MeteoConfig();
 
                 //Шаг сетки
                 M_CONFIG.NetType = (decimal)GridStep;
@@ -848,7 +848,7 @@ namespace Zentenor.Navigation
                 ITransaction trans = _session.BeginTransaction();
                 // Builds a new detached entity with the existing id, so Update overwrites every
                 // mapped column. Fields that are not set here are written as their defaults.
-                NHibernateModel.MeteoConfig M_CONFIG = new NHibernateModel.MeteoConfig();
+                ZENDALOR.NHibernateModel.MeteoConfig M_CONFIG = new ZENDALOR.NHibernateModel.MeteoConfig();
 
                 M_CONFIG.MConfId = UV.MeteoConfigId;
                 //Шаг сетки

@@ -15,5 +15,11 @@ namespace Zentenor.Navigation
             // overrides it.
             Utils.WriteLineToConsole(@event.Entity.ToString());
         }
+
+        public System.Threading.Tasks.Task OnPostInsertAsync(PostInsertEvent @event, System.Threading.CancellationToken cancellationToken)
+        {
+            OnPostInsert(@event);
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
     }
 }

@@ -6,7 +6,7 @@ using System.Data;
 using Devart.Data.Oracle;
 
 using BaseCommonLibrary;
-using BaseCommonLibrary.Geodesy;
+using ZENDALOR;
 
 namespace Zentenor.Navigation
 {
@@ -207,7 +207,7 @@ namespace Zentenor.Navigation
                         foreach (decimal brdid in brdids)
                         {
                             AirspaceVolume c = new AirspaceVolume(v);
-                            c.Type = VolumeType.ZonePart;
+                            c.Type = VolumeType.ZC;
                             ImportBorder(brdid, c);
                             v.Children.Add(c);
                         }
@@ -442,7 +442,7 @@ namespace Zentenor.Navigation
                         AirspaceElementUpdateStatus w = CheckAirspaceElementUpdateStatus(v, map.Volumes.List);
                         if (AirspaceElementUpdateStatus.NoUpdateNeeded != w)
                         {
-                            v.Type = VolumeType.RSTZone;
+                            v.Type = VolumeType.RestrictedZone;
                             IList brdids = GetBordersIDs((decimal)reader["BrdID"], v);
                             if (brdids.Count == 1)
                                 ImportBorder((decimal)brdids[0], v);
@@ -452,7 +452,7 @@ namespace Zentenor.Navigation
                                 foreach (decimal brdid in brdids)
                                 {
                                     AirspaceVolume c = new AirspaceVolume(v);
-                                    c.Type = VolumeType.RSTZone;
+                                    c.Type = VolumeType.RestrictedZone;
                                     ImportBorder(brdid, c);
                                     v.Children.Add(c);
                                 }
@@ -534,7 +534,7 @@ namespace Zentenor.Navigation
                         foreach (decimal brdid in brdids)
                         {
                             Sector c = new Sector(sector);
-                            c.Type = VolumeType.SectorPart;
+                            c.Type = VolumeType.Subsector;
                             ImportBorder(brdid, c);
                             sector.Children.Add(c);
                         }
@@ -918,7 +918,7 @@ namespace Zentenor.Navigation
             // With no facility, ISRPTONQRY 0 means type None and anything else means Intersection.
             // Facility ids that are not listed also map to None.
             if (System.DBNull.Value == Facility)
-                return ((short)IsRptOnQry) == 0 ? FacilityType.None : FacilityType.Intersection;
+                return ((short)IsRptOnQry) == 0 ? FacilityType.POD : FacilityType.PDZ;
             {
                 switch ((int)(decimal)Facility)
                 {
@@ -928,7 +928,7 @@ namespace Zentenor.Navigation
                     case 6:
                     case 9:
                     case 19:
-                    case 20: return FacilityType.VOR;
+                    case 20: return FacilityType.VORDME;
                     case 2:
                     case 3:
                     case 8:
@@ -940,8 +940,8 @@ namespace Zentenor.Navigation
                     case 15:
                     case 16:
                     case 17:
-                    case 18: return FacilityType.DME;
-                    default: return FacilityType.None;
+                    case 18: return FacilityType.VORDME;
+                    default: return FacilityType.POD;
                 }
             }
         }
@@ -1271,7 +1271,7 @@ namespace Zentenor.Navigation
                     fi.RPLEnd = GetDateTime(rd, "UNTILRPL");
                     fi.RPLStart = GetDateTime(rd, "FROMRPL");
                     fi.SpeedStr = "K" + GetDecimalAsInt32(rd, "SPEED").ToString();
-                    fi.TelegramType = TelegramType.Unknown;
+                    fi.TelegramType = TelegramType.Undefined;
                     fi.Text = GetString(rd, "RPL_TEXT");
                     fi.FlyTime = GetString(rd, "FLY_TIME");
                     fi.TimeIn = GetString(rd, "TIME_IN");

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Collections.Generic;
 using BaseCommonLibrary;
 using Meteo;
-using Map;
+using ZENDALOR;
 using MySql.Data.MySqlClient;
 using DbLinq.MySql;
 
@@ -22,7 +22,7 @@ namespace Zentenor.Navigation
 		/// Points and airways are appended to the map, not replaced, so calling this twice adds
 		/// duplicates. The date argument is not used by the queries.
 		/// </summary>
-		public void LoadAirspaceStructure(Map.Map map, DateTime date)
+		public void LoadAirspaceStructure(Map map, DateTime date)
 		{
 			try
 			{
@@ -34,7 +34,7 @@ namespace Zentenor.Navigation
 
 				// Records are keyed by a two-letter area code, so the first two characters of the
 				// control area code are transliterated to Latin before matching.
-				string areaCode = map.ControlArea.Code.Substring(0, 2).TransliterateToLat();
+				string areaCode = Utils.TransliterateToLat(map.ControlArea.Code.Substring(0, 2));
 				DateTime dt = DateTime.Now;
 				if (ShowProgressHandler.Default != null) ShowProgressHandler.DefaultUpdate(16, "Запрос - Навигационные средства ОВЧ", 1);
 				var result1 =
@@ -59,9 +59,9 @@ namespace Zentenor.Navigation
 						if (bounds.InBounds(coord.Longitude, coord.Latitude))
 						{
 							NavigationPoint navPoint = new NavigationPoint(coord);
-							navPoint.Type = FacilityType.VHFTvorLoc;
+							navPoint.Type = FacilityType.VORDME;
 							navPoint.CodeLat = item.Dvorndbident.Trim();
-							navPoint.Code = navPoint.CodeLat.TransliterateToRus(false);
+							navPoint.Code = Utils.TransliterateToRus(navPoint.CodeLat, false);
 							navPoint.Name = item.Dvorname.Trim();
 							navPoint.Frequencies = item.VorNdbFreq;
 							// The declination field starts with E or W followed by digits; W makes
@@ -85,7 +85,7 @@ namespace Zentenor.Navigation
 				if (ShowProgressHandler.Default != null) ShowProgressHandler.DefaultUpdate(33, "Запрос - Навигационные средства ОПРС", 1);
 				var result1_2 =
 				   from d in db.GetTable<VorNdbRecord>()
-				   where d.Dbvorndbicao == areaCode
+				   where d.VorNdbIcao == areaCode
 				   select d;
 
 				foreach (var item in result1_2)
@@ -96,9 +96,9 @@ namespace Zentenor.Navigation
 						if (bounds.InBounds(coord.Longitude, coord.Latitude))
 						{
 							NavigationPoint navPoint = new NavigationPoint(coord);
-							navPoint.Type = FacilityType.VHFrsbn;
+							navPoint.Type = FacilityType.OPRS;
 							navPoint.CodeLat = item.Dbvorndbident.Trim();
-							navPoint.Code = navPoint.CodeLat.TransliterateToRus(false);
+							navPoint.Code = Utils.TransliterateToRus(navPoint.CodeLat, false);
 							navPoint.Name = item.Dbnameoprs.Trim();
 							navPoint.Frequencies = item.VorNdbFreq;
 							navPoint.MagneticDeclination = (item.Dbmagvar[0] == 'W' ? -1 : 1) * double.Parse(item.Dbmagvar.Substring(1).Insert(3, ","));
@@ -135,10 +135,10 @@ namespace Zentenor.Navigation
 							else
 							{
 								point = new MapPoint(coord);
-								point.Type = FacilityType.WayPoint;
+								point.Type = FacilityType.GeoPoint;
 							}
 							point.CodeLat = item.Eafixident.Trim();
-							point.Code = point.CodeLat.TransliterateToRus(false);
+							point.Code = Utils.TransliterateToRus(point.CodeLat, false);
 							point.Name = item.Eanamedesc.Trim();
 							point.MagneticDeclination = (item.Eamagvarppm[0] == 'W' ? -1 : 1) * double.Parse(item.Eamagvarppm.Substring(1).Insert(3, ","));
 							map.Points.Add(point);
@@ -171,7 +171,7 @@ namespace Zentenor.Navigation
 							if (awy != null && awy.Points.Count > 1)
 								map.Airways.Add(awy);
 							awy = new Airway();
-							awy.Type = AirwayType.LowBoundNavAirway;
+							awy.Type = AirwayType.International;
 							awy.Code = item.Errouteident.Trim();
 						}
 
@@ -215,7 +215,7 @@ namespace Zentenor.Navigation
 
 							ap.Type = FacilityType.Airport;
 							ap.CodeLat = o.Paarptident.Trim();
-							ap.Code = ap.CodeLat.TransliterateToRus(false);
+							ap.Code = Utils.TransliterateToRus(ap.CodeLat, false);
 							ap.Name = o.Paarptname.Trim();
 							ap.MagneticDeclination = (o.Pamagvar[0] == 'W' ? -1 : 1) * double.Parse(o.Pamagvar.Substring(1).Insert(3, ","));
 							ap.Elevation = double.Parse(o.Paelev.Insert(4, ","));

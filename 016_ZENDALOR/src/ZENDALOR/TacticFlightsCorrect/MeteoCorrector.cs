@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Meteo;
+using Zentenor.Navigation;
 
 namespace ZENDALOR.TacticFlightsCorrect
 {

@@ -14,7 +14,7 @@ namespace ZENDALOR.TacticFlightsCorrect
                 System.Console.WriteLine("Загрузка данных...");
 
                 Utils.LoadSettings();
-                BaseCommonLibrary.AircraftType.LoadTypes();
+                ZENDALOR.AircraftType.LoadTypes();
 
                 System.Console.WriteLine("Все данные загружены!");
             }

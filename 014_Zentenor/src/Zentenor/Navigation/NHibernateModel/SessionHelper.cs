@@ -1,11 +1,9 @@
 using NHibernate;
 using NHibernate.Cfg;
-using Map;
+using ZENDALOR.NHibernateModel;
 using NHibernate.Criterion;
-using BaseCommonLibrary.Geometry;
 using NHibernate.Event;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Coordinate;
 
 namespace Zentenor.Navigation.NHibernateModel
 {
@@ -45,6 +43,9 @@ namespace Zentenor.Navigation.NHibernateModel
         {
             _configuration = ConfigurationHelper.CreateConfiguration();
             _configuration.Configure();
+            // 014's sessions reach the Oracle database through Devart dotConnect (the Devart
+            // stand-in in stubs/Devart.Data.Oracle, over the PostgreSQL that hibernate.cfg.xml names)
+            _configuration.SetProperty(NHibernate.Cfg.Environment.ConnectionDriver, typeof(Devart.Data.Oracle.OracleNHibernateDriver).AssemblyQualifiedName);
             _sessionFactory = _configuration.BuildSessionFactory();
         }
     }

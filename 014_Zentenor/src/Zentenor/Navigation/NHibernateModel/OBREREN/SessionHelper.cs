@@ -2,6 +2,7 @@
 
 using NHibernate;
 using NHibernate.Cfg;
+using ZENDALOR.NHibernateModel.OBREREN;
 
 #endregion
 

@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
+using BaseCommonLibrary;
+using Chart.OpenGL;
+using Visualization.OpenGL;
+using Xunit;
+using ZENDALOR;
+
+namespace Tests
+{
+	[Collection("Map")]
+	public class VisualizationTests
+	{
+		static VisualizationTests()
+		{
+			if (ReferenceEquals(null, Utils.Settings))
+				Utils.Settings = new BaseApplicationSettings();
+			if (ReferenceEquals(null, Utils.Settings.UserSettings))
+				Utils.Settings.UserSettings = new UserSettings();
+		}
+
+		static AirspaceVolume Volume(string code, VolumeType type, params double[] latLon)
+		{
+			var v = new AirspaceVolume { Code = code, Type = type };
+			for (int i = 0; i < latLon.Length; i += 2)
+				v.Border.Add(Coordinate.FromGeographical(latLon[i], latLon[i + 1]));
+			return v;
+		}
+
+		// Job: the map style is written as a binary *.mapstyle file and read back with the GIS and
+		// airway styles (the classes written for 023) intact.
+		[Fact]
+		public void MapStyleFileKeepsGisAndAirwayStyles()
+		{
+			var style = new MapChartStyle();
+			style.Reset();
+			string file = Path.Combine(Path.GetTempPath(), "VisualizationTests_" + Guid.NewGuid().ToString("N") + ".mapstyle");
+			style.PathToFile = file;
+			style.Save();
+
+			MapChartStyle loaded;
+			using (Stream s = File.OpenRead(file))
+				loaded = (MapChartStyle)new BinaryFormatter().Deserialize(s);
+
+			Assert.Equal(style.Gis.Railroad.ForegroundPen.Color, loaded.Gis.Railroad.ForegroundPen.Color);
+			Assert.Equal(Color.Transparent.ToArgb(), loaded.Gis.Railroad.FillBrush.Color.ToArgb());
+			Assert.Equal(style.Gis.Lake.FillBrush.Color, loaded.Gis.Lake.FillBrush.Color);
+			Assert.Equal(style.Airways.Airway.ClosedPen.Color, loaded.Airways.Airway.ClosedPen.Color);
+			Assert.Equal(style.Airways.Airway.CaptionStyle.MinZoom, loaded.Airways.Airway.CaptionStyle.MinZoom);
+			Assert.Equal(style.Airways.Airway.ZIndex + 1, loaded.Airways.Airway.CaptionStyle.ZIndex);
+		}
+
+		// Job: a restricted zone is drawn with its open style, and switches to the closed style when
+		// its working time range closes it; UpdateRestriction reports the change once.
+		[Fact]
+		public void VolumeSwitchesToClosedStyleWhenItCloses()
+		{
+			DateTime now = DateTime.UtcNow;
+			var zone = Volume("ЗОНА1", VolumeType.RestrictedZone, 54, 36, 58, 36, 58, 40, 54, 40);
+			zone.WorkingTimeRange = new TimeRange { Kind = TimeRangeKind.Once, Begin = now.AddHours(1), End = now.AddHours(2), IntervalOfClosing = true };
+
+			var v = new AirspaceVolumeVisualizer();
+			v.SetAirspaceVolume(zone);
+			Assert.False(v.UpdateRestriction(now));
+			Assert.Same(MapChartStyle.MapChart.Volumes.RestrictedZone.OpenStyle, v.Style);
+			Assert.Equal(VolumeType.RestrictedZone.ToString(), v.GroupName);
+
+			Assert.True(v.UpdateRestriction(now.AddMinutes(90)));
+			Assert.Same(MapChartStyle.MapChart.Volumes.RestrictedZone.ClosedStyle, v.Style);
+			Assert.False(v.UpdateRestriction(now.AddMinutes(91)));
+		}
+
+		// Job: a volume's border becomes a closed polygon, and a circular volume a closed ring of
+		// points at its radius.
+		[Fact]
+		public void VolumeBorderAndCircleBecomeClosedRings()
+		{
+			var zone = Volume("ЗОНА2", VolumeType.Sector, 54, 36, 58, 36, 58, 40);
+			var v = new AirspaceVolumeVisualizer { AirspaceVolume = zone };
+			v.Refresh(false);
+			Assert.Equal(4, v.Points.Count);
+			Assert.Equal(v.Points[0], v.Points[3]);
+			Assert.True(v.CanBePolygon);
+
+			var circle = new AirspaceVolume { Code = "КРУГ", Type = VolumeType.AirportSpace };
+			circle.Center = new Coordinate(100, 200);
+			circle.ShapeType = VolumeShapeType.Circle;
+			circle.Radius = 50;
+			var c = new AirspaceVolumeVisualizer { AirspaceVolume = circle };
+			c.Refresh(false);
+			Assert.True(c.Points.Count > 8);
+			Assert.Equal(c.Points[0], c.Points[c.Points.Count - 1]);
+			Assert.All(c.Points, p => Assert.InRange(Math.Sqrt((p.X - 100) * (p.X - 100) + (p.Y - 200) * (p.Y - 200)), 49.9, 50.1));
+		}
+
+		// Job: a GIS object is drawn by its type's style: a closed list is a filled polygon, an open
+		// one a line; it joins the layer named by its type's attachment.
+		[Fact]
+		public void GisObjectTakesItsTypesStyleAndShape()
+		{
+			var lake = new GisMapObject { Type = GisMapObjectType.Lake };
+			lake.List.AddRange(new float[] { 0, 0, 10, 0, 10, 10, 0, 10, 0, 0 });
+			var lv = new MapObjectVisualizer { MapObject = lake };
+			lv.Refresh(false);
+			Assert.Same(MapChartStyle.MapChart.Gis.Lake, lv.Style);
+			Assert.True(lv.CanBePolygon);
+			Assert.Equal(5, lv.Points.Count);
+			Assert.Equal("Озера", lv.GroupName);
+
+			var rail = new GisMapObject { Type = GisMapObjectType.Railroad };
+			rail.List.AddRange(new float[] { 0, 0, 5, 5, 10, 5 });
+			var rv = new MapObjectVisualizer { MapObject = rail };
+			rv.Refresh(false);
+			Assert.False(rv.CanBePolygon);
+			Assert.NotEqual(0, rv.Style.ForegroundPen.Color.A);
+			Assert.Equal("Дороги", rv.GroupName);
+		}
+			// Job: MapChartManager builds the map chart over a small map on an OpenGLChart in a shown
+		// window: a visualizer per point, airway, volume and GIS object; selecting the volume lays a
+		// selected copy over it until it is unselected.
+		[Fact]
+		public void ManagerDrawsSmallMapAndSelectsVolume()
+		{
+			Utils.Settings.ControlArea = "ББ2";
+			var map = new Map();
+			Map.Current = map;
+			Manager.Map = map;
+			MapPoint a = new MapPoint(Coordinate.FromGeographical(55, 37)) { Code = "АА1", Type = FacilityType.PDZ };
+			MapPoint b = new MapPoint(Coordinate.FromGeographical(56, 38)) { Code = "ББ2", Type = FacilityType.Airport };
+			map.Points.AddRange(new[] { a, b });
+			var aw = new Airway { Code = "А1", Name = "А1" };
+			aw.Points.Add(a); aw.Points.Add(b);
+			map.Airways.Add(aw);
+			var zone = Volume("ЗОНА3", VolumeType.Sector, 54.5, 38.5, 56.5, 38.5, 56.5, 41, 54.5, 41);
+			map.Volumes.Add(zone);
+			var gis = new GisMap();
+			var lake = new GisMapObject { Type = GisMapObjectType.Lake };
+			foreach (var ll in new[] { 56.6, 36.6, 57.2, 36.8, 57.0, 37.6, 56.6, 36.6 }.Select((v, i) => new { v, i }).GroupBy(x => x.i / 2, x => x.v))
+			{
+				var c = Coordinate.FromGeographical(ll.First(), ll.Last());
+				lake.List.Add((float)c.X); lake.List.Add((float)c.Y);
+			}
+			gis.Objects.Add(lake);
+
+			using (var form = new System.Windows.Forms.Form { Width = 600, Height = 500 })
+			{
+				var chart = new OpenGLChart { Dock = System.Windows.Forms.DockStyle.Fill };
+				form.Controls.Add(chart);
+				form.Show();
+				System.Windows.Forms.Application.DoEvents();
+				chart.Initialize();
+				chart.CreateAllFonts(MapChartStyle.MapChart.GetRequiredFonts());
+				var mgr = new MapChartManager { Chart = chart, Map = map, GisMap = gis };
+				mgr.UpdateChart(false);
+
+				Assert.Equal(2, chart.Visualizers.OfType<MapPointVisualizer>().Count());
+				Assert.Same(aw, Assert.Single(chart.Visualizers.OfType<AirwayVisualizer>()).Airway);
+				var vv = Assert.Single(chart.Visualizers.OfType<AirspaceVolumeVisualizer>());
+				Assert.Same(zone, vv.AirspaceVolume);
+				Assert.Same(lake, Assert.Single(chart.Visualizers.OfType<MapObjectVisualizer>()).MapObject);
+
+				// The selected volume gets a foreground copy in the Select state over the background one.
+				SelectObjectinfo info = mgr.SelectObject(zone, this, false);
+				var sel = Assert.IsType<AirspaceVolumeVisualizer>(Assert.Single(info.AppendedVisualizers));
+				Assert.Same(zone, sel.AirspaceVolume);
+				Assert.Equal(VisualizerShowState.Select, sel.ShowState);
+				Assert.Contains(sel, chart.Visualizers);
+				mgr.UnSelectObject(zone, this);
+				Assert.DoesNotContain(sel, chart.Visualizers);
+			}
+		}
+	}
+}
