@@ -154,7 +154,7 @@ namespace ZENDALOR.GUI
 
         /// <summary>
         /// Names are matched without regard to case; an unknown, empty or null name falls through
-        /// to the base Arm. "ARMZCURC" creates ArmARMZCUC.
+        /// to the base Arm.
         /// </summary>
         static void CreateArm(string arm)
         {
@@ -186,7 +186,7 @@ namespace ZENDALOR.GUI
                 App.Current = new ArmInteraction();
             else if (string.Compare(arm, "ARMGC", true) == 0)
                 App.Current = new ArmARMGC();
-            else if (string.Compare(arm, "ARMZCURC", true) == 0)
+            else if (string.Compare(arm, "ARMZCUC", true) == 0)
                 App.Current = new ArmARMZCUC();
             else if (string.Compare(arm, "ARMRC", true) == 0)
                 App.Current = new ArmARMRC();

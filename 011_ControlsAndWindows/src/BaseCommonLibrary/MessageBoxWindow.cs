@@ -2,12 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using UniMap.DB.DataSets;
 
 
 using ControlsAndWindows.Common;
 
-using ControlsAndWindows.DevelopersToolkit;
 
 using ZENDALOR;
 

@@ -28,9 +28,8 @@ namespace ControlsAndWindows
 					{
 						FacilityType.APP,
 						FacilityType.MapPoint,
-						FacilityType.DME,
-						FacilityType.NDB,
-						FacilityType.VOR,
+						FacilityType.OPRS,
+						FacilityType.VORDME,
 						FacilityType.TACAN,
 						FacilityType.AircraftPoint,
 						FacilityType.MCP,
@@ -234,13 +233,12 @@ namespace ControlsAndWindows
 					point = new Obstacle(coordinate);
 					break;
 
-				case FacilityType.NDB:
-				case FacilityType.VOR:
+				case FacilityType.OPRS:
+				case FacilityType.VORDME:
 					point = new NavigationPoint(coordinate);
 					break;
 
 				case FacilityType.MapPoint:
-				case FacilityType.DME:
                 case FacilityType.TACAN:
                 case FacilityType.MCP:
 				case FacilityType.AircraftPoint:
@@ -352,11 +350,11 @@ namespace ControlsAndWindows
 			}
 			else if (pointText.Length == 3)
 			{
-				PoinFacilityType = FacilityType.VOR;
+				PoinFacilityType = FacilityType.VORDME;
 			}
 			else if (pointText.Length == 2)
 			{
-				PoinFacilityType = FacilityType.NDB;
+				PoinFacilityType = FacilityType.OPRS;
 			}
 
 			// Texts of up to five characters are treated as codes, and the type picked above
@@ -368,12 +366,12 @@ namespace ControlsAndWindows
 				
 				// Only upper-case Russian or Latin text fills the code fields. Any other charset
 				// leaves both codes as they were.
-				if (charset == TelegramCharset.RussianUpper)
+				if (charset == TelegramCharset.Rus)
 				{
 					PointCode = pointText;
 					PointCodeLat = Utils.TransliterateToLat(pointText);
 				}
-				else if (charset == TelegramCharset.Latin)
+				else if (charset == TelegramCharset.Lat)
 				{
 					PointCodeLat = pointText;
 					PointCode = Utils.TransliterateToRus( pointText, false );

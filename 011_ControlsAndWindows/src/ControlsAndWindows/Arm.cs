@@ -19,7 +19,6 @@ using ControlsAndWindows.Common;
 using Meteo;
 using Microsoft.Win32;
 using ZENDALOR;
-using ZENDALOR.ControlsAndWindows;
 using Visualization.OpenGL;
 
 namespace ControlsAndWindows
@@ -183,7 +182,7 @@ namespace ControlsAndWindows
 
       runSettings.DetermineOptions();
 
-      FlightManager.VolumeTypesToIntersectWith = new List<VolumeType>() { VolumeType.Daylight, VolumeType.Restricted, VolumeType.RLP, VolumeType.RLZ, VolumeType.Closed };
+      FlightManager.VolumeTypesToIntersectWith = new List<VolumeType>() { VolumeType.Daylight, VolumeType.ConstraintsZone, VolumeType.RLP, VolumeType.RLZ, VolumeType.Closed };
     }
 
 
@@ -196,7 +195,7 @@ namespace ControlsAndWindows
       {
         // In this mode the same NHModelManager serves as both the data connection and the RPL data
         // layer.
-        Manager.DataConnection = Manager.DAL_RPL = new NHModelManager();
+        Manager.DataConnection = (IDataConnection)(Manager.DAL_RPL = new NHModelManager());
         Manager.AtfcmConnections = new ConcurrentBag<IAtfcmConnection>();
         // The loop bound is inclusive, so ProcessorCount * 8 + 1 connections are created. For
         // example, 4 cores give 33 pooled Atfcm connections.
@@ -236,7 +235,7 @@ namespace ControlsAndWindows
             Manager.DefaultGate.Settings = new DataGateSettings()
             {
               ConnectionString = Utils.Settings.ConnectionString,
-              GateType = DataGateType.DB,
+              GateType = DataGateType.Database,
               PollPeriod = 10,
               Name = "АФТН"
             };
@@ -256,7 +255,7 @@ namespace ControlsAndWindows
       switch (s.GateType)
       {
         case DataGateType.Directory: { dg = new DirectoryDataGate(); break; }
-        case DataGateType.DB: { dg = new DatabaseDataGate(); break; }
+        case DataGateType.Database: { dg = new DatabaseDataGate(); break; }
         case DataGateType.AFTN: { break; }
         default: break;
       }
@@ -471,7 +470,7 @@ namespace ControlsAndWindows
           EquipmentInfo = new EquipmentInfo()
           {
             Caption = "СУБД:",
-            State = EquipmentState.Unknown
+            State = EquipmentState.Inactive
           }
         };
 
@@ -484,7 +483,7 @@ namespace ControlsAndWindows
           EquipmentInfo = new EquipmentInfo()
           {
             Caption = "АРП:",
-            State = EquipmentState.Unknown
+            State = EquipmentState.Inactive
           }
         };
 
@@ -1221,7 +1220,7 @@ namespace ControlsAndWindows
 
         foreach (string fileName in fileNames)
         {
-          ShowProgressHandler.DefaultUpdate(totalPercent: 0, text: string.Format("Загрузка телеграмм из файла: {0}", fileName), maxCount: 1);
+          ShowProgressHandler.DefaultUpdate(0, string.Format("Загрузка телеграмм из файла: {0}", fileName), 1);
           try
           {
             tempList = StaticSerializer.DeserializeFromXml<List<Telegram>>(fileName);
@@ -1391,7 +1390,7 @@ namespace ControlsAndWindows
     protected virtual void OnGuiShown()
     {
       if (!ReferenceEquals(null, _aftnDEIH))
-        _aftnDEIH.EquipmentInfo.State = EquipmentState.Normal;
+        _aftnDEIH.EquipmentInfo.State = EquipmentState.Active;
 
       if (!ReferenceEquals(null, _arpDEIH))
         _arpDEIH.EquipmentInfo.State = EquipmentState.Warning;
@@ -1709,7 +1708,7 @@ namespace ControlsAndWindows
 
     public virtual List<VolumeType> GetVolumeTypesListForCreateNewVolumeFromMenuOnMapWindow()
     {
-      return new List<VolumeType>(new VolumeType[] { VolumeType.Closed, VolumeType.OMU, VolumeType.RLZ, VolumeType.RLP, VolumeType.Restricted });
+      return new List<VolumeType>(new VolumeType[] { VolumeType.Closed, VolumeType.OMU, VolumeType.RLZ, VolumeType.RLP, VolumeType.ConstraintsZone });
     }
 
 
@@ -1718,10 +1717,10 @@ namespace ControlsAndWindows
       List<VolumeType> result = new List<VolumeType>();
 
       if (RunSettings.Settings.IsGC)
-        result.AddRange(new VolumeType[] { VolumeType.AerodromeZone, VolumeType.FRA, VolumeType.OMU, VolumeType.Closed, 
-                                           VolumeType.Restricted, VolumeType.RLZ, VolumeType.RLP, VolumeType.Daylight, VolumeType.CircleArea });
+        result.AddRange(new VolumeType[] { VolumeType.AirportSpace, VolumeType.FRA, VolumeType.OMU, VolumeType.Closed, 
+                                           VolumeType.ConstraintsZone, VolumeType.RLZ, VolumeType.RLP, VolumeType.Daylight, VolumeType.CircleArea });
       else
-        result.AddRange(new VolumeType[] { VolumeType.Daylight, VolumeType.CircleArea, VolumeType.AerodromeZone, VolumeType.FRA, VolumeType.RAPPZone, VolumeType.ATZCZ, VolumeType.OMU, VolumeType.Closed, VolumeType.Restricted, VolumeType.RLZ, VolumeType.RLP, VolumeType.StateBorderSpace, VolumeType.ACGSpace });
+        result.AddRange(new VolumeType[] { VolumeType.Daylight, VolumeType.CircleArea, VolumeType.AirportSpace, VolumeType.FRA, VolumeType.RAPPZone, VolumeType.ATZCZ, VolumeType.OMU, VolumeType.Closed, VolumeType.ConstraintsZone, VolumeType.RLZ, VolumeType.RLP, VolumeType.StateBorderSpace, VolumeType.ACGSpace });
 
       return result;
     }
@@ -1732,8 +1731,8 @@ namespace ControlsAndWindows
       return new List<VolumeType>() 
       {
         VolumeType.OMU,
-        VolumeType.AerodromeZone,
-        VolumeType.Restricted,
+        VolumeType.AirportSpace,
+        VolumeType.ConstraintsZone,
         VolumeType.RLZ,
         VolumeType.Daylight,
         VolumeType.RLP,
@@ -2226,7 +2225,7 @@ namespace ControlsAndWindows
               flight.Sources[0] is Telegram)
               _send = (flight.Sources[0] as Telegram).Sender;
 
-            var t = TelegramManager.Current.AddTelegram(flight.GenerateOperativeMessage(report), PriorityRank.AlmostSpeed, _send, flight, false);
+            var t = TelegramManager.Current.AddTelegram(flight.GenerateOperativeMessage(report), PriorityRank.FF, _send, flight, false);
             TelegramManager.RaiseSelectedDraftTelegramEvent(t, false);
           }
           catch (Exception ex)
@@ -2236,7 +2235,7 @@ namespace ControlsAndWindows
 
           flight.EndUpdate();
 
-          Utils.Log.Add("Рейс " + flight.NumberWithReg + EnumHandler.GetEnumAttachment(item), null, LogRecordType.FlightDataChanging);
+          Utils.Log.Add("Рейс " + flight.NumberWithReg + EnumHandler.GetEnumAttachment(item), null, LogRecordType.FlightUpdate);
         }
     }
     void OnReportItemClick(object sender, EventArgs e)
@@ -2365,11 +2364,11 @@ namespace ControlsAndWindows
             messageText = flight.GenerateIFPL(null);
             break;
           case 3://pln
-            messageText = flight.GenerateMessage(TelegramType.PL);
+            messageText = flight.GenerateMessage(TelegramType.PLN);
             break;
         }
 
-        Telegram telegram = TelegramManager.Current.AddTelegram(messageText, PriorityRank.AlmostSpeed, GenerateSendAddress(flight), flight, planType == 2);
+        Telegram telegram = TelegramManager.Current.AddTelegram(messageText, PriorityRank.FF, GenerateSendAddress(flight), flight, planType == 2);
         TelegramManager.RaiseSelectedDraftTelegramEvent(telegram, true);
       }
       catch (Exception ex)
@@ -2423,7 +2422,7 @@ namespace ControlsAndWindows
       _makeRegularItem.Enabled = true;
 
       // A cancelled flight keeps rerouting and conversion but no reports or further cancellation.
-      if (flight.TelegramState == TelegramState.FP_CNL)
+      if (flight.TelegramState == FlightTelegramState.Canceled)
       {
         _cnlItem.Enabled =
         _depItem.Enabled =
@@ -2516,7 +2515,7 @@ namespace ControlsAndWindows
       if (incoming)
       {
         if (t.Type == TelegramType.FPL ||
-          t.Type == TelegramType.PL ||
+          t.Type == TelegramType.PLN ||
           t.Type == TelegramType.IFPL ||
           t.Type == TelegramType.CPL)
         {
@@ -2533,7 +2532,7 @@ namespace ControlsAndWindows
               itemThree.Click += (sd, ea) =>
               {
                 ((Flight)(sd as MenuItem).Tag).Permission = t.Identifier;
-                t.ProcessState = TelegramProcessState.Parsed;
+                t.ProcessState = TelegramProcessState.Processed;
                 TelegramManager.Current.UpdateTelegram(t, new TelegramChangedEventArgs() { Telegram = t, UpdateReson = TelegramUpdatedReason.UserAction });
               };
               itemOne.MenuItems.Add(itemThree);
@@ -2543,9 +2542,9 @@ namespace ControlsAndWindows
             _telegramsContextMenu.MenuItems.Add(itemOne);
         }
 
-        if (t.Type == TelegramType.NOTAM_C ||
-          t.Type == TelegramType.NOTAM_I ||
-          t.Type == TelegramType.NOTAM_R)
+        if (t.Type == TelegramType.NOTAM ||
+          t.Type == TelegramType.NOTAM ||
+          t.Type == TelegramType.NOTAM)
         {
           List<Restriction> restrictions = RestrictionsManager.GetRestrictionForCancel(t);
           ImageMenuItem itemThree, itemOne = new ImageMenuItem("Отмена режима");
@@ -2563,9 +2562,9 @@ namespace ControlsAndWindows
               p.Second.Sources.List.Add(p.First);
               // The telegram is set to Unknown for the duration of the update notification and to
               // Parsed again afterwards.
-              p.First.ProcessState = TelegramProcessState.Unknown;
+              p.First.ProcessState = TelegramProcessState.None;
               TelegramManager.Current.UpdateTelegram(t, new TelegramChangedEventArgs() { Telegram = p.First, UpdateReson = TelegramUpdatedReason.UserAction });
-              p.First.ProcessState = TelegramProcessState.Parsed;
+              p.First.ProcessState = TelegramProcessState.Processed;
             };
             itemOne.MenuItems.Add(itemThree);
           }
@@ -2894,7 +2893,7 @@ namespace ControlsAndWindows
         else
         {
           // The editor is editable only for telegrams still in the NotParsed state.
-          te.ReadOnly = telegram.ProcessState != TelegramProcessState.NotParsed;
+          te.ReadOnly = telegram.ProcessState != TelegramProcessState.None;
           te.Telegram = telegram;
           te.SelectField(field);
         }

@@ -35,7 +35,7 @@ public class ArmOBREREN : Arm
 			AppName = "КСА ПИВП МДП";
 			Description = "КСА ПИВП МДП";
 			DefaultStructFileName = "struct_OBREREN.xml";
-			ControlAreaType = ControlAreaType.OBREREN;
+			ControlAreaType = (int)VolumeType.LCP;
 
 			// The telegram manager is replaced in the constructor so that telegrams for this
 			// variant go through TelegramManagerOBREREN from the start.
@@ -46,7 +46,7 @@ public class ArmOBREREN : Arm
 			                                           	VolumeType.Marker,
 			                                           	VolumeType.SectorEshelon,
 			                                           	VolumeType.SectorMinEshelon,
-			                                           	VolumeType.SectorPart
+			                                           	VolumeType.Subsector
 			                                           };
 		}
 
@@ -157,7 +157,7 @@ public class ArmOBREREN : Arm
 		{
 			// The data connection has to exist before it is handed to _subdDEIH as equipment, and
 			// before Open is called.
-			Manager.DataConnection = new DataAccessLayer_OBREREN();
+			Manager.DataConnection = new Zentenor.Navigation.DataAccessLayer_OBREREN();
 			if (!ReferenceEquals(null, _subdDEIH))
 				_subdDEIH.Equipment = Manager.DataConnection as IEquipmentStateControl;
 
@@ -204,7 +204,7 @@ public class ArmOBREREN : Arm
 		{
 			return new List<VolumeType>(new[]
 				       {
-					       VolumeType.SectorPart,
+					       VolumeType.Subsector,
 					       VolumeType.BoundVolume,
 					       VolumeType.SectorMinEshelon,
 					       VolumeType.SectorEshelon,
@@ -217,10 +217,10 @@ public class ArmOBREREN : Arm
 			return new List<VolumeType>(new[]
 				       {
 					       VolumeType.Boundary,
-					       VolumeType.AerodromeZone,
+					       VolumeType.AirportSpace,
 					       VolumeType.BoundVolume,
 					       VolumeType.RestrictedZone,
-						   VolumeType.SectorPart,
+						   VolumeType.Subsector,
 						   VolumeType.Marker,
 						   VolumeType.SectorMinEshelon,
 						   VolumeType.SectorEshelon,
@@ -327,11 +327,11 @@ public class ArmOBREREN : Arm
 			}
 
 			flight.Calculate();
-			flight.ExecuteState = FlightExecuteState.Canceled;
+			flight.ExecuteState = FlightExecuteState.Invalid;
 
 			var telegramText = flight.GenerateMessage(TelegramType.FPL);
 			TelegramManager.Current.AddTelegram(telegramText,
-					PriorityRank.Regular, Utils.Settings.DefaultAftnMailingList, flight, false);
+					PriorityRank.GG, Utils.Settings.DefaultAftnMailingList, flight, false);
 		}
 
 		protected void OnMakeRcfAlrAnpAnvItemClick(object sender, System.EventArgs e)
@@ -349,7 +349,7 @@ public class ArmOBREREN : Arm
 				var flight = (Flight)_flightContextMenu.Tag;
 				var text = flight.GenerateMessage(telegramType);
 				var telegram = TelegramManager.Current.AddTelegram(text,
-							   PriorityRank.Urgent,
+							   PriorityRank.DD,
 							   Utils.Settings.DefaultAftnMailingList,
 							   flight, false);
 				// The new urgent telegram is opened as the selected draft for the operator.

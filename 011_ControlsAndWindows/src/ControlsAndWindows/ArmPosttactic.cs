@@ -1,21 +1,10 @@
 using System;
 using System.Windows.Forms;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Utils;
-using BCLUI;
+using static BaseCommonLibrary.Utils;
 using Coordinates;
-using DataConnection;
-using MessageProcessingServer;
 using NHibernate.Cfg;
-using PhisycalDataModel;
-using PhisycalDataModel.Concrete;
-using PhisycalDataModel.Сoncrete;
 using ZENDALOR;
-using ZENDALOR.ATS;
-using ZENDALOR.Messages;
-using ZENDALOR.Models;
-using ZENDALOR.PPO;
-using Message = ZENDALOR.Messages.TMI.Message;
 
 namespace ControlsAndWindows
 {

@@ -125,7 +125,7 @@ namespace ControlsAndWindows
                 
                 switch (state)
                 {
-                    case ZENDALOR.DayLightState.Morning:
+                    case ZENDALOR.DayLightState.Dawn:
                         _beginLabel.Text = "Восход";
                         _beginValueLabel.Text = Utils.TimeSpanToString(todayDLST.Sunrise,"HH:mm");
                         _endValueLabel.Text = Utils.TimeSpanToString(todayDLST.Day, "HH:mm");
@@ -141,7 +141,7 @@ namespace ControlsAndWindows
                         _stateValueLabel.BackColor = SystemColors.Control;
                         break;
 
-                    case ZENDALOR.DayLightState.Evening:
+                    case ZENDALOR.DayLightState.Dusk:
                         _beginLabel.Text = "Заход";
                         _beginValueLabel.Text = Utils.TimeSpanToString(todayDLST.Sunset, "HH:mm");
                         _endValueLabel.Text = Utils.TimeSpanToString(todayDLST.Night, "HH:mm");

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using BaseCommonLibrary;
-using ARM_RPL;
 using ZENDALOR;
 
 namespace ControlsAndWindows
@@ -200,7 +199,7 @@ namespace ControlsAndWindows
 				Telegram telegram = Telegram.CreateTelegram(header + body, body);
 				telegram.TelegramSendingDateTime =
 				telegram.TelegramReceivingDateTime = Manager.CurrentUTCTime;
-				telegram.Source = TelegramSource.Local;
+				telegram.Source = TelegramSource.Manual;
 				telegram.Incoming = false;
 				TelegramManager.Current.AddTelegram(telegram);
 				FlightManager.LinkFlightWithTelegram(_flight, telegram);

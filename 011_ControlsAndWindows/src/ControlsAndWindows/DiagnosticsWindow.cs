@@ -12,7 +12,6 @@ namespace ControlsAndWindows
 {
     using ZENDALOR;
     using ControlsAndWindows.Common;
-    using ControlsAndWindows.Events;
     using Visualization.OpenGL;
 
     public class DiagnosticsWindow : ToolWindow

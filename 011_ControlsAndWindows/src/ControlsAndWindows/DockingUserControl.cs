@@ -5,7 +5,7 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Log = BaseCommonLibrary.Utils.Log;
+using static BaseCommonLibrary.Utils;
 using BaseCommonLibrary;
 
 namespace ControlsAndWindows

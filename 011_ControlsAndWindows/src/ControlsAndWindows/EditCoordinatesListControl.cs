@@ -1049,7 +1049,7 @@ namespace ControlsAndWindows
                     for (int i = 0; i < ieList.Count; i++)
                         _innerList.Add(ieList[i]);
                     break;
-                case ListOperation.RemoveAt:
+                case ListOperation.Remove:
                     if (e.Index < insertIndex)
                         insertIndex--;
                     _innerList.RemoveAt(e.Index);
@@ -2027,7 +2027,7 @@ namespace ControlsAndWindows
                 if (addAirspaceVolumes)
                 {
                     // добавляем зоны
-                    List<VolumeType> allowedTypes = new List<VolumeType>(new VolumeType[] { VolumeType.Fir, VolumeType.Terminal_CTA, VolumeType.Zone});
+                    List<VolumeType> allowedTypes = new List<VolumeType>(new VolumeType[] { VolumeType.FIR, VolumeType.Terminal_CTA, VolumeType.Zone});
                     List<AirspaceVolume> volumes = objs.FindAll(delegate(object o) { return o is AirspaceVolume && allowedTypes.Contains((o as AirspaceVolume).Type); }).ConvertAll<AirspaceVolume>(delegate(object o) { return o as AirspaceVolume; });
 
                     selectObjects.AddRange(volumes);
@@ -2263,7 +2263,7 @@ namespace ControlsAndWindows
                     // that reads "гт" after removing dots is skipped.
                     if (!string.IsNullOrEmpty(name) && name.Replace(".", "").Trim() != "гт")
                     {
-                        MapPoint tempMapPoint = new MapPoint(pointsFields[i].Point) { Name = name, Code = name, Type = FacilityType.DME };
+                        MapPoint tempMapPoint = new MapPoint(pointsFields[i].Point) { Name = name, Code = name, Type = FacilityType.VORDME };
                         MapPoint co = ZENDALOR.Map.Current.FindPoint(tempMapPoint.Code, null);
                         if (object.ReferenceEquals(null, co))
                         {

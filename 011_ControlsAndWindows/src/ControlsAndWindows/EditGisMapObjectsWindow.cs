@@ -257,7 +257,7 @@ namespace ControlsAndWindows
                                                             new MapObjectVisualizer() { MapObject = items[i] }.SetChart(chart, false);
                                                         }
                                                         chart.EndUpdate(false);
-                                                        chart.StartBackgroundUpdate(UpdateBackgroundReason.ViewChanged);
+                                                        chart.StartBackgroundUpdate(UpdateBackgroundReason.Shift);
                                                         // Returning here stops the same key press from also
                                                         // reaching the Shift+V branch.
                                                         return;

@@ -124,7 +124,7 @@ namespace ControlsAndWindows
 				_chooseTimeRangeControl.From = _note.Begin;
 				_chooseTimeRangeControl.To = _note.End;
 				_severityLevelComboBox.SelectedItem = EnumHandler.GetEnumDescription(_note.SeverityLevel);
-                if (_note.Type == NoteType.Commentary)
+                if (_note.Type == NoteType.Default)
                     Header = "Условия" +
                              (ReferenceEquals(null, _note.BindingElement) ? "" : (" - " + _note.BindingElement));
 				_chooseTimeRangeControl.Enabled = _note.AllowUserEdit;
@@ -134,7 +134,7 @@ namespace ControlsAndWindows
 			    _headerTextBox.ReadOnly = _note.HasImage;
 				
                 // Severity is shown only for commentary notes.
-                HideSeverityLevel = _note.Type != NoteType.Commentary;
+                HideSeverityLevel = _note.Type != NoteType.Default;
 
 			    _severityLevelComboBox.SelectedIndexChanged += OnSeverityLevelComboBoxSelectedIndexChanged;
 				_collapseCheckBox.CheckedChanged += OnCollapseCheckBoxCheckedChanged;

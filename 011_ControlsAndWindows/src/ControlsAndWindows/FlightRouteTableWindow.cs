@@ -645,8 +645,8 @@ namespace ControlsAndWindows
 
                 _lprLVH.GetSelectedItems<AirspaceVolume>();
             },
-                                   handler: this,
-                                   name: "LPR_SEW_FRTB",
+                                   owner: this,
+                                   sizeKey: "LPR_SEW_FRTB",
                                    size: new Size(200, 450));
         }
 
@@ -1636,7 +1636,7 @@ namespace ControlsAndWindows
                         else
                         {
                             _flight.FlightPlan.ChangeOffFactTime(point, factDateTime);
-                            _flight.ExecuteState = FlightExecuteState.Send_ATD;
+                            _flight.ExecuteState = FlightExecuteState.Departured;
                         }
                         update = true;
                     }
@@ -1671,7 +1671,7 @@ namespace ControlsAndWindows
                         else
                         {
                             _flight.FlightPlan.ChangeFactTime(point, factDateTime);
-                            _flight.ExecuteState = FlightExecuteState.Send_ATA;
+                            _flight.ExecuteState = FlightExecuteState.Executed;
                         }
                         update = true;
                     }
@@ -1706,7 +1706,7 @@ namespace ControlsAndWindows
                         else
                         {
                             _flight.FlightPlan.ChangeFactTime(point, factDateTime);
-                            _flight.ExecuteState = FlightExecuteState.Send_ATD;
+                            _flight.ExecuteState = FlightExecuteState.Departured;
                         }
                         update = true;
                     }

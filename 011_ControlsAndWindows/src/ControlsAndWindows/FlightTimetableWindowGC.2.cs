@@ -2,11 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
-using BaseCommonLibrary.Utils;
+using static BaseCommonLibrary.Utils;
 using ZENDALOR;
-using ZENDALOR.Manager;
+using static ZENDALOR.Manager;
 using BaseCommonLibrary;
 using ZENDALOR.NHibernateModel;
+using Airport = ZENDALOR.Airport;
 
 namespace ControlsAndWindows
 {

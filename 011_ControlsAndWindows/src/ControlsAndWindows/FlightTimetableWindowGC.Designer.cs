@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using FpsClient;
-using _Resources;
 
 namespace ControlsAndWindows
 {

@@ -8,7 +8,8 @@ using BaseCommonLibrary;
 
 using ZENDALOR;
 using ZENDALOR.NHibernateModel;
-using ZENDALOR.Manager;
+using Airport = ZENDALOR.Airport;
+using static ZENDALOR.Manager;
 
 using ControlsAndWindows.Common;
 

@@ -5,7 +5,6 @@ namespace ControlsAndWindows
 {
     public partial class FlightTimetableWindowGC
     {   
-        private System.ComponentModel.IContainer components;
         private TableLayoutPanel _headerLabelTableLayoutPanel;
         private System.Windows.Forms.Label _headerLabel;
         private System.Windows.Forms.Panel _mainPanel;

@@ -4,21 +4,7 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using ZENDALOR;
-using ZENDALOR.CommonOperations;
-using ZENDALOR.Server;
-using ZENDALOR.Interfaces;
-using ZENDALOR.MainFlightLogic;
-using ZENDALOR.RPLFlightLogic;
-using ZENDALOR.MessageModel;
-using ZENDALOR.ServiceClient.RPLProcessor;
-using ZENDALOR.Client;
 
-using DrawObjects.Map;
-using DrawObjects.Diagrams;
-using BaseZENDALORDrawObjects.Route;
-using BaseZENDALORDrawObjects.Profile;
-using DrawObjects.Profile;
-using DrawObjects.Events;
 
 using ControlsAndWindows.ARM_RPL;
 using BaseCommonLibrary;
@@ -473,11 +459,11 @@ namespace ControlsAndWindows
                 // Hard cast: if _flight is not an RPLFlight this throws, while EditingRPLFlight
                 // would return null. With no flight the language is Russian.
                 RPLFlight rpl = (RPLFlight)this._flight;
-                ELanguage lang = ELanguage.Russian;
+                ELanguage lang = ELanguage.RU;
                 if (!object.ReferenceEquals(rpl, null) && rpl.IsInternational)
                 {
                     // An international plan is shown and entered in English.
-                    lang = ELanguage.English;
+                    lang = ELanguage.EN;
                 }
                 return lang;
             }

@@ -2,10 +2,10 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Algorithms;
 using Chart.OpenGL;
 using ZENDALOR;
 using ZENDALOR.NHibernateModel;
+using Telegram = ZENDALOR.Telegram;
 using ControlsAndWindows.Common;
 using System.Collections.Generic;
 
@@ -449,11 +449,11 @@ namespace ControlsAndWindows
       // Departure-side fields lock once the flight is InFlight or Completed. The arrival-side
       // fields below stay editable until Completed.
       _typeVS.Enabled = _timeIn.Enabled = _routeButton.Enabled = _reg.Enabled = _pointIn.Enabled = _departureTime.Enabled = _adFrom.Enabled = _litera.Enabled =
-        hasFlight && _flight.ExecuteState != FlightExecuteState.InFlight && _flight.ExecuteState != FlightExecuteState.Completed;
-      _adTo.Enabled = _arrTime.Enabled = _pointOut.Enabled = hasFlight && _flight.ExecuteState != FlightExecuteState.Completed;
+        hasFlight && _flight.ExecuteState != FlightExecuteState.Departured && _flight.ExecuteState != FlightExecuteState.Executed;
+      _adTo.Enabled = _arrTime.Enabled = _pointOut.Enabled = hasFlight && _flight.ExecuteState != FlightExecuteState.Executed;
       // This overrides the _routeButton value from the combined assignment above. As a result the
       // route button follows the arrival-side rule, locking only when the flight is Completed.
-      _routeButton.Enabled = hasFlight && _flight.ExecuteState != FlightExecuteState.Completed;
+      _routeButton.Enabled = hasFlight && _flight.ExecuteState != FlightExecuteState.Executed;
     }
 
     protected void UpdateErrorsList()
@@ -501,7 +501,7 @@ namespace ControlsAndWindows
         // EndUpdate runs before the error scan, so any records it adds are included in the dialog.
         _flight.EndUpdate(true);
         var criticals = _flight.Diagnostics.Records.FindAll(delegate(DiagnosticRecord r)
-        { return r.Type == DiagnosticType.Critical || r.Type == DiagnosticType.Error; });
+        { return r.Type == DiagnosticType.Error || r.Type == DiagnosticType.Error; });
         // Errors are reported to the user but do not stop the flight from being added to its list
         // below.
         if (criticals.Count > 0)

@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using ARM_RPL;
 using Chart.OpenGL;
 using ZENDALOR;
 

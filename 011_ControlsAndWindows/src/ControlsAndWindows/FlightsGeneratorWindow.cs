@@ -166,7 +166,7 @@ namespace ControlsAndWindows
 				flight.PointOut = inouts[rnd.Next(inouts.Count)].Code;
 
 				GenerateFlightRoute(flight, operationTime, points);
-				flight.ExecuteState = FlightExecuteState.Airborne;
+				flight.ExecuteState = FlightExecuteState.Departured;
 
 				// добавляем полет в список
 				flights.Add(flight);

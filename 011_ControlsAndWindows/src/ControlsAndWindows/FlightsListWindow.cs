@@ -171,7 +171,7 @@ namespace ControlsAndWindows
 			List<Flight> list = e.Target as List<Flight>;
 			switch (e.Operation)
 			{
-			case ListOperation.ItemAdded:
+			case ListOperation.Add:
 				this._flightsHandler.UpdateItem(target, null, false, false);
 				return;
 			// Silent add and remove events carry a List<Flight> in Target instead of a single
@@ -182,7 +182,7 @@ namespace ControlsAndWindows
 					this._flightsHandler.UpdateItem(list[i], null, false, false);
 				}
 				return;
-			case ListOperation.ItemRemoved:
+			case ListOperation.Remove:
 				this._flightsHandler.UpdateItem(target, null, false, false);
 				return;
 			case ListOperation.ItemSilentRemoved:

@@ -378,7 +378,7 @@ namespace ControlsAndWindows
             {
                 // Flights with an uninitialised execution state or a past report state are always
                 // shown, whatever the state toggles say.
-                if (flight.ExecuteState == FlightExecuteState.NotInit ||
+                if (flight.ExecuteState == FlightExecuteState.Ok ||
                     flight.ReportState == FlightReportingState.Past) return true;
 
                 // The Tag must be a Tuple of three bools in the order active, awaiting, executed.
@@ -387,7 +387,7 @@ namespace ControlsAndWindows
 
                 // Active means InFlight here, not an execution-state value.
                 if (flight.InFlight && isActiveAwaitingExecuted.Item1) return true;
-                if (flight.ExecuteState == FlightExecuteState.Awaiting && isActiveAwaitingExecuted.Item2) return true;
+                if (flight.ExecuteState == FlightExecuteState.Accepted && isActiveAwaitingExecuted.Item2) return true;
                 if (flight.ExecuteState == FlightExecuteState.Executed && isActiveAwaitingExecuted.Item3) return true;
                 // With all three toggles on, every flight passes, including those that match none
                 // of the three states.
@@ -430,7 +430,7 @@ namespace ControlsAndWindows
 
             // All three filters are combined into one filter for the handler. Each is built above
             // and must exist before this line.
-            _flightsHandler.Filter = new Filter("FlightListFilterOBREREN", true, _flightStateFilter, _tacticalPretacticalFilter, _literalFilter);
+            _flightsHandler.Filter = new Filter("FlightListFilterOBREREN", true, new IFilter[] { _flightStateFilter, _tacticalPretacticalFilter, _literalFilter });
         }
 
         /// <summary>
@@ -675,7 +675,7 @@ namespace ControlsAndWindows
                 {
                     case FlightReportingState.Future:
                         // A future flight shows green only while in flight, and grey otherwise.
-                        imageName = flight.ExecuteState == FlightExecuteState.InFlight ? "flag_green.png" : "flag_gray.png";
+                        imageName = flight.ExecuteState == FlightExecuteState.Departured ? "flag_green.png" : "flag_gray.png";
                         break;
 
                     case FlightReportingState.NeedReport:

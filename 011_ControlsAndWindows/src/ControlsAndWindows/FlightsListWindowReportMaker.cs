@@ -1,7 +1,5 @@
 using System;
 using System.ComponentModel;
-using ARM_RPL;
-using Map;
 using BaseCommonLibrary;
 
 namespace ControlsAndWindows

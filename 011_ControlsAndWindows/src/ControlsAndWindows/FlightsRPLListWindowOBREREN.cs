@@ -8,7 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Utils;
+using static BaseCommonLibrary.Utils;
 using ZENDALOR;
 
 namespace ControlsAndWindows
@@ -471,7 +471,7 @@ namespace ControlsAndWindows
         {
             var ofd = new OpenFileDialog();
 
-            ofd.InitialDirectory = Path.GetFullPath(Settings.PathToLocalData);
+            ofd.InitialDirectory = Path.GetFullPath(Utils.Settings.PathToLocalData);
             ofd.FileName = "RplFlights.dat";
             ofd.FileName = ofd.FileName.ExtendPathToLocalData();
 

@@ -8,7 +8,6 @@ using System.Drawing.Imaging;
 
 using BaseCommonLibrary;
 using ZENDALOR;
-using ZENDALOR.LInux_VisualStyle;
 
 namespace ControlsAndWindows
 {

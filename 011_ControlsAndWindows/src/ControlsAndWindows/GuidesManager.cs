@@ -142,7 +142,7 @@ namespace ControlsAndWindows
             FacilityType t = (FacilityType)n.Attachment;
             MapPoint newMapPoint = (t == FacilityType.Airport) ? new Airport() :
                 (t == FacilityType.Obstacle) ? new Obstacle() :
-                (t == FacilityType.ReportingPoint || t == FacilityType.NavigationTacan) ?
+                (t == FacilityType.PDZ || t == FacilityType.NavigationTacan) ?
                 (MapPoint)(new NavigationPoint()) : new MapPoint();
             newMapPoint.Type = t;
             // Name and code are both set to "E" plus the tick count, for example 123456 gives
@@ -250,7 +250,7 @@ namespace ControlsAndWindows
         result.Add(callLeters);
 
         List<VolumeType> volumeTypes = new List<VolumeType>
-          (new VolumeType[] { VolumeType.Stream, VolumeType.Fir, VolumeType.SpecialAere} );
+          (new VolumeType[] { VolumeType.Stream, VolumeType.FIR, VolumeType.SpecialAere} );
         foreach (VolumeType type in volumeTypes)
         {
           // One child per volume type in the fixed list above. The node header is the enum
@@ -729,8 +729,8 @@ namespace ControlsAndWindows
       // drawn: Left on the first side, Right on the second.
       if (object.ReferenceEquals(null, obj) == true) bDoEmpty = true;
       else if (smfo != null) bDoEmpty =
-          (smfo == true && cr.Type == CompareResultsType.Left) ||
-          (smfo == false && cr.Type == CompareResultsType.Right);
+          (smfo == true && cr.Type == CompareResultsType.NotExistInSecondList) ||
+          (smfo == false && cr.Type == CompareResultsType.NotExistInFirstList);
       if (bDoEmpty == true)
       {
         // MergeDecision and MergeDecisionImage keep their contents on blank rows, so the decision
@@ -1720,7 +1720,7 @@ namespace ControlsAndWindows
       // CodeLat or Name, with case ignored. Rows that are not routes always pass. Tag must be a
       // string, and because IndexOf of an empty string returns 0, an empty text matches any route
       // with at least one point.
-      IFilter filter1 = new Filter<ListViewItem>("Точка 1", (lvi, filter) =>
+      Filter<ListViewItem> filter1 = new Filter<ListViewItem>("Точка 1", (lvi, filter) =>
         { string text = (string)filter.Tag;
           if (lvi.Tag is FlightRoute) { FlightRoute fr = (FlightRoute)lvi.Tag;
             return ! object.ReferenceEquals(null, fr.Points.Find(ae => { return ae.Code.IndexOf(text,
@@ -1728,7 +1728,7 @@ namespace ControlsAndWindows
           StringComparison.OrdinalIgnoreCase) >= 0 || ae.Name.IndexOf(text,
           StringComparison.OrdinalIgnoreCase) >= 0; })); } return true; });
       // The same test as "Точка 1" under a second name, so two points can be required at once.
-      IFilter filter2 = new Filter<ListViewItem>("Точка 2", (lvi, filter) =>
+      Filter<ListViewItem> filter2 = new Filter<ListViewItem>("Точка 2", (lvi, filter) =>
         { string text = (string)filter.Tag;
           if (lvi.Tag is FlightRoute) { FlightRoute fr = (FlightRoute)lvi.Tag;
             return ! object.ReferenceEquals(null, fr.Points.Find(ae => { return ae.Code.IndexOf(text,

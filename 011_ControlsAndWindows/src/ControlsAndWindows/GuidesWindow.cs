@@ -234,10 +234,10 @@ namespace ControlsAndWindows
 			_timeRangesSLV.BringToFront();
 
 			List<Filter<ICompareResults>> mergeSelectors = new List<Filter<ICompareResults>>();
-			mergeSelectors.Add(new Filter<ICompareResults>("Равные", new FilterMethod<ICompareResults>((ICompareResults cr, Filter<ICompareResults> f) => { return cr.Type == CompareResultsType.Equals; })));
-			mergeSelectors.Add(new Filter<ICompareResults>("Не равные", new FilterMethod<ICompareResults>((ICompareResults cr, Filter<ICompareResults> f) => { return cr.Type == CompareResultsType.NotEquals; })));
-			mergeSelectors.Add(new Filter<ICompareResults>("Только во втором", new FilterMethod<ICompareResults>((ICompareResults cr, Filter<ICompareResults> f) => { return cr.Type == CompareResultsType.OnlySecond; })));
-			mergeSelectors.Add(new Filter<ICompareResults>("Только в первом", new FilterMethod<ICompareResults>((ICompareResults cr, Filter<ICompareResults> f) => { return cr.Type == CompareResultsType.OnlyFirst; })));
+			mergeSelectors.Add(new Filter<ICompareResults>("Равные", new FilterMethod<ICompareResults>((ICompareResults cr, Filter<ICompareResults> f) => { return cr.Type == CompareResultsType.ExistInBothListAndEquals; })));
+			mergeSelectors.Add(new Filter<ICompareResults>("Не равные", new FilterMethod<ICompareResults>((ICompareResults cr, Filter<ICompareResults> f) => { return cr.Type == CompareResultsType.ExistInBothListButNotEquals; })));
+			mergeSelectors.Add(new Filter<ICompareResults>("Только во втором", new FilterMethod<ICompareResults>((ICompareResults cr, Filter<ICompareResults> f) => { return cr.Type == CompareResultsType.NotExistInFirstList; })));
+			mergeSelectors.Add(new Filter<ICompareResults>("Только в первом", new FilterMethod<ICompareResults>((ICompareResults cr, Filter<ICompareResults> f) => { return cr.Type == CompareResultsType.NotExistInSecondList; })));
 
 			foreach (Filter<ICompareResults> filter in mergeSelectors)
 			{
@@ -288,7 +288,7 @@ namespace ControlsAndWindows
 			InitializeEvents();
 		}
 
-		public GuidesWindow(GuidesListEnum list, BaseCommonLibrary.IFilter selector, object selectedObject)
+		public GuidesWindow(GuidesListEnum list, BaseCommonLibrary.IFilter selector = null, object selectedObject = null)
 			: this()
 		{
 			ListViewHandler handler = GetListViewHandlers(list);		
@@ -867,7 +867,7 @@ namespace ControlsAndWindows
 			int i = 0;
 			while (i < crList.Count)
 			{
-				if (((ICompareResults)crList[i]).Type != CompareResultsType.Equals)
+				if (((ICompareResults)crList[i]).Type != CompareResultsType.ExistInBothListAndEquals)
 				{
 					notEqualResults.Add(crList[i]);
 					crList.RemoveAt(i);
@@ -1199,7 +1199,7 @@ namespace ControlsAndWindows
                 if (obj is SpecialWord)
                 {
                     SpecialWord sw = obj as SpecialWord;
-                    if (sw.Type == SpecialWordType.ReplaceFromTemplate)
+                    if (sw.Type == SpecialWordType.ReplacementTemplate)
                     {
                         AddReplacementTemplateWindow window = new AddReplacementTemplateWindow();
                         window.SearchText = sw.SearchText;
@@ -1502,7 +1502,7 @@ namespace ControlsAndWindows
 							if (_lastObjects.Count >= MaxCountOfSelectedObjects) break;
 
 							_lastObjects.Add(objects[i]);
-							manager.SelectObject(objects[i], this);
+							manager.SelectObject(objects[i], this, false);
 						}
 					}
 				}
@@ -2005,7 +2005,7 @@ namespace ControlsAndWindows
 
 		private void OnImportMapWorkerDoWork(object sender, DoWorkEventArgs e)
 		{
-			ZentenorAirspaceStructureLoader zentenorLoader = new ZentenorAirspaceStructureLoader();
+			Zentenor.Navigation.ZentenorAirspaceStructureLoader zentenorLoader = new Zentenor.Navigation.ZentenorAirspaceStructureLoader();
 			Map map = new Map();
 			map.ViewArea = Map.Current.ViewArea;
 			map.ControlArea = Map.Current.ControlArea;

@@ -10,7 +10,6 @@ using BaseCommonLibrary;
 using System.Reflection;
 using ControlsAndWindows.Common;
 using System.Threading;
-using ControlsAndWindows.Base;
 
 namespace ControlsAndWindows
 {
@@ -429,7 +428,7 @@ namespace ControlsAndWindows
         /// <summary>
         /// Задает список всех элементов(без учета наличия фильтра отображения).
         /// </summary>
-        public void SetItems(IList items, Action<UpdateListViewArgs> afterUpdate = null)
+        public void SetItems(IList items = null, Action<UpdateListViewArgs> afterUpdate = null)
         {
             if (object.ReferenceEquals(_items, items))
                 return;
@@ -673,7 +672,7 @@ namespace ControlsAndWindows
         }
         private void CallExecuteUpdateInMainThread()
         {
-            Control control = ZENDALOR.Arm.Current.MainForm;
+            Control control = ControlsAndWindows.Arm.Current.MainForm;
             if (object.ReferenceEquals(null, control))
                 control = _listView;
 
@@ -776,7 +775,7 @@ namespace ControlsAndWindows
                         // AddItem and UpdateItem return a single ListViewItem as e.Result; the
                         // range and sort paths return a List<ListViewItem>. The completion handler
                         // tells them apart by type.
-                        case ListOperation.AddItem:
+                        case ListOperation.Add:
                             RegisterItem(args.Target);
                             listViewItem = FindOrCreateAndUpdateItem(args.Target);
                             e.Result = listViewItem;
@@ -793,7 +792,7 @@ namespace ControlsAndWindows
                                 e.Result = result;
                             }
                             break;
-                        case ListOperation.RemoveItem:
+                        case ListOperation.Remove:
                             UnregisterItem(args.Target);
                             listViewItem = FindListViewItem(args.Target);                            
                             if(!object.ReferenceEquals(null, listViewItem))
@@ -827,7 +826,7 @@ namespace ControlsAndWindows
                             break;
                         // ClearItems and SyncRequired fall through to the full rebuild below
                         // (bNeedFullUpdate), so e.Result becomes the complete filtered list.
-                        case ListOperation.ClearItems:
+                        case ListOperation.Clearance:
                             bNeedFullUpdate = true;
                             foreach(var item in _listViewItems)
                                 UnregisterItem(item.Item1);
@@ -1159,7 +1158,7 @@ namespace ControlsAndWindows
 
                         switch (args.Operation)
                         {
-                            case ListOperation.AddItem:
+                            case ListOperation.Add:
                                 if (object.ReferenceEquals(null, item))
                                     Utils.LogErrorOnce("ListViewHandler.OnWorkerRunWorkerCompleted[listViewItem == null]; id=" + _id, null, "");
                                 else
@@ -1228,7 +1227,7 @@ namespace ControlsAndWindows
                                         _listView.Enabled = true;
                                 }
                                 break;
-                            case ListOperation.RemoveItem:
+                            case ListOperation.Remove:
                                 _listView.Items.Remove(item);
                                 _shownItems.Remove(item);
                                 break;
@@ -1289,7 +1288,7 @@ namespace ControlsAndWindows
                                     }
                                 }
                                 break;
-                            case ListOperation.ClearItems:
+                            case ListOperation.Clearance:
                                 _listView.Items.Clear();
                                 _shownItems.Clear();
                                 break;

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Net.Mail;
 using System.Web;
 using BaseCommonLibrary;
-using PAEI.Common.Messages;
 using ActiveUp.Net.Mail;
 
 namespace ControlsAndWindows

@@ -377,7 +377,7 @@ namespace ControlsAndWindows
                                                                                        v.Refresh(false, true, true, true);
                                                                                    }, visualizers, "UpdateChartStyleRefresh");
                                                    chart.EndUpdate(false);
-                                                   chart.StartBackgroundUpdate(UpdateBackgroundReason.StyleChanged);
+                                                   chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
                                                }, "UpdateChartStyle");
         }
 

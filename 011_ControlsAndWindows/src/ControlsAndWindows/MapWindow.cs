@@ -322,7 +322,7 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
                         _chart.EndUpdate(false);
                         if (update)
                         {
-                            _chart.StartBackgroundUpdate(UpdateBackgroundReason.DisplayedContentChanged);
+                            _chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
                         }
                     }, "UpdateLPR");
             }, null, false, false, true, FormBorderStyle.SizableToolWindow, this, "LPRSelectElementsWindow",
@@ -544,15 +544,15 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
             AddLayer(airwaysBranch, null, aType + "[Caption]", EnumHandler.GetEnumDescription(aType));
         }
         types = (List<object>)EnumHandler.GetEnumValues(typeof (VolumeType));
-        types.Remove(VolumeType.None);
-        types.Remove(VolumeType.Unknown);
+        types.Remove(VolumeType.Default);
+        types.Remove(VolumeType.Default);
         // OBREREN runs replace the full volume type list with this fixed one.
         if (RunSettings.Settings.IsOBREREN)
         {
             types = new List<VolumeType>
             {
                 VolumeType.WorkingArea, VolumeType.CarrierAircraft, VolumeType.MapPointSet, VolumeType.HoldingArea,
-				VolumeType.WarningAssessmentArea, VolumeType.MilitaryArea, VolumeType.DangerousArea, VolumeType.GCA
+				VolumeType.WarningAssessmentArea, VolumeType.MilitarySpace, VolumeType.DangerousZone, VolumeType.GCA
             };
         }
         // Restriction types are kept out of the zone nodes and get their own "Ограничения" nodes
@@ -610,9 +610,9 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
         {
             _meteoMenu = new ContextMenu();
             _meteoMenu.MenuItems.Add(new ImageMenuItem("Загрузить климат", (s, e) =>
-                MeteoStorage.MeteoClimStorage.LoadData(new MeteoDataConnection())));
+                MeteoStorage.MeteoClimStorage.LoadData(new Zentenor.Navigation.MeteoDataConnection())));
             _meteoMenu.MenuItems.Add(new ImageMenuItem("Загрузить метео", (s, e) =>
-                MeteoStorage.MeteoDataStorage.LoadData(new MeteoDataConnection())));
+                MeteoStorage.MeteoDataStorage.LoadData(new Zentenor.Navigation.MeteoDataConnection())));
             // The meteo and points menus need the tree nodes to already belong to a TreeView. If
             // not, the right-click handler is not attached.
             if (!ReferenceEquals(null, meteoNode) && !ReferenceEquals(null, meteoNode.TreeNode) &&
@@ -851,7 +851,7 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
                 }
             }
             _chart.EndUpdate(false);
-            _chart.StartBackgroundUpdate(UpdateBackgroundReason.DisplayedContentChanged);
+            _chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
         };
         _showPointNameTSMI.Click += (s, e) =>
         {
@@ -866,7 +866,7 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
                 }
             }
             _chart.EndUpdate(false);
-            _chart.StartBackgroundUpdate(UpdateBackgroundReason.DisplayedContentChanged);
+            _chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
         };
         _showAirwaySegmentLevelsTSMI.Click += (s, e) =>
             {
@@ -881,7 +881,7 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
                     }
                 }
                 _chart.EndUpdate(false);
-                _chart.StartBackgroundUpdate(UpdateBackgroundReason.DisplayedContentChanged);
+                _chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
             };
         _layersTSSB.ButtonClick += (s, e) =>
         {
@@ -953,7 +953,7 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
         };
         _meteoTSSB.ButtonClick += (s, e) =>
         {
-            MeteoStorage.MeteoDataStorage.LoadData(new MeteoDataConnection());
+            MeteoStorage.MeteoDataStorage.LoadData(new Zentenor.Navigation.MeteoDataConnection());
             var window = new SelectMeteoLayerWindow();
             window.ShowDialogForm(null, null, false, false, true, FormBorderStyle.FixedToolWindow, this, null, null, true);
         };
@@ -1202,7 +1202,7 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
             }
         }
         _chart.EndUpdate(false);
-        _chart.StartBackgroundUpdate(UpdateBackgroundReason.DisplayedContentChanged);
+        _chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
     }
 
     public void ActivateWindow()
@@ -1713,7 +1713,7 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
         // Fills the direction finder with a random azimuth from 0 to 360 and a random code from 0
         // to 7, inside one update block.
         Pelengator.Current.Azimuth = _random.Next(0, 361);
-        Pelengator.Current.PelengState = PelengState.Received;
+        Pelengator.Current.PelengState = PelengState.Relevant;
         Pelengator.Current.Code = _random.Next(0, 8);
         Pelengator.Current.EndUpdate();
     }
@@ -1800,7 +1800,7 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
                                 _chart.ActiveVisualizers.Remove(v);
                                 v.SetIsBackground(true, false);
                             }
-                            _chart.StartBackgroundUpdate(UpdateBackgroundReason.DisplayedContentChanged);
+                            _chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
                         } : (Action<Visualizer>)null);
                         return;
                     }
@@ -2005,7 +2005,7 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
                     var nv = (tag as Pair<string, NoteVisualizer>).Second;
                     var note = nv.Note;
                     Note.Notes.Remove(note);
-                    Utils.Log.Add(@"Диспетчер удалил формуляр.", note, BaseCommonLibrary.LogRecordType.Button);
+                    Utils.Log.Add(@"Диспетчер удалил формуляр.", note, BaseCommonLibrary.LogRecordType.Event);
                 }
                 else if (tag is Pair<string, Note>)
                 {
@@ -2123,7 +2123,7 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
             var list = objects.FindAll(o => o is MapPoint ||
 			    o is AirspaceVolume && ((o as AirspaceVolume).Type == VolumeType.CarrierAircraft ||
 				    (o as AirspaceVolume).Type == VolumeType.OutStream || (o as AirspaceVolume).Type == VolumeType.MapPointSet ||
-					(o as AirspaceVolume).Type == VolumeType.ForbiddenZone || (o as AirspaceVolume).Type == VolumeType.IncomingStream ||
+					(o as AirspaceVolume).Type == VolumeType.RestrictedZone || (o as AirspaceVolume).Type == VolumeType.IncomingStream ||
 					(o as AirspaceVolume).Type == VolumeType.AirZonePZPR));
             var coordinate = new Coordinate(e.XOnSource, e.YOnSource);
             list.Insert(0, coordinate);
@@ -2184,7 +2184,7 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
                     note.Type = _noteType;
                     note.SeverityLevel = SeverityLevel.None;
                     Note.Notes.Add(note);
-                    Utils.Log.Add(@"Диспетчером добавлен новый формуляр.", note, BaseCommonLibrary.LogRecordType.Button);
+                    Utils.Log.Add(@"Диспетчером добавлен новый формуляр.", note, BaseCommonLibrary.LogRecordType.Event);
                     // The editor opens only if adding to Note.Notes has already created a
                     // visualizer for the note.
                     var noteVisualizer = MapChartManager.NotesVisualizers.Find(nv => ReferenceEquals(note, nv.Note));
@@ -2293,7 +2293,7 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
                 _editVolumeForm = null;
                 // A background redraw is needed because the preview is removed without a full
                 // refresh (SetChart with false).
-                _chart.StartBackgroundUpdate(UpdateBackgroundReason.DisplayedContentChanged);
+                _chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
             }, null, false, false, true, FormBorderStyle.SizableToolWindow, this, "EditObjectWindow", null, true);
         LocateEditObjectWindow(screenLocation, _editVolumeForm);
     }

@@ -6,8 +6,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using BaseCommonLibrary;
 using ZENDALOR;
-using ZENDALOR.ATS;
-using ZENDALOR.Messages.TMI;
 using Debug = System.Diagnostics.Debug;
 
 namespace ControlsAndWindows

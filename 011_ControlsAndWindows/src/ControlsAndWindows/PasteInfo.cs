@@ -1,9 +1,5 @@
 using System;
-using PhisycalDataModel;
 
-using MapLibrary;
-using PhisycalDataModel.Routes;
-using PhisycalDataModel.Points;
 
 namespace ControlsAndWindows
 {

@@ -7,7 +7,7 @@ using System.ComponentModel;
 
 using ZENDALOR;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Utils;
+using static BaseCommonLibrary.Utils;
 
 namespace ControlsAndWindows
 {
@@ -136,7 +136,7 @@ namespace ControlsAndWindows
             //запись в лог
             Log.Add(string.Format("Диспетчер изменил свойство \"{0}\" объекта \"{1}\" c \"{2}\" на \"{3}\".",
                    e.ChangedItem.Label, selObject, e.OldValue, e.ChangedItem.Value),
-                selObject, LogRecordType.UserAction);
+                selObject, LogRecordType.Event);
 
             //выбранный объект требуется поменять что он был изменен локально
             try

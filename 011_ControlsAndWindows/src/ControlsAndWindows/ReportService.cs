@@ -7,10 +7,8 @@ using System.Drawing;
 using System.IO;
 using System.Diagnostics;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Utils;
+using static BaseCommonLibrary.Utils;
 using System.ComponentModel;
-using BaseCommonLibrary.ReportDocument;
-using BaseCommonLibrary.ReportDocument.Base;
 
 namespace ControlsAndWindows
 {
@@ -260,7 +258,8 @@ namespace ControlsAndWindows
                     wbw.PathToFile = fileName;
 
                     //сам хидер и все остальное находятся в HTML
-                    wbw.DockOutToForm(null, printButtonVisible: true);
+                    // WebBrowserWindow always shows its print button.
+                    wbw.DockOutToForm(null);
                 }
                 else
                 {

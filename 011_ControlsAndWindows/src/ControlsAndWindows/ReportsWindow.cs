@@ -233,7 +233,7 @@ namespace ControlsAndWindows
             telegramText += "\r\n" + mainText;
 
             // The telegram is only added as a draft and selected. It is not transmitted from here.
-            ZENDALOR.Telegram telegram = ZENDALOR.Telegram.CreateTelegram(telegramText, true, ZENDALOR.TelegramSource.Draft);   //Создаем телеграмму
+            ZENDALOR.Telegram telegram = ZENDALOR.Telegram.CreateTelegram(telegramText, true, ZENDALOR.TelegramSource.Manual);   //Создаем телеграмму
             telegram.Incoming = false;                         //Исходящая
             telegram.Source = ZENDALOR.TelegramSource.File;               //Из файла
 

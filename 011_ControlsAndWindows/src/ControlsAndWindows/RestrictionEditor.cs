@@ -83,13 +83,13 @@ namespace ControlsAndWindows
             {
                 switch (volume.Type)
                 {
-                    case VolumeType.AirSpaceA:
+                    case VolumeType.SpaceA:
                     case VolumeType.AirSpaceB:
-                    case VolumeType.AirSpaceC:
+                    case VolumeType.SpaceC:
                     case VolumeType.AirSpaceD:
                     case VolumeType.AirSpaceE:
                     case VolumeType.AirSpaceF:
-                    case VolumeType.AirSpaceG:
+                    case VolumeType.AirspaceVolumeSpaceG:
                     case VolumeType.FIR:
                     case VolumeType.RestrictionD:
                     case VolumeType.RestrictionP:
@@ -118,10 +118,10 @@ namespace ControlsAndWindows
                 switch (mapPoint.Type)
                 {
                     case FacilityType.Afl:
-                    case FacilityType.Airfield:
+                    case FacilityType.Airport:
                     case FacilityType.FAC:
                     case FacilityType.Fix:
-                    case FacilityType.NAV:
+                    case FacilityType.VORDME:
                     case FacilityType.PAR:
                     case FacilityType.RP:
                     case FacilityType.Waypoint: return true;
@@ -228,7 +228,7 @@ namespace ControlsAndWindows
 
             // Passes the current elements so the map can redraw the restrictions using them.
             mapChartManager.UpdateRestrictions(true, _restriction.Elements);
-            mapChartManager.Chart.StartBackgroundUpdate(UpdateBackgroundReason.ByData);
+            mapChartManager.Chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
         }
         /// <summary>
         /// Возвращает или задает текущий выделенный объект на карте.
@@ -593,7 +593,7 @@ namespace ControlsAndWindows
                     bool backgroundNeedUpdate = _soi.ShowBackgroundObjectVisualizers();
                     if (backgroundNeedUpdate)
                     {
-                        mapChartManager.Chart.StartBackgroundUpdate(UpdateBackgroundReason.ByData);
+                        mapChartManager.Chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
                     }
                 }
             }

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using ZENDALOR;
-using BaseCommonLibrary.Utils;
+using static BaseCommonLibrary.Utils;
 using System.ComponentModel;
 using ControlsAndWindows.Common;
 

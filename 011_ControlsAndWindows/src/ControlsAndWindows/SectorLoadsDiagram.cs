@@ -6,7 +6,7 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Timers;
 using ZENDALOR;
-using ZENDALOR.Resources;
+using static ZENDALOR.Resources;
 using BaseCommonLibrary;
 using Chart.OpenGL;
 using System.Windows.Forms;
@@ -294,7 +294,7 @@ namespace ControlsAndWindows
                 // With no sector the chart is left empty but still redrawn, so old bars disappear.
                 if (ReferenceEquals(null, _sector))
                 {
-                    _chart.StartBackgroundUpdate(UpdateBackgroundReason.DataChanged);
+                    _chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
                     return;
                 }
 
@@ -379,7 +379,7 @@ namespace ControlsAndWindows
                 {
                     // The background redraw runs about 20 ms later through the scheduler. It is
                     // marshalled back to the chart's thread because the task does not run there.
-                    ChartGuiUtils.Invoke(_chart, () => { _chart.StartBackgroundUpdate(UpdateBackgroundReason.DataChanged); }, false);
+                    ChartGuiUtils.Invoke(_chart, () => { _chart.StartBackgroundUpdate(UpdateBackgroundReason.Change); }, false);
                 }, DateTime.Now.Add(TimeSpan.FromMilliseconds(20.0)));
 
             }

@@ -7,9 +7,9 @@ namespace ControlsAndWindows
   using System.Collections.Generic;
 
   using BaseCommonLibrary;
-  using BaseCommonLibrary.Utils;
+  using static BaseCommonLibrary.Utils;
   using Visualization.OpenGL;
-  using Meteo.MeteoStorage;
+  using static Meteo.MeteoStorage;
 
   /// <summary>
   /// Tool window for choosing an altitude and a forecast time from the stored weather data and

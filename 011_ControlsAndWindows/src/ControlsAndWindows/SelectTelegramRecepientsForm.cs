@@ -358,7 +358,7 @@ namespace ControlsAndWindows
 			field.SearchUnidentifiedFields(content);
 
 			var anyNotEmptyFields = new List<AnyNotEmptyField>();
-			field.FindAllSubFieldsByType(anyNotEmptyFields);
+			field.FindAllSubFieldsByType(anyNotEmptyFields, true);
 
 			// The list is resynced only when the set of addresses differs; reordering or repeating
 			// addresses in the text does not touch the ticks.

@@ -9,7 +9,6 @@ using File=System.IO.File;
 using Directory=System.IO.Directory;
 
 using NHibernate;
-using PhisycalDataModel;
 
 namespace ControlsAndWindows
 {

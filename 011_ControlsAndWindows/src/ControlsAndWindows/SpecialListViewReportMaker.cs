@@ -45,6 +45,21 @@ namespace ControlsAndWindows
             _data = data;
         }
 
+        /// <summary>
+        /// Text report: the list's rows, one per line, cells separated by tabs.
+        /// </summary>
+        protected override string MakeTextReport(SpecialListView data)
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            foreach (System.Windows.Forms.ListViewItem item in data.ListView.Items)
+            {
+                for (int i = 0; i < item.SubItems.Count; i++)
+                    sb.Append(i == 0 ? "" : "\t").Append(item.SubItems[i].Text);
+                sb.AppendLine();
+            }
+            return sb.ToString();
+        }
+
 
     }
 

@@ -181,7 +181,7 @@ namespace ControlsAndWindows
 		{
 			// A task is accepted only once by reference, and only if it has not started. Started
 			// or duplicate tasks get no handler and no row.
-			if (ReferenceEquals(null, task) || _tasks.ContainsByRE(task) || task.TaskState != TaskState.None)
+			if (ReferenceEquals(null, task) || _tasks.ContainsByRE(task) || task.TaskState != TaskState.NotStarted)
 				return;
 			_tasks.Add(task);
 			task.Complete	+= OnTaskComplete;

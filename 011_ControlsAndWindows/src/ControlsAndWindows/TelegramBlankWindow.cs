@@ -1,7 +1,4 @@
 using System.Windows.Forms;
-using StandardLibrary.SolutionUtility;
-using Meteorology.Lightning;
-using Client.UIControls;
 
 namespace ControlsAndWindows
 {

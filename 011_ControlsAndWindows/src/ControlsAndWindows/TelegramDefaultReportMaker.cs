@@ -24,5 +24,10 @@ namespace ControlsAndWindows
       // argument is passed as is.
       return ReportMaker.GetHtmlDocument("", data.GetHTMLText());
     }
+
+    protected override string MakeTextReport(Telegram data)
+    {
+      return data.Text;
+    }
   }
 }

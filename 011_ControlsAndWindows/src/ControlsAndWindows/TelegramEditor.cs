@@ -1416,7 +1416,7 @@ namespace ControlsAndWindows
       {
         // The change time advances only when the telegram reports a real change. That timestamp is
         // what the worker result is matched against.
-        if (_telegram.SetNewText(newText))
+        if (_telegram.SetNewText(newText, false))
         {
           _lastChangeTime = DateTime.UtcNow;
           ControlsAndWindows.Common.GuiUtils.BeginInvoke(this, UpdateButtonsStates);
@@ -1492,7 +1492,7 @@ namespace ControlsAndWindows
         case TelegramCharset.Lat:
           _charsetCMS.Items.Add(_convertToRusCharsetTSMI);
           break;
-        case TelegramCharset.Mix:
+        case TelegramCharset.Mixed:
           _charsetCMS.Items.Add(_convertToRusCharsetTSMI);
           _charsetCMS.Items.Add(_convertToLatCharsetTSMI);
           break;
@@ -1503,7 +1503,7 @@ namespace ControlsAndWindows
     private void ChangeCharset(TelegramCharset newCharset)
     {
       // Mix is a state a telegram can be in, not a conversion target.
-      if (ReferenceEquals(null, _telegram) || newCharset == TelegramCharset.Mix)
+      if (ReferenceEquals(null, _telegram) || newCharset == TelegramCharset.Mixed)
         return;
       try
       {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using ZENDALOR = ProgramTelegramAssistant;
 using BaseCommonLibrary;
 using System.Drawing;
 using ControlsAndWindows.Common;

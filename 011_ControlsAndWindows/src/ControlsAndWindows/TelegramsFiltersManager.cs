@@ -1,8 +1,5 @@
-using ARM_RPL;
 using BaseCommonLibrary;
 using ControlsAndWindows.Common;
-using ControlsAndWindows.Common.MessagesProcessing;
-using ControlsAndWindows.Common.Sources;
 using ZENDALOR;
 using System;
 using System.Collections;
@@ -99,7 +96,7 @@ namespace ControlsAndWindows
 
             #region Импорт точек
 
-            List<Telegram> type82 = guidesTelegrams.FindAll(t => { return t.Type == TelegramType.Type82ARDGuides; });
+            List<Telegram> type82 = guidesTelegrams.FindAll(t => { return t.Type == TelegramType.ARD; });
             foreach (Telegram telegram in type82)
             {
                 foreach (Field field in telegram.TelegramField.GetFields(FieldType.ARD))
@@ -113,7 +110,7 @@ namespace ControlsAndWindows
 
             #region Импорт компаний
 
-            List<Telegram> type83 = guidesTelegrams.FindAll(t => { return t.Type == TelegramType.Type83KMPGuides; });
+            List<Telegram> type83 = guidesTelegrams.FindAll(t => { return t.Type == TelegramType.KMP; });
             foreach (Telegram telegram in type83)
             {
                 foreach (Field field in telegram.TelegramField.GetFields(FieldType.KMP))
@@ -127,7 +124,7 @@ namespace ControlsAndWindows
 
             #region Импорт маршрутов
 
-            List<Telegram> type87 = guidesTelegrams.FindAll(t => { return t.Type == TelegramType.Type87MPLGuides; });
+            List<Telegram> type87 = guidesTelegrams.FindAll(t => { return t.Type == TelegramType.MPL; });
             foreach (Telegram telegram in type87)
             {
                 foreach (Field field in telegram.TelegramField.GetFields(FieldType.MPL))
@@ -141,7 +138,7 @@ namespace ControlsAndWindows
 
             #region Импорт авиатрасс
 
-            List<Telegram> type86 = guidesTelegrams.FindAll(t => { return t.Type == TelegramType.Type86TRSGuides; });
+            List<Telegram> type86 = guidesTelegrams.FindAll(t => { return t.Type == TelegramType.TRS; });
             foreach (Telegram telegram in type86)
             {
                 foreach (Field field in telegram.TelegramField.GetFields(FieldType.TRS))
@@ -155,7 +152,7 @@ namespace ControlsAndWindows
 
             #region Импорт типов ВС
 
-            List<Telegram> type81 = guidesTelegrams.FindAll(t => { return t.Type == TelegramType.Type81TVSGuides; });
+            List<Telegram> type81 = guidesTelegrams.FindAll(t => { return t.Type == TelegramType.TVS; });
             foreach (Telegram telegram in type81)
             {
                 foreach (Field field in telegram.TelegramField.GetFields(FieldType.TVS))
@@ -169,7 +166,7 @@ namespace ControlsAndWindows
 
             #region Импорт координат точек
 
-            List<Telegram> type84 = guidesTelegrams.FindAll(t => { return t.Type == TelegramType.Type84TVTGuides; });
+            List<Telegram> type84 = guidesTelegrams.FindAll(t => { return t.Type == TelegramType.TVT; });
             foreach (Telegram telegram in type84)
             {
                 foreach (Field field in telegram.TelegramField.GetFields(FieldType.TVT))
@@ -330,17 +327,17 @@ namespace ControlsAndWindows
             // each day filter, which is why the day node is built from both.
             IFilter allFilter = new Filter<Telegram>("", (t, f) =>
                 {
-                    return t.ProcessState != TelegramProcessState.StandBy && !t.IsTemplate;
+                    return t.ProcessState != TelegramProcessState.None && !t.IsTemplate;
                 });
 
             IFilter outgoingFilter = new Filter<Telegram>("На отправку", (t, f) =>
             {
-                return !t.Incoming && !t.IsTemplate && t.ProcessState == TelegramProcessState.StandBy;
+                return !t.Incoming && !t.IsTemplate && t.ProcessState == TelegramProcessState.None;
             });
 
             _noneProcessingFilter = new Filter<Telegram>("Необработанные", (t, f) =>
             {
-                return t.Incoming && !t.IsTemplate && t.ProcessState == TelegramProcessState.StandBy;
+                return t.Incoming && !t.IsTemplate && t.ProcessState == TelegramProcessState.None;
             });
 
             _isTemplateFilter = new Filter<Telegram>("Шаблоны", (t, f) =>
@@ -350,12 +347,12 @@ namespace ControlsAndWindows
 
             IFilter _priorityRankFilter = new Filter<Telegram>("Срочные", (t, f) =>
                 {
-                    return t.Incoming && !t.IsTemplate && t.PriorityRank == PriorityRank.Urgent;
+                    return t.Incoming && !t.IsTemplate && t.PriorityRank == PriorityRank.DD;
                 });
             IFilter _literFilter = new Filter<Telegram>("Литерные", (t, f) => { return t.IsLiter; });
             IFilter _isFaulty = new Filter<Telegram>("Сбойные", (t, f) =>
             {
-                return t.Faulty && t.Incoming && t.ProcessState == TelegramProcessState.StandBy;
+                return t.Faulty && t.Incoming && t.ProcessState == TelegramProcessState.None;
             });
 
             _noneProcessingFilters.Clear();
@@ -368,9 +365,9 @@ namespace ControlsAndWindows
                 }));
             _noneProcessingFilters.Add(new Filter<Telegram>("Режимы", (t, f) => { return t.IsRegime; }));
             _noneProcessingFilters.Add(new Filter<Telegram>("Справочники", (t, f) => { return Telegram.IsGuidesType(t.Type); }));
-            _noneProcessingFilters.Add(new Filter<Telegram>("НОТАМы", (t, f) => { return t.Type == TelegramType.Type8NOTAM; }));
+            _noneProcessingFilters.Add(new Filter<Telegram>("НОТАМы", (t, f) => { return t.Type == TelegramType.NOTAM; }));
             _noneProcessingFilters.Add(new Filter<Telegram>("Метео", (t, f) => { return t.IsMeteo; }));
-            _noneProcessingFilters.Add(new Filter<Telegram>("Служебные", (t, f) => { return t.Type == TelegramType.Type4Service; }));
+            _noneProcessingFilters.Add(new Filter<Telegram>("Служебные", (t, f) => { return t.Type == TelegramType.SVC; }));
             _noneProcessingFilters.Add(new Filter<Telegram>("Дежурные", (t, f) => { return t.IsDuty; }));
             // This filter depends on the current flight list, so its count must be recomputed when
             // flights change (see OnFlightsAfterChanged).
@@ -392,8 +389,8 @@ namespace ControlsAndWindows
             foreach (TelegramType type in (List<object>)EnumHandler.GetEnumValues(typeof(TelegramType)))
             {
                 if (type == TelegramType.Type0Text ||
-                    type == TelegramType.Type8NOTAM ||
-                    type == TelegramType.Type4Service ||
+                    type == TelegramType.NOTAM ||
+                    type == TelegramType.SVC ||
                     Telegram.IsRegimeType(type) ||
                     Telegram.IsGuidesType(type)) continue;
                 _noneProcessingFilters.Add(new Filter<Telegram>(EnumHandler.GetEnumDescription(type), (t, f) =>
@@ -567,7 +564,7 @@ namespace ControlsAndWindows
                 {
                     foreach (TelegramType type in (List<object>)EnumHandler.GetEnumValues(typeof(TelegramType)))
                     {
-                        if (type == TelegramType.Type8NOTAM || !Telegram.IsRegimeType(type)) continue;
+                        if (type == TelegramType.NOTAM || !Telegram.IsRegimeType(type)) continue;
                         AddTypeNode(node, type, telegrams);
                     }
                 }

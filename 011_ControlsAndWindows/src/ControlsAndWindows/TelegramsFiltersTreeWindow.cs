@@ -4,10 +4,8 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Utils;
+using static BaseCommonLibrary.Utils;
 using ZENDALOR;
-using ZENDALOR.Controls;
-using ZENDALOR.Controls.Windows;
 
 namespace ControlsAndWindows
 {
@@ -284,7 +282,7 @@ namespace ControlsAndWindows
                     {
                         // The full long range means the only restriction on the query is the
                         // chosen dates.
-                        Telegram[] telegrams = Manager.DataConnection.GetTelegrams(window.From, window.To, long.MinValue, long.MaxValue);
+                        System.Collections.Generic.List<Telegram> telegrams = Manager.DataConnection.GetTelegrams(window.From, window.To, long.MinValue, long.MaxValue);
                         TelegramManager.Current.AddTelegrams(telegrams, false);
                     };
                 worker.RunWorkerAsync();

@@ -74,7 +74,7 @@ namespace ControlsAndWindows
 			_telegramsHandler.AddColumn("ReadStateImage", "", 25, true, true, false);
 			_telegramsHandler.AddColumn("Attachments", "", 25, true, true, false);
 			timeColumnHeaderInfo = _telegramsHandler.AddColumn("Date", "Дата/время", 96);
-			_telegramsHandler.AddColumn("Sender", "Отправитель");
+			_telegramsHandler.AddColumn("Sender", "Отправитель", 60);
 			_telegramsHandler.AddColumn("ChannelNumber", "Кан. номер", 75);
 			_telegramsHandler.AddColumn("TelegramType", "Тип", 43);
 			_telegramsHandler.AddColumn("FlightNumber", "Номер рейса", 91);
@@ -856,7 +856,7 @@ namespace ControlsAndWindows
 			if (telegram.IsIgnored)
 			{
 				telegram.LocalChange = true;
-				telegram.ProcessState = TelegramProcessState.New;
+				telegram.ProcessState = TelegramProcessState.None;
 				TelegramManager.Current.UpdateTelegram(telegram, new TelegramChangedEventArgs
 				                                                                  {
 				                                                                  	Telegram = telegram,
@@ -864,7 +864,7 @@ namespace ControlsAndWindows
 				                                                                  		TelegramUpdatedReason.OpenReason
 				                                                                  });
 
-				Utils.Log.Add(string.Format("Телеграмма {0} восстановлена оператором", telegram.Identifier),LogRecordType.Success);
+				Utils.Log.Add(string.Format("Телеграмма {0} восстановлена оператором", telegram.Identifier),LogRecordType.Information);
 				return;
 
 			}
@@ -928,11 +928,11 @@ namespace ControlsAndWindows
 			{
 				// An incoming telegram that is already processed is put back to New, which is the
 				// "restore" action the button label shows.
-				if (telegram.ProcessState != TelegramProcessState.New)
+				if (telegram.ProcessState != TelegramProcessState.None)
 				{
 
 						telegram.LocalChange = true;
-						telegram.ProcessState = TelegramProcessState.New;
+						telegram.ProcessState = TelegramProcessState.None;
 						TelegramManager.Current.UpdateTelegram(telegram, new TelegramChangedEventArgs
 						                                                                  {
 						                                                                  	Telegram = telegram,
@@ -941,7 +941,7 @@ namespace ControlsAndWindows
 						                                                                  			OpenReason
 						                                                                  });
 
-						Utils.Log.Add(string.Format("Телеграмма {0} восстановлена оператором", telegram.Identifier),LogRecordType.Success);
+						Utils.Log.Add(string.Format("Телеграмма {0} восстановлена оператором", telegram.Identifier),LogRecordType.Information);
 					
 				}
 				else
@@ -949,12 +949,12 @@ namespace ControlsAndWindows
 					bool accepted = true;
 					// Records marked NotSentInSocket don't count as errors. If only such records
 					// remain, the telegram is accepted without asking.
-					if (telegram.Diagnostics.Result != DiagnosticType.OK)
+					if (telegram.Diagnostics.Result != DiagnosticType.Ok)
 					{
 						var sb = new StringBuilder();
 						telegram.Diagnostics.Records.ForEach(delegate(DiagnosticRecord r)
 						                                     	{
-						                                     		if ((r.Type != DiagnosticType.OK) &&
+						                                     		if ((r.Type != DiagnosticType.Ok) &&
 						                                     		    (r.Content != DiagnosticRecordContent.NotSentInSocket))
 						                                     			sb.Append(r + "\r\n");
 						                                     	});
@@ -980,7 +980,7 @@ namespace ControlsAndWindows
 						                                                                  });
 						telegram.ProcessState = TelegramProcessState.Processed;
 
-						Utils.Log.Add(string.Format("Телеграмма {0} обработана", telegram.Identifier), LogRecordType.Success);
+						Utils.Log.Add(string.Format("Телеграмма {0} обработана", telegram.Identifier), LogRecordType.Information);
 					}
 				}
 			}
@@ -1109,7 +1109,7 @@ namespace ControlsAndWindows
 						foreach (Telegram telegram in templates)
 						{
 							TelegramManager.Telegrams.Remove(telegram);
-							Utils.Log.Add("Телеграмма удалена диспетчером.", telegram,LogRecordType.Success);
+							Utils.Log.Add("Телеграмма удалена диспетчером.", telegram,LogRecordType.Information);
 						}
 					}
 				}
@@ -1250,7 +1250,7 @@ namespace ControlsAndWindows
 				                              			                             	new
 				                              			                             		TextRecievedArgs(
 				                              			                             		openFileName, selectedContent,
-				                              			                             		TelegramSource.OpenFromFile,
+				                              			                             		TelegramSource.File,
 				                              			                             		incoming)),
 				                              			                             "TelegramsListWindow.Manager.OnTextRecieved");
 				                              		}
@@ -1395,7 +1395,7 @@ namespace ControlsAndWindows
 			string imageKey = "_ok";
 			switch (telegram.Diagnostics.Result)
 			{
-				case DiagnosticType.OK:
+				case DiagnosticType.Ok:
 					imageKey = "_ok";
 					break;
 				case DiagnosticType.Warning:
@@ -1614,7 +1614,7 @@ namespace ControlsAndWindows
 					}
 					// A single telegram can be ignored only while it is New. Templates can always
 					// be deleted.
-					_ignoreTSB.Enabled = telegram.IsTemplate || telegram.ProcessState == TelegramProcessState.New;
+					_ignoreTSB.Enabled = telegram.IsTemplate || telegram.ProcessState == TelegramProcessState.None;
 				}
 				else
 				{
@@ -1625,7 +1625,7 @@ namespace ControlsAndWindows
 						var telegram = _telegramsListView.SelectedItems[i].Tag as Telegram;
 						// Only New telegrams count. When both kinds are present, the label covers
 						// both actions.
-						if (telegram.ProcessState == TelegramProcessState.New)
+						if (telegram.ProcessState == TelegramProcessState.None)
 						{
 							if(!telegram.Incoming || telegram.IsTemplate)
 								list2.Add(telegram);
@@ -1712,7 +1712,7 @@ namespace ControlsAndWindows
 					acceptText = "Создать";
 					acceptTT = "Создать режим";
 				}
-				else if (telegram1.ProcessState == TelegramProcessState.New)
+				else if (telegram1.ProcessState == TelegramProcessState.None)
 				{
 					acceptEnabled = telegram1.Diagnostics.Result != DiagnosticType.Error;
 					acceptImage = Resources.AllImages["accept.png"];

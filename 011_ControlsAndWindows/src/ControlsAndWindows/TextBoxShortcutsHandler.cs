@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using BaseCommonLibrary.Utils;
+using static BaseCommonLibrary.Utils;
 
 
 namespace ControlsAndWindows

@@ -42,7 +42,7 @@ namespace ControlsAndWindows
             _topBotomTLP.Visible = false;
 
             this._typeComboBox.Items.Add(EnumHandler.GetEnumDescription(TimeRangeKind.Repeated));
-            this._typeComboBox.Items.Add(EnumHandler.GetEnumDescription(TimeRangeKind.Period));
+            this._typeComboBox.Items.Add(EnumHandler.GetEnumDescription(TimeRangeKind.Once));
             this._typeComboBox.Items.Add(EnumHandler.GetEnumDescription(TimeRangeKind.Complex));
             // The first item is Repeated, matching the layout applied when no time range is set.
             _typeComboBox.SelectedIndex = 0;
@@ -408,7 +408,7 @@ namespace ControlsAndWindows
 
                         break;
 
-                    case TimeRangeKind.Period:
+                    case TimeRangeKind.Once:
 
                         _closeOpenTLP.Visible = true;
 
@@ -457,7 +457,7 @@ namespace ControlsAndWindows
 
                         break;
 
-                    case TimeRangeKind.Period:
+                    case TimeRangeKind.Once:
 
                         _closeOpenTLP.Enabled = true;
 
@@ -511,7 +511,7 @@ namespace ControlsAndWindows
             }
 
             mapChartManager.UpdateRestrictions(true, restrictionArray);
-            mapChartManager.Chart.StartBackgroundUpdate(Chart.OpenGL.UpdateBackgroundReason.RestrictionChanged);
+            mapChartManager.Chart.StartBackgroundUpdate(Chart.OpenGL.UpdateBackgroundReason.Change);
         }
 
 

@@ -183,7 +183,7 @@ namespace ControlsAndWindows
 				_timeSpanRange.BeginUpdate();
 				_timeSpanRange.Begin = _editTimeSpanRangeCTRC.From.TimeOfDay;
 				_timeSpanRange.End = _editTimeSpanRangeCTRC.To.TimeOfDay;
-				_timeSpanRange.EndUpdate(checkOnCorrect: true);
+				_timeSpanRange.EndUpdate(true);
 			}
 		}
 

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using BaseCommonLibrary.Utils;
+using static BaseCommonLibrary.Utils;
 using System.IO;
 using ZENDALOR;
 using System.Web;

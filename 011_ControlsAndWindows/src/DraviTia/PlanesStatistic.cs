@@ -4,12 +4,8 @@ using System.Windows.Forms;
 using System.IO;
 using System.Xml.Serialization;
 using BaseCommonLibrary;
-using BaseCommonLibrary.Utils;
-using BCLUI;
+using static BaseCommonLibrary.Utils;
 using ZENDALOR;
-using ZENDALOR.ATS;
-using ZENDALOR.ATS.AFTN;
-using ZENDALOR.Messages;
 
 namespace DraviTia
 {

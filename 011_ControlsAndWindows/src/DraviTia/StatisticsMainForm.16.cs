@@ -4,14 +4,7 @@ using System.Net.Mail;
 using System.Net.Mime;
 using System.Xml.XPath;
 using System.Xml.Xsl;
-using ARMRPL.BaseClasses;
-using ARMRPL.DataModel.PhisicalDataModelLibrary.PhisicalDataModel;
-using ARMRPL.DataModel.PhisicalDataModelLibrary.PhisicalDataModel.Controls.WindowsForms;
-using ARMRPL.DataModel.RPL;
-using ARMRPL.DataModel.OpenGLVisualizationLibrary.OpenGLVisualization;
-using ARMRPL.DataModel.Base_Common_Library.Common;
 
-using ARMRPL.BaseClasses.NetGenericTree;
 
 namespace DraviTia
 {

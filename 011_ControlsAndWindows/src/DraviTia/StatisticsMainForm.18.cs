@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 
 using System.Web;
 
-using MES2007;
 using BaseCommonLibrary;
 
 namespace DraviTia

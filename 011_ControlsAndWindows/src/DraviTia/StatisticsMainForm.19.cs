@@ -1,9 +1,6 @@
 using System.Windows.Forms;
 using NHibernate;
 using System.Linq;
-using ASUDatabaseLibrary;
-using FlightsConnectorLibrary;
-using ASUDatabaseLibrary.SurfaceASU;
 
 
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Linq.Expressions;
-using Meteo.DataLayer;
 using ZENDALOR.NHibernateModel;
 using NHibernate;
 using NHibernate.Linq;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using ZENDALOR.NHibernateModel;
 using NHibernate.Linq;
 using System.IO;
-using CoreLibrary.Forms;
 using NHibernate;
 
 namespace DraviTia

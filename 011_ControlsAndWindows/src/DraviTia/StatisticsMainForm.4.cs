@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using NewMailClient;
 
 namespace DraviTia
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using DataFileLibrary;
-using _ArmRplPrimaryProcessing;
-using DataConnection;
 
 /* 
  * 

@@ -1,11 +1,8 @@
 using System.Windows.Forms;
-using DataConnection;//библиотека подключения к базе данных и таблицам
 using System;
 using Authentication;
 using System.Net.Sockets;
 using System.Net.NetworkInformation;
-using MessageProcessingServer;
-using StatLibrary;
 
 namespace DraviTia
 {

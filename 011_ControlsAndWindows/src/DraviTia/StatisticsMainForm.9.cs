@@ -2,18 +2,8 @@
 
 using System;
 using System.Windows.Forms;
-using CoordinatesLibrary;
-using DataConnectionLibrary;
-using MessageProcessingServerLibrary;
-using NewMailClient.Lib;
 using NHibernate.Cache;
-using NHibernate.Expression;
 using NHibernate.Mapping;
-using ARM_RPL_Library;
-using OpenGLChartLibrary;
-using NewMailClient;
-using ControlsLibrary;
-using PhisycalDataModel;
 
 #endregion
 

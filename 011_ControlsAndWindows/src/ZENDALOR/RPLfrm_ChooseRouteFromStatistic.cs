@@ -1,10 +1,8 @@
 using System;
 using ZENDALOR;
-using ZENDALOR.Map;
 using ZENDALOR.NHibernateModel;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using ZENDALOR.Map.Special;
 
 namespace ZENDALOR
 {

@@ -35,7 +35,7 @@ namespace ControlsAndWindows.ARM_RPL
             this._lsvRPLFilesList = new ControlsAndWindows.SpecialListView();
             this._pnlRPLFilesTop = new System.Windows.Forms.Panel();
             this._lblRPLFiles = new System.Windows.Forms.Label();
-            this._lsvRPLFlightsInFileList = new ControlsAndWindows.ARM_RPL.FlightsRPLListWindow();
+            this._lsvRPLFlightsInFileList = new ControlsAndWindows.FlightsRPLListWindow();
             this._pnlAnalizeResultsTop = new System.Windows.Forms.Panel();
             this._lblAnalizeResults = new System.Windows.Forms.Label();
             this._pnlAnalizeResultsBottom = new System.Windows.Forms.Panel();

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
 
-using ZENDALOR.Coordinates;
-using ZENDALOR.Coordinates.Projections;
-using ZENDALOR.Map;
-using ZENDALOR.Map.Special;
 
 using ZENDALOR;
 

@@ -1,8 +1,5 @@
 using System;
-using DataConnection;
-using PhisycalDataModel;
 using System.Windows.Forms;
-using MapLibrary;
 using ZENDALOR;
 
 namespace ControlsAndWindows.ARM_RPL
@@ -86,7 +83,7 @@ namespace ControlsAndWindows.ARM_RPL
 
             // Until a caller sets HeightLabel, FLPressureP is the label in effect. The combo box
             // stays empty until InitializeGUI and RefreshGUI have both run.
-            _HeightMark.Label = ERPLRoute_HeighLabels.FLPressureP;
+            _HeightMark.Label = ERPLRoute_HeighLabels.S;
 
             _cbxHeightLabel = cbxHeightLabel;
             _txtHeightValue = txtHeightValue;
@@ -236,19 +233,19 @@ namespace ControlsAndWindows.ARM_RPL
             _cbxHeightLabel.Items.Clear();
             // The order of items here fixes the indexes that FindLabelIndex returns.
             _cbxHeightLabel.Items.Add(
-                    new RPL_RouteHeightLabelComboItem(_HeightMark, ERPLRoute_HeighLabels.FLPressureP, "      (десятки метров по давлению 760 мм рт.ст.)"));
+                    new RPL_RouteHeightLabelComboItem(_HeightMark, ERPLRoute_HeighLabels.S, "      (десятки метров по давлению 760 мм рт.ст.)"));
 
             _cbxHeightLabel.Items.Add(
-                    new RPL_RouteHeightLabelComboItem(_HeightMark, ERPLRoute_HeighLabels.FLMetersM, "      (десятки метров от уровня моря (QNH))"));
+                    new RPL_RouteHeightLabelComboItem(_HeightMark, ERPLRoute_HeighLabels.M, "      (десятки метров от уровня моря (QNH))"));
 
             _cbxHeightLabel.Items.Add(
-                    new RPL_RouteHeightLabelComboItem(_HeightMark, ERPLRoute_HeighLabels.FLFeetF, "      (сотни футов над уровнем моря (QNH))"));
+                    new RPL_RouteHeightLabelComboItem(_HeightMark, ERPLRoute_HeighLabels.A, "      (сотни футов над уровнем моря (QNH))"));
 
             _cbxHeightLabel.Items.Add(
-                    new RPL_RouteHeightLabelComboItem(_HeightMark, ERPLRoute_HeighLabels.FLFeetFP, "      (сотни футов по давлению 760 мм рт.ст.)"));
+                    new RPL_RouteHeightLabelComboItem(_HeightMark, ERPLRoute_HeighLabels.F, "      (сотни футов по давлению 760 мм рт.ст.)"));
 
             _cbxHeightLabel.Items.Add(
-                    new RPL_RouteHeightLabelComboItem(_HeightMark, ERPLRoute_HeighLabels.FLRVP, "  (для полетов по правилам визуального полета ниже нижнего эшелона)"));
+                    new RPL_RouteHeightLabelComboItem(_HeightMark, ERPLRoute_HeighLabels.VFR, "  (для полетов по правилам визуального полета ниже нижнего эшелона)"));
         }
 
         /// <summary>
@@ -265,7 +262,7 @@ namespace ControlsAndWindows.ARM_RPL
             _cbxHeightLabel.SelectedIndexChanged -= new EventHandler(OnEvent_HeightLabelChange);
 
             // FLUKN has no item in the list, so the selection is cleared instead of searched for.
-            if (_HeightMark.Label == ERPLRoute_HeighLabels.FLUKN)
+            if (_HeightMark.Label == ERPLRoute_HeighLabels.Undef)
             {
                 _cbxHeightLabel.SelectedItem = null;
             }
@@ -498,7 +495,7 @@ namespace ControlsAndWindows.ARM_RPL
             _SpeedMark = new RPL_RouteSpeed();
 
             // Until a caller sets SpeedLabel, KilometersPerHourK is the label in effect.
-            _SpeedMark.Label = ERPLRoute_SpeedLabels.KilometersPerHourK;
+            _SpeedMark.Label = ERPLRoute_SpeedLabels.K;
 
             _cbxSpeedLabel = cbxSpeedLabel;
             _txtSpeedValue = txtSpeedValue;
@@ -607,13 +604,13 @@ namespace ControlsAndWindows.ARM_RPL
 
             // The order of items here fixes the indexes that FindSpeedIndex returns.
             _cbxSpeedLabel.Items.Add(
-                    new RPL_RouteSpeedLabelComboItem(_SpeedMark, ERPLRoute_SpeedLabels.KilometersPerHourK, "  (км/ч)"));
+                    new RPL_RouteSpeedLabelComboItem(_SpeedMark, ERPLRoute_SpeedLabels.K, "  (км/ч)"));
 
             _cbxSpeedLabel.Items.Add(
-                    new RPL_RouteSpeedLabelComboItem(_SpeedMark, ERPLRoute_SpeedLabels.TrueMaachNumberM, "  (число Маха)"));
+                    new RPL_RouteSpeedLabelComboItem(_SpeedMark, ERPLRoute_SpeedLabels.M, "  (число Маха)"));
 
             _cbxSpeedLabel.Items.Add(
-                    new RPL_RouteSpeedLabelComboItem(_SpeedMark, ERPLRoute_SpeedLabels.KnotsN, "  (узлы)"));
+                    new RPL_RouteSpeedLabelComboItem(_SpeedMark, ERPLRoute_SpeedLabels.N, "  (узлы)"));
         }
 
         public override String ToString()
@@ -634,7 +631,7 @@ namespace ControlsAndWindows.ARM_RPL
             _cbxSpeedLabel.SelectedIndexChanged -= new EventHandler(OnEvent_SpeedLabelChange);
 
             // SpeedNAvailable has no item in the list, so the selection is cleared.
-            if (_SpeedMark.Label == ERPLRoute_SpeedLabels.SpeedNAvailable)
+            if (_SpeedMark.Label == ERPLRoute_SpeedLabels.Undef)
             {
                 _cbxSpeedLabel.SelectedItem = null;
             }
