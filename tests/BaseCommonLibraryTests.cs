@@ -71,5 +71,14 @@ namespace Tests
 			Assert.True(range.IsClosed(new DateTime(2026, 1, 1, 12, 0, 0)));
 			Assert.False(range.IsClosed(new DateTime(2026, 1, 3)));
 		}
+
+		[Fact]
+		public void StartTimeReadsBackWhatItWrites()
+		{
+			var settings = new BaseApplicationSettings();
+			settings.StartTime = "05.03.24 14:30";
+			settings.StartTime = settings.StartTime;
+			Assert.Equal("05.03.24 14:30", settings.StartTime);
+		}
 	}
 }

@@ -866,10 +866,8 @@ namespace BaseCommonLibrary
         [Browsable(false)]
         public string StartTime
         {
-            // The getter formats with the current culture's default pattern, not the "dd.MM.yy
-            // HH:mm" pattern the setter expects. The string read back may therefore not parse when
-            // it is written again.
-            get { return _startTime.ToString(); }
+            // The getter writes the "dd.MM.yy HH:mm" pattern the setter reads.
+            get { return _startTime.ToString("dd.MM.yy HH:mm"); }
             set
             {
                 // An empty string leaves the start time unchanged. A null value passes this check
