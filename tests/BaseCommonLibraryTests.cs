@@ -80,5 +80,25 @@ namespace Tests
 			settings.StartTime = settings.StartTime;
 			Assert.Equal("05.03.24 14:30", settings.StartTime);
 		}
+
+		[Fact]
+		public void UserSettingsAreReadFromTheUserFile()
+		{
+			string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "usersettings-" + Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(dir);
+			string appFile = System.IO.Path.Combine(dir, "Settings.xml");
+			Utils.LoadSettings(appFile);
+			var user = new ZENDALOR.UserSettings { CheckMailsTime = 17 };
+			ApplicationSettings.Save(user, Utils.ExtendPathToUserData("Settings.xml"));
+			try
+			{
+				Utils.LoadSettings(appFile);
+				Assert.Equal(17, Utils.Settings.UserSettings.CheckMailsTime);
+			}
+			finally
+			{
+				System.IO.File.Delete(Utils.ExtendPathToUserData("Settings.xml"));
+			}
+		}
 	}
 }

@@ -229,6 +229,7 @@ namespace BaseCommonLibrary
 
 			Settings.UserSettings = new ZENDALOR.UserSettings();
 			ApplicationSettings.Load(Settings.UserSettings, ExtendPathToUserData("Settings.xml"));
+			Settings.UserSettings = (ZENDALOR.UserSettings)ApplicationSettings.Settings;
 
 			//исправляем слеши
 			BaseApplicationSettings appSet = Settings;
