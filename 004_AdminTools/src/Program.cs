@@ -8,7 +8,7 @@ namespace AdminTools {
     static class Program {
         [STAThread]
         static void Main() {
-            Utils.LoadSettings( null );
+            Utils.LoadSettings( (string[])null );
 
             // App.Current is assigned before DetermineOptions runs.
             App.Current = new ArmOBREREN();

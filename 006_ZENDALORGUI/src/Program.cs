@@ -82,7 +82,7 @@ namespace ZENDALOR.GUI
                 Session.CurrentSession.UserName = user.Name;
             }
 
-            Utils.Log.Add(new LogRecord { Type = LogRecordType.SystemInformation, Text = "Начало работы, пользователь " + Session.CurrentSession.UserName, Time = DateTime.UtcNow });
+            Utils.Log.Add(new LogRecord { Type = LogRecordType.Information, Text = "Начало работы, пользователь " + Session.CurrentSession.UserName, Time = DateTime.UtcNow });
 
             bool flagForRestart = false;
             try
@@ -103,11 +103,11 @@ namespace ZENDALOR.GUI
                 compositionRoot.Dispose();
                 System.Windows.Forms.Application.Run(f);
                 
-                Utils.Log.Add(new LogRecord { Type = LogRecordType.SystemInformation, Text = "Корректное завершение программы, пользователь " + Session.CurrentSession.UserName, Time = DateTime.UtcNow });
+                Utils.Log.Add(new LogRecord { Type = LogRecordType.Information, Text = "Корректное завершение программы, пользователь " + Session.CurrentSession.UserName, Time = DateTime.UtcNow });
             }
             catch(Exception exc)
             {
-                Utils.Log.Add(new LogRecord { Type = LogRecordType.SystemInformation, Text = "Работа завершена из-за ошибки, пользователь " + Session.CurrentSession.UserName, Time = DateTime.UtcNow });
+                Utils.Log.Add(new LogRecord { Type = LogRecordType.Information, Text = "Работа завершена из-за ошибки, пользователь " + Session.CurrentSession.UserName, Time = DateTime.UtcNow });
                 Utils.Log.Add(exc);
                 flagForRestart = true;
             }

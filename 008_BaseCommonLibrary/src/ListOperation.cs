@@ -18,6 +18,7 @@ namespace BaseCommonLibrary
 		RemoveRange = 0x00000008,
 		Insert = 0x00000010,
 		Clearance = 0x00000020,
-		SyncRequired = 0x00000040
+		SyncRequired = 0x00000040,
+		UpdateItem = 0x00000080
 	}
 }

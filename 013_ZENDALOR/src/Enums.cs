@@ -14,6 +14,8 @@ namespace ZENDALOR
         Database,
         [Description("Шлюз через FTP")]
         FTP,
+        [Description("Шлюз АФТН")]
+        AFTN,
     }
 
     [TypeConverter(typeof(EnumTypeConverter))]

@@ -26,6 +26,9 @@ namespace ZENDALOR
         SectorInOut = 4096,
         CoordinateRoutePoint = 8192,
         Climbing = 16384,
-        Descending = 32768
+        Descending = 32768,
+        NewObject = 65536,
+        Inserted = 131072,
+        FlightReturn = 262144
     }
 }

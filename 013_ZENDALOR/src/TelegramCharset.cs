@@ -13,6 +13,7 @@ namespace ZENDALOR
     {
         [Description("Рус")]Rus = 0,
         [Description("Лат")]Lat = 1,
-        [Description("Рус/Лат")]Mixed = 2
+        [Description("Рус/Лат")]Mixed = 2,
+        [Description("")]None = 3
     }
 }

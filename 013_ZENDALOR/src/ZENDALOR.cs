@@ -531,7 +531,11 @@ namespace ZENDALOR
         /// </summary>
         [Attachment("")]
         [Description("Некорректное обозначение скорости. Значение скорости должно состоять из 4 цифр.")]
-        IncorrectSpeed
+        IncorrectSpeed,
+
+        [Attachment("")]
+        [Description("Телеграмма не передана в сокет.")]
+        NotSentInSocket
     }
     #endregion enum DiagnosticRecordContent
     #endregion

@@ -45,7 +45,29 @@ namespace ZENDALOR
 
         [Description("RVSM")]
         [Attachment("RVSM")]
-        RVSM = 8
+        RVSM = 8,
+        [Description("Без типа")]
+        [Attachment("Без типа")]
+        None = 9,
+        [Description("Точки снижения")]
+        [Attachment("Точки снижения")]
+        DownAirwayPoint = 10,
+        [Description("Точки связи подхода")]
+        [Attachment("Точки связи подхода")]
+        ApproachCommunicationPoint = 11,
+        [Description("Дополнительные нижние")]
+        [Attachment("Дополнительные нижние")]
+        AdditionalLowLevel = 12,
+        [Description("Военные нижние")]
+        [Attachment("Военные нижние")]
+        MilitaryLowLevel = 13,
+        [Description("Вертолетные линии")]
+        [Attachment("Вертолетные линии")]
+        HeliLine = 14,
+        [Description("Запасные")]
+        [Attachment("Запасные")]
+        Backup = 15
+
 
     }
 }

@@ -126,6 +126,22 @@ namespace ZENDALOR
         [Attachment2Attribute("РЛС")]
         [Description("РЛС")]
         RadarStation = 13,
+
+        /// <summary>
+        /// Контрольная точка конечного захода
+        /// </summary>
+        [AttachmentAttribute(14)]
+        [Attachment2Attribute("FAC")]
+        [Description("FAC")]
+        FAC = 14,
+
+        /// <summary>
+        /// Посадочный радиолокатор
+        /// </summary>
+        [AttachmentAttribute(15)]
+        [Attachment2Attribute("ПРЛ")]
+        [Description("ПРЛ")]
+        PAR = 15,
     }
 
     [Serializable, TypeConverter(typeof(EnumTypeConverter))]

@@ -151,7 +151,7 @@ namespace ZENDALOR
         TrainingZone = 22,
 
         /// <summary>
-        /// Numbers continue in order up to 38. The next new member should take 39.
+        /// Numbers continue in order up to 69. The next new member should take 70.
         /// </summary>
         [Description("Оповещение")]
         [Attachment("Оповещение")]
@@ -220,7 +220,132 @@ namespace ZENDALOR
 
         [Description("Зона радиобезопасности")]
         [Attachment("Зона радиобезопасности")]
-        RadioSafety = 38
+        RadioSafety = 38,
+
+        [Description("Зона полетов в светлое время")]
+        [Attachment("Зона полетов в светлое время")]
+        Daylight = 39,
+
+        [Description("ОМУ")]
+        [Attachment("ОМУ")]
+        OMU = 40,
+
+        [Description("РЛЗ")]
+        [Attachment("РЛЗ")]
+        RLZ = 41,
+
+        [Description("FRA")]
+        [Attachment("FRA")]
+        FRA = 42,
+
+        [Description("СИД")]
+        [Attachment("СИД")]
+        SID = 43,
+
+        [Description("СТАР")]
+        [Attachment("СТАР")]
+        STAR = 44,
+
+        [Description("Круговая зона")]
+        [Attachment("Круговая зона")]
+        CircleArea = 45,
+
+        [Description("Зона РАПП")]
+        [Attachment("Зона РАПП")]
+        RAPPZone = 46,
+
+        [Description("Маркер")]
+        [Attachment("Маркер")]
+        Marker = 47,
+
+        [Description("Эшелоны сектора")]
+        [Attachment("Эшелоны сектора")]
+        SectorEshelon = 48,
+
+        [Description("Минимальные эшелоны сектора")]
+        [Attachment("Минимальные эшелоны сектора")]
+        SectorMinEshelon = 49,
+
+        [Description("Ипподром")]
+        [Attachment("Ипподром")]
+        Hippodrome = 50,
+
+        [Description("Дуга")]
+        [Attachment("Дуга")]
+        Arc = 51,
+
+        [Description("Многоугольник")]
+        [Attachment("Многоугольник")]
+        Polygon = 52,
+
+        [Description("Угловой сектор")]
+        [Attachment("Угловой сектор")]
+        AngleRange = 53,
+
+        [Description("Равнобедренный треугольник")]
+        [Attachment("Равнобедренный треугольник")]
+        IsosceleTriangle = 54,
+
+        [Description("Прямоугольник")]
+        [Attachment("Прямоугольник")]
+        Rectangle = 55,
+
+        [Description("Ромб")]
+        [Attachment("Ромб")]
+        Rhombus = 56,
+
+        [Description("Трапеция")]
+        [Attachment("Трапеция")]
+        Trapezium = 57,
+
+        [Description("Авианосная авиация")]
+        [Attachment("Авианосная авиация")]
+        CarrierAircraft = 58,
+
+        [Description("Набор точек")]
+        [Attachment("Набор точек")]
+        MapPointSet = 59,
+
+        [Description("Зона ожидания")]
+        [Attachment("Зона ожидания")]
+        HoldingArea = 60,
+
+        [Description("Зона посадки по РСП")]
+        [Attachment("Зона посадки по РСП")]
+        GCA = 61,
+
+        [Description("Выходящий поток")]
+        [Attachment("Выходящий поток")]
+        OutStream = 62,
+
+        [Description("Входящий поток")]
+        [Attachment("Входящий поток")]
+        IncomingStream = 63,
+
+        [Description("Зона ПЗПР")]
+        [Attachment("Зона ПЗПР")]
+        AirZonePZPR = 64,
+
+        [Description("РЛП")]
+        [Attachment("РЛП")]
+        RLP = 65,
+
+        [Description("ATZ/CTR")]
+        [Attachment("ATZ/CTR")]
+        ATZCZ = 66,
+
+        [Description("Зона РАПП с ограничением сверху")]
+        [Attachment("Зона РАПП с ограничением сверху")]
+        RAPPZone_TopLimited = 67,
+
+        [Description("Маршрут СИД")]
+        [Attachment("Маршрут СИД")]
+        FlightRoute_SID = 68,
+
+        [Description("Маршрут СТАР")]
+        [Attachment("Маршрут СТАР")]
+        FlightRoute_STAR = 69
+
 
     }
 }

@@ -26,13 +26,12 @@ namespace ControlsAndWindows
 			List<FacilityType> types = new List<FacilityType>(
 				new []
 					{
-						FacilityType.APP,
-						FacilityType.MapPoint,
+						FacilityType.Airport,
+						FacilityType.PDZ,
 						FacilityType.OPRS,
 						FacilityType.VORDME,
-						FacilityType.TACAN,
-						FacilityType.AircraftPoint,
-						FacilityType.MCP,
+						FacilityType.GeoPoint,
+						FacilityType.POD,
 						FacilityType.Obstacle
 					});
 
@@ -147,7 +146,7 @@ namespace ControlsAndWindows
             {
                 // With nothing selected, the type falls back to MCP when IsOBREREN is set and to
                 // MapPoint otherwise.
-                FacilityType returnValue = RunSettings.Settings.IsOBREREN ? FacilityType.MCP : FacilityType.MapPoint;
+                FacilityType returnValue = RunSettings.Settings.IsOBREREN ? FacilityType.POD : FacilityType.PDZ;
                 object item = _typeComboBox.SelectedItem;
                 if (!ReferenceEquals(null, item))
                     returnValue = (FacilityType)item;
@@ -225,7 +224,7 @@ namespace ControlsAndWindows
 			// set.
 			switch (type)
 			{
-				case FacilityType.APP:
+				case FacilityType.Airport:
 					point = new Airport(coordinate);
 					break;
 
@@ -238,10 +237,9 @@ namespace ControlsAndWindows
 					point = new NavigationPoint(coordinate);
 					break;
 
-				case FacilityType.MapPoint:
-                case FacilityType.TACAN:
-                case FacilityType.MCP:
-				case FacilityType.AircraftPoint:
+				case FacilityType.PDZ:
+                case FacilityType.POD:
+				case FacilityType.GeoPoint:
                     point = new MapPoint(coordinate); 
                 break;
 			}
@@ -342,11 +340,11 @@ namespace ControlsAndWindows
 
 			if (pointText.Length == 5)
 			{
-				PoinFacilityType = FacilityType.MapPoint;
+				PoinFacilityType = FacilityType.PDZ;
 			}
 			else if (pointText.Length == 4)
 			{
-				PoinFacilityType = FacilityType.APP;
+				PoinFacilityType = FacilityType.Airport;
 			}
 			else if (pointText.Length == 3)
 			{

@@ -182,7 +182,7 @@ namespace ControlsAndWindows
 
       runSettings.DetermineOptions();
 
-      FlightManager.VolumeTypesToIntersectWith = new List<VolumeType>() { VolumeType.Daylight, VolumeType.ConstraintsZone, VolumeType.RLP, VolumeType.RLZ, VolumeType.Closed };
+      FlightManager.VolumeTypesToIntersectWith = new List<VolumeType>() { VolumeType.Daylight, VolumeType.ConstraintsZone, VolumeType.RLP, VolumeType.RLZ, VolumeType.RestrictedZone };
     }
 
 
@@ -401,7 +401,7 @@ namespace ControlsAndWindows
 		/// <summary>
 		/// Tag carries the report type that OnCnlItemClick reads back from the sender.
 		/// </summary>
-		protected readonly ImageMenuItem _cnlItem = new ImageMenuItem("ЦНЛ") { Image = null, Tag = FlightChangedItem.TerminateFlight };
+		protected readonly ImageMenuItem _cnlItem = new ImageMenuItem("ЦНЛ") { Image = null, Tag = FlightChangedItem.CNL };
     protected readonly ImageMenuItem _addNoteItem = new ImageMenuItem("Заметку") { Image = Resources.AllImages["note_add.png"] };
     protected readonly ImageMenuItem _addFileItem = new ImageMenuItem("Файл") { Image = Resources.AllImages["page_attach.png"] };
     /// <summary>
@@ -1708,7 +1708,7 @@ namespace ControlsAndWindows
 
     public virtual List<VolumeType> GetVolumeTypesListForCreateNewVolumeFromMenuOnMapWindow()
     {
-      return new List<VolumeType>(new VolumeType[] { VolumeType.Closed, VolumeType.OMU, VolumeType.RLZ, VolumeType.RLP, VolumeType.ConstraintsZone });
+      return new List<VolumeType>(new VolumeType[] { VolumeType.RestrictedZone, VolumeType.OMU, VolumeType.RLZ, VolumeType.RLP, VolumeType.ConstraintsZone });
     }
 
 
@@ -1717,10 +1717,10 @@ namespace ControlsAndWindows
       List<VolumeType> result = new List<VolumeType>();
 
       if (RunSettings.Settings.IsGC)
-        result.AddRange(new VolumeType[] { VolumeType.AirportSpace, VolumeType.FRA, VolumeType.OMU, VolumeType.Closed, 
+        result.AddRange(new VolumeType[] { VolumeType.AirportSpace, VolumeType.FRA, VolumeType.OMU, VolumeType.RestrictedZone, 
                                            VolumeType.ConstraintsZone, VolumeType.RLZ, VolumeType.RLP, VolumeType.Daylight, VolumeType.CircleArea });
       else
-        result.AddRange(new VolumeType[] { VolumeType.Daylight, VolumeType.CircleArea, VolumeType.AirportSpace, VolumeType.FRA, VolumeType.RAPPZone, VolumeType.ATZCZ, VolumeType.OMU, VolumeType.Closed, VolumeType.ConstraintsZone, VolumeType.RLZ, VolumeType.RLP, VolumeType.StateBorderSpace, VolumeType.ACGSpace });
+        result.AddRange(new VolumeType[] { VolumeType.Daylight, VolumeType.CircleArea, VolumeType.AirportSpace, VolumeType.FRA, VolumeType.RAPPZone, VolumeType.ATZCZ, VolumeType.OMU, VolumeType.RestrictedZone, VolumeType.ConstraintsZone, VolumeType.RLZ, VolumeType.RLP, VolumeType.StateBorderSpace, VolumeType.Classification });
 
       return result;
     }
@@ -1737,7 +1737,7 @@ namespace ControlsAndWindows
         VolumeType.Daylight,
         VolumeType.RLP,
         VolumeType.FRA,
-        VolumeType.Closed,
+        VolumeType.RestrictedZone,
         VolumeType.SID,
         VolumeType.STAR,
         VolumeType.CircleArea,
@@ -1745,10 +1745,10 @@ namespace ControlsAndWindows
         VolumeType.RAPPZone_TopLimited,
         VolumeType.ATZCZ,
         VolumeType.FlightRoute_SID,
-        VolumeType.FlightRoute_ENROUTE,
+        VolumeType.Route,
         VolumeType.FlightRoute_STAR,
         VolumeType.StateBorderSpace,
-        VolumeType.ACGSpace
+        VolumeType.Classification
       };
     }
 
@@ -2168,7 +2168,7 @@ namespace ControlsAndWindows
 
       CrewReportWindow window = new CrewReportWindow();
       window.Flight = _flightContextMenu.Tag as Flight;
-      window.SetReportType(FlightChangedItem.Departed);
+      window.SetReportType(FlightChangedItem.DEP);
       GuiUtils.MoveFormToCursor(window, true);
       window.Show();
     }
@@ -2179,7 +2179,7 @@ namespace ControlsAndWindows
 
       CrewReportWindow window = new CrewReportWindow();
       window.Flight = _flightContextMenu.Tag as Flight;
-      window.SetReportType(FlightChangedItem.TookoffFromPreviousAirport);
+      window.SetReportType(FlightChangedItem.DLA);
       GuiUtils.MoveFormToCursor(window, true);
       window.Show();
     }
@@ -2190,7 +2190,7 @@ namespace ControlsAndWindows
 
       CrewReportWindow window = new CrewReportWindow();
       window.Flight = _flightContextMenu.Tag as Flight;
-      window.SetReportType(FlightChangedItem.Enroute);
+      window.SetReportType(FlightChangedItem.ARR);
       GuiUtils.MoveFormToCursor(window, true);
       window.Show();
     }
@@ -2245,7 +2245,7 @@ namespace ControlsAndWindows
 
       CrewReportWindow window = new CrewReportWindow();
       window.Flight = _flightContextMenu.Tag as Flight;
-      window.SetReportType(FlightChangedItem.EstimatedPreviousFix);
+      window.SetReportType(FlightChangedItem.CrewReport);
       GuiUtils.MoveFormToCursor(window, true);
       window.Show();
     }
@@ -2452,11 +2452,11 @@ namespace ControlsAndWindows
       // Departure and delay are offered on a departure point or at the first point of an outgoing
       // flight. Arrival is offered en route or on landing, or at the last point of an incoming
       // flight.
-      _depItem.Enabled = _dlaItem.Enabled = result == FlightChangedItem.Departed ||
+      _depItem.Enabled = _dlaItem.Enabled = result == FlightChangedItem.DEP ||
                                             (point == flight.FlightPlan.First && flight.FlightPlan.IsOutgoing());
-      _reportItem.Enabled = result == FlightChangedItem.Enroute || result == FlightChangedItem.Landed || 
-                            (!flight.FlightPlan.IsOutgoing() && result == FlightChangedItem.Departed);
-      _arrItem.Enabled = result == FlightChangedItem.Enroute || result == FlightChangedItem.Landed ||
+      _reportItem.Enabled = result == FlightChangedItem.CrewReport || result == FlightChangedItem.ARR || 
+                            (!flight.FlightPlan.IsOutgoing() && result == FlightChangedItem.DEP);
+      _arrItem.Enabled = result == FlightChangedItem.CrewReport || result == FlightChangedItem.ARR ||
                          (point == flight.FlightPlan.Last && flight.FlightPlan.IsIncoming());
 
 
@@ -2486,7 +2486,7 @@ namespace ControlsAndWindows
       // Only non-template telegrams get flight and restriction actions.
       bool incoming = !t.IsTemplate;
 
-      if (incoming  && t.Type == TelegramType.AK)
+      if (incoming  && t.Type == TelegramType.ACK)
       {
         string prefix = t.Sts;
         if (!string.IsNullOrEmpty(prefix))
@@ -2516,7 +2516,7 @@ namespace ControlsAndWindows
       {
         if (t.Type == TelegramType.FPL ||
           t.Type == TelegramType.PLN ||
-          t.Type == TelegramType.IFPL ||
+          t.Type == TelegramType.FPL ||
           t.Type == TelegramType.CPL)
         {
           List<Flight> flights = FlightManager.GetFlightsByTelegram(t);
@@ -2533,7 +2533,7 @@ namespace ControlsAndWindows
               {
                 ((Flight)(sd as MenuItem).Tag).Permission = t.Identifier;
                 t.ProcessState = TelegramProcessState.Processed;
-                TelegramManager.Current.UpdateTelegram(t, new TelegramChangedEventArgs() { Telegram = t, UpdateReson = TelegramUpdatedReason.UserAction });
+                TelegramManager.Current.UpdateTelegram(t, new TelegramChangedEventArgs() { Telegram = t, UpdateReson = TelegramUpdatedReason.TelegramProcessStateChanged });
               };
               itemOne.MenuItems.Add(itemThree);
             }
@@ -2563,7 +2563,7 @@ namespace ControlsAndWindows
               // The telegram is set to Unknown for the duration of the update notification and to
               // Parsed again afterwards.
               p.First.ProcessState = TelegramProcessState.None;
-              TelegramManager.Current.UpdateTelegram(t, new TelegramChangedEventArgs() { Telegram = p.First, UpdateReson = TelegramUpdatedReason.UserAction });
+              TelegramManager.Current.UpdateTelegram(t, new TelegramChangedEventArgs() { Telegram = p.First, UpdateReson = TelegramUpdatedReason.TelegramProcessStateChanged });
               p.First.ProcessState = TelegramProcessState.Processed;
             };
             itemOne.MenuItems.Add(itemThree);
@@ -2710,7 +2710,7 @@ namespace ControlsAndWindows
       // selected.
       if (ReferenceEquals(null, e) ||
         ReferenceEquals(null, e.Telegram) ||
-        e.Reason != TelegramUpdatedReason.NewTelegram)
+        e.Reason != TelegramUpdatedReason.TelegramProcessStateChanged)
         return;
 
       TelegramsListWindow window = App.Current.GetElement<TelegramsListWindow>("TelegramsListWindow");

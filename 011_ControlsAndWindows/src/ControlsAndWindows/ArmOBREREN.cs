@@ -74,7 +74,7 @@ public class ArmOBREREN : Arm
 			// parsed successfully, and only when that layer is enabled.
 			if (RunSettings.Settings.SupportKhabMeteoLayer && 
 				TelegramManagerOBREREN.Current.IsKhabarovskMeteoGridTelegram(e.Telegram) && 
-				e.Reason == TelegramUpdatedReason.Parsing &&
+				e.Reason == TelegramUpdatedReason.TelegramProcessStateChanged &&
 				e.Telegram.ProcessState == TelegramProcessState.Processed)
 			{
 				//Обновление метеосетки МДП только для хабаровска
@@ -205,7 +205,7 @@ public class ArmOBREREN : Arm
 			return new List<VolumeType>(new[]
 				       {
 					       VolumeType.Subsector,
-					       VolumeType.BoundVolume,
+					       VolumeType.Sector,
 					       VolumeType.SectorMinEshelon,
 					       VolumeType.SectorEshelon,
 					       VolumeType.Marker
@@ -216,16 +216,16 @@ public class ArmOBREREN : Arm
 		{
 			return new List<VolumeType>(new[]
 				       {
-					       VolumeType.Boundary,
+					       VolumeType.StateBorderSpace,
 					       VolumeType.AirportSpace,
-					       VolumeType.BoundVolume,
+					       VolumeType.Sector,
 					       VolumeType.RestrictedZone,
 						   VolumeType.Subsector,
 						   VolumeType.Marker,
 						   VolumeType.SectorMinEshelon,
 						   VolumeType.SectorEshelon,
-						   VolumeType.Task,
-						   VolumeType.AerodromeControlArea
+						   VolumeType.Special,
+						   VolumeType.KDPMVL
 				       });
 		}
 

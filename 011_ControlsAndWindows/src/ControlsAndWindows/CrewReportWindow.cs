@@ -68,7 +68,7 @@ namespace ControlsAndWindows
 			Load += (s, e) =>
 			        	{
 			        		VisualStyle.Apply(this);
-			        		if (_report.Type == FlightChangedItem.LevelOff)
+			        		if (_report.Type == FlightChangedItem.CrewReport)
 			        		{
 			        			_pointsCombo.SelectedItem = _flight.FlightPlan.GetNextReportingPoint();
 			        		}
@@ -113,14 +113,14 @@ namespace ControlsAndWindows
 				{
 					_report.Point = value;
 					_pointsCombo.SelectedItem = _report.Point;
-					if (_report.Type == FlightChangedItem.Point ||
-						_report.Type == FlightChangedItem.Depart)
+					if (_report.Type == FlightChangedItem.DLA ||
+						_report.Type == FlightChangedItem.DEP)
 						_etoBox.Text = _report.Point.OffTime.ToString("HHmm");
 					else
 						_etoBox.Text = _report.Point.Time.ToString("HHmm");
 
-					if (_report.Type == FlightChangedItem.Enter ||
-						_report.Type == FlightChangedItem.Exit)
+					if (_report.Type == FlightChangedItem.ARR ||
+						_report.Type == FlightChangedItem.ARR)
 					{
 						// Entry and exit reports get a default of 30 minutes when no land time was
 						// recorded, so the land time box never shows 0000 for them.
@@ -130,7 +130,7 @@ namespace ControlsAndWindows
 					_landTimeBox.Text = _report.LandTime.ToString("hhmm");
 					_landLabel.Text = _report.Point.IsWorkPoint ? "Время работы" : "Время посадки";
 
-					if (_report.Type == FlightChangedItem.Point)
+					if (_report.Type == FlightChangedItem.DLA)
 						_timesLabel.Text = _report.Point.IsWorkPoint ? "Работа до" : "ETD/DLA";
 
 					_atoBox.Text = Manager.CurrentUTCTime.ToString("HHmm");
@@ -161,7 +161,7 @@ namespace ControlsAndWindows
 			// The next estimate is checked only for level-off reports with the next point enabled;
 			// for other types the box is hidden, yet it is still parsed below.
 			if (!FlightPlan.CheckSpan(_atoBox.Text) ||
-				(_nextEtoBox.Enabled && _report.Type == FlightChangedItem.LevelOff && !FlightPlan.CheckSpan(_nextEtoBox.Text)))
+				(_nextEtoBox.Enabled && _report.Type == FlightChangedItem.CrewReport && !FlightPlan.CheckSpan(_nextEtoBox.Text)))
 			{
 				MessageBoxWindow.Show("Неправильное значение времени", "Ошибка", MessageBoxButtons.OK,
 					MessageBoxIcon.Error);
@@ -228,8 +228,8 @@ namespace ControlsAndWindows
 			// Setting Point here fills every box that depends on the report type, so the type has
 			// to be assigned first.
 			Point = _flight.FlightPlan.GetNextReportingPoint();
-			bool isLanding = type == FlightChangedItem.Enter || type == FlightChangedItem.Exit;
-			if (type != FlightChangedItem.LevelOff)
+			bool isLanding = type == FlightChangedItem.ARR || type == FlightChangedItem.ARR;
+			if (type != FlightChangedItem.CrewReport)
 			{
 				_pointsCombo.Enabled = false;
 				// Shrinks the window to drop the next-point rows and the weather group for every
@@ -245,13 +245,13 @@ namespace ControlsAndWindows
 				MinimumSize = MaximumSize = Size;
 				switch (type)
 				{
-					case FlightChangedItem.Point:
+					case FlightChangedItem.DLA:
 						_timesLabel.Text = _report.Point.IsWorkPoint ? "Работа до" : "ETD/DLA";
 						break;
-					case FlightChangedItem.Depart:
+					case FlightChangedItem.DEP:
 						_timesLabel.Text = "ETD/ATD";
 						break;
-					case FlightChangedItem.Exit:
+					case FlightChangedItem.ARR:
 						_timesLabel.Text = "ETA/ATA";
 						break;
 				}

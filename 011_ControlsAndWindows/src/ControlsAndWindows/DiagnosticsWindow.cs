@@ -207,7 +207,7 @@ namespace ControlsAndWindows
                 && !Object.ReferenceEquals(null, e)
                 && !Object.ReferenceEquals(null, e.Telegram)
                 && Object.ReferenceEquals(this.Telegram, e.Telegram)
-                && e.Reason == TelegramUpdatedReason.Completed)
+                && e.Reason == TelegramUpdatedReason.TelegramProcessStateChanged)
             {
                 this.UpdateErrorsList();
             }
@@ -230,7 +230,7 @@ namespace ControlsAndWindows
                 // Records of type None are always listed, with the "comment_edit.png" image. The
                 // two buttons only filter errors and warnings. Rows are grouped None, then Error,
                 // then Warning.
-                listViewItems.AddRange(GetErrorListListViewItems(this._diagnostics, this._telegram, DiagnosticType.None));
+                listViewItems.AddRange(GetErrorListListViewItems(this._diagnostics, this._telegram, DiagnosticType.Ok));
 
                 if (this._errorsTSB.Checked)
                 {

@@ -1071,11 +1071,11 @@ namespace ControlsAndWindows
                         insertIndex++;
                     _innerList.Insert(e.Index, e.Target);
                     break;
-                case ListOperation.RemoveAll:
+                case ListOperation.Clearance:
                     insertIndex = 0;
                     _innerList.Clear();
                     break;
-                case ListOperation.Clone:
+                case ListOperation.SyncRequired:
                     _innerList.Clear();
                     for (int i = 0; i < ieList.Count; i++)
                         _innerList.Add(ieList[i]);
@@ -1498,7 +1498,7 @@ namespace ControlsAndWindows
                 {
                     if (field.Subfields[i] is TraceField)
                         fields.Add(field.Subfields[i]);
-                    if ((field.Subfields[i] is ReservedWordField) && ((field.Subfields[i] as ReservedWordField).Type == ReservedWordType.UnspecifiedBorderCrossingPoint))
+                    if ((field.Subfields[i] is ReservedWordField) && ((field.Subfields[i] as ReservedWordField).Type == ReservedWordType.FurtherByStateBorder))
                         fields.Add(field.Subfields[i]);
                 }
             }
@@ -1822,14 +1822,13 @@ namespace ControlsAndWindows
                     AirspaceVolume airspaceVolume = obj as AirspaceVolume;
                     switch (airspaceVolume.ShapeType)
                     {
-                        case VolumeShapeType.Area:
+                        case VolumeShapeType.Polygon:
                             CheckClose = true;
                             CoordinateList = airspaceVolume.Border;
                             break;
                         case VolumeShapeType.Circle:
                         case VolumeShapeType.Ellipse:
-                        case VolumeShapeType.Half_Dough_Nut:
-                        case VolumeShapeType.Polygon:
+                        case VolumeShapeType.SectorOfRing:
                             Coordinate = airspaceVolume.Center;
                             break;
                     }
@@ -1929,7 +1928,7 @@ namespace ControlsAndWindows
                 if (addCloseCoordinate && insertPos >= _coordinateList.Count)
                 {
                     Coordinate c = _coordinateList[0] as Coordinate;
-                    ChartPoint cnt = _chart.Convert(ChartUnit.DisplayUnitsToClient, new ChartPoint(ChartUnit.GraphUnitsToGraphArea, c.X, c.Y), null, null);
+                    ChartPoint cnt = _chart.Convert(ChartUnit.Panel, new ChartPoint(ChartUnit.Source, c.X, c.Y), null, null);
                     // A click counts as "on the point" within 6 client pixels of it. For example,
                     // an offset of (3,4) is 5 px and matches, while (5,5) is about 7.07 px and
                     // does not.
@@ -1992,7 +1991,7 @@ namespace ControlsAndWindows
                                     Coordinate co = _flight.FlightPlan.Points[j].Point;
                                     if (object.ReferenceEquals(null, co))
                                         continue;
-                                    ChartPoint cnt = _chart.Convert(ChartUnit.DisplayUnitsToClient, new ChartPoint(ChartUnit.GraphUnitsToGraphArea, co.X, co.Y), null, null);
+                                    ChartPoint cnt = _chart.Convert(ChartUnit.Panel, new ChartPoint(ChartUnit.Source, co.X, co.Y), null, null);
                                     if (Math.Sqrt((e.X - cnt.X) * (e.X - cnt.X) + (e.Y - cnt.Y) * (e.Y - cnt.Y)) <= 6)
                                     {
                                         flightPoint = _flight.FlightPlan.Points[j];
@@ -2027,7 +2026,7 @@ namespace ControlsAndWindows
                 if (addAirspaceVolumes)
                 {
                     // добавляем зоны
-                    List<VolumeType> allowedTypes = new List<VolumeType>(new VolumeType[] { VolumeType.FIR, VolumeType.Terminal_CTA, VolumeType.Zone});
+                    List<VolumeType> allowedTypes = new List<VolumeType>(new VolumeType[] { VolumeType.FIR, VolumeType.AirportSpace, VolumeType.ConstraintsZone});
                     List<AirspaceVolume> volumes = objs.FindAll(delegate(object o) { return o is AirspaceVolume && allowedTypes.Contains((o as AirspaceVolume).Type); }).ConvertAll<AirspaceVolume>(delegate(object o) { return o as AirspaceVolume; });
 
                     selectObjects.AddRange(volumes);

@@ -208,7 +208,7 @@ namespace ControlsAndWindows
 
                 resultList.AddRange(osList.FindAll(o => o is MapPoint).ConvertAll(o => o as MapPoint));
 
-                var allowedTypes = new List<VolumeType>(new[] { VolumeType.Polygon, VolumeType.Area, VolumeType.LPR });
+                var allowedTypes = new List<VolumeType>(new[] { VolumeType.Polygon, VolumeType.Default, VolumeType.MapPointSet });
 
                 resultList.AddRange(osList.FindAll(o => o is AirspaceVolume && allowedTypes.Contains((o as AirspaceVolume).Type)).ConvertAll(o => o as AirspaceVolume));
 
@@ -472,7 +472,7 @@ namespace ControlsAndWindows
 
                 switch (_flight.FlightPlan.GetPointPassStyle(point))
                 {
-                    case PointPassStyle.Cross:
+                    case PointPassStyle.Overpass:
                         _dgv[ETOColumn.Index, rowIndex].Value = point.Time.ToString("HHmm");
                         _dgv[ETOColumn.Index, rowIndex].ToolTipText = point.Time.ToString();
                         if (point.TimeActual != DateTime.MinValue)
@@ -481,7 +481,7 @@ namespace ControlsAndWindows
                             _dgv[ATOColumn.Index, rowIndex].ToolTipText = point.TimeActual.ToString();
                         }
                         break;
-                    case PointPassStyle.Off:
+                    case PointPassStyle.Departure:
                         _dgv[ETDColumn.Index, rowIndex].Value = point.Time.ToString("HHmm");
                         _dgv[ETDColumn.Index, rowIndex].ToolTipText = point.Time.ToString();
                         if (point.TimeActual != DateTime.MinValue)
@@ -490,7 +490,7 @@ namespace ControlsAndWindows
                             _dgv[ATDColumn.Index, rowIndex].ToolTipText = point.TimeActual.ToString();
                         }
                         break;
-                    case PointPassStyle.Landing:
+                    case PointPassStyle.Arrivial:
                         _dgv[ETAColumn.Index, rowIndex].Value = point.Time.ToString("HHmm");
                         _dgv[ETAColumn.Index, rowIndex].ToolTipText = point.Time.ToString();
                         if (point.TimeActual != DateTime.MinValue)
@@ -499,7 +499,7 @@ namespace ControlsAndWindows
                             _dgv[ATAColumn.Index, rowIndex].ToolTipText = point.TimeActual.ToString();
                         }
                         break;
-                    case PointPassStyle.OffAndLanding:
+                    case PointPassStyle.LandOrWork:
                         _dgv[ETAColumn.Index, rowIndex].Value = point.Time.ToString("HHmm");
                         _dgv[ETAColumn.Index, rowIndex].ToolTipText = point.Time.ToString();
                         if (point.TimeActual != DateTime.MinValue)
@@ -592,7 +592,7 @@ namespace ControlsAndWindows
             }
 
             // Only polygon, area and LPR zones can be picked, the same as for picks on the map.
-            var allowedTypes = new List<VolumeType>(new[] { VolumeType.Polygon, VolumeType.Area, VolumeType.LPR });
+            var allowedTypes = new List<VolumeType>(new[] { VolumeType.Polygon, VolumeType.Default, VolumeType.MapPointSet });
             volumes = volumes.FindAll(v => allowedTypes.Contains(v.Type));
 
             foreach (var volume in volumes)
@@ -1439,7 +1439,7 @@ namespace ControlsAndWindows
 
                 if (point.IsLandOrWorkPoint && firstOrLast == false)
                 {
-                    if (point.ShouldReportLandingOrDeparture == FlightChangedItem.TimeOnLand)
+                    if (point.ShouldReportLandingOrDeparture == FlightChangedItem.ARR)
                     {
                         canEdit = columnIndex != ATDColumn.Index && columnIndex != ETOColumn.Index && columnIndex != ATOColumn.Index;
                     }

@@ -381,7 +381,7 @@ namespace ControlsAndWindows
 			// not shown and is logged as a diagnostic error on the flight.
 			if (_flyTime.TotalMinutes > 0.0)
 				_txt_FlyTime.Text = _flyTime.TimeSpanToString("HHmm");
-			else _flight.Diagnostics.Add(DiagnosticType.Error, DiagnosticRecordContent.RPL_Create_CalculateTimeOutError, null, "", null);
+			else _flight.Diagnostics.Add(DiagnosticType.Error, DiagnosticRecordContent.FlyTimeError, null, "", null);
 
 			// Литера
 			this._cbx_Litera.Text = EditingRPLFlight.Liter;
@@ -526,7 +526,7 @@ namespace ControlsAndWindows
 			// previous items.
 			if (object.ReferenceEquals(null, Route)) return;	// выход
 			this._txt_IDRoute.Text = Route.Id.ToString(CultureInfo.InvariantCulture);
-			HeighInpitHelper.Language = ELanguage.RPL;
+			HeighInpitHelper.Language = ELanguage.EN;
 			HeighInpitHelper.HeightLabel = HeighInpitHelper.HeightLabel.Parse(Route.DB_RPLRouteSource.Flylevelunitmark);
 			// A missing flight level or speed is shown as "0", not left empty.
 			HeighInpitHelper.HeightValue = (Route.DB_RPLRouteSource.Flylevel.HasValue) ? Convert.ToString(Route.DB_RPLRouteSource.Flylevel.Value) : "0";

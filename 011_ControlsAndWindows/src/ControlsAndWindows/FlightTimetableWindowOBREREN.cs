@@ -357,7 +357,7 @@ namespace ControlsAndWindows
         _flyTime.Text = String.Empty;
         // A flight with no positive flight time gets an Error record each time the properties are
         // shown. The save handler counts these records as blocking errors.
-        _flight.Diagnostics.Add(DiagnosticType.Error, DiagnosticRecordContent.FlyTimeNotDefined, null, "");
+        _flight.Diagnostics.Add(DiagnosticType.Error, DiagnosticRecordContent.FlyTimeError, null, "");
       }
       try
       {
@@ -495,7 +495,7 @@ namespace ControlsAndWindows
         foreach (var key in _flight.ChangedPropertiesAndValues.Keys)
         {
           var value = _flight.ChangedPropertiesAndValues[key];
-          _flight.Diagnostics.Add(DiagnosticType.Warning, DiagnosticRecordContent.ChangedProperties, value,
+          _flight.Diagnostics.Add(DiagnosticType.Warning, DiagnosticRecordContent.FlightEdit, value,
             String.Format("Изменение {0} -> {1}", value.First, value.Second));
         }
         // EndUpdate runs before the error scan, so any records it adds are included in the dialog.
@@ -519,7 +519,7 @@ namespace ControlsAndWindows
           { return object.ReferenceEquals(f, _flight); })))
           {
             ZENDALOR.FlightManager.RPLFlights.Add(_flight as RPLFlight);
-            Utils.Log.Add(new LogRecord() { Type = LogRecordType.Maintenance, Text = "Создан вручную", Attachment = _flight, Time = Manager.CurrentUTCTime }, true);
+            Utils.Log.Add(new LogRecord() { Type = LogRecordType.FlightUpdate, Text = "Создан вручную", Attachment = _flight, Time = Manager.CurrentUTCTime }, true);
           }
         }
         else
@@ -527,7 +527,7 @@ namespace ControlsAndWindows
           if (object.ReferenceEquals(null, FlightManager.Flights.Find(delegate (Flight f) { return object.ReferenceEquals(f, _flight); })))
           {
             FlightManager.Flights.Add(_flight);
-            Utils.Log.Add(new LogRecord() { Type = LogRecordType.Maintenance, Text = "Создан вручную", Attachment = _flight, Time = Manager.CurrentUTCTime }, true);
+            Utils.Log.Add(new LogRecord() { Type = LogRecordType.FlightUpdate, Text = "Создан вручную", Attachment = _flight, Time = Manager.CurrentUTCTime }, true);
           }
         }
       }
@@ -622,7 +622,7 @@ namespace ControlsAndWindows
         // The route string is rebuilt only when leaving edit mode. A change is kept as a Warning,
         // which survives the clean-up at the next save.
         if (oldString != _flight.RouteString)
-          _flight.Diagnostics.Add(DiagnosticType.Warning, DiagnosticRecordContent.ChangedPointsAndRouteString, null,
+          _flight.Diagnostics.Add(DiagnosticType.Warning, DiagnosticRecordContent.RouteEdit, null,
             String.Format("Изменение {0} -> {1}", oldString, _flight.RouteString));
       }
     }

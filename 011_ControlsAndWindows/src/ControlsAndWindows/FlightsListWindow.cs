@@ -176,7 +176,7 @@ namespace ControlsAndWindows
 				return;
 			// Silent add and remove events carry a List<Flight> in Target instead of a single
 			// Flight.
-			case ListOperation.ItemSilentAdded:
+			case ListOperation.AddRange:
 				for (int i = 0; i < list.Count; i++)
 				{
 					this._flightsHandler.UpdateItem(list[i], null, false, false);
@@ -185,21 +185,18 @@ namespace ControlsAndWindows
 			case ListOperation.Remove:
 				this._flightsHandler.UpdateItem(target, null, false, false);
 				return;
-			case ListOperation.ItemSilentRemoved:
+			case ListOperation.RemoveRange:
 				for (int j = 0; j < list.Count; j++)
 				{
 					this._flightsHandler.UpdateItem(list[j], null, false, false);
 				}
 				return;
-			case ListOperation.ItemPropertyChanged:
+			case ListOperation.UpdateItem:
 				this._flightsHandler.UpdateItem(target, null, false, false);
 				return;
 			// Mass changes and the end of a batch rebuild the whole list, because the affected
 			// items are not listed one by one.
-			case ListOperation.ItemMassPropertyChanged:
-				this._flightsHandler.UpdateList(null);
-				return;
-			case ListOperation.AfterEndUpdate:
+			case ListOperation.SyncRequired:
 				this._flightsHandler.UpdateList(null);
 				return;
 			default:

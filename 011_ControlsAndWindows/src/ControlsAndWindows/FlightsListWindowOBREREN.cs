@@ -379,7 +379,7 @@ namespace ControlsAndWindows
                 // Flights with an uninitialised execution state or a past report state are always
                 // shown, whatever the state toggles say.
                 if (flight.ExecuteState == FlightExecuteState.Ok ||
-                    flight.ReportState == FlightReportingState.Past) return true;
+                    flight.ReportState == FlightReportingState.Alarmed) return true;
 
                 // The Tag must be a Tuple of three bools in the order active, awaiting, executed.
                 // It is set at startup and in ApplyStateFilter, and any other type fails the cast.
@@ -644,11 +644,11 @@ namespace ControlsAndWindows
 
             // The order matters: a past report state wins over need-report, and both win over
             // executed. These backgrounds use alpha 200.
-            if (flight.ReportState == FlightReportingState.Past)
+            if (flight.ReportState == FlightReportingState.Alarmed)
             {
                 backColor = Color.FromArgb(200, 255, 200, 200);
             }
-            else if (flight.ReportState == FlightReportingState.NeedReport)
+            else if (flight.ReportState == FlightReportingState.Warning)
             {
                 backColor = Color.FromArgb(200, 255, 200, 128);
             }
@@ -673,16 +673,16 @@ namespace ControlsAndWindows
             {
                 switch (flight.ReportState)
                 {
-                    case FlightReportingState.Future:
+                    case FlightReportingState.Ok:
                         // A future flight shows green only while in flight, and grey otherwise.
                         imageName = flight.ExecuteState == FlightExecuteState.Departured ? "flag_green.png" : "flag_gray.png";
                         break;
 
-                    case FlightReportingState.NeedReport:
+                    case FlightReportingState.Warning:
                         imageName = "flag_orange.png";
                         break;
 
-                    case FlightReportingState.Past:
+                    case FlightReportingState.Alarmed:
                         imageName = "flag_red.png";
                         break;
                 }
@@ -820,7 +820,7 @@ namespace ControlsAndWindows
                 {
                     warningText = "Нет маршрута!";
                 }
-                else if (flight.ReportState != FlightReportingState.Future)
+                else if (flight.ReportState != FlightReportingState.Ok)
                 {
                     FlightPoint nextReportingPoint = flight.FlightPlan.GetNextReportingPoint();
                     if (nextReportingPoint != null)

@@ -918,7 +918,7 @@ namespace ControlsAndWindows
                         gisMap.Objects[i].Semantics.TrimExcess();
 
                         // Contours lose all semantics after the filter, whatever was kept.
-                        if (gisMap.Objects[i].Type == GisMapObjectType.Contour)
+                        if (gisMap.Objects[i].Type == GisMapObjectType.Isoline)
                         {
                             gisMap.Objects[i].Semantics.Clear();
                         }
@@ -1226,8 +1226,8 @@ namespace ControlsAndWindows
                     // Each SettlementCitySign removes at most one SettlementCity with an equal
                     // caption per pass. Passes repeat until a pass removes nothing, so duplicate
                     // captions are removed one per pass.
-                    var rObjs = gisMap.Objects.FindAll(o => o.Type == GisMapObjectType.SettlementCity);
-                    var tObjs = gisMap.Objects.FindAll(o => o.Type == GisMapObjectType.SettlementCitySign);
+                    var rObjs = gisMap.Objects.FindAll(o => o.Type == GisMapObjectType.Settlement);
+                    var tObjs = gisMap.Objects.FindAll(o => o.Type == GisMapObjectType.Captions);
                     count = 0;
                     foreach (var obj in tObjs)
                     {
@@ -1317,7 +1317,7 @@ namespace ControlsAndWindows
                         {
                             var v = new AirspaceVolume();
                             //Code с меткой времени, чтобы коды зон не совпадали
-                            v.Type = VolumeType.OBREREN;
+                            v.Type = VolumeType.LCP;
                             // The tick count is appended so that the generated zone codes differ
                             // from one another.
                             v.Code = "MergedVolume-" + DateTime.Now.Ticks; ;

@@ -115,11 +115,11 @@ namespace ControlsAndWindows
         mapAirways.NotDisplay = true;
       }
 
-      // One child per FacilityType except MapEntity. The cast requires GetEnumValues to return a
+      // One child per FacilityType except Coordinate. The cast requires GetEnumValues to return a
       // List<object>; any other list type throws InvalidCastException here.
       foreach (FacilityType type in (List<object>)EnumHandler.GetEnumValues(typeof(FacilityType)))
       {
-        if (type == FacilityType.MapEntity) continue;
+        if (type == FacilityType.Coordinate) continue;
         // The filter receives the type through its Tag, not through a captured loop variable, so
         // every child tests its own type. In merge mode a result is classified by FirstObject, and
         // by SecondObject only when the first side is absent.
@@ -142,7 +142,7 @@ namespace ControlsAndWindows
             FacilityType t = (FacilityType)n.Attachment;
             MapPoint newMapPoint = (t == FacilityType.Airport) ? new Airport() :
                 (t == FacilityType.Obstacle) ? new Obstacle() :
-                (t == FacilityType.PDZ || t == FacilityType.NavigationTacan) ?
+                (t == FacilityType.PDZ || t == FacilityType.VORDME) ?
                 (MapPoint)(new NavigationPoint()) : new MapPoint();
             newMapPoint.Type = t;
             // Name and code are both set to "E" plus the tick count, for example 123456 gives
@@ -186,10 +186,10 @@ namespace ControlsAndWindows
       // under "Трассы".
       var constants = new List<Tuple<string, AirwayType, List<AirwayType>>>();
       constants.Add(new Tuple<string, AirwayType, List<AirwayType>>
-          ("Трассы", AirwayType.Common, new List<AirwayType>(new AirwayType[] { AirwayType.Common,
-          default(AirwayType), AirwayType.Low, AirwayType.MinOff, AirwayType.Local, AirwayType.HeliLine} )));
+          ("Трассы", AirwayType.International, new List<AirwayType>(new AirwayType[] { AirwayType.International,
+          default(AirwayType), AirwayType.Inner, AirwayType.Rectifiable, AirwayType.LAL1, AirwayType.HeliLine} )));
       constants.Add(new Tuple<string, AirwayType, List<AirwayType>>
-          ("МВЛ", AirwayType.MinOff2, new List<AirwayType>(new AirwayType[] { AirwayType.MinOff2,
+          ("МВЛ", AirwayType.LAL2, new List<AirwayType>(new AirwayType[] { AirwayType.LAL2,
           AirwayType.Backup} )));
 
       List<GuidesNode> airwaysGuidesNodes = new List<GuidesNode>();
@@ -209,7 +209,7 @@ namespace ControlsAndWindows
         GuidesNode mapAirway;
         mapAirways.ChildNodes.Add(mapAirway = new GuidesNode(mergeMode == false ?
           ZENDALOR.Manager.Map.Airways : (IList)MapAirwaysCRList, filter,
-          _listViewHandlers["MapAirways"], typeof(Airway), AirwayType.Common,
+          _listViewHandlers["MapAirways"], typeof(Airway), AirwayType.International,
           item.Item1, _listViewHandlers["MapAirways2"], true, (n) =>
           { return new Airway() { Type = ((List<AirwayType>)n.Filter.Tag)[0],
             Code = "T" + Environment.TickCount.ToString() }; } ));
@@ -250,7 +250,7 @@ namespace ControlsAndWindows
         result.Add(callLeters);
 
         List<VolumeType> volumeTypes = new List<VolumeType>
-          (new VolumeType[] { VolumeType.Stream, VolumeType.FIR, VolumeType.SpecialAere} );
+          (new VolumeType[] { VolumeType.Route, VolumeType.FIR, VolumeType.Special} );
         foreach (VolumeType type in volumeTypes)
         {
           // One child per volume type in the fixed list above. The node header is the enum
@@ -750,19 +750,19 @@ namespace ControlsAndWindows
     {
       if (_mergeMode == false || object.ReferenceEquals(null, cr) == true || smfo == null) return "";
       string key = "";
-      if (cr.Type == CompareResultsType.Both) key = "";
+      if (cr.Type == CompareResultsType.ExistInBothListAndEquals) key = "";
       else switch (cr.Decision)
         {
-          // The cross appears on both sides. Add, AddIfChecked and Accept mark only the second
-          // side. AcceptIfChecked and Join mark only the first side.
-          case CompareDecisionType.None: key = "cross.png"; break;
-          case CompareDecisionType.Add: if (smfo == false) key = "add.png"; break;
-          case CompareDecisionType.AddIfChecked:
+          // The cross appears on both sides. Append, Remove and ChangeToNew mark only the second
+          // side. LeaveOld and Merge mark only the first side.
+          case CompareDecisionType.NotAppend: key = "cross.png"; break;
+          case CompareDecisionType.Append: if (smfo == false) key = "add.png"; break;
+          case CompareDecisionType.Remove:
             if (smfo == false) key = "cross.png"; break;
-          case CompareDecisionType.Accept: if (smfo == false) key = "accept.png"; break;
-          case CompareDecisionType.AcceptIfChecked: if (smfo == true) key = "accept.png";
+          case CompareDecisionType.ChangeToNew: if (smfo == false) key = "accept.png"; break;
+          case CompareDecisionType.LeaveOld: if (smfo == true) key = "accept.png";
             break;
-          case CompareDecisionType.Join: if (smfo == true) key = "arrow_join.png"; break;
+          case CompareDecisionType.Merge: if (smfo == true) key = "arrow_join.png"; break;
         }
       return key;
     }

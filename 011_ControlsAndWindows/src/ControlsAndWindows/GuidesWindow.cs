@@ -402,17 +402,17 @@ namespace ControlsAndWindows
 
 			_loadZonesFromCsvTSMI.Click += new EventHandler((object s, EventArgs e) =>
 			{
-				LoadFromCsv(CsvFileType.Zone);
+				LoadFromCsv(CsvFileType.Zones);
 			});
 
 			_loadTracesFromCsvTSMI.Click += new EventHandler((object s, EventArgs e) =>
 			{
-				LoadFromCsv(CsvFileType.Trace);
+				LoadFromCsv(CsvFileType.Traces);
 			});
 
 			_loadRoutesFromCsvTSMI.Click += new EventHandler((object s, EventArgs e) =>
 			{
-				LoadFromCsv(CsvFileType.Route);
+				LoadFromCsv(CsvFileType.Routes);
 			});
 
 			_loadPointsFromCsvTSMI.Click += new EventHandler((object s, EventArgs e) =>
@@ -509,7 +509,7 @@ namespace ControlsAndWindows
 				}
 
 				CRDiff difference = _differencesListView.SelectedItems[0].Tag as CRDiff;
-				if (object.ReferenceEquals(null, difference) || object.ReferenceEquals(null, difference.Owner) || difference.Owner.Decision != CompareDecisionType.Optional)
+				if (object.ReferenceEquals(null, difference) || object.ReferenceEquals(null, difference.Owner) || difference.Owner.Decision != CompareDecisionType.Merge)
 				{
 					e.Cancel = true;
 					return;
@@ -548,7 +548,7 @@ namespace ControlsAndWindows
 			{
 				ICompareResults cr = items[i] as ICompareResults;
 				
-				if (!object.ReferenceEquals(null, cr) && cr.Decision == CompareDecisionType.Optional)
+				if (!object.ReferenceEquals(null, cr) && cr.Decision == CompareDecisionType.Merge)
 				{
 					foreach (CRDiff diffDefault in diffDefaults)
 					{
@@ -717,13 +717,13 @@ namespace ControlsAndWindows
 
 			if (listViewItem.SubItems.ContainsKey("OldValueCheckBox"))
 			{
-				imageKey = difference.Owner.Decision != CompareDecisionType.Optional ? "" : difference.UseFirstValue ? "CheckBoxChecked.png" : "CheckBoxUnchecked.png";
+				imageKey = difference.Owner.Decision != CompareDecisionType.Merge ? "" : difference.UseFirstValue ? "CheckBoxChecked.png" : "CheckBoxUnchecked.png";
 				listViewItem.SubItems["OldValueCheckBox"].Tag = imageKey;
 			}
 
 			if (listViewItem.SubItems.ContainsKey("NewValueCheckBox"))
 			{
-				imageKey = difference.Owner.Decision != CompareDecisionType.Optional ? "" : !difference.UseFirstValue ? "CheckBoxChecked.png" : "CheckBoxUnchecked.png";
+				imageKey = difference.Owner.Decision != CompareDecisionType.Merge ? "" : !difference.UseFirstValue ? "CheckBoxChecked.png" : "CheckBoxUnchecked.png";
 				listViewItem.SubItems["NewValueCheckBox"].Tag = imageKey;
 			}
 
@@ -1528,12 +1528,11 @@ namespace ControlsAndWindows
 				AirspaceVolume volume = obj as AirspaceVolume;
 				switch (volume.ShapeType)
 				{
-					case VolumeShapeType.Volume: 
+					case VolumeShapeType.Polygon: 
 						SelectCoordinate(null);
 						break;
-					case VolumeShapeType.Corridor: 
 					case VolumeShapeType.Ellipse: 
-					case VolumeShapeType.Sector: 
+					case VolumeShapeType.SectorOfCircle: 
 					case VolumeShapeType.Circle: 
 						SelectCoordinate(volume.Center);
 						break;
@@ -1768,7 +1767,7 @@ namespace ControlsAndWindows
 			foreach (object o in objectsToRemove)
 			{
 				_currentItemsList.Remove(o);
-				Utils.Log.Add("Объект справочника удален диспетчером.", o, LogRecordType.DataProcessing);
+				Utils.Log.Add("Объект справочника удален диспетчером.", o, LogRecordType.Event);
 			}
 
 			if (_currentItemsList is IEventedList) (_currentItemsList as IEventedList).EndUpdate(true);
@@ -1808,7 +1807,7 @@ namespace ControlsAndWindows
 				_newElement = obj;
 				nodeCase1.ItemsList.Add(obj);
 				
-				Utils.Log.Add("Диспетчером добавлен новый объект справочника.", obj, LogRecordType.DataProcessing);
+				Utils.Log.Add("Диспетчером добавлен новый объект справочника.", obj, LogRecordType.Event);
 			}
 			finally 
 			{ 

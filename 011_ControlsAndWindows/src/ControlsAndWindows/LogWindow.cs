@@ -158,9 +158,7 @@ namespace ControlsAndWindows
             var image = "";
             switch (logRecord.Type)
             {
-                case (LogRecordType.OuterinformationAbout):
-                case (LogRecordType.OuterinformationFrom):
-                case (LogRecordType.OuterinformationTo):
+                case (LogRecordType.Information):
                     image = "information.png"; break;
                 case (LogRecordType.Error):
                     image = "error.png"; break;

@@ -501,10 +501,10 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
         IList types = (List<object>)BaseCommonLibrary.EnumHandler.GetEnumValues(typeof(FacilityType));
         foreach (FacilityType fType in types)
         {
-            if (fType != FacilityType.ReservePoint)
+            if (fType != FacilityType.Coordinate)
             {
-                // CPS VOR and NDB get two layers each, one plain and one with the "-IsMvl" suffix.
-                if (fType == FacilityType.CpsVor || fType == FacilityType.CpsNdb)
+                // VOR/DME and OPRS get two layers each, one plain and one with the "-IsMvl" suffix.
+                if (fType == FacilityType.VORDME || fType == FacilityType.OPRS)
                 {
                     AddLayer(pointsNodes, null, fType.ToString(), EnumHandler.GetEnumDescription(fType) + " - РЦ");
                     AddLayer(pointsNodes, null, fType + "-IsMvl", EnumHandler.GetEnumDescription(fType) + " - МВЛ");
@@ -517,9 +517,9 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
         }
         foreach (FacilityType fType in types)
         {
-            if (fType != FacilityType.ReservePoint)
+            if (fType != FacilityType.Coordinate)
             {
-                if (fType == FacilityType.CpsVor || fType == FacilityType.CpsNdb)
+                if (fType == FacilityType.VORDME || fType == FacilityType.OPRS)
                 {
                     AddLayer(pointsBranch, null, fType + "[Caption]", EnumHandler.GetEnumDescription(fType) + " - РЦ");
                     AddLayer(pointsBranch, null, fType + "[Caption]-IsMvl", EnumHandler.GetEnumDescription(fType) + " - МВЛ");
@@ -532,7 +532,7 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
         }
         // GC runs show all these airway types; other runs only the three listed.
         types = RunSettings.Settings.IsGC
-            ? new List<AirwayType> { AirwayType.HighLevel, AirwayType.LowLevel, AirwayType.DownAirwayPoint,
+            ? new List<AirwayType> { AirwayType.International, AirwayType.Inner, AirwayType.DownAirwayPoint,
                 AirwayType.None, AirwayType.ApproachCommunicationPoint, AirwayType.AdditionalLowLevel, AirwayType.MilitaryLowLevel }
             : new List<AirwayType> { AirwayType.ApproachCommunicationPoint, AirwayType.DownAirwayPoint, AirwayType.None };
         foreach (var aType in types)
@@ -551,8 +551,8 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
         {
             types = new List<VolumeType>
             {
-                VolumeType.WorkingArea, VolumeType.CarrierAircraft, VolumeType.MapPointSet, VolumeType.HoldingArea,
-				VolumeType.WarningAssessmentArea, VolumeType.MilitarySpace, VolumeType.DangerousZone, VolumeType.GCA
+                VolumeType.RAR, VolumeType.CarrierAircraft, VolumeType.MapPointSet, VolumeType.HoldingArea,
+				VolumeType.Notification, VolumeType.MilitarySpace, VolumeType.DangerousZone, VolumeType.GCA
             };
         }
         // Restriction types are kept out of the zone nodes and get their own "Ограничения" nodes
@@ -1133,8 +1133,8 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
             {
                 return;
             }
-            var point = new ChartPoint(ChartUnit.Local, x, y, 1, 0, 0);
-            _chart.SetViewArea(point, ChangeShowBoundsReason.CenterPoint, true, false);
+            var point = new ChartPoint(ChartUnit.Source, x, y, 1, 0, 0);
+            _chart.SetViewArea(point, ChangeShowBoundsReason.Manual, true, false);
             // Only one marker exists at a time. A new Enter centres the map again but keeps the
             // old marker, which is removed only when the text changes.
             if (!ReferenceEquals(null, _centerPointVisualizer))
@@ -1145,7 +1145,7 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
             {
                 IsBackground = false,
                 Size = new SizeF(12, 12),
-                Shape = PointShapeType.Asterisk,
+                Shape = PointShapeType.Circle,
                 Style = new PointStyle(int.MaxValue, new PenInfo(Color.Black, 4),
                     new BrushInfo(Color.Red), 0, double.MaxValue), 
                 Point = point
@@ -1931,7 +1931,7 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
             if (v is NoteVisualizer)
             {
                 var note = ((NoteVisualizer)v).Note;
-                if (note.Type != NoteType.NFZP && note.Type != NoteType.Conflict)
+                if (note.Type != NoteType.ZoneCaption && note.Type != NoteType.Flight)
                 {
                     var caption = note.Type == NoteType.Meteo ? "Редактировать метео-формуляр" :
                         string.Format("Редактировать формуляр \"{0}\"", note.ToString());
@@ -2180,7 +2180,7 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
                                    ? new Note("Заголовок", "Содержание", "Заголовок", "")
                                    : new Note(_imageKey, _imageKey, _imageKey, "");
                     note.BindingElement = element;
-                    note.Point = new ChartPoint(ChartUnit.Local, x, y, 1, 0, 0);
+                    note.Point = new ChartPoint(ChartUnit.Source, x, y, 1, 0, 0);
                     note.Type = _noteType;
                     note.SeverityLevel = SeverityLevel.None;
                     Note.Notes.Add(note);
@@ -2260,7 +2260,7 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
         // stands out, and it is removed in the close callback whether the user pressed OK or
         // cancelled.
         _editVolumeVisualizer = _mapChartManager.CreateVolumeVisualizer(_editVolume, false, true);
-        _editVolumeVisualizer.SetShowState(VisualizerShowState.SelectedByContents, false);
+        _editVolumeVisualizer.SetShowState(VisualizerShowState.Select, false);
         _editVolumeVisualizer.SetChart(_chart, true);
         _editVolumeForm = new EditObjectWindow();
         _editVolumeForm.ShowBeginCancelSaveEditButton = false;

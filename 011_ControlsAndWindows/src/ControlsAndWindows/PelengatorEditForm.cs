@@ -38,15 +38,15 @@ namespace ControlsAndWindows
 				Color colorValue = Color.Orange;
 				switch (_current.Color)
 				{
-					case     ZENDALOR.Common.Color.C01: colorValue = Color.Blue; break;
-					case     ZENDALOR.Common.Color.C02: colorValue = Color.Green; break;
-					case     ZENDALOR.Common.Color.C03: colorValue = Color.Gray; break;
-					case     ZENDALOR.Common.Color.C04: colorValue = Color.Brown; break;
-					case     ZENDALOR.Common.Color.C05: colorValue = Color.Red; break;
-					case     ZENDALOR.Common.Color.C06: colorValue = Color.Purple; break;
-					case     ZENDALOR.Common.Color.C07: colorValue = Color.Orange; break;
-					case     ZENDALOR.Common.Color.C08: colorValue = Color.Black; break;
-					case     ZENDALOR.Common.Color.None: colorValue = Color.Empty; break;
+					case     ZENDALOR.Common.Color.Blue: colorValue = Color.Blue; break;
+					case     ZENDALOR.Common.Color.Green: colorValue = Color.Green; break;
+					case     ZENDALOR.Common.Color.Gray: colorValue = Color.Gray; break;
+					case     ZENDALOR.Common.Color.Brown: colorValue = Color.Brown; break;
+					case     ZENDALOR.Common.Color.Red: colorValue = Color.Red; break;
+					case     ZENDALOR.Common.Color.Purple: colorValue = Color.Purple; break;
+					case     ZENDALOR.Common.Color.Orange: colorValue = Color.Orange; break;
+					case     ZENDALOR.Common.Color.Black: colorValue = Color.Black; break;
+					case     ZENDALOR.Common.Color.Empty: colorValue = Color.Empty; break;
 				}
 
 				_colorPanel.BackColor = colorValue;

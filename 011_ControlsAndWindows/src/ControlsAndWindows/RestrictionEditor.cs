@@ -84,23 +84,20 @@ namespace ControlsAndWindows
                 switch (volume.Type)
                 {
                     case VolumeType.SpaceA:
-                    case VolumeType.AirSpaceB:
+                    case VolumeType.Classification:
                     case VolumeType.SpaceC:
-                    case VolumeType.AirSpaceD:
-                    case VolumeType.AirSpaceE:
-                    case VolumeType.AirSpaceF:
                     case VolumeType.AirspaceVolumeSpaceG:
                     case VolumeType.FIR:
-                    case VolumeType.RestrictionD:
-                    case VolumeType.RestrictionP:
-                    case VolumeType.RestrictionZ:
+                    case VolumeType.DangerousZone:
+                    case VolumeType.RestrictedZone:
+                    case VolumeType.TempRestriction:
                     case VolumeType.Hippodrome:
                     case VolumeType.Arc:
                     case VolumeType.Polygon: return false;
                     case VolumeType.AngleRange:
                     case VolumeType.IsosceleTriangle:
                     case VolumeType.Rectangle:
-                    case VolumeType.RestrictionR:
+                    case VolumeType.ConstraintsZone:
                     case VolumeType.Rhombus:
                     case VolumeType.Trapezium: return true;
                 }
@@ -117,14 +114,14 @@ namespace ControlsAndWindows
             {
                 switch (mapPoint.Type)
                 {
-                    case FacilityType.Afl:
+                    case FacilityType.LandingGround:
                     case FacilityType.Airport:
                     case FacilityType.FAC:
-                    case FacilityType.Fix:
+                    case FacilityType.POD:
                     case FacilityType.VORDME:
                     case FacilityType.PAR:
-                    case FacilityType.RP:
-                    case FacilityType.Waypoint: return true;
+                    case FacilityType.PDZ:
+                    case FacilityType.GeoPoint: return true;
                     case FacilityType.RadarStation: return false;
                 }
                 return false;

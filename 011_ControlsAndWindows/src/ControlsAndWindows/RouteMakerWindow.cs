@@ -22,8 +22,8 @@ namespace ControlsAndWindows
       if (DesignMode)
         return;
 
-      this._searchMethodCB.Items.Add(ZENDALOR.SearchRouteMethod.FindByDots);
-      this._searchMethodCB.Items.Add(ZENDALOR.SearchRouteMethod.FindShortestWay);
+      this._searchMethodCB.Items.Add(ZENDALOR.SearchRouteMethod.FromDatabase);
+      this._searchMethodCB.Items.Add(ZENDALOR.SearchRouteMethod.Calc);
       this._searchMethodCB.SelectedIndex = 0;
 
       this._routesHandler = new ListViewHandler("Варианты маршрутов", true);
@@ -288,7 +288,7 @@ namespace ControlsAndWindows
         this._searchRouteInfo.SearchMethod =
           !object.ReferenceEquals(null, this._searchMethodCB.SelectedItem)
             ? (ZENDALOR.SearchRouteMethod)this._searchMethodCB.SelectedItem
-            : ZENDALOR.SearchRouteMethod.FindByDots;
+            : ZENDALOR.SearchRouteMethod.FromDatabase;
 
       #endregion
     }

@@ -169,7 +169,7 @@ namespace ControlsAndWindows
         private void OnFormShown(object sender, EventArgs e)
         {
 			var volumeSet = Manager.Map[VolumeType.Sector];
-			var uprsSet = Manager.Map[VolumeType.UPRS];
+			var uprsSet = Manager.Map[VolumeType.Subsector];
 
 			Text = "Диаграмма загрузки сектора " +
 				AirspaceLoadsManager.GetFullSectorName(_sector) +

@@ -369,9 +369,9 @@ namespace ControlsAndWindows
                 if (updateBounds)
                 {
                     PointD centerPoint = _chart.ChartBounds.GetCenterPoint();
-                    ChartPoint resultViewAreaPoint = new ChartPoint(ChartUnit.Chart, centerPoint.X, centerPoint.Y, 1.0, 0.0, 0.0);
+                    ChartPoint resultViewAreaPoint = new ChartPoint(ChartUnit.Chart100, centerPoint.X, centerPoint.Y, 1.0, 0.0, 0.0);
 
-                    _chart.SetViewArea(resultViewAreaPoint, ChangeShowBoundsReason.ForChartMethodCall, true);
+                    _chart.SetViewArea(resultViewAreaPoint, ChangeShowBoundsReason.Manual, true);
                 }
 
                 //Отрисовка данных

@@ -350,7 +350,7 @@ namespace ControlsAndWindows
 
 				newRecepients.Add(recipientGroup.Value);
 
-				var aftnAddressField = Field.Create(recipientGroup, FieldType.UO);
+				var aftnAddressField = Field.Create(recipientGroup, FieldType.Recipient);
 
 				field.Subfields.Add(aftnAddressField);
 			}

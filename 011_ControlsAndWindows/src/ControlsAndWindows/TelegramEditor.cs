@@ -782,7 +782,7 @@ namespace ControlsAndWindows
           // When the point is unknown, the menu offers to add it instead of showing it.
           if (!ReferenceEquals(pointField.Diagnostics, null))
           {
-            var record = pointField.Diagnostics.Records.Find(r => r.Content == DiagnosticRecordContent.PointDoesNotExit);
+            var record = pointField.Diagnostics.Records.Find(r => r.Content == DiagnosticRecordContent.PointNotFound);
             if (!ReferenceEquals(record, null))
             {
               needDefaultSearchable = false;
@@ -815,7 +815,7 @@ namespace ControlsAndWindows
           if (!ReferenceEquals(zone, null))
             searchable.Add(zone);
         }
-        else if (cf.FieldType == FieldType.Point || cf.FieldType == FieldType.EntryPoint || cf.FieldType == FieldType.ExitPoint || cf.FieldType == FieldType.ENRPoint)
+        else if (cf.FieldType == FieldType.Point || cf.FieldType == FieldType.Point || cf.FieldType == FieldType.Point || cf.FieldType == FieldType.Point)
           searchable.AddRange(Map.Current.FindPoints(cf.Value));
         else if (cf.FieldType == FieldType.Trace)
         {
@@ -823,7 +823,7 @@ namespace ControlsAndWindows
           if (!ReferenceEquals(airway, null))
             searchable.Add(airway);
         }
-        else if (cf.FieldType == FieldType.SpecWord)
+        else if (cf.FieldType == FieldType.SpecialWord)
         {
           if ((cf as SpecialWordField).SpecialWord.Type == SpecialWordType.RouteName)
           {
@@ -974,19 +974,19 @@ namespace ControlsAndWindows
         // When the caret is on an en-route point inside a point field, the whole point field
         // becomes the target, so a suggestion replaces the full point rather than one part of it.
         if (!ReferenceEquals(field, null))
-          if (field.FieldType == FieldType.ENRPoint &&
+          if (field.FieldType == FieldType.Point &&
                 !ReferenceEquals(field.Owner, null) &&
-                field.Owner.FieldType == FieldType.PointField)
+                field.Owner.FieldType == FieldType.Point)
             field = field.Owner;
 
         PointField pointField = null;
-        if (!ReferenceEquals(field, null) && field.FieldType == FieldType.PointField)
+        if (!ReferenceEquals(field, null) && field.FieldType == FieldType.Point)
         {
           pointField = (PointField)field;
           if (!ReferenceEquals(pointField.Points, null) && pointField.Points.Count > 0)
             cf = pointField;
         }
-        if (!ReferenceEquals(field, null) && field.FieldType == FieldType.SpecWord)
+        if (!ReferenceEquals(field, null) && field.FieldType == FieldType.SpecialWord)
           cf = field;
         if (ReferenceEquals(cf, null))
           return;
@@ -1000,7 +1000,7 @@ namespace ControlsAndWindows
         if (pointField == null)
           field = cf;
         else
-          field = pointField[FieldType.ENRPoint, false] ?? pointField;
+          field = pointField[FieldType.Point, false] ?? pointField;
         // selStart is reused here as the header offset, not the caret, to turn the field's
         // absolute bounds into box positions.
         selStart = ReferenceEquals(null, _telegram.TelegramField) ? 0 : _telegram.TelegramField.StartIndex;
@@ -1593,9 +1593,9 @@ namespace ControlsAndWindows
         // Accepting hands the telegram to the manager for a full update. Cancelling only raises
         // the update event so that listeners refresh from the restored text.
         if (!cancel)
-          TelegramManager.Current.UpdateTelegram(_telegram, new TelegramChangedEventArgs(_telegram, TelegramUpdatedReason.Telegram));
+          TelegramManager.Current.UpdateTelegram(_telegram, new TelegramChangedEventArgs(_telegram, TelegramUpdatedReason.TelegramTextChanged));
         else
-          TelegramManager.RaiseTelegramUpdatedEvent(_telegram, TelegramUpdatedReason.Telegram);
+          TelegramManager.RaiseTelegramUpdatedEvent(_telegram, TelegramUpdatedReason.TelegramTextChanged);
       }
     }
 
@@ -1614,7 +1614,7 @@ namespace ControlsAndWindows
         var args = new TelegramChangedEventArgs()
         {
           Telegram = _telegram,
-          UpdateReson = TelegramUpdatedReason.Telegram,
+          UpdateReson = TelegramUpdatedReason.TelegramTextChanged,
           Tag = _lastChangeTime
         };
         // Only one background parse runs at a time. While a parse is busy, the newest args are

@@ -278,7 +278,7 @@ namespace ControlsAndWindows
 
 
 
-			TelegramHeaderField tmpTelegramHeaderField = _telegram.TelegramHeaderField[FieldType.ZaboyZaponizzyaCalendrarnyiChas, false] as TelegramHeaderField;
+			TelegramHeaderField tmpTelegramHeaderField = _telegram.TelegramHeaderField[FieldType.SendingDateDay, false] as TelegramHeaderField;
 			// The start line is shown only for incoming telegrams that have that field.
 			if (ReferenceEquals(null, tmpTelegramHeaderField) || _outgoing)
 				_zczcRowRichTextBox.Text = "";
@@ -290,7 +290,7 @@ namespace ControlsAndWindows
 
 			_priorityRankRichTextBox.Text = _priorityRankRichTextBox2.Text = "";
 
-			List<Field> mailingLists = _telegram.TelegramHeaderField.GetFields(FieldType.SpisokPochatkovykhAdres);
+			List<Field> mailingLists = _telegram.TelegramHeaderField.GetFields(FieldType.MailingList);
 			// A second row appears only when there are at least two lists.
 			TwoRowMode = mailingLists.Count > 1;
 			int i;
@@ -321,13 +321,13 @@ namespace ControlsAndWindows
 					_priorityRankCM.MenuItems.Add(GetPriorityRankMenuItem(rus, mailingList.PriorityRank));
 				}
 				if (i == 0)
-					_priorityRankRichTextBox.Rtf = Telegram.GetRtfTextForField(mailingList[FieldType.PriznakPriorytetnostiVidachi, false], _telegram.Text);
+					_priorityRankRichTextBox.Rtf = Telegram.GetRtfTextForField(mailingList[FieldType.PriorityRank, false], _telegram.Text);
 				else
-					_priorityRankRichTextBox2.Rtf = Telegram.GetRtfTextForField(mailingList[FieldType.PriznakPriorytetnostiVidachi, false], _telegram.Text);
+					_priorityRankRichTextBox2.Rtf = Telegram.GetRtfTextForField(mailingList[FieldType.PriorityRank, false], _telegram.Text);
 
 
 
-				List<Field> recepientFields = ReferenceEquals(null, mailingList) ? null : mailingList.GetFields(FieldType.PochatkovaAdresa);
+				List<Field> recepientFields = ReferenceEquals(null, mailingList) ? null : mailingList.GetFields(FieldType.Recipient);
 				if (ReferenceEquals(null, recepientFields) || recepientFields.Count == 0)
 				{
 					if (i == 0)
@@ -358,7 +358,7 @@ namespace ControlsAndWindows
 
 
 
-			TelegramHeaderSenderInfoField tmpTelegramHeaderSenderInfoField = _telegram.TelegramHeaderField[FieldType.PidpysSpysuz, false] as TelegramHeaderSenderInfoField;
+			TelegramHeaderSenderInfoField tmpTelegramHeaderSenderInfoField = _telegram.TelegramHeaderField[FieldType.SenderInfo, false] as TelegramHeaderSenderInfoField;
 			// The sender is shown only for incoming telegrams that have a sender field.
 			if (ReferenceEquals(null, tmpTelegramHeaderSenderInfoField) || _outgoing)
 			{
@@ -477,7 +477,7 @@ namespace ControlsAndWindows
 			if (Outgoing)
 				foreach (PriorityRank value in EnumHandler.GetEnumValues(typeof(PriorityRank)))
 				{
-					if (value == PriorityRank.Meteotelegramma)
+					if (value == PriorityRank.GG)
 						continue;
 					_priorityRankCM.MenuItems.Add(GetPriorityRankMenuItem(rus, value));
 				}

@@ -12,7 +12,7 @@ namespace ControlsAndWindows
     /// <summary>
     /// Менеджер фильтров, отображающих телеграммы, сгруппированные по, например, архивности, адресации и т.д.
     /// </summary>
-    public class TelegramsFiltersManager : FiltersTreeViewManager
+    public class TelegramsFiltersManager : FiltersTreeViewManager, IFilterTreeViewManager
     {
         protected TreeView _treeView;
         protected bool _isMainFiltersTree;
@@ -99,7 +99,7 @@ namespace ControlsAndWindows
             List<Telegram> type82 = guidesTelegrams.FindAll(t => { return t.Type == TelegramType.ARD; });
             foreach (Telegram telegram in type82)
             {
-                foreach (Field field in telegram.TelegramField.GetFields(FieldType.ARD))
+                foreach (Field field in telegram.TelegramField.GetFields(FieldType.ARDField))
                 {
                     ARDField ardField = (ARDField)field;
                     result.Map.Points.Add(ardField.Airport);
@@ -113,7 +113,7 @@ namespace ControlsAndWindows
             List<Telegram> type83 = guidesTelegrams.FindAll(t => { return t.Type == TelegramType.KMP; });
             foreach (Telegram telegram in type83)
             {
-                foreach (Field field in telegram.TelegramField.GetFields(FieldType.KMP))
+                foreach (Field field in telegram.TelegramField.GetFields(FieldType.KMPField))
                 {
                     KMPField kmpField = (KMPField)field;
                     result.CompaniesList.Add(kmpField.Company);
@@ -127,7 +127,7 @@ namespace ControlsAndWindows
             List<Telegram> type87 = guidesTelegrams.FindAll(t => { return t.Type == TelegramType.MPL; });
             foreach (Telegram telegram in type87)
             {
-                foreach (Field field in telegram.TelegramField.GetFields(FieldType.MPL))
+                foreach (Field field in telegram.TelegramField.GetFields(FieldType.MPLField))
                 {
                     MPLField mplField = (MPLField)field;
                     result.Map.Routes.Add(mplField.FlightRoute);
@@ -141,7 +141,7 @@ namespace ControlsAndWindows
             List<Telegram> type86 = guidesTelegrams.FindAll(t => { return t.Type == TelegramType.TRS; });
             foreach (Telegram telegram in type86)
             {
-                foreach (Field field in telegram.TelegramField.GetFields(FieldType.TRS))
+                foreach (Field field in telegram.TelegramField.GetFields(FieldType.TRSField))
                 {
                     TRSField trsField = (TRSField)field;
                     result.Map.Airways.Add(trsField.Airway);
@@ -155,7 +155,7 @@ namespace ControlsAndWindows
             List<Telegram> type81 = guidesTelegrams.FindAll(t => { return t.Type == TelegramType.TVS; });
             foreach (Telegram telegram in type81)
             {
-                foreach (Field field in telegram.TelegramField.GetFields(FieldType.TVS))
+                foreach (Field field in telegram.TelegramField.GetFields(FieldType.TVSField))
                 {
                     TVSField tvsField = (TVSField)field;
                     result.TypesList.Add(tvsField.AircraftType);
@@ -169,7 +169,7 @@ namespace ControlsAndWindows
             List<Telegram> type84 = guidesTelegrams.FindAll(t => { return t.Type == TelegramType.TVT; });
             foreach (Telegram telegram in type84)
             {
-                foreach (Field field in telegram.TelegramField.GetFields(FieldType.TVT))
+                foreach (Field field in telegram.TelegramField.GetFields(FieldType.TVTField))
                 {
                     TVTField tvtField = (TVTField)field;
                     result.Map.Points.Add(tvtField.MapPoint);
@@ -361,7 +361,7 @@ namespace ControlsAndWindows
             _noneProcessingFilters.Add(_isFaulty);
             _noneProcessingFilters.Add(new Filter<Telegram>("Текстовые", (t, f) =>
                 {
-                    return !t.Faulty && !t.IsMeteo && t.Type == TelegramType.Type0Text;
+                    return !t.Faulty && !t.IsMeteo && t.Type == TelegramType.Undefined;
                 }));
             _noneProcessingFilters.Add(new Filter<Telegram>("Режимы", (t, f) => { return t.IsRegime; }));
             _noneProcessingFilters.Add(new Filter<Telegram>("Справочники", (t, f) => { return Telegram.IsGuidesType(t.Type); }));
@@ -388,7 +388,7 @@ namespace ControlsAndWindows
             // its own type.
             foreach (TelegramType type in (List<object>)EnumHandler.GetEnumValues(typeof(TelegramType)))
             {
-                if (type == TelegramType.Type0Text ||
+                if (type == TelegramType.Undefined ||
                     type == TelegramType.NOTAM ||
                     type == TelegramType.SVC ||
                     Telegram.IsRegimeType(type) ||

@@ -861,7 +861,7 @@ namespace ControlsAndWindows
 				                                                                  {
 				                                                                  	Telegram = telegram,
 				                                                                  	UpdateReson =
-				                                                                  		TelegramUpdatedReason.OpenReason
+				                                                                  		TelegramUpdatedReason.TelegramProcessStateChanged
 				                                                                  });
 
 				Utils.Log.Add(string.Format("Телеграмма {0} восстановлена оператором", telegram.Identifier),LogRecordType.Information);
@@ -888,12 +888,12 @@ namespace ControlsAndWindows
 							// UpdateTelegram is raised while the state is Saved. Processed is
 							// assigned only after that call, and nothing here raises a further
 							// update. Keep this order.
-							telegram.ProcessState = TelegramProcessState.Saved;
+							telegram.ProcessState = TelegramProcessState.Accepted;
 							TelegramManager.Current.UpdateTelegram(telegram, new TelegramChangedEventArgs
 							                                                                  {
 							                                                                  	Telegram = telegram,
 							                                                                  	UpdateReson =
-							                                                                  		TelegramUpdatedReason.	OpenReason
+							                                                                  		TelegramUpdatedReason.	TelegramProcessStateChanged
 							                                                                  });
 							telegram.ProcessState = TelegramProcessState.Processed;
 							var window = Arm.Current.GetElement<RestrictionsListWindow>("RestrictionsListWindow");
@@ -912,13 +912,13 @@ namespace ControlsAndWindows
 			{
 				// Same Saved-then-Processed order as the restriction branch. The guides parsing
 				// runs after the update has been raised.
-				telegram.ProcessState = TelegramProcessState.Saved;
+				telegram.ProcessState = TelegramProcessState.Accepted;
 				TelegramManager.Current.UpdateTelegram(telegram, new TelegramChangedEventArgs
 				                                                                  {
 				                                                                  	Telegram = telegram,
 				                                                                  	UpdateReson =
 				                                                                  		TelegramUpdatedReason.
-				                                                                  			OpenReason
+				                                                                  			TelegramProcessStateChanged
 				                                                                  });
 				telegram.ProcessState = TelegramProcessState.Processed;
 				ParseGuidesTelegram(telegram);
@@ -938,7 +938,7 @@ namespace ControlsAndWindows
 						                                                                  	Telegram = telegram,
 						                                                                  	UpdateReson =
 						                                                                  		TelegramUpdatedReason.
-						                                                                  			OpenReason
+						                                                                  			TelegramProcessStateChanged
 						                                                                  });
 
 						Utils.Log.Add(string.Format("Телеграмма {0} восстановлена оператором", telegram.Identifier),LogRecordType.Information);
@@ -970,13 +970,13 @@ namespace ControlsAndWindows
 					{
 						// Same Saved-then-Processed order: UpdateTelegram sees Saved, and
 						// Processed is set afterwards without a further update from here.
-						telegram.ProcessState = TelegramProcessState.Saved;
+						telegram.ProcessState = TelegramProcessState.Accepted;
 						TelegramManager.Current.UpdateTelegram(telegram, new TelegramChangedEventArgs
 						                                                                  {
 						                                                                  	Telegram = telegram,
 						                                                                  	UpdateReson =
 						                                                                  		TelegramUpdatedReason.
-						                                                                  			OpenReason
+						                                                                  			TelegramProcessStateChanged
 						                                                                  });
 						telegram.ProcessState = TelegramProcessState.Processed;
 
@@ -990,19 +990,19 @@ namespace ControlsAndWindows
 		{
 			switch (telegram.Type)
 			{
-				case TelegramType.AIR:
+				case TelegramType.PLR:
 					ParsePLRTelegram(telegram);
 					break;
-				case TelegramType.AIS:
+				case TelegramType.TVS:
 					ParseTVSTelegram(telegram);
 					break;
 				case TelegramType.ARD:
 					ParseARDTelegram(telegram);
 					break;
-				case TelegramType.ARP:
+				case TelegramType.KMP:
 					ParseKMPTelegram(telegram);
 					break;
-				case TelegramType.ART:
+				case TelegramType.TVT:
 					ParseTVTTelegram(telegram);
 					break;
 				case TelegramType.SGM:
@@ -1096,7 +1096,7 @@ namespace ControlsAndWindows
 						                                                                  	Telegram = telegram,
 						                                                                  	UpdateReson =
 						                                                                  		TelegramUpdatedReason.
-						                                                                  			OpenReason
+						                                                                  			TelegramProcessStateChanged
 						                                                                  });
 					}
 				}

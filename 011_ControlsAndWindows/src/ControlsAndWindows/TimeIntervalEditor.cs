@@ -23,13 +23,13 @@ namespace ControlsAndWindows {
                 return;
             ResizeRedraw = false;
             // Заполнение выпадающего списка.
-            _typeComboBox.Items.Add(EnumHandler.GetEnumDescription(TimeIntervalKind.DayPeriod));
+            _typeComboBox.Items.Add(EnumHandler.GetEnumDescription(TimeIntervalKind.Daily));
             // Items are added in the order of the kinds, so index 0 is DayPeriod; the Load handler
             // relies on this when no interval is set.
-            _typeComboBox.Items.Add(EnumHandler.GetEnumDescription(TimeIntervalKind.Day));
-            _typeComboBox.Items.Add(EnumHandler.GetEnumDescription(TimeIntervalKind.TransitionPeriod));
-            _typeComboBox.Items.Add(EnumHandler.GetEnumDescription(TimeIntervalKind.Base));
-            ApplyTimeIntervalKind(TimeIntervalKind.DayPeriod);
+            _typeComboBox.Items.Add(EnumHandler.GetEnumDescription(TimeIntervalKind.Once));
+            _typeComboBox.Items.Add(EnumHandler.GetEnumDescription(TimeIntervalKind.AlwaysClosed));
+            _typeComboBox.Items.Add(EnumHandler.GetEnumDescription(TimeIntervalKind.AlwaysOpened));
+            ApplyTimeIntervalKind(TimeIntervalKind.Daily);
             // Инициализировать события.
             InitializeEvents();
         }
@@ -106,7 +106,7 @@ namespace ControlsAndWindows {
             // Если временной диапазон не определён, то выбираем тип "Период времени суток" и делаем
             // выпадающий список недоступным.
             if (ReferenceEquals(null, _timeInterval)) {
-                ApplyTimeIntervalKind(TimeIntervalKind.DayPeriod);
+                ApplyTimeIntervalKind(TimeIntervalKind.Daily);
                 _typeComboBox.Enabled = false;
                 return;
             }
@@ -123,7 +123,7 @@ namespace ControlsAndWindows {
             try {
                 // Moments are pushed only for TransitionPeriod and Base. For DayPeriod and Day the
                 // range control is disabled and keeps whatever it last showed.
-                if (_timeInterval.Kind != TimeIntervalKind.DayPeriod && _timeInterval.Kind != TimeIntervalKind.Day) {
+                if (_timeInterval.Kind != TimeIntervalKind.Daily && _timeInterval.Kind != TimeIntervalKind.Once) {
                     _editPeriodCTRC.From = _timeInterval.Close;
                     _editPeriodCTRC.To = _timeInterval.Open;
                 }
@@ -159,12 +159,12 @@ namespace ControlsAndWindows {
         /// <param name="type">Тип временного диапазона.</param>
         private void ApplyTimeIntervalKind(TimeIntervalKind type) {
             switch (type) {
-                case TimeIntervalKind.DayPeriod:
-                case TimeIntervalKind.Day:
+                case TimeIntervalKind.Daily:
+                case TimeIntervalKind.Once:
                     _editPeriodCTRC.Enabled = false;
                     break;
-                case TimeIntervalKind.TransitionPeriod:
-                case TimeIntervalKind.Base:
+                case TimeIntervalKind.AlwaysClosed:
+                case TimeIntervalKind.AlwaysOpened:
                     _editPeriodCTRC.Enabled = true;
                     break;
             }

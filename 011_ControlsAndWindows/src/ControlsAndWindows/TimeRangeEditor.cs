@@ -41,9 +41,9 @@ namespace ControlsAndWindows
 
             _topBotomTLP.Visible = false;
 
-            this._typeComboBox.Items.Add(EnumHandler.GetEnumDescription(TimeRangeKind.Repeated));
+            this._typeComboBox.Items.Add(EnumHandler.GetEnumDescription(TimeRangeKind.Daily));
             this._typeComboBox.Items.Add(EnumHandler.GetEnumDescription(TimeRangeKind.Once));
-            this._typeComboBox.Items.Add(EnumHandler.GetEnumDescription(TimeRangeKind.Complex));
+            this._typeComboBox.Items.Add(EnumHandler.GetEnumDescription(TimeRangeKind.Always));
             // The first item is Repeated, matching the layout applied when no time range is set.
             _typeComboBox.SelectedIndex = 0;
 
@@ -183,7 +183,7 @@ namespace ControlsAndWindows
                 _dontHideEditors = value;
                 // With no time range, the Complex layout is applied, which shows or enables every
                 // editor.
-                ApplyTimeRangeKind(ReferenceEquals(null, _timeRange) ? TimeRangeKind.Complex : _timeRange.Kind);
+                ApplyTimeRangeKind(ReferenceEquals(null, _timeRange) ? TimeRangeKind.Always : _timeRange.Kind);
             }
         }
 
@@ -212,7 +212,7 @@ namespace ControlsAndWindows
                 {
                     _timeSpansListBox.Items.Clear();
 
-                    ApplyTimeRangeKind(TimeRangeKind.Repeated);
+                    ApplyTimeRangeKind(TimeRangeKind.Daily);
 
                     _typeComboBox.Enabled = false;
 
@@ -293,7 +293,7 @@ namespace ControlsAndWindows
                 {
                     // Repeated ranges have no period, so the period control keeps whatever values
                     // it held before.
-                    if (_timeRange.Kind != TimeRangeKind.Repeated)
+                    if (_timeRange.Kind != TimeRangeKind.Daily)
                     {
                         _editPeriodCTRC.From = _timeRange.Begin;
                         _editPeriodCTRC.To = _timeRange.End;
@@ -394,7 +394,7 @@ namespace ControlsAndWindows
                 switch (type)
                 {
                     // Repeated uses only the close/open choice, with no period and no time spans.
-                    case TimeRangeKind.Repeated:
+                    case TimeRangeKind.Daily:
 
                         _closeOpenTLP.Visible = true;
 
@@ -424,7 +424,7 @@ namespace ControlsAndWindows
 
                     // Complex hides the close/open choice, and the period and time span list are
                     // used instead.
-                    case TimeRangeKind.Complex:
+                    case TimeRangeKind.Always:
 
                         _closeOpenTLP.Visible = false;
 
@@ -443,7 +443,7 @@ namespace ControlsAndWindows
             {
                 switch (type)
                 {
-                    case TimeRangeKind.Repeated:
+                    case TimeRangeKind.Daily:
 
                         _closeOpenTLP.Enabled = true;
 
@@ -471,7 +471,7 @@ namespace ControlsAndWindows
 
                         break;
 
-                    case TimeRangeKind.Complex:
+                    case TimeRangeKind.Always:
 
                         _closeOpenTLP.Enabled = false;
 

@@ -258,10 +258,10 @@ namespace DraviTia
             for (i = 0; i < _formbeforeyear._months; i++)
             {
                 Delta4Form1_2 _delta1 = new Delta4Form1_2();
-                // Only _A1 is computed here; the ratio is previous year over current year times
+                // Only Delta1 is computed here; the ratio is previous year over current year times
                 // 100, so 50 before and 40 now gives 125.0, and a zero current count yields
                 // Infinity or NaN instead of an exception.
-                _delta1._A1 = 100.0 * (double)((double)_formbeforeyear._formList.ElementAt(i).iAll / (double)_formcurryear._formList.ElementAt(i).iAll);
+                _delta1.Delta1 = 100.0 * (double)((double)_formbeforeyear._formList.ElementAt(i).iAll / (double)_formcurryear._formList.ElementAt(i).iAll);
                 _forms._formListDelta.Add(_delta1);
             }
             //выводим данные
@@ -343,12 +343,12 @@ namespace DraviTia
                 sString += createTableParam(_Names4srav[i], 0, 0);
                 sString += createTableParam(form1_1s._formA._formList[i].iAll.ToString(), 0, 0);
                 sString += createTableParam(form1_1s._formB._formList[i].iAll.ToString(), 0, 0);
-                sString += createTableParam(form1_1s._formListDelta[i]._A1.ToString("00.0"), 0, 0);
+                sString += createTableParam(form1_1s._formListDelta[i].Delta1.ToString("00.0"), 0, 0);
                 sString += createTableParam(form1_1s._formA._formList[i].iRegAll.ToString(), 0, 0);
                 sString += createTableParam(form1_1s._formB._formList[i].iRegAll.ToString(), 0, 0);
-                // _A2 is never set by the callers in this file, so this column shows its default
+                // Delta2 is never set by the callers in this file, so this column shows its default
                 // value.
-                sString += createTableParam(form1_1s._formListDelta[i]._A2.ToString("00.0"), 0, 0);
+                sString += createTableParam(form1_1s._formListDelta[i].Delta2.ToString("00.0"), 0, 0);
                 sString += sString2;
                 sTemp += sString;
             }
@@ -379,7 +379,7 @@ namespace DraviTia
             for (i = 0; i < _formbeforeyear._months; i++)
             {
                 Delta4Form1_2 _delta1 = new Delta4Form1_2();
-                _delta1._A1 = 100.0 * (double)((double)_formbeforeyear._formList.ElementAt(i).iAll / (double)_formcurryear._formList.ElementAt(i).iAll);
+                _delta1.Delta1 = 100.0 * (double)((double)_formbeforeyear._formList.ElementAt(i).iAll / (double)_formcurryear._formList.ElementAt(i).iAll);
                 _forms._formListDelta.Add(_delta1);
             }
             //выводим данные
@@ -412,7 +412,7 @@ namespace DraviTia
             for (i = 0; i < _formbeforeyear._months; i++)
             {
                 Delta4Form1_2 _delta1 = new Delta4Form1_2();
-                _delta1._A1 = 100.0 * (double)((double)_formbeforeyear._formList.ElementAt(i).iAll / (double)_formcurryear._formList.ElementAt(i).iAll);
+                _delta1.Delta1 = 100.0 * (double)((double)_formbeforeyear._formList.ElementAt(i).iAll / (double)_formcurryear._formList.ElementAt(i).iAll);
                 _forms._formListDelta.Add(_delta1);
             }
             //выводим данные

@@ -22,6 +22,14 @@ namespace ControlsAndWindows
 		}
 
 		/// <summary>
+		/// Узел дерева для фильтра: фильтр в Tag, в тексте - заданный текст или имя фильтра
+		/// </summary>
+		public static TreeNode CreateNode(IFilter filter, string text = null)
+		{
+			return new TreeNode(text ?? filter.Name) { Tag = filter };
+		}
+
+		/// <summary>
 		/// Возвращает узлу и всем его дочерним узлам имена их фильтров (без счётчиков)
 		/// </summary>
 		public static void ClearNodesNames(TreeNode node)
