@@ -101,6 +101,41 @@ namespace Tests
 			Assert.Equal(new[] { "MR", "ABCDE" }, b1.Points.Cast<MapPoint>().Select(p => p.CodeLat));
 		}
 
+		// Job: DataAccessLayer_OBREREN adds a telegram to aftn_db's tbl_msg, reads it back by its new
+		// key (with its send time from str_datetime) and queues it in tbl_queue.
+		[Fact]
+		public void ObrerenStoreAddsReadsAndQueuesATelegram()
+		{
+			const string aftnDb = "database=aftn_db;port=3306;server=127.0.0.1;User Id=user;Password=PASSWORD_PLACEHOLDER;Allow Zero Datetime=true;Convert Zero Datetime=true;Charset=utf8";
+			ZENDALORCoreTests.Host();
+			string saved = Utils.Settings.ConnectionString;
+			Utils.Settings.ConnectionString = aftnDb;
+			try
+			{
+				var dal = new DataAccessLayer_OBREREN();
+				Assert.True(dal.Open());
+				Telegram t = Telegram.CreateTelegram("ЗЦЗЦ 121200 ЗЦЗЦ\nФФ УУУУЗРЗЬ\n121200 УУЕЕЗТЗЬ\n(ФПЛ-АФЛ101-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-УУЕЕ1200\n-Н0450Ф330 ДЦТ\n-УЛЛИ0120 УЛЛИ\n-ДОФ/201213)\n");
+				dal.SendTelegram(t);
+				Assert.True(t.ID > 0);
+
+				Telegram back = dal.GetTelegram(t.ID);
+				Assert.Equal(TelegramType.FPL, back.Type);
+				Assert.True(back.Incoming);
+				Assert.Equal(t.TelegramField.Value, back.TelegramField.Value);
+				using (var c = new MySqlConnection(aftnDb))
+				{
+					c.Open();
+					var sent = new MySqlCommand("SELECT str_datetime FROM tbl_msg WHERE key_id = @id", c);
+					sent.Parameters.AddWithValue("@id", t.ID);
+					Assert.Equal((string)sent.ExecuteScalar(), back.TelegramSendingDateTime.ToString("ddHHmm"));
+					var queued = new MySqlCommand("SELECT COUNT(*) FROM tbl_queue WHERE msg_id = @id AND tx_state = 'WAIT'", c);
+					queued.Parameters.AddWithValue("@id", t.ID);
+					Assert.Equal(1L, Convert.ToInt64(queued.ExecuteScalar()));
+				}
+			}
+			finally { Utils.Settings.ConnectionString = saved; }
+		}
+
 		// Job: ImportAircrafts fills 013's aircraft performance categories and types from the Oracle
 		// tables (here PostgreSQL through the Devart stand-in), skipping deleted and expired types.
 		[Fact]

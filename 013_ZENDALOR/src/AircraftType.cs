@@ -526,7 +526,10 @@ namespace ZENDALOR
         public static void LoadTypes()
         {
             string fileName = Utils.ExtendPathToSharedData("Aircrafts.dat");
-            Utils.LoadFromBackupAsNeed(fileName, LoadTypes);
+            // LoadTypes(string) reads AircraftCategories.xml and Aircrafts.xml, which SaveTypes writes;
+            // Aircrafts.dat itself is never written, so it runs without it
+            if (Utils.LoadFromBackupAsNeed(fileName, LoadTypes) == null && !System.IO.File.Exists(fileName))
+                LoadTypes(fileName);
         }
 
         /// <summary>

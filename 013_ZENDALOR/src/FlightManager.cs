@@ -877,7 +877,7 @@ namespace ZENDALOR
 		/// <summary>
 		/// Layout: records tagged "0 " or "1 " form the header, each "2 " line starts a record, and
 		/// a line tagged "9 " or the end of the file stops the scan. A record is the set of lines
-		/// up to the next "2 ", so the last "2 " record is not parsed.
+		/// up to the next "2 " (the last one up to the stop line).
 		/// </summary>
 		public static void ParseRplFile(string fileName)
 		{
@@ -899,40 +899,69 @@ namespace ZENDALOR
 				i++;
 			}
 
+			indexes.Add(i);
 			var rpFileInfos = new List<FlightInfo>();            
 			for (int itemIndex = 0; itemIndex < indexes.Count-1; itemIndex++)
 				rpFileInfos.Add(ParseRplLines(lines, indexes[itemIndex], indexes[itemIndex + 1]));                   
 
-            var rpls = new ConcurrentBag<RPLFlight>();
-
 			int count = rpFileInfos.Count;
+            // ProcessInfo makes each plan and keeps it in RPLFlights, where FindFlight looks for
+            // RPL plans (the flight it is given is only a local it replaces).
             Parallel.ForEach(rpFileInfos, (item) =>
             {
                 var rpl = new RPLFlight();
                 ProcessInfo(item, rpl, null);
-                rpls.Add(rpl);
             });
-
-            // The plans are parsed in parallel but added under a lock in one batch, which gives a
-            // single update notification.
-            lock (_flights)
-            {
-	            _flights.BeginUpdate();
-                foreach (var fl in rpls)
-                {
-	                _flights.Add(fl);
-                }
-	            _flights.EndUpdate();
-            }
         }
 
         private static FlightInfo ParseRplLines(List<string> lines, int startIndex, int endIndex)
 		{
 			var flightInfo = new FlightInfo();
 
+			// The record's lines of types 2-6 are read by 005's RPL record parser; the lines of one
+			// type are joined, as its file reader does.
+			var texts = new string[7];
 			for (int i = startIndex; i < endIndex; i++)
 			{
+				string s = lines[i].Trim();
+				if (s.Length > 0 && s[0] >= '2' && s[0] <= '6')
+					texts[s[0] - '0'] += " " + s.Substring(1).Trim();
 			}
+			var record = new RPLRecordInRPLFile(null);
+			var errors = new List<RPLFileAnalizeError>();
+			record.ReadRPLRecord_Type2(texts[2], errors);
+			if (texts[3] != null) record.ReadRPLRecord_Type3(texts[3], errors);
+			if (texts[4] != null) record.ReadRPLRecord_Type4(texts[4], errors);
+			if (texts[5] != null) record.ReadRPLRecord_Type5(texts[5], errors);
+			if (texts[6] != null) record.ReadRPLRecord_Type6(texts[6], errors);
+
+			flightInfo.TelegramType = TelegramType.RPL;
+			flightInfo.IsRPL = true;
+			flightInfo.PlanState = (char)FlightTelegramState.Repeating;
+			flightInfo.UpdateDate = Manager.CurrentUTCTime;
+			flightInfo.FlightNumber = record.AircraftIndex;
+			flightInfo.AirCompany = record.AircraftIndex_AirlineOwnerCode;
+			flightInfo.AircraftTypeCode = record.AircraftType;
+			flightInfo.DepartureAirport = record.AirportCode_Departure;
+			flightInfo.DepartureTime = Utils.TimeSpanToString(record.Time_Departure_UTC, "hhmm");
+			flightInfo.ArrivialAirport = record.AirportCode_Arrive;
+			flightInfo.FlyTime = Utils.TimeSpanToString(record.Time_FlightDuration, "hhmm");
+			flightInfo.RPLStart = record.FlightsPeriod_Begin;
+			flightInfo.RPLEnd = record.FlightsPeriod_End;
+			flightInfo.RPLDays = record.FlightDays.FormattedStr;
+			string speedAlt = record.SpeedAndHeightOfFlight.FormattedStr();
+			flightInfo.SpeedStr = speedAlt.Substring(0, 5);
+			flightInfo.AltitudeStr = speedAlt.Substring(5);
+			flightInfo.Route = speedAlt + " " + record.Route;
+			flightInfo.EET = record.EET.Trim();
+			flightInfo.Equipment = record.CraftEquipment ?? string.Empty;
+			if (record.InputCorridor != null)
+			{
+				flightInfo.PointIn = record.InputCorridor.CorridorCode;
+				flightInfo.TimeIn = Utils.TimeSpanToString(record.InputCorridor.PassingTime, "hhmm");
+			}
+			if (record.OutputCorridor != null)
+				flightInfo.PointOut = record.OutputCorridor.CorridorCode;
 
 			return flightInfo;
 		}
@@ -2022,7 +2051,7 @@ namespace ZENDALOR
 				        {
 				            if (!string.IsNullOrWhiteSpace(info.Route))
 				            {
-				                info.Field15 = Field.Create<Field15Field>(null, info.Route, 0, info.Route.Length - 1);
+				                info.Field15 = Field.Create<Field15Field>(null, info.Route, 0, info.Route.Length);
 				                flight.Diagnostics.Add(info.Field15.Diagnostics);
 				                if (flight.Diagnostics.Result == DiagnosticType.Error)
 				                {

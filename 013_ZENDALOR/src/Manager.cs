@@ -870,7 +870,10 @@ namespace ZENDALOR
                 addedTypes.Add(typeof(FlightInfo));
             #endregion
             string fileName = Utils.ExtendPathToLocalData(Map.MapFileName);
-            Utils.LoadFromBackupAsNeed(fileName, LoadMap);
+            // LoadMap(string) reads the XML map folder first; it runs even when there is no binary file
+            // (MapLoader writes the folder and map_yyMMdd.dat, not map.dat)
+            if (Utils.LoadFromBackupAsNeed(fileName, LoadMap) == null && !System.IO.File.Exists(fileName))
+                LoadMap(fileName);
         }
 
         /// <summary>

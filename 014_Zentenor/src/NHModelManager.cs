@@ -268,7 +268,7 @@ namespace ZENDALOR
                     && !fi.Route.TrimStart().StartsWith(fi.SpeedStr))
                     fi.Route = fi.SpeedStr + fi.AltitudeStr + " " + fi.Route.Trim();
                 if (!string.IsNullOrEmpty(fi.Route))
-                    fi.Field15 = Field.Create<Field15Field>(null, fi.Route, 0, fi.Route.Length - 1);
+                    fi.Field15 = Field.Create<Field15Field>(null, fi.Route, 0, fi.Route.Length);
             }
             return fi;
         }

@@ -38,6 +38,9 @@ namespace Server
                     return;
                 }
 
+                // guides, the DB connection (RunSettings DBConnect) and the data gates of Settings/*.gate.xml,
+                // as the workstations' startup does (nothing else calls Initialize for a server)
+                App.Current.Initialize();
                 App.Current.ExecuteStartupTasks();
 
                 // App.Current was set to an RSServer above, so this cast result is not null here.

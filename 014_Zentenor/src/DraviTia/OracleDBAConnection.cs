@@ -84,10 +84,6 @@ namespace DraviTia
             }
             else
                 _connection.ConnectionString = connStr;
-            // Whatever the argument set above, this assignment replaces it, so the first attempt
-            // always uses this data source and the parameter has no effect on which server is
-            // tried.
-            _connection.ConnectionString = "User ID=ptappvd; Password=YOUR_PASSWORD; Data Source=192.168.1.21:1521/rusppvd";
             try
             {
                 _connection.Open();

@@ -301,7 +301,7 @@ namespace Zentenor.Navigation
                 return null;
             }
 
-            const string query = "SELECT key_id, msg_type, msg_status, full_text, Msg_Text, arm_process, last_update, datetime_prm " +
+            const string query = "SELECT key_id, msg_type, msg_status, full_text, Msg_Text, arm_process, last_update, datetime_prm, str_datetime " +
                                  "FROM tbl_msg " +
                                  "WHERE key_id = {0}";
 
@@ -324,7 +324,7 @@ namespace Zentenor.Navigation
         /// </summary>
         public List<Telegram> GetTelegrams(DateTime dateFrom, DateTime dateTo, long startID, long endID)
         {
-            const string query = "SELECT key_id, msg_type, msg_status, full_text, msg_text, arm_process, last_update, datetime_prm " +
+            const string query = "SELECT key_id, msg_type, msg_status, full_text, msg_text, arm_process, last_update, datetime_prm, str_datetime " +
                        "FROM tbl_msg WHERE \r\n" +
                        "(key_id BETWEEN @startID AND @endID) AND (datetime_prm BETWEEN @dateFrom AND @dateTo) " +
                        "AND kind_msg = 'TLG' order by key_id";

@@ -42,7 +42,7 @@ namespace Zentenor.Navigation
         }
         /// <summary>
         /// An empty string selects a built-in connection string. Any failure to open is logged and
-        /// followed by one retry with a second built-in string. An exception from that retry is not
+        /// followed by one retry with the built-in user on the host of the string just tried. An exception from that retry is not
         /// caught. The method returns true only if the connection ends up open.
         /// </summary>
         public bool Open(string connStr)
@@ -58,7 +58,10 @@ namespace Zentenor.Navigation
             catch (Exception ex)
             {
                 Utils.Log.Add(ex);
-                _connection.ConnectionString = "User ID=ptappvd; Password=<password>; Data Source=203.0.113.21:1521/rusppvd";
+                // the retry asks the host of the string just tried, never a fixed address
+                object host; var given = new System.Data.Common.DbConnectionStringBuilder { ConnectionString = _connection.ConnectionString };
+                if (!given.TryGetValue("Data Source", out host)) given.TryGetValue("Host", out host);
+                _connection.ConnectionString = "User ID=ptappvd; Password=<password>; Data Source=" + Convert.ToString(host).Split(':', '/')[0] + ":1521/rusppvd";
                 _connection.Open();
             }
             return (ConnectionState.Open == _connection.State);
