@@ -9,8 +9,9 @@ namespace Tests
 	// Needs PostgreSQL on 127.0.0.1 with db/oracle_pg.sql loaded (db/postgres-setup.sh).
 	public class NHibernateModelTests
 	{
+		// Sessions as 014's SessionHelper opens them for the programs (through the Devart driver).
 		private static readonly Lazy<ISessionFactory> Factory =
-			new Lazy<ISessionFactory>(() => ConfigurationHelper.CreateConfiguration().BuildSessionFactory());
+			new Lazy<ISessionFactory>(() => Zentenor.Navigation.NHibernateModel.SessionHelper.SessionFactory);
 
 		[Fact]
 		public void FlightPlanWithSequenceIdAndAirportHistoryLoadBack()

@@ -226,7 +226,16 @@ namespace Devart.Data.Oracle
 		public new OracleDataReader ExecuteReader() { return new OracleDataReader(Bind().ExecuteReader()); }
 		public new OracleDataReader ExecuteReader(CommandBehavior behavior) { return new OracleDataReader(Bind().ExecuteReader(behavior)); }
 		protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { return ExecuteReader(behavior); }
-		public override int ExecuteNonQuery() { return Bind().ExecuteNonQuery(); }
+		public override int ExecuteNonQuery()
+		{
+			var cmd = Bind();
+			int rows = cmd.ExecuteNonQuery();
+			// output parameters (NHibernate's returned keys) get the values the server gave
+			foreach (OracleParameter p in _parameters)
+				if (p.Direction != ParameterDirection.Input && cmd.Parameters.Contains(p.Name))
+					p.Npgsql.Value = cmd.Parameters[p.Name].Value;
+			return rows;
+		}
 		public override object ExecuteScalar() { return OracleDataReader.ToOracle(Bind().ExecuteScalar()); }
 		public override void Cancel()
 		{
@@ -251,8 +260,8 @@ namespace Devart.Data.Oracle
 			if (DbTransaction is NpgsqlTransaction) cmd.Transaction = (NpgsqlTransaction)DbTransaction;
 			foreach (OracleParameter p in _parameters)
 			{
-				// Oracle binds only the names the text uses
-				if (cmd.CommandType == CommandType.Text && !Regex.IsMatch(cmd.CommandText, "(?<!:):" + Regex.Escape(p.Name) + @"\b", RegexOptions.IgnoreCase))
+				// Oracle binds only the names the text uses (and the output parameters)
+				if (cmd.CommandType == CommandType.Text && p.Direction == ParameterDirection.Input && !Regex.IsMatch(cmd.CommandText, "(?<!:):" + Regex.Escape(p.Name) + @"\b", RegexOptions.IgnoreCase))
 					continue;
 				cmd.Parameters.Add(p.Npgsql.Clone());
 			}
