@@ -98,5 +98,77 @@ namespace Tests
 			Assert.DoesNotContain("Данный тип сервера не известен", output);
 			Assert.Contains("Корректное завершение сервера", output);
 		}
+	
+
+		[Fact]
+		public void LoadPlan_TacticCorrect_UploadsRouteCorrectedWithMeteo()
+		{
+			LoadRowsAndGuides();
+			Run("LoadPlan.exe", "TACTICCORRECT");
+			// the west wind of the forecast slows the north-west flight: every point re-uploaded with meteo, landing later
+			Assert.Equal(4L, Convert.ToInt64(Scalar("SELECT count(*) FROM ptappvd.routecomp_tactic WHERE plans_id = 2001 AND iscalcwithmeteo")));
+			Assert.True((DateTime)Scalar("SELECT max(pointtime) FROM ptappvd.routecomp_tactic WHERE plans_id = 2001") > new DateTime(2026, 1, 15, 10, 20, 0));
+		}
+
+		[Fact]
+		public void TelegramSimulator_ReplaysTelegramsIntoTheDirectoryGateInTimeOrder()
+		{
+			LoadRowsAndGuides();
+			string dir = Path.Combine(Bin, "Telegrams");
+			if (Directory.Exists(dir)) Directory.Delete(dir, true);
+			// the gate's folders (Settings/Directory.gate.xml): the program lists Telegrams/Out before sending
+			Directory.CreateDirectory(Path.Combine(dir, "In"));
+			Directory.CreateDirectory(Path.Combine(dir, "Out"));
+			string file = Path.Combine(Path.GetTempPath(), "server-programs-tlg.txt");
+			File.WriteAllText(file, "ЗЦЗЦ ЕАА002 0010\nФФ УУУУЗРЗЬ\n000010 УУЕЕЗТЗЬ\n(ДЕП-АФЛ101-УУЕЕ1205-УЛЛИ)\nНННН\n" +
+				"ЗЦЗЦ ЕАА001 0005\nФФ УУУУЗРЗЬ\n000005 УУЕЕЗТЗЬ\n(ФПЛ-АФЛ101-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-УУЕЕ1200\n-Н0450Ф330 ДЦТ\n-УЛЛИ0120 УЛЛИ\n-0)\nНННН\n");
+			Run("TelegramSimulator.exe", "RSServer Directory.gate.xml " + file);
+			string[] sent = Directory.GetFiles(Path.Combine(dir, "Out"));
+			Array.Sort(sent);
+			Assert.Equal(2, sent.Length);
+			Assert.StartsWith("ЗЦЗЦ ЕАА001 0005", File.ReadAllText(sent[0]));
+			Assert.Contains("(ДЕП-АФЛ101", File.ReadAllText(sent[1]));
+		}
+
+		[Fact]
+		public void RoutingServiceHost_AnalizesRouteAndAnswersPing()
+		{
+			LoadRowsAndGuides();
+			var psi = new ProcessStartInfo("mono", Path.Combine(Bin, "RoutingServiceHost.exe") + " 8790")
+			{ WorkingDirectory = Bin, UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
+			psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+			using (var p = Process.Start(psi))
+			{
+				p.ErrorDataReceived += (s, e) => { };
+				p.BeginErrorReadLine();
+				try
+				{
+					string line;
+					while ((line = p.StandardOutput.ReadLine()) != null && !line.StartsWith("RoutingService: ")) { }
+					Assert.NotNull(line);
+					using (var web = new System.Net.WebClient())
+					{
+						Assert.Contains("<dateTime", web.DownloadString("http://127.0.0.1:8790/Routing/Ping"));
+						web.Headers["Content-Type"] = "application/xml";
+						string rpl = "<RplEntity xmlns=\"http://schemas.datacontract.org/2004/07/\"><acTypeField>А320</acTypeField><airCompanyField>АФЛ</airCompanyField><airCompanyIdField>1</airCompanyIdField><arrAprtField>УЛЛИ</arrAprtField><beginDateField>2026-01-01T00:00:00</beginDateField><daysField xmlns:a=\"http://schemas.microsoft.com/2003/10/Serialization/Arrays\"><a:int>1</a:int></daysField><depAprtField>УУЕЕ</depAprtField><depTimeField>540</depTimeField><endDateField>2027-12-31T00:00:00</endDateField><field18Field>DOF/260115</field18Field><flightField>АФЛ125</flightField><flightTimeField>120</flightTimeField><inPassField/><inPointField/><outPassField/><outPointField/><routesField>К0830С1010 АБАДА Б999 БЕКАС</routesField><rplIdField/></RplEntity>";
+						string id = System.Text.RegularExpressions.Regex.Replace(web.UploadString("http://127.0.0.1:8790/Routing/", "PUT", rpl), "<[^>]*>", "");
+						Assert.True(Guid.TryParse(id, out _));
+						string diag = null;
+						for (int i = 0; i < 60 && (diag == null || !diag.Contains("_result")); i++)
+						{
+							System.Threading.Thread.Sleep(500);
+							web.Headers["Content-Type"] = "application/xml";
+							diag = web.UploadString("http://127.0.0.1:8790/Routing/", "POST", "<string xmlns=\"http://schemas.microsoft.com/2003/10/Serialization/\">" + id + "</string>");
+						}
+						Assert.Contains("<_result>Ok</_result>", diag);
+					}
+				}
+				finally
+				{
+					p.StandardInput.WriteLine();
+					if (!p.WaitForExit(10000)) p.Kill();
+				}
+			}
+		}
 	}
 }

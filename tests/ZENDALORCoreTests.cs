@@ -147,5 +147,251 @@ namespace Tests
 			Assert.Equal(TelegramType.CNL, from("2.txt").Type);
 			Assert.Contains(from("3.txt").Diagnostics.Records, d => d.Type == DiagnosticType.Error && d.Comment.Contains("13"));
 		}
+
+		// Map points and an aircraft type the flight tests route over; added once, whichever test runs first.
+		internal static void AddPoint(string code, double lat, double lon, FacilityType type)
+		{
+			lock (Manager.Map.Points)
+				if (!Manager.Map.Points.Any(p => p.Code == code))
+					Manager.Map.Points.Add(type == FacilityType.Airport ? new Airport(Coordinate.FromGeographical(lat, lon)) { Code = code, Type = type } : new MapPoint(Coordinate.FromGeographical(lat, lon)) { Code = code, Type = type });
+			// A ground control workstation (RunSettings.IsGC) checks airports against the map's ports.
+			lock (Manager.Map.Ports)
+				if (type == FacilityType.Airport && Manager.Map.FindPort(code) == null)
+					Manager.Map.Ports.Add(new AirspaceElement { Code = code });
+		}
+
+		internal static void FlightMap()
+		{
+			Host();
+			AddPoint("УУЕЕ", 55.97, 37.41, FacilityType.Airport);
+			AddPoint("УЛЛИ", 59.80, 30.26, FacilityType.Airport);
+			AddPoint("ТУСОС", 57.0, 34.0, FacilityType.PDZ);
+			lock (AircraftType.Types)
+				if (!AircraftType.Types.Any(a => a.Code == "А320"))
+				{
+					var layer = new AircraftCharacteristicsLayer { LevelStart = 0, LevelEnd = 12000, IAS = 300, Vy = 15 };
+					var category = new AircraftPerformanceCategory { Vk = 830, Vo = 250, Ascend = new List<AircraftCharacteristicsLayer> { layer }, Descent = new List<AircraftCharacteristicsLayer> { layer } };
+					AircraftType.Types.Add(new AircraftType { Code = "А320", Vk = 830, Category = category });
+				}
+		}
+
+		internal static Telegram Incoming(string body)
+		{
+			Telegram t = Telegram.CreateTelegram("ЗЦЗЦ ЛБА" + (++_serial).ToString("000") + "\nФФ УУУУЗРЗЬ\n" + Manager.CurrentUTCTime.ToString("ddHHmm") + " УУЕЕЗТЗЬ\n" + body + "\n");
+			TelegramManager.Current.AddTelegram(t);
+			return t;
+		}
+		private static int _serial;
+
+		// Job: telegrams handed to TelegramManager (as Manager.OnTextRecieved does) reach FlightManager:
+		// an FPL gives a flight with its route over the map, CHG/DLA/DEP/ARR update it, CNL cancels it;
+		// an FPL over an unknown point carries that diagnostic.
+		[Fact]
+		public void FlightsFollowTheirTelegrams()
+		{
+			FlightMap();
+			RunSettings.Settings.AutoAcceptTelegrams = true;
+			Manager.RaiseManagerStartWorking();
+			// Operative telegrams are dated to lie within 12 hours of now, so the times follow the clock.
+			DateTime dep = Manager.CurrentUTCTime.Date.AddHours(Manager.CurrentUTCTime.Hour + 1);
+			Func<DateTime, string> hm = d => d.ToString("HHmm");
+			string dof = dep.ToString("yyMMdd");
+			Incoming("(ФПЛ-ЛБА511-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-УУЕЕ" + hm(dep) + "\n-Н0450Ф330 ДЦТ ТУСОС ДЦТ\n-УЛЛИ0120 УЛЛИ\n-ДОФ/" + dof + ")");
+			Flight f = FlightManager.Flights.Single(x => x.Number == "ЛБА511");
+			Assert.Equal(new[] { "УУЕЕ", "ТУСОС", "УЛЛИ" }, f.FlightPlan.Points.Select(p => p.Point.Code).Where(c => !string.IsNullOrEmpty(c)));
+
+			Incoming("(ЦХГ-ЛБА511-УУЕЕ" + hm(dep) + "-УЛЛИ-ДОФ/" + dof + "-15/Н0450Ф350 ДЦТ ТУСОС ДЦТ)");
+			Assert.Contains("Ф350", f.Info.Route);
+			Incoming("(ДЛА-ЛБА511-УУЕЕ" + hm(dep.AddMinutes(30)) + "-УЛЛИ-ДОФ/" + dof + ")");
+			Assert.Equal(dep.AddMinutes(30), f.DepartureTime);
+			Assert.Equal(FlightTelegramState.Delayed, f.TelegramState);
+			Incoming("(ДЕП-ЛБА511-УУЕЕ" + hm(dep.AddMinutes(35)) + "-УЛЛИ-ДОФ/" + dof + ")");
+			Assert.Equal(FlightExecuteState.Departured, f.ExecuteState);
+			Incoming("(АРР-ЛБА511-УУЕЕ" + hm(dep.AddMinutes(35)) + "-УЛЛИ" + hm(dep.AddMinutes(115)) + ")");
+			Assert.Equal(FlightTelegramState.Arrived, f.TelegramState);
+			Assert.Equal(FlightExecuteState.Executed, f.ExecuteState);
+			Incoming("(ЦНЛ-ЛБА511-УУЕЕ" + hm(dep.AddMinutes(35)) + "-УЛЛИ-ДОФ/" + dof + ")");
+			Assert.Equal(FlightTelegramState.Canceled, f.TelegramState);
+
+			Incoming("(ФПЛ-ЛБА512-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-УУЕЕ" + hm(dep) + "\n-Н0450Ф330 ДЦТ ЖЖЖЖЖ ДЦТ\n-УЛЛИ0120 УЛЛИ\n-ДОФ/" + dof + ")");
+			Flight bad = FlightManager.Flights.Concat(FlightManager.NotAcceptedFlights).Single(x => x.Number == "ЛБА512");
+			Assert.Contains(bad.Diagnostics.Records, d => d.Content == DiagnosticRecordContent.PointNotFound);
+		}
+
+		// Job: an outgoing telegram made by TelegramManager.AddTelegram and sent by SendTelegram is written
+		// to the directory gate's out folder; DistributionManager writes each control zone's plans into
+		// that zone's sub-folder through the same gate.
+		[Fact]
+		public void TelegramsAndDistributionGoOutThroughTheDirectoryGate()
+		{
+			FlightMap();
+			RunSettings.Settings.AutoAcceptTelegrams = true;
+			Manager.RaiseManagerStartWorking();
+			string gateFile = Path.Combine(Path.GetDirectoryName(typeof(Manager).Assembly.Location), "Settings", "Directory.gate.xml");
+			DataGateSettings settings = StaticSerializer.DeserializeFromXml<DataGateSettings>(XmlReader.Create(gateFile), true);
+			string dir = Path.Combine(Path.GetTempPath(), "out-" + Guid.NewGuid().ToString("N"));
+			settings.DirectoryOut = dir;
+			var gate = new DirectoryDataGate { Settings = settings };
+			try
+			{
+				Telegram t = TelegramManager.Current.AddTelegram("(ЦНЛ-ЛБА777-УУЕЕ1200-УЛЛИ-ДОФ/201213)", PriorityRank.FF, "УЛЛЛЗРЗЬ", null, false);
+				Assert.False(t.Incoming);
+				TelegramManager.SendTelegram(t, gate);
+				Assert.Equal(TelegramProcessState.Processed, t.ProcessState);
+				string sent = File.ReadAllText(Directory.GetFiles(dir).Single());
+				Assert.Contains("ФФ УЛЛЛЗРЗЬ", sent);
+				Assert.Contains("(ЦНЛ-ЛБА777-УУЕЕ1200-УЛЛИ-ДОФ/201213)", sent);
+
+				DateTime dep = Manager.CurrentUTCTime.Date.AddHours(Manager.CurrentUTCTime.Hour + 1);
+				Incoming("(ФПЛ-ЛБА611-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-УУЕЕ" + dep.ToString("HHmm") + "\n-Н0450Ф330 ДЦТ ТУСОС ДЦТ\n-УЛЛИ0120 УЛЛИ\n-ДОФ/" + dep.ToString("yyMMdd") + ")");
+				var zc = new AirspaceVolume { Code = "ЗЦА", Type = VolumeType.ZC };
+				foreach (var c in new[] { 50.0, 25.0, 62.0, 25.0, 62.0, 45.0, 50.0, 45.0 }.Select((v, i) => new { v, i }).GroupBy(x => x.i / 2))
+					zc.Border.Add(Coordinate.FromGeographical(c.First().v, c.Last().v));
+				zc.DistributionSettings = new DistributionSettings { Zc = zc, ChannelType = ChannelType.Directory, FormatSettings = new DistributionFormatSettings { UseAdexp = false }, MailingList = "УЛЛЛЗРЗЬ" };
+				var d = new Distribution();
+				d.ZCList.Clear();
+				d.ZCList.Add(zc);
+				var done = new ManualResetEventSlim();
+				EventHandler completed = (o, e) => done.Set();
+				DistributionManager.DistributionCompleted += completed;
+				Manager.DataGates.Add(gate);
+				try
+				{
+					DistributionManager.SendTelegrams(d);
+					Assert.True(done.Wait(30000));
+				}
+				finally
+				{
+					DistributionManager.DistributionCompleted -= completed;
+					Manager.DataGates.Remove(gate);
+				}
+				string zoneText = File.ReadAllText(Directory.GetFiles(Path.Combine(dir, "ЗЦА")).Single());
+				Assert.Contains("ЛБА611", zoneText);
+				Assert.Contains("====", zoneText);
+			}
+			finally
+			{
+				if (Directory.Exists(dir)) Directory.Delete(dir, true);
+			}
+		}
+
+		private const string NotamText = "ЗЦЗЦ ЛБА201\nГГ УЛЛИЗРЗЬ\n121200 УУУУЮНЬЬ\n(А0123/30 НОТАМН\nЩ) УЛЛИ/ЩМРЛЦ/ИВ/НБО/А/000/999/5948С03016Е005\nА) УЛЛИ Б) 3012140800 Ц) 3012141000\nЕ) ВПП 10/28 ЗАКРЫТА)\n";
+
+		// Job: a NOTAM telegram gives a restriction closing its aerodrome for the NOTAM's period; IsClosed
+		// follows it; restrictions and NOTAMs are saved and loaded back.
+		[Fact]
+		public void NotamGivesRestrictionThatClosesItsAerodrome()
+		{
+			FlightMap();
+			Airport port;
+			lock (Manager.Map.Points) port = (Airport)Manager.Map.Points.First(p => p.Code == "УЛЛИ");
+			Telegram t = Telegram.CreateTelegram(NotamText);
+			Assert.Equal(TelegramType.NOTAM, t.Type);
+			Restriction r = RestrictionsManager.CreateRestrictionFromTelegram(t);
+			Assert.Same(port, r.Elements.Single());
+			DateTime day = new DateTime(2030, 12, 14);
+			RestrictionsManager.AddRestriction(r);
+			string file = Path.Combine(Path.GetTempPath(), "restrictions-" + Guid.NewGuid().ToString("N"));
+			try
+			{
+				Assert.True(RestrictionsManager.IsClosed(port, day.AddHours(9)));
+				Assert.False(RestrictionsManager.IsClosed(port, day.AddHours(11)));
+				// A second closing period of the same restriction leaves the first one closed.
+				r.TimeRanges.Add(new RestrictionTimeRange { Begin = day.AddHours(14), End = day.AddHours(16), IntervalOfClosing = true });
+				Assert.True(RestrictionsManager.IsClosed(port, day.AddHours(9)));
+				Assert.True(RestrictionsManager.IsClosed(port, day.AddHours(8.5), day.AddHours(9.5)));
+
+				RestrictionsManager.AddNotam(Notam.CreateNotamFromTelegram(t));
+				Assert.True(RestrictionsManager.SaveRestrictions(file) && RestrictionsManager.SaveNotams(file + ".n"));
+				int restrictions = RestrictionsManager.Restrictions.Count, notams = RestrictionsManager.Notams.Count;
+				Assert.True(RestrictionsManager.LoadRestrictions(file) && RestrictionsManager.LoadNotams(file + ".n"));
+				Assert.Equal(2, RestrictionsManager.Restrictions.Count(x => x.Id == r.Id));
+				Assert.Equal(2 * notams, RestrictionsManager.Notams.Count);
+				Assert.Equal(new DateTime(2030, 12, 14, 10, 0, 0), RestrictionsManager.Notams.Last().EndTime);
+				Assert.Equal(2 * restrictions, RestrictionsManager.Restrictions.Count);
+			}
+			finally
+			{
+				RestrictionsManager.Restrictions.RemoveAll(x => x.Id == r.Id);
+				RestrictionsManager.Notams.RemoveAll(x => x.Id == r.Id);
+				File.Delete(file); File.Delete(file + ".n");
+			}
+		}
+
+		// Job: each report maker writes its report for data made here (a flight, map points, an airway,
+		// a restriction telegram, the control area); the flight card goes through its XSLT template.
+		[Fact]
+		public void ReportMakersWriteTheirReports()
+		{
+			FlightMap();
+			RunSettings.Settings.AutoAcceptTelegrams = true;
+			Manager.RaiseManagerStartWorking();
+			DateTime dep = Manager.CurrentUTCTime.Date.AddHours(Manager.CurrentUTCTime.Hour + 1);
+			Incoming("(ФПЛ-ЛБА711-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-УУЕЕ" + dep.ToString("HHmm") + "\n-Н0450Ф330 ДЦТ ТУСОС ДЦТ\n-УЛЛИ0120 УЛЛИ\n-ДОФ/" + dep.ToString("yyMMdd") + ")");
+			Flight flight = FlightManager.Flights.Single(x => x.Number == "ЛБА711");
+			var airway = new Airway { Code = "Б999" };
+			lock (Manager.Map.Points) airway.Points.Add(Manager.Map.Points.First(p => p.Code == "ТУСОС"));
+			Manager.Map.ControlArea = new AirspaceVolume { Code = "ЗОНА" };
+			Manager.Map.ControlArea.Border.Add(Coordinate.FromGeographical(50.5, 25.0));
+			string xslt = Path.Combine(Utils.Settings.PathToSharedData, "FlightReport.xslt");
+			Directory.CreateDirectory(Utils.Settings.PathToSharedData);
+			File.WriteAllText(xslt, "<xsl:stylesheet version='1.0' xmlns:xsl='http://www.w3.org/1999/XSL/Transform'><xsl:template match='/FlightPlans'><p>Рейс <xsl:value-of select='Number'/> <xsl:value-of select='AdFrom'/>-<xsl:value-of select='AdTo'/></p></xsl:template></xsl:stylesheet>");
+			lock (Manager.Map.Airways) Manager.Map.Airways.Add(airway);
+			try
+			{
+				Func<ReportMaker, string> text = m => { m.FromDate = dep.Date; m.ToDate = dep.Date.AddDays(1); return m.GetTextReport(null); };
+				Assert.Contains("Б999", text(new AirwaysReportMaker()));
+				Assert.Contains("ТУСОС", text(new MapPointsReportMaker()));
+				Assert.Contains(CoordinateFormat.Classic.LatitudeToString(Manager.Map.ControlArea.Border[0]), text(new BordersReportMaker()));
+				Assert.Contains("ЛБА711", text(new DailyPlanReportMaker()));
+				// The day's heading stands only over flights of that day (rows need control-area entry/exit points).
+				Assert.StartsWith("АНОМДП " + dep.ToString("ddMMyy"), text(new FlightsTimeReportMaker()));
+				Assert.StartsWith("Сводный отчет по обстановке в зоне ответственности " + dep.ToString("ddMMyy"), text(new ComplexFISReportMaker()));
+				Assert.StartsWith("Сводный отчет по метеоинформации " + dep.ToString("ddMMyy"), text(new MeteoReportMaker()));
+				Assert.StartsWith("ОГРАНИЧЕНИЯ ПО МДП " + dep.ToString("ddMMyy"), text(new RestrictionsReportMaker()));
+				Assert.Contains("Рейс ЛБА711УУЕЕ-УЛЛИ", new FlightReportMaker().GetHtmlReport(flight));
+			}
+			finally
+			{
+				lock (Manager.Map.Airways) Manager.Map.Airways.Remove(airway);
+				Manager.Map.ControlArea = null;
+				File.Delete(xslt);
+			}
+		}
+
+		// Job: StoreSessionLogData writes the session (.pts) with its telegrams and flights, LoadSessions
+		// reads them back.
+		[Fact]
+		public void SessionIsStoredAndLoadedBack()
+		{
+			FlightMap();
+			RunSettings.Settings.AutoAcceptTelegrams = true;
+			Manager.RaiseManagerStartWorking();
+			DateTime dep = Manager.CurrentUTCTime.Date.AddHours(Manager.CurrentUTCTime.Hour + 1);
+			Telegram fpl = Incoming("(ФПЛ-ЛБА811-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-УУЕЕ" + dep.ToString("HHmm") + "\n-Н0450Ф330 ДЦТ ТУСОС ДЦТ\n-УЛЛИ0120 УЛЛИ\n-ДОФ/" + dep.ToString("yyMMdd") + ")");
+			string logs = Utils.Settings.PathToLogs, dir = Path.Combine(Path.GetTempPath(), "logs-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			Utils.Settings.PathToLogs = dir;
+			try
+			{
+				Func<Tuple<List<Telegram>, List<Flight>>> load = () =>
+				{
+					var telegrams = new List<Telegram>(); var flights = new List<Flight>();
+					Manager.LoadSessions(DateTime.MinValue, DateTime.MaxValue, telegrams, flights, new List<RPLFlight>(), new List<LogRecord>());
+					return Tuple.Create(telegrams, flights);
+				};
+				Manager.StoreSessionLogData(false);
+				string pts = SessionLogData.LogData.OutputFileName;
+				Assert.True(File.Exists(pts));
+				var back = load();
+				Assert.Contains(back.Item1, t => t.Text == fpl.Text);
+				Assert.Equal(new[] { "УУЕЕ", "ТУСОС", "УЛЛИ" }, back.Item2.Single(f => f.Number == "ЛБА811").FlightPlan.Points.Select(p => p.Point.Code).Where(c => !string.IsNullOrEmpty(c)));
+			}
+			finally
+			{
+				Utils.Settings.PathToLogs = logs;
+				Directory.Delete(dir, true);
+			}
+		}
 	}
 }

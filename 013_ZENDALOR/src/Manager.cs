@@ -45,11 +45,10 @@ namespace ZENDALOR
 
             System.DateTime tempDT = System.DateTime.MinValue;
 
-            // Start time comes from settings when it parses; otherwise, or when there are no
+            // Start time comes from settings when one is set; otherwise, or when there are no
             // settings, the actual UTC time at start-up is used.
             if (!ReferenceEquals(null, Utils.Settings))
-                if (!System.DateTime.TryParse(Utils.Settings.StartTime, out tempDT))
-                    tempDT = System.DateTime.MinValue;
+                tempDT = Utils.Settings.GetStartTime();
 
             _absoluteStartTime = System.DateTime.UtcNow;
             _startTime = ((tempDT == System.DateTime.MinValue) ? _absoluteStartTime : tempDT);
@@ -1250,6 +1249,11 @@ namespace ZENDALOR
                     if (!Utils.ContainsByRE(SessionLogData.LogData.RplFlights, flight))
                         SessionLogData.LogData.RplFlights.Add(flight);
                 }
+                // The session keeps the telegrams as well as the flights, so LoadSessions gives both back.
+                lock (TelegramManager.Telegrams)
+                    foreach (var telegram in TelegramManager.Telegrams)
+                        if (!Utils.ContainsByRE(SessionLogData.LogData.Telegrams, telegram))
+                            SessionLogData.LogData.Telegrams.Add(telegram);
 
                 SessionLogData.LogData.Session.End = CurrentUTCTime;
                 

@@ -219,9 +219,8 @@ namespace ZENDALOR
 
         /// <summary>
         /// Starts from the element's own working hours, falling back to the volume type's default
-        /// and then to open. Any restriction active at the time then overrides that, and the last
-        /// time range checked wins. For example, if two ranges give closed and then open, the
-        /// result is open.
+        /// and then to open. Any restriction active at the time then overrides that; of its time
+        /// ranges only those covering the time decide, and among those the last one wins.
         /// </summary>
         public static bool IsClosed(AirspaceElement element, System.DateTime time)
         {
@@ -253,8 +252,11 @@ namespace ZENDALOR
                 {
                     foreach (RestrictionTimeRange timeRange in restriction.TimeRanges)
                     {
-                        // Each range overwrites the previous answer instead of combining with it,
-                        // so ordering within Restrictions and TimeRanges decides the outcome.
+                        // A range that does not cover the time says nothing about it (a closing
+                        // range outside its period would read as open); covering ranges overwrite
+                        // the previous answer, so their order decides the outcome.
+                        if (!timeRange.IsIntersect(time))
+                            continue;
                         result = timeRange.IsClosed(time);
                         if (!result.HasValue)
                         {
@@ -275,8 +277,8 @@ namespace ZENDALOR
         }
 
         /// <summary>
-        /// Period version of IsClosed with the same precedence and last-range-wins rule, applied
-        /// over from to to.
+        /// Period version of IsClosed with the same precedence and the same rule for the ranges
+        /// (only ranges meeting the period decide; the last of them wins), applied over from to to.
         /// </summary>
         public static bool IsClosed(AirspaceElement element, System.DateTime from, System.DateTime to)
         {
@@ -306,6 +308,8 @@ namespace ZENDALOR
                 {
                     foreach (RestrictionTimeRange timeRange in restriction.TimeRanges)
                     {
+                        if (!timeRange.IsIntersect(from, to))
+                            continue;
                         result = timeRange.IsClosed(from, to);
                         if (!result.HasValue)
                         {

@@ -75,6 +75,8 @@ namespace ZENDALOR
             }
             Session = (BaseCommonLibrary.Session)info.GetValue("s", typeof(BaseCommonLibrary.Session));
             Telegrams = new List<Telegram>();
+            // Files written before telegrams were stored have no "t".
+            try { Telegrams = (List<Telegram>)info.GetValue("t", typeof(List<Telegram>)); } catch { }
             try
             {
                 RplFlights = (List<RPLFlight>)info.GetValue("r", typeof(List<RPLFlight>));
@@ -91,6 +93,7 @@ namespace ZENDALOR
             info.AddValue("l", Log);
             info.AddValue("s", Session);
             info.AddValue("r", RplFlights);
+            info.AddValue("t", Telegrams);
         }
 
         [OnDeserialized()]

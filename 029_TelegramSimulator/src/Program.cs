@@ -59,6 +59,7 @@ namespace TelegramSimulator {
 
             Utils.LoadSettings(new string[] { pathToSettings });
             RunSettings.Settings.DetermineOptions();
+            Manager.LoadMap();
 
             try {
                 _dataGate = CreateDataGate(pathToDataGateSettings);

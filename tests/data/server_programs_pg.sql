@@ -1,6 +1,8 @@
 -- small route network: two airports, two points, one airway; one aircraft type with its performance category,
 -- one airline; one scheduled RPL; one tactic plan with its computed route not yet corrected with meteo
 DELETE FROM ptappvd.routecomp_tactic WHERE plans_id = 2001;
+DELETE FROM ptappvd.meteo_data WHERE mconf_id = 901;
+DELETE FROM ptappvd.meteo_config WHERE mconf_id = 901;
 DELETE FROM ptappvd.plans_tactic WHERE plans_id = 2001;
 DELETE FROM ptappvd.acftcat WHERE aircraft_id = 1;
 DELETE FROM ptappvd.acftcatp WHERE acftcatp_id = 1;
@@ -51,3 +53,12 @@ INSERT INTO ptappvd.routecomp_tactic (routecomp_id, plans_id, pnthist_id, latitu
  (3002, 2001, 203, 205200, 126000, 'АБАДА', 'АБАДА', 830, 10100, '2026-01-15 09:20', false),
  (3003, 2001, 204, 210600, 115200, 'БЕКАС', 'БЕКАС', 830, 10100, '2026-01-15 09:50', false),
  (3004, 2001, 202, 215280, 108960, 'УЛЛИ', 'Пулково', 0, 0, '2026-01-15 10:20', false);
+-- a finished wind forecast of 2026-01-15 00 UTC (grid step 1.25 degrees, hours 0/6/12/24, heights 0, 9000 and
+-- 12000) over the route: a west wind of 20 m/s in every cell from 53.75N 27.5E to 61.25N 40E
+INSERT INTO ptappvd.meteo_config (mconf_id, net_type, where_from, receipt_time, date_forcst, status) VALUES
+ (901, 1.25, 'TEST', '2026-01-15 01:00', '2026-01-15 00:00', 'OK');
+INSERT INTO ptappvd.cells (cell_id, latitude, longitude)
+ SELECT 288 * r + c + 1, r * 1.25, c * 1.25 FROM generate_series(43, 49) r, generate_series(22, 32) c ON CONFLICT DO NOTHING;
+INSERT INTO ptappvd.meteo_data (md_id, u, v, height, forecast, cell_id, mconf_id)
+ SELECT 900000 + row_number() OVER (), 20, 0, h, f, 288 * r + c + 1, 901
+ FROM generate_series(43, 49) r, generate_series(22, 32) c, (VALUES (0), (9000), (12000)) hs(h), (VALUES (0), (6), (12), (24)) fs(f);

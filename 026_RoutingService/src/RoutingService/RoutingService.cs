@@ -26,7 +26,8 @@ namespace RoutingService
             _rplProcessor = new RplProcessor();
         }
 
-        [WebGet(UriTemplate = "")]
+        [OperationContract]
+        [WebInvoke(UriTemplate = "", Method = "PUT")]
         public string AnalizeRoute(RplEntity rplInfo)
         {
             FlightInfo info = new FlightInfo();
@@ -36,6 +37,7 @@ namespace RoutingService
             return _rplProcessor.ProcessFlightInfo(info).ToString();
         }
 
+        [OperationContract]
         [WebInvoke(UriTemplate = "", Method = "POST")]
         public Diagnostics GetAnanlizedInfo(string id)
         {
@@ -43,12 +45,14 @@ namespace RoutingService
             return _rplProcessor.GetDiagnosticsInfo(id);
         }
 
+        [OperationContract]
         [WebGet()]
         public string Log()
         {
             return Utils.Log.ToString();
         }
 
+        [OperationContract]
         [WebGet()]
         public DateTime Ping()
         {

@@ -32,7 +32,7 @@ namespace RoutingService.Core
 
             info.RPLEnd = rpl.endDate;
 
-            info.Field18 = rpl.field18;
+            info.Field18 = Field.Create<Field18Field>(null, rpl.field18);
             info.FlightNumber = rpl.flight;
             info.FlyTime = rpl.flightTime.ToString();
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection.Emit;
 using System.Threading;
 
@@ -44,9 +45,9 @@ namespace RoutingService.Worker
 
             _worker = new Thread(Dowork);
 
-            // On platforms with a different separator the backslashes become that separator; the
-            // drive prefix stays as written.
-            string settingsFile = @"C:\RSServer\Settings.xml".Replace('\\', Path.DirectorySeparatorChar);
+            string settingsFile = @"C:\RSServer\Settings.xml";
+            // Off Windows there is no drive C: the RSServer's own settings beside the exe
+            if (Path.DirectorySeparatorChar != '\\') settingsFile = Path.Combine(BaseCommonLibrary.Utils.GetStartupPath(), "Settings", "Settings_RSServer.xml");
             BaseCommonLibrary.Utils.LoadSettings(settingsFile);
             
             // Settings are loaded before the server starts so its startup tasks can see them.
@@ -79,7 +80,9 @@ namespace RoutingService.Worker
                     // Processing runs while _sync is held, so ProcessFlightInfo callers wait until
                     // the current flight finishes.
                     ZENDALOR.Flight flight = new ZENDALOR.Flight();
-                    ZENDALOR.FlightManager.ProcessInfo(info, flight);
+                    ZENDALOR.FlightManager.ProcessInfo(info, flight, null);
+                    // ProcessInfo makes (or finds) the flight itself; its diagnostics are the answer
+                    flight = ZENDALOR.FlightManager.FindFlight(info).FirstOrDefault() ?? flight;
 
                     lock (_readSync)
                     {
