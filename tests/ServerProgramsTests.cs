@@ -67,6 +67,20 @@ namespace Tests
 		}
 
 		[Fact]
+		public void NHModelManagerReadsScheduledRplAndTacticPlans()
+		{
+			LoadRowsAndGuides();
+			ZENDALORCoreTests.Host();
+			var manager = new ZENDALOR.NHModelManager();
+			Assert.True(manager.Open());
+			var info = Assert.Single(manager.GetSchedRPLInfo(new System.Collections.Generic.List<int> { 1001 }));
+			Assert.Equal("AFL123", info.FlightNumber);
+			Assert.Equal("K0830S1010 ABADA B999 BEKAS", info.Route);
+			Assert.Equal(new[] { 2001m }, manager.GetFlightIdTactic(new DateTime(2026, 1, 15)));
+			Assert.Equal("AFL124", manager.GetFlightById(2001).Number);
+		}
+
+		[Fact]
 		public void MapLoader_ImportsAircraftTypesCompaniesAndMap()
 		{
 			LoadRowsAndGuides();
