@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using System.Xml;
 using BaseCommonLibrary;
@@ -392,6 +394,178 @@ namespace Tests
 				Utils.Settings.PathToLogs = logs;
 				Directory.Delete(dir, true);
 			}
+		}
+
+		// Job: PelengManagerInit connects to the direction finder the settings name (here a peer on
+		// 127.0.0.1 sending packets coded by 024's PelengRawBuilder, as 027's SenderApp codes them);
+		// a bearing updates Pelengator.Current, a packet with the ARP fault flag leaves it as it was.
+		[Fact]
+		public void DirectionFinderPacketsUpdateThePelengator()
+		{
+			Host();
+			var device = new TcpListener(IPAddress.Loopback, 0);
+			device.Start();
+			string address = Utils.Settings.PelengatorAddress;
+			int port = Utils.Settings.PelengatorPort;
+			Utils.Settings.PelengatorAddress = "127.0.0.1";
+			Utils.Settings.PelengatorPort = ((IPEndPoint)device.LocalEndpoint).Port;
+			RunSettings.Settings.UsePeleng = true;
+			Directory.CreateDirectory(Utils.Settings.PathToLogs);
+			Socket link = null;
+			var added = new AutoResetEvent(false);
+			try
+			{
+				PelengManager.PelengManagerInit();
+				PelengManager.Manager.PelengAdded += (o, e) => added.Set();
+				var accepted = device.AcceptSocketAsync();
+				Assert.True(accepted.Wait(20000));
+				link = accepted.Result;
+				Func<bool, double, byte[]> packet = (arp, azimuth) => Protocol.PelengRawBuilder.BuildRaw(
+					new Protocol.PelengPacket(chanelNumber: 7, startCommunicationSign: false, arpState: arp, chanelState: true, azimuth: azimuth));
+				link.Send(packet(true, 123.4));
+				Assert.True(added.WaitOne(10000));
+				Assert.Equal(123.4, Pelengator.Current.Azimuth, 6);
+				Assert.Equal(7, Pelengator.Current.Code);
+				for (int i = 0; i < 20 && Pelengator.Current.PelengState != PelengState.Relevant; i++) Thread.Sleep(100);
+				Assert.Equal(PelengState.Relevant, Pelengator.Current.PelengState);
+				link.Send(packet(false, 200.0));
+				Assert.True(added.WaitOne(10000));
+				Assert.Equal(123.4, Pelengator.Current.Azimuth, 6);
+			}
+			finally
+			{
+				if (PelengManager.Manager != null)
+				{
+					PelengManager.Manager.StopConnecting = true;
+					PelengManager.Manager.StopWatch = true;
+					PelengManager.Manager = null;
+				}
+				link?.Close();
+				device.Stop();
+				RunSettings.Settings.UsePeleng = false;
+				Utils.Settings.PelengatorAddress = address;
+				Utils.Settings.PelengatorPort = port;
+			}
+		}
+
+		// Job: MailManager.SendNewMailsAsync sends the outgoing mails through the SMTP server of the
+		// settings and LoadMailAsync fetches the mailbox over POP3 into IncomingMails, storing the
+		// attachments (the local Postfix/Dovecot of stubs/ActiveUp.Net.Mail/mail-server-setup.sh).
+		[Fact]
+		public void MailIsSentAndLoadedBackThroughTheLocalServer()
+		{
+			Host();
+			Func<int, MailSettings> server = p => new MailSettings { MailServerAdress = "127.0.0.1", MailServerPort = p, MailUserName = "zmail", MailPassword = "zmail", Email = "zmail@localhost" };
+			Utils.Settings.PopSettings = server(110);
+			Utils.Settings.SmtpSettings = server(25);
+			string subject = "План ЛБА911 " + Guid.NewGuid().ToString("N");
+			string file = Path.Combine(Path.GetTempPath(), "plan-" + Guid.NewGuid().ToString("N") + ".txt");
+			File.WriteAllText(file, "(ФПЛ-ЛБА911-ИС)");
+			var msg = new ActiveUp.Net.Mail.Message { Subject = subject };
+			msg.To.Add("zmail@localhost");
+			msg.BodyText.Text = "Рейс ЛБА911";
+			msg.Attachments.Add(file, false);
+			var done = new AutoResetEvent(false);
+			EventHandler finished = (o, e) => { if (MailManager.Status == "Завершено") done.Set(); };
+			MailManager.StatusChanged += finished;
+			try
+			{
+				MailManager.OutgoingMails.Add(msg);
+				MailManager.SendNewMailsAsync();
+				Assert.True(done.WaitOne(30000));
+				Assert.Contains(msg, MailManager.SentMails);
+				Assert.Equal(subject, msg.Subject);
+				ActiveUp.Net.Mail.Message got = null;
+				for (int i = 0; i < 20 && got == null; i++)   // Postfix delivers into the mailbox in a moment
+				{
+					MailManager.LoadMailAsync();
+					Assert.True(done.WaitOne(30000));
+					got = MailManager.IncomingMails.Find(m => m.Subject == subject);
+					if (got == null) Thread.Sleep(500);
+				}
+				Assert.NotNull(got);
+				Assert.Equal("zmail@localhost", got.From.Email);
+				Assert.Contains("Рейс ЛБА911", got.BodyText.Text);
+				Assert.Equal("(ФПЛ-ЛБА911-ИС)", File.ReadAllText(Path.Combine(Utils.ExtendPathToLocalData("Attachments"), got.MessageId, Path.GetFileName(file))));
+			}
+			finally
+			{
+				MailManager.StatusChanged -= finished;
+				File.Delete(file);
+			}
+		}
+
+		// Field rules, each through 013's Field.Create<T> (as Field16Field, FlightManager and the
+		// telegram parser call it); the last rows of each theory are the error paths.
+		private static List<DiagnosticRecord> Diagnosed(Field f)
+		{
+			var d = new Diagnostics();
+			f.FillDiagnostics(d);
+			return d.Records;
+		}
+
+		[Theory]
+		[InlineData("1230", 12, 30, false)]
+		[InlineData("-УУЕЕ0945", 9, 45, false)]
+		[InlineData("1275", 12, 0, true)]   // minutes over 59: an error, read as 0
+		public void TimeFieldReadsHoursAndMinutes(string text, int hours, int minutes, bool error)
+		{
+			TimeField f = Field.Create<TimeField>(null, text);
+			Assert.Equal(new TimeSpan(hours, minutes, 0), f.Time);
+			Assert.Equal(error, Diagnosed(f).Any(d => d.Type == DiagnosticType.Error && d.Content == DiagnosticRecordContent.IncorrectTime));
+		}
+
+		[Theory]
+		[InlineData("5548С03730В", false, 55.8, 37.5)]
+		[InlineData("(554830N0373015E)", false, 55.808333, 37.504167)]
+		[InlineData("5548,5N03730E", false, 55.808333, 37.5)]   // after a comma: tenths of a minute
+		[InlineData("5548N03730", false, double.NaN, double.NaN)]   // a hemisphere letter missing: no coordinate
+		public void CoordinateFieldReadsDegreesMinutesSeconds(string text, bool allowMissingCodes, double lat, double lon)
+		{
+			var settings = new ParseCoordinateFieldSettings { AllowMissingLatitudeLongitudeCode = allowMissingCodes };
+			CoordinateField f = Field.Create<CoordinateField>(settings, text);
+			if (double.IsNaN(lat)) { Assert.Null(f); return; }
+			Assert.Equal(lat, f.Coordinate.Latitude, 5);
+			Assert.Equal(lon, f.Coordinate.Longitude, 5);
+		}
+
+		[Theory]
+		[InlineData("К0830С1100", 830.0, 11000.0, false)]
+		[InlineData("Н0450", 833.4, double.NaN, false)]   // knots in km/h, no level
+		[InlineData("М078С1200", 881.4, 12000.0, false)]   // Mach hundredths times 11.3
+		[InlineData("К830С1100", 830.0, 11000.0, true)]   // three-digit K speed: a warning
+		public void SpeedAndLevelAreReadInKilometresAndMetres(string text, double speed, double level, bool warning)
+		{
+			SpeedAndAltitudeField f = Field.Create<SpeedAndAltitudeField>(null, text);
+			Assert.Equal(speed, f.Speed.Speed, 6);
+			if (double.IsNaN(level)) Assert.Null(f.Altitude);
+			else Assert.Equal(level, f.Altitude.Altitude, 6);
+			Assert.Equal(warning, Diagnosed(f).Any(d => d.Content == DiagnosticRecordContent.IncorrectSpeed));
+		}
+
+		[Theory]
+		[InlineData("ФФ УУУУЗРЗЬ УЛЛЛЗРЗЬ", PriorityRank.FF, "УУУУЗРЗЬ УЛЛЛЗРЗЬ")]
+		[InlineData("GG ULLIZRZX", PriorityRank.GG, "ULLIZRZX")]
+		[InlineData("ФФ УУУУЗРЗ", PriorityRank.Undefined, null)]   // seven letters: no address
+		[InlineData("УУУУЗРЗЬ", PriorityRank.Undefined, null)]   // no priority rank: no address line
+		public void AddressLineGivesPriorityAndRecipients(string text, PriorityRank rank, string recipients)
+		{
+			MailingListField f = Field.Create<MailingListField>(null, text);
+			if (recipients == null) { Assert.Null(f); return; }
+			Assert.Equal(rank, f.PriorityRank);
+			Assert.Equal(recipients, string.Join(" ", f.GetFields(FieldType.Recipient).Select(r => r.Value)));
+		}
+
+		[Theory]
+		[InlineData("Н0450Ф330 ДЦТ ТУСОС ДЦТ", "ТУСОС")]
+		[InlineData("Н0450Ф330 ТУСОС 5548С03730В ГОГОЛ", "ТУСОС ГОГОЛ")]
+		[InlineData("Н0450Ф330 ТУСОС 12345 ГОГОЛ", "ТУСОС ГОГОЛ")]   // a token of no known kind is no point
+		public void RouteFieldFindsItsPoints(string text, string points)
+		{
+			Field15Field f = Field.Create<Field15Field>(null, text);
+			var names = new List<PointNameField>();
+			f.FindAllSubFieldsByType(names, true);
+			Assert.Equal(points, string.Join(" ", names.Select(n => n.Value.Trim())));
 		}
 	}
 }

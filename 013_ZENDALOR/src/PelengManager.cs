@@ -200,7 +200,9 @@ namespace ZENDALOR
 						    {
 						        // Ready means a byte arrived; Okay is raised only after it has
 						        // been handled.
-						        _listenSocket.Receive(buffer);
+						        // 0 bytes: the device closed the link; the session ends and is rebuilt.
+						        if (_listenSocket.Receive(buffer) == 0)
+						            break;
 						        RaiseEquipmentStateChanged(EquipmentState.Active);
                                 isReceived = true;
 						    }

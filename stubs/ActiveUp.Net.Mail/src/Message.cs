@@ -76,6 +76,9 @@ namespace ActiveUp.Net.Mail
 			foreach (Address a in To) mime.To.Add(MK.MailboxAddress.Parse(a.Email));
 			foreach (Address a in Cc) mime.Cc.Add(MK.MailboxAddress.Parse(a.Email));
 			mime.Headers.Replace(MK.HeaderId.Subject, Encoding.GetEncoding(Charset ?? "utf-8"), Subject ?? "");
+			// a subject already in RFC 2047 words (MailManager.EncodeSubject) goes out as it is
+			if (Subject != null && Subject.StartsWith("=?") && Subject.EndsWith("?="))
+				mime.Headers[mime.Headers.IndexOf(MK.HeaderId.Subject)].SetRawValue(Latin1.GetBytes(" " + Subject + "\r\n"));
 			if (Priority != MessagePriority.Normal)
 				mime.Importance = Priority == MessagePriority.High ? MK.MessageImportance.High : MK.MessageImportance.Low;
 
