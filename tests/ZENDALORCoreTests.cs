@@ -396,6 +396,53 @@ namespace Tests
 			}
 		}
 
+		// Job: a stored session is registered by SessionLogData.Import(.pts) in SessionLogs.xml, Export
+		// zips it with that list, and Import of the archive into another log folder gives back the same
+		// telegrams and flights.
+		[Fact]
+		public void SessionIsExportedToAZipAndImportedBack()
+		{
+			FlightMap();
+			RunSettings.Settings.AutoAcceptTelegrams = true;
+			Manager.RaiseManagerStartWorking();
+			DateTime dep = Manager.CurrentUTCTime.Date.AddHours(Manager.CurrentUTCTime.Hour + 1);
+			Telegram fpl = Incoming("(ФПЛ-ЛБА821-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-УУЕЕ" + dep.ToString("HHmm") + "\n-Н0450Ф330 ДЦТ ТУСОС ДЦТ\n-УЛЛИ0120 УЛЛИ\n-ДОФ/" + dep.ToString("yyMMdd") + ")");
+			string logs = Utils.Settings.PathToLogs, here = Path.Combine(Path.GetTempPath(), "logs-" + Guid.NewGuid().ToString("N")), there = here + "-import";
+			string zip = here + ".zendalor-archive";
+			SessionLogData current = SessionLogData.LogData;
+			Directory.CreateDirectory(here);
+			Directory.CreateDirectory(there);
+			Utils.Settings.PathToLogs = here;
+			try
+			{
+				Manager.StoreSessionLogData(false);
+				string pts = SessionLogData.LogData.OutputFileName;
+				SessionLogData.Import(pts);
+				SessionLogData.Export(SessionLogData.LogData.Session.Start.AddMinutes(-1), Manager.CurrentUTCTime, zip);
+				Session.SessionLog.Records.Clear();
+				Utils.Settings.PathToLogs = there;
+				SessionLogData.Import(zip);
+				Assert.True(File.Exists(Path.Combine(there, Path.GetFileName(pts))));
+				var telegrams = new List<Telegram>(); var flights = new List<Flight>();
+				Manager.LoadSessions(DateTime.MinValue, DateTime.MaxValue, telegrams, flights, new List<RPLFlight>(), new List<LogRecord>());
+				Assert.Contains(telegrams, t => t.Text == fpl.Text);
+				Assert.Equal(new[] { "УУЕЕ", "ТУСОС", "УЛЛИ" }, flights.Single(f => f.Number == "ЛБА821").FlightPlan.Points.Select(p => p.Point.Code).Where(c => !string.IsNullOrEmpty(c)));
+				var listed = new Logger();
+				listed.LoadFromXml(Path.Combine(there, "SessionLogs.xml"));
+				Assert.Equal(Path.GetFileName(pts), ((Session)listed.Records.Single().Attachment).GetSessionFileName());
+			}
+			finally
+			{
+				SessionLogData.LogData = current;
+				Session.SessionLog.Records.Clear();
+				Session.SessionLog.LogPath = Logger.LogsPath;
+				Utils.Settings.PathToLogs = logs;
+				Directory.Delete(here, true);
+				Directory.Delete(there, true);
+				File.Delete(zip);
+			}
+		}
+
 		// Job: PelengManagerInit connects to the direction finder the settings name (here a peer on
 		// 127.0.0.1 sending packets coded by 024's PelengRawBuilder, as 027's SenderApp codes them);
 		// a bearing updates Pelengator.Current, a packet with the ARP fault flag leaves it as it was.

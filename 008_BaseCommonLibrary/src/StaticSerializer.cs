@@ -96,7 +96,7 @@ namespace BaseCommonLibrary
             else
                 _typesList.Clear();
 
-            _typesList.Add(typeof(Logger).FullName, new List<Type>() { typeof(LoggerException) });
+            _typesList.Add(typeof(Logger).FullName, new List<Type>() { typeof(LoggerException), typeof(Session) });
             _typesList.Add(typeof(LoggerException).FullName, new List<Type>() { typeof(LoggerException) });
             _hashtable.Clear();
         }

@@ -209,7 +209,9 @@ namespace ZENDALOR
                                 Logger importLogRecords = new Logger();
                                 importLogRecords.LoadFromBinary(s, false);
                                 Session.SessionLog.LogPath = Path.Combine(Utils.Settings.PathToLogs, "SessionLogs.xml");
-                                Session.SessionLog.LoadFromXml();
+                                // SessionLogs.xml is written only here and in the .pts import below, so the first import finds none.
+                                if (File.Exists(Session.SessionLog.LogPath))
+                                    Session.SessionLog.LoadFromXml();
                                 Session.SessionLog.Records.AddRange(importLogRecords.Records);
                                 Session.SessionLog.Records.Sort((r1, r2) => (r1.Attachment as Session).CompareTo(r2.Attachment));
                                 List<Session> sessions = Session.SessionLog.Records.ConvertAll(r => r.Attachment as Session);
@@ -248,15 +250,14 @@ namespace ZENDALOR
             }
             if (ext == ".pts")
             {
-                Logger sessionLogRecords = new Logger();
-                sessionLogRecords.LoadFromXml(Path.Combine(Utils.Settings.PathToLogs, "SessionLogs.xml"));
                 LogData = LoadCompressedData(importFileName);
                 // проверка на случай если файл перетащили на главную форму, а он (session)
                 // уже загружен в список и отображается на карте (например)
                 if (Session.SessionLog.Records.Find(r => ((Session)r.Attachment) == LogData.Session) == null)
                 {
                     Session.SessionLog.LogPath = Path.Combine(Utils.Settings.PathToLogs, "SessionLogs.xml");
-                    Session.SessionLog.LoadFromXml();
+                    if (File.Exists(Session.SessionLog.LogPath))
+                        Session.SessionLog.LoadFromXml();
                     Session.SessionLog.Add(LogData.Session);
                     Session.SessionLog.Records.Sort((r1, r2) => (r1.Attachment as Session).CompareTo(r2.Attachment));
                     Session.SessionLog.SaveToXml(false);
