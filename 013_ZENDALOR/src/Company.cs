@@ -45,7 +45,7 @@ namespace ZENDALOR
             string file = Utils.ExtendPathToSharedData("Companies.xml");
             // The saving overload is passed as a delegate, so the backup helper decides which file
             // path it writes to.
-            Utils.SaveWithBackup(file, SaveCompanies);
+            Utils.SaveWithBackup(file, SaveCompanies, (int)BackupManager.Instance.LimitCounter1);
         }
 
         /// <summary>
