@@ -742,7 +742,11 @@ namespace ZENDALOR
                 points.TryGetValue(s.Segments.Points2Id, out p2);
                 if (p1 == null) continue;
                 if (!airway.Points.Contains(p1)) airway.Points.Add(p1);
-                if (p2 != null && !airway.Points.Contains(p2)) airway.Points.Add(p2);
+                if (p2 == null || airway.Points.Contains(p2)) continue;
+                airway.Points.Add(p2);
+                // эшелоны участка (RULELEVL) - на только что созданный сегмент трассы
+                foreach (var r in s.Rulelevls.Where(r => r.Isdelete != true))
+                    airway.Parts[airway.Parts.Count - 1].Levels.Add(new LevelRange { MinLevel = (int)(r.Lowlevel ?? 0), MaxLevel = (int)(r.Highlevel ?? 0) });
             }
             return airway.Points.Count > 1 ? airway : null;
         }
@@ -784,10 +788,9 @@ namespace ZENDALOR
         {
             var aprt = Session.Query<DB.Aprthist>()
                 .Where(a => (a.Icaolat4 == airportLat || a.Icaorus4 == airportRus) && (a.Isdelete == null || a.Isdelete == false))
-                .ToList().Where(a => ValidAt(a.Portbegindate, a.Enddate, DateTime.Now)).FirstOrDefault();
-            if (aprt == null) return string.Empty;
-            decimal airportsId = aprt.AirportsId;
-            var runway = Session.Query<DB.Runway>().Where(r => r.AirportsId == airportsId && (r.Isdelete == null || r.Isdelete == false))
+                .ToList().Where(a => ValidAt(a.Portbegindate, a.Enddate, DateTime.Now)).Select(a => a.AirportsId).ToList();
+            // у кода может быть несколько записей истории: ВПП ищется у любого из их аэродромов
+            var runway = Session.Query<DB.Runway>().Where(r => aprt.Contains(r.AirportsId) && (r.Isdelete == null || r.Isdelete == false))
                 .ToList().Where(r => ValidAt(r.Begindate, r.Enddate, DateTime.Now)).OrderBy(r => r.RunwayId).FirstOrDefault();
             return runway == null ? string.Empty : runway.RunwayId.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }

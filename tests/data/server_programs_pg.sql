@@ -9,8 +9,13 @@ DELETE FROM ptappvd.acftcatp WHERE acftcatp_id = 1;
 DELETE FROM ptappvd.sched_rpl_routecomp WHERE rpl_id = 1001;
 DELETE FROM ptappvd.sched_rpl_route WHERE rpl_route_id = 1101;
 DELETE FROM ptappvd.sched_rpl WHERE rpl_id = 1001;
-DELETE FROM rusppvd.airwsegm WHERE airwsegm_id = 401;
-DELETE FROM rusppvd.segments WHERE segments_id = 501;
+DELETE FROM rusppvd.rulelevl WHERE rulelevl_id IN (451, 452);
+DELETE FROM rusppvd.airwsegm WHERE airwsegm_id IN (401, 402, 403);
+DELETE FROM rusppvd.segments WHERE segments_id IN (501, 502, 503);
+DELETE FROM rusppvd.sid WHERE sid_id = 801;
+DELETE FROM rusppvd.star WHERE star_id = 802;
+DELETE FROM rusppvd.runway WHERE runway_id IN (811, 812);
+DELETE FROM rusppvd.rnwchr WHERE rnwchr_id IN (821, 822);
 DELETE FROM rusppvd.airways WHERE airways_id = 301;
 DELETE FROM rusppvd.pnthist WHERE pnthist_id BETWEEN 201 AND 204;
 DELETE FROM rusppvd.points WHERE points_id BETWEEN 101 AND 104;
@@ -40,6 +45,18 @@ INSERT INTO rusppvd.pnthist (pnthist_id, points_id, pntbegindate, enddate, icaol
 INSERT INTO rusppvd.segments (segments_id, points1_id, points2_id, distance) VALUES (501, 103, 104, 222);
 INSERT INTO rusppvd.airways (airways_id, icaolat6, icaorus6, namerus, waytype, begindate, enddate) VALUES (301, 'B999', 'Б999', 'Б999', '1', '2000-01-01', '2099-12-31');
 INSERT INTO rusppvd.airwsegm (airwsegm_id, airways_id, segments_id, segmentno, begindate, enddate, isdelete) VALUES (401, 301, 501, 1, '2000-01-01', '2099-12-31', false);
+-- a runway at each airport; SID ABA1A from UUEE's runway to ABADA (climb up to 1500 m), STAR BEK1B from BEKAS
+-- to ULLI's runway (descent down to 600 m): one segment each, with its level rule
+INSERT INTO rusppvd.rnwchr (rnwchr_id, airports_id, runwaywidth, runwaylength) VALUES (821, 1, 60, 3700), (822, 2, 60, 3780);
+INSERT INTO rusppvd.runway (runway_id, airports_id, rnwchr_id, runwaycodelat, runwaycoderus, begindate, enddate, isdelete) VALUES
+ (811, 1, 821, '07L', '07Л', '2000-01-01', '2099-12-31', false), (812, 2, 822, '28R', '28П', '2000-01-01', '2099-12-31', false);
+INSERT INTO rusppvd.sid (sid_id, runway_id, icaolat6, icaorus6, namerus, effectdate, expirydate) VALUES (801, 811, 'ABA1A', 'АБА1А', 'АБАДА 1А', '2000-01-01', '2099-12-31');
+INSERT INTO rusppvd.star (star_id, runway_id, icaolat6, icaorus6, namerus, effectdate, expirydate) VALUES (802, 812, 'BEK1B', 'БЕК1Б', 'БЕКАС 1Б', '2000-01-01', '2099-12-31');
+INSERT INTO rusppvd.segments (segments_id, points1_id, points2_id) VALUES (502, 101, 103), (503, 104, 102);
+INSERT INTO rusppvd.airwsegm (airwsegm_id, sid_id, star_id, segments_id, segmentno, begindate, enddate, isdelete) VALUES
+ (402, 801, null, 502, 1, '2000-01-01', '2099-12-31', false), (403, null, 802, 503, 1, '2000-01-01', '2099-12-31', false);
+INSERT INTO rusppvd.rulelevl (rulelevl_id, airwsegm_id, lowlevel, highlevel, begindate, enddate, isdelete) VALUES
+ (451, 402, 0, 1500, '2000-01-01', '2099-12-31', false), (452, 403, 600, 0, '2000-01-01', '2099-12-31', false);
 INSERT INTO rusppvd.acfthist (acfthist_id, aircraft_id, acftbegindate, enddate, icaolat4, tacft_type, isarch, isdelete) VALUES (601, 1, '2000-01-01', '2099-12-31', 'A320', 'А320', false, false);
 INSERT INTO rusppvd.airlhist (airlhist_id, airlines_id, airlbegindate, enddate, namerus, icaolat3, icaorus3, isdelete) VALUES (701, 1, '2000-01-01', '2099-12-31', 'Аэрофлот', 'AFL', 'АФЛ', false);
 INSERT INTO ptappvd.sched_rpl (rpl_id, dep_aprthist_id, dest_aprthist_id, acfthist_id, airlhist_id, flightcode, dep_days, fromdate, untildate, fly_time, dep_time_plan, isdelete) VALUES
