@@ -173,5 +173,61 @@ namespace Tests
 				Assert.DoesNotContain(sel, chart.Visualizers);
 			}
 		}
+			// Job: a flight with a plan, once in FlightManager's lists, gets its spot and route from
+		// MapChartManager; selecting the flight selects its route; point captions
+		// (children built after the point joined the chart) reach the chart with their owners.
+		[Fact]
+		public void ManagerDrawsFlightRouteAndSelectsIt()
+		{
+			// The runner's folder has no Images/: the spot's marks are loaded by name.
+			foreach (var mark in new[] { "BluePlaneMark.png", "OrangePlaneMark.png", "RedPlaneMark.png" })
+				if (!Resources.AllImages.ContainsKey(mark)) Resources.AllImages.Add(mark, new Bitmap(8, 8));
+			Utils.Settings.ControlArea = "ББ2";
+			var map = new Map();
+			Map.Current = map;
+			Manager.Map = map;
+			MapPoint a = new MapPoint(Coordinate.FromGeographical(55, 37)) { Code = "АА1", Type = FacilityType.PDZ };
+			MapPoint b = new MapPoint(Coordinate.FromGeographical(56, 38)) { Code = "ББ2", Type = FacilityType.Airport };
+			map.Points.AddRange(new[] { a, b });
+			var flight = new Flight { Number = "АФЛ101" };
+			var mid = Coordinate.FromGeographical(55, 39);
+			var pts = new[] { new Coordinate(b), mid, new Coordinate(a) };
+			for (int i = 0; i < pts.Length; i++)
+				flight.FlightPlan.Points.Add(new FlightPoint(pts[i]) { Time = DateTime.UtcNow.AddMinutes(30 * i), OffTime = DateTime.UtcNow.AddMinutes(30 * i), Altitude = 9100 });
+
+			using (var form = new System.Windows.Forms.Form { Width = 600, Height = 500 })
+			{
+				var chart = new OpenGLChart { Dock = System.Windows.Forms.DockStyle.Fill };
+				form.Controls.Add(chart);
+				form.Show();
+				System.Windows.Forms.Application.DoEvents();
+				chart.Initialize();
+				chart.CreateAllFonts(MapChartStyle.MapChart.GetRequiredFonts());
+				var mgr = new MapChartManager { Chart = chart, Map = map, GisMap = new GisMap() };
+				mgr.UpdateChart(false);
+				try
+				{
+					FlightManager.Flights.Add(flight);
+					FlightManager.SelectedFlights.Add(flight);
+
+					var pv = chart.Visualizers.OfType<MapPointVisualizer>().First(v => ReferenceEquals(v.MapPoint, b));
+					Assert.Contains(pv.Childs.OfType<CaptionVisualizer>().Single(), chart.Visualizers);
+					// Other tests may leave flights in FlightManager's static lists: look ours up.
+					Assert.Single(mgr.FlightSpotsVisualizers, v => ReferenceEquals(v.Flight, flight));
+					var route = Assert.Single(mgr.SelectedFlightRouteVisualizers, v => ReferenceEquals(v.Flight, flight));
+					Assert.Equal(3, route.Points.Count);
+					Assert.Contains(route, chart.Visualizers);
+
+					SelectObjectinfo info = mgr.SelectObject(flight, this, false);
+					Assert.Contains(route, info.ActiveVisualizers);
+					Assert.Equal(VisualizerShowState.Select, route.ShowState);
+				}
+				finally
+				{
+					FlightManager.SelectedFlights.Remove(flight);
+					FlightManager.Flights.Remove(flight);
+				}
+			}
+		}
 	}
 }

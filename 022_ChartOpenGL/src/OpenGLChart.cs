@@ -419,6 +419,8 @@ namespace Chart.OpenGL
 					}
 				}
 			}
+			// Дочерние (подписи, стрелки) входят в график вместе с владельцем.
+			for (int i = 0; i < visualizer.Childs.Count; i++) AddVisualizer(visualizer.Childs[i], false);
 			if (!ReferenceEquals(visualizer.Chart, this))
 			{
 				visualizer.SetChart(this, false, false, false, false);
@@ -494,6 +496,9 @@ namespace Chart.OpenGL
 		public void AddRange(List<Visualizer> visualizers, bool raisePropertyChangedEvent = true)
 		{
 			if (ReferenceEquals(null, visualizers) || _dontAddVisualizers) return;
+			// Дочерние (подписи, стрелки) входят в график вместе с владельцами.
+			visualizers = new List<Visualizer>(visualizers);
+			for (int i = 0; i < visualizers.Count; i++) if (!ReferenceEquals(null, visualizers[i])) visualizers.AddRange(visualizers[i].Childs);
 			var toAttach = new List<Visualizer>();
 			lock (_visualizers)
 			{
@@ -513,6 +518,7 @@ namespace Chart.OpenGL
 			for (int i = 0; i < toAttach.Count; i++)
 			{
 				toAttach[i].SetChart(this, false, false, false, false);
+				toAttach[i].GetRegions(); // регионы, посчитанные без графика, пусты
 			}
 			if (raisePropertyChangedEvent) StartBackgroundUpdate(UpdateBackgroundReason.Change);
 		}
