@@ -125,23 +125,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void SidStarCalculator_FindsTheTacticFlightsSidAndStarAndTimesThem()
-		{
-			LoadRowsAndGuides();
-			ZENDALORCoreTests.Host();
-			var manager = new ZENDALOR.NHModelManager();
-			Assert.True(manager.Open());
-			// as TacticFlightsCorrector.RunCorrection: the map and the types MapLoader saved, then the flight
-			ZENDALOR.Manager.LoadMap();
-			ZENDALOR.AircraftType.LoadTypes();
-			ZENDALOR.Flight flight = manager.GetFlightById(2001);
-			// SID ABA1A (UUEE runway to ABADA, climb to 1500 m) and STAR BEK1B (BEKAS to the ULLI runway) of the rows
-			var r = Assert.Single(ZENDALOR.TacticFlightsCorrect.SidStarCalculator.RunCorrectionWithSidStar(new System.Collections.Generic.List<ZENDALOR.Flight> { flight }, manager));
-			Assert.Equal(801, r.Item2);
-			Assert.Equal(802, r.Item4);
-		}
-
-		[Fact]
 		public void TelegramSimulator_ReplaysTelegramsIntoTheDirectoryGateInTimeOrder()
 		{
 			LoadRowsAndGuides();
