@@ -34,6 +34,11 @@ namespace AdminTools {
             _logWindow.Dock = DockStyle.Fill;
             // Unlike the log window, the archive and settings windows are not docked to fill their
             // tab.
+            // The archive copies its telegram and flight handlers from the main telegram and flight
+            // windows, which only the workstations create: they are registered here under the names
+            // the archive looks up.
+            Arm.Current.Elements.Add("TelegramsListWindow", new TelegramsListWindow());
+            Arm.Current.Elements.Add("FlightsListWindow", new FlightsListWindowOBREREN());
             _archivesWindow = new ArchivesWindow();
                         _archiveTP.Controls.Add(_archivesWindow);
             _archivesWindow.OwnerTabPage = _archiveTP;

@@ -29,7 +29,8 @@ namespace Launcher
             ListBox workplacesBox = new ListBox { Dock = DockStyle.Fill, FormattingEnabled = true, DataSource = workplaceTypes };
             workplacesBox.Format += (sender, e) => e.Value = e.ListItem.GetEnumDescription();
             workplacesBox.DoubleClick += (sender, e) =>
-                Process.Start(Path.Combine(Utils.GetStartupPath(), "ZENDALOR.GUI.exe"), workplacesBox.SelectedItem.ToString());
+                Process.Start(new ProcessStartInfo(Path.Combine(Utils.GetStartupPath(), "ZENDALOR.GUI.exe"), workplacesBox.SelectedItem.ToString())
+                    { WorkingDirectory = Utils.GetStartupPath() }); // the GUI reads Data/ (window layouts) below its working folder
             Controls.Add(workplacesBox);
         }
     }

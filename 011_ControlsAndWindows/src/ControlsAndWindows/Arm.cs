@@ -38,7 +38,7 @@ namespace ControlsAndWindows
     protected System.Threading.Timer _updateTimeTextTimer;
     protected Flight _tempFlight;
     protected BackgroundWorker _onGuiShownBW;
-    protected string _defaultStructFileName;
+    protected string _defaultStructFileName = "struct.xml"; // the layout 008 names for WorkplaceType.Default, which the base Arm stands for
     protected ToolStripMenuItem _userTSMI;
     protected ToolStripMenuItem _fileTSMI;
     protected ToolStripMenuItem _exitTSMI;

@@ -1,0 +1,145 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BaseCommonLibrary;
+using ControlsAndWindows;
+using ZENDALOR;
+using Xunit;
+
+namespace Tests
+{
+	// The start of a workstation as 006 Program.Main runs it: settings of the type, the Arm 006 creates for it,
+	// the startup form running its tasks, the main form with the shipped window layout; then 004's settings tab.
+	public class GuiStartTests
+	{
+		private static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
+		// The layouts as they ship (the program writes its layout back into bin/Data when it closes).
+		private static readonly string ShippedData = Path.Combine(Bin, "..", "006_ZENDALORGUI", "Data");
+
+		private static void Pump(int ms = 500)
+		{
+			var end = DateTime.Now.AddMilliseconds(ms);
+			while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+		}
+
+		// Under the test runner the exe folder is the runner's: the images 006 ships in bin/Images are given here.
+		private static void GiveImages()
+		{
+			foreach (string file in Directory.GetFiles(Path.Combine(Bin, "Images"), "*.png", SearchOption.AllDirectories))
+			{
+				string name = Path.GetFileName(file);
+				if (!Resources.AllImages.ContainsKey(name))
+				{
+					Resources.AllImages.Add(name, System.Drawing.Image.FromFile(file));
+					Resources.AllImages.Add("gray_" + name, System.Drawing.Image.FromFile(file));
+				}
+			}
+			foreach (var glyph in new[] { Tuple.Create("_cbUnchecked", "CheckBoxUnchecked.png"), Tuple.Create("_cbChecked", "CheckBoxChecked.png"), Tuple.Create("_cbMiddle", "CheckBoxMiddle.png") })
+			{
+				FieldInfo field = typeof(Resources).GetField(glyph.Item1, BindingFlags.NonPublic | BindingFlags.Static);
+				if (field.GetValue(null) == null) field.SetValue(null, Resources.AllImages[glyph.Item2]);
+			}
+		}
+
+		private static void InStart(string type, Action<MainForm> job)
+		{
+			BaseApplicationSettings settings = Utils.Settings;
+			App app = App.Current;
+			GiveImages();
+			try
+			{
+				Utils.LoadSettings(new[] { type });
+				// The layout is read from, and written back to, a copy of the shipped shared data folder.
+				string shared = Path.Combine(Path.GetTempPath(), "GuiStartTests");
+				Directory.CreateDirectory(shared);
+				foreach (string file in Directory.GetFiles(ShippedData))
+					File.Copy(file, Path.Combine(shared, Path.GetFileName(file)), true);
+				Utils.Settings.PathToSharedData = shared;
+				// 006's own choice of workstation (Program is internal to ZENDALOR.GUI.exe).
+				System.Reflection.Assembly.Load("ZENDALOR.GUI").GetType("ZENDALOR.GUI.Program")
+					.GetMethod("CreateArm", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { type });
+				MainForm f;
+				using (var startup = new StartupForm(App.Current.GetStartupTasks()))
+				{
+					startup.ShowDialog();
+					f = startup.MainForm;
+				}
+				Assert.NotNull(f);
+				try
+				{
+					f.Show();
+					Pump();
+					job(f);
+				}
+				finally { f.Close(); f.Dispose(); }
+			}
+			finally
+			{
+				Utils.Settings = settings;
+				App.Current = app;
+				if (settings != null) RunSettings.Settings.DetermineOptions();
+			}
+		}
+
+		// Job: OBREREN (MariaDB aftn_db) and ARMGC (PostgreSQL) start: tasks run, the main form gets its windows.
+		[Fact]
+		public void WorkstationsStartAndBuildTheMainForm()
+		{
+			InStart("OBREREN", f =>
+			{
+				Assert.IsType<ArmOBREREN>(App.Current);
+				Assert.Equal("КСА ПИВП МДП", f.Text);
+				Assert.Contains(Arm.Current.ToolWindows, w => w is TelegramsListWindow);
+			});
+			InStart("ARMGC", f =>
+			{
+				Assert.IsType<ArmARMGC>(App.Current);
+				Assert.DoesNotContain(Arm.Current.ToolWindows, w => w is LogWindow);
+			});
+		}
+
+		// Rule: each workplace type reads Settings/Settings_<type>.xml under its own name, and the layout file that
+		// 008 names for it (Attachment2) ships and is one 011 reads: a root with a tab control of windows.
+		[Fact]
+		public void EveryWorkplaceTypeHasItsSettingsAndLayout()
+		{
+			BaseApplicationSettings settings = Utils.Settings;
+			try
+			{
+				foreach (WorkplaceType type in Enum.GetValues(typeof(WorkplaceType)))
+				{
+					string layout = Path.Combine(ShippedData, (string)type.GetEnumAttachment2());
+					DockingUCInfo info = DockingUserControl.LoadStruct(layout);
+					Assert.True(info.IsRoot, layout);
+					Assert.Equal(DockingUserControlTypes.Tab, info.Child.Type);
+					if (type == WorkplaceType.Default) continue;
+					Utils.LoadSettings(new[] { type.ToString() });
+					Assert.Equal(type.ToString(), Utils.Settings.WorkplaceType);
+					Assert.Contains("127.0.0.1", Utils.Settings.ConnectionString);
+				}
+			}
+			finally { Utils.Settings = settings; }
+		}
+
+		// Rule: the ARMZCUC name that 006 matches, 008's DetermineOptions and the layout file agree (ZC workstation
+		// does not take the larger control area).
+		[Fact]
+		public void ArmzcucNameMeetsDetermineOptions()
+		{
+			BaseApplicationSettings settings = Utils.Settings;
+			RunSettings rs = RunSettings.Settings;
+			try
+			{
+				Utils.LoadSettings(new[] { "ARMZCUC" });
+				rs.ControlAreaLargerThenZone = true;
+				rs.DetermineOptions();
+				Assert.False(rs.ControlAreaLargerThenZone);
+				Assert.True(rs.IsGC);
+			}
+			finally { Utils.Settings = settings; if (settings != null) rs.DetermineOptions(); }
+		}
+	}
+}
