@@ -101,6 +101,51 @@ namespace Tests
 			});
 		}
 
+		// Job (issue 10): the main menu's change-user item logs in a user of the file 007's manager writes.
+		[Fact]
+		public void ChangeUserMenuLogsTheUserIn()
+		{
+			string saved = Session.CurrentSession.UserName;
+			InStart("OBREREN", f =>
+			{
+				string file = Utils.ExtendPathToSharedData("Passwords.xml");
+				try
+				{
+					var manager = new global::Authentication.PasswordManagerForm();
+					manager.GetType().GetField("_users", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(manager, new List<global::Authentication.User>
+					{
+						new global::Authentication.User { Name = "admin", Kind = global::Authentication.UserKind.Administrator, Identity = global::Authentication.LoginForm.PasswordToIdentity("adminpass1") },
+						new global::Authentication.User { Name = "operator", Kind = global::Authentication.UserKind.User, Identity = global::Authentication.LoginForm.PasswordToIdentity("userpass1") },
+					});
+					manager.GetType().GetMethod("ShowUsers", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(manager, null);
+					manager.Show();
+					manager.Close();
+
+					bool answered = false;
+					var timer = new Timer { Interval = 50 };
+					timer.Tick += (s, e) =>
+					{
+						Form login = Application.OpenForms.Cast<Form>().LastOrDefault(w => w.Visible && w.GetType().Name == "LoginForm");
+						if (answered || login == null) return;
+						answered = true;
+						login.BeginInvoke((Action)(() =>
+						{
+							login.Controls.Find("_nameBox", true)[0].Text = "operator";
+							login.Controls.Find("_passwordBox", true)[0].Text = "userpass1";
+							((Button)login.Controls.Find("_okButton", true)[0]).PerformClick();
+						}));
+					};
+					timer.Start();
+					var item = (ToolStripMenuItem)typeof(Arm).GetField("_changeUserTSMI", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Arm.Current);
+					try { item.PerformClick(); }
+					finally { timer.Dispose(); }
+					Assert.True(answered);
+					Assert.Equal("operator", Session.CurrentSession.UserName);
+				}
+				finally { File.Delete(file); Session.CurrentSession.UserName = saved; }
+			});
+		}
+
 		// Rule: each workplace type reads Settings/Settings_<type>.xml under its own name, and the layout file that
 		// 008 names for it (Attachment2) ships and is one 011 reads: a root with a tab control of windows.
 		[Fact]
