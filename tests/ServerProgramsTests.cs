@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Npgsql;
 using Xunit;
 
@@ -122,6 +123,35 @@ namespace Tests
 			// the west wind of the forecast slows the north-west flight: every point re-uploaded with meteo, landing later
 			Assert.Equal(4L, Convert.ToInt64(Scalar("SELECT count(*) FROM ptappvd.routecomp_tactic WHERE plans_id = 2001 AND iscalcwithmeteo")));
 			Assert.True((DateTime)Scalar("SELECT max(pointtime) FROM ptappvd.routecomp_tactic WHERE plans_id = 2001") > new DateTime(2026, 1, 15, 10, 20, 0));
+		}
+
+		[Fact]
+		public void SidStarCalculator_FindsTheTacticFlightsSidAndStarAndTimesThem()
+		{
+			LoadRowsAndGuides();
+			ZENDALORCoreTests.Host();
+			var manager = new ZENDALOR.NHModelManager();
+			Assert.True(manager.Open());
+			// as TacticFlightsCorrector.RunCorrection: the map and the types MapLoader saved (LoadTypes appends, so
+			// the types other tests left are set aside meanwhile), then the flight
+			var types = ZENDALOR.AircraftType.Types.List.ToArray();
+			ZENDALOR.AircraftType.Types.List.Clear();
+			try
+			{
+				ZENDALOR.Manager.LoadMap();
+				ZENDALOR.AircraftType.LoadTypes();
+				ZENDALOR.Flight flight = manager.GetFlightById(2001);
+				// SID ABA1A (UUEE runway to ABADA, climb to 1500 m) and STAR BEK1B (BEKAS to the ULLI runway) of the rows
+				var r = Assert.Single(ZENDALOR.TacticFlightsCorrect.SidStarCalculator.RunCorrectionWithSidStar(new System.Collections.Generic.List<ZENDALOR.Flight> { flight }, manager));
+				Assert.Equal(801, r.Item2);
+				Assert.Equal(802, r.Item4);
+				Assert.True(r.Item1 > TimeSpan.Zero);
+			}
+			finally
+			{
+				ZENDALOR.AircraftType.Types.List.Clear();
+				ZENDALOR.AircraftType.Types.List.AddRange(types);
+			}
 		}
 
 		[Fact]
