@@ -3793,13 +3793,14 @@ create table PTAPPVD.METEO_CONFIG (
        primary key (MCONF_ID)
     );
 
+-- HEIGHT, FORECAST, CELL_ID: Oracle's NUMBER(9), which Devart reads as int (MeteoDataConnection.GetAllMeteo)
 create table PTAPPVD.METEO_DATA (
         MD_ID numeric not null,
        U float8,
        V float8,
-       HEIGHT numeric,
-       FORECAST numeric,
-       CELL_ID numeric,
+       HEIGHT integer,
+       FORECAST integer,
+       CELL_ID integer,
        MCONF_ID numeric,
        primary key (MD_ID)
     );

@@ -22,6 +22,10 @@ CREATE OPERATOR public.= (LEFTARG = integer, RIGHTARG = boolean, FUNCTION = publ
 -- Oracle's one-row table
 CREATE OR REPLACE VIEW public.dual AS SELECT 'X'::varchar(1) AS dummy;
 
+-- Oracle's INSTR(string, substring): 1-based position, 0 when absent (MeteoDataConnection.loadMconf)
+CREATE OR REPLACE FUNCTION public.instr(text, text) RETURNS integer
+  LANGUAGE sql IMMUTABLE AS 'SELECT strpos($1, $2)';
+
 -- Aircraft performance categories (ImportAircrafts): not in 025's mappings
 CREATE TABLE PTAPPVD.ACFTCATP (
     ACFTCATP_ID numeric NOT NULL PRIMARY KEY,

@@ -18,7 +18,7 @@ WITH cfg AS (
 ), data AS (
     SELECT d.* FROM PTAPPVD.METEO_DATA d JOIN cfg ON d.MCONF_ID = cfg.MCONF_ID
 ), cells AS (
-    SELECT min(CELL_ID) AS MIN_CELL, max(CELL_ID) AS MAX_CELL FROM data
+    SELECT min(CELL_ID)::numeric AS MIN_CELL, max(CELL_ID)::numeric AS MAX_CELL FROM data
 ), vals AS (
     SELECT DISTINCT FORECAST::integer AS FORECAST, NULL::integer AS HEIGHT FROM data
     UNION ALL

@@ -31,6 +31,8 @@ ALTER ROLE ptappvd LOGIN PASSWORD '<password>';
 SELECT 'CREATE DATABASE rusppvd OWNER ptappvd' WHERE NOT EXISTS (SELECT FROM pg_database WHERE datname = 'rusppvd')\gexec
 -- unqualified names in given SQL find the tables the way the Oracle user PTAPPVD did
 ALTER ROLE ptappvd IN DATABASE rusppvd SET search_path = ptappvd, rusppvd, noris, public;
+-- the given SQL writes dates as 'dd.MM.yy' literals (DraviTia statistics), read day first as Oracle's NLS_DATE_FORMAT did
+ALTER ROLE ptappvd IN DATABASE rusppvd SET datestyle = 'ISO, DMY';
 SQL
 
 for f in oracle_pg.sql oracle_pg_*.sql; do

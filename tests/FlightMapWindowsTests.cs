@@ -39,7 +39,13 @@ namespace Tests
 				if (field.GetValue(null) == null) field.SetValue(null, Resources.AllImages[glyph.Item2]);
 			}
 			App previous = App.Current;
-			new TestArm();
+			new TestArm(); // App's constructor loads the run settings again
+			bool obreren = RunSettings.Settings.IsOBREREN;
+			RunSettings.Settings.IsOBREREN = true; // as ArmOBREREN sets it: flights get their reporting points
+			// ... inside the control area (Settings.ControlArea names it on the map): here one that holds the route.
+			AirspaceVolume area = Manager.Map.ControlArea;
+			Manager.Map.ControlArea = new AirspaceVolume { Code = "РЦМ9", Type = VolumeType.LCP, Border = new EventedList<Coordinate> {
+				Coordinate.FromGeographical(54, 28), Coordinate.FromGeographical(61, 28), Coordinate.FromGeographical(61, 40), Coordinate.FromGeographical(54, 40) } };
 			Form form = new Form { Width = 900, Height = 600 };
 			try { job(form); }
 			finally
@@ -48,6 +54,8 @@ namespace Tests
 				lock (AircraftType.Types) AircraftType.Types.RemoveAll(t => !types.Contains(t));
 				form.Dispose();
 				App.Current = previous;
+				RunSettings.Settings.IsOBREREN = obreren;
+				Manager.Map.ControlArea = area;
 			}
 		}
 
@@ -66,12 +74,19 @@ namespace Tests
 			while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
 		}
 
-		private static Flight MakeFlight(string number)
+		private static Flight MakeFlight(string number, DateTime? departure = null)
 		{
 			RunSettings.Settings.AutoAcceptTelegrams = true;
 			Manager.RaiseManagerStartWorking();
-			DateTime dep = Manager.CurrentUTCTime.Date.AddHours(Manager.CurrentUTCTime.Hour + 1);
-			ZENDALORCoreTests.Incoming("(ФПЛ-" + number + "-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-УУЕЕ" + dep.ToString("HHmm") + "\n-Н0450Ф330 ДЦТ ТУСОС ДЦТ\n-УЛЛИ0120 УЛЛИ\n-ДОФ/" + dep.ToString("yyMMdd") + ")");
+			DateTime dep = departure ?? Manager.CurrentUTCTime.Date.AddHours(Manager.CurrentUTCTime.Hour + 1);
+			Telegram fpl = ZENDALORCoreTests.Incoming("(ФПЛ-" + number + "-ЖГ\n-А320/М-СДЕ2ЕИРВ/С\n-УУЕЕ" + dep.ToString("HHmm") + "\n-К0250М0090 ДЦТ ТУСОС ДЦТ\n-УЛЛИ0120 УЛЛИ\n-ДОФ/" + dep.ToString("yyMMdd") + ")");
+			// An OBREREN plan with notes ("late FPL") waits for the operator: accepted as the telegrams list's Утвердить does.
+			if (fpl.ProcessState == TelegramProcessState.None)
+			{
+				fpl.ProcessState = TelegramProcessState.Accepted;
+				TelegramManager.Current.UpdateTelegram(fpl, new TelegramChangedEventArgs { Telegram = fpl, UpdateReson = TelegramUpdatedReason.TelegramProcessStateChanged });
+				fpl.ProcessState = TelegramProcessState.Processed;
+			}
 			return FlightManager.Flights.Single(x => x.Number == number);
 		}
 
@@ -108,6 +123,164 @@ namespace Tests
 				Assert.Same(flight, table.Flight);
 			});
 		}
+		// The crew report window (what the flight context menu's ДЕП/ДЛА/Доклад items open), filled and confirmed
+		// through its own boxes and Ok button.
+		private static void Report(Flight flight, FlightChangedItem type, DateTime ato)
+		{
+			var window = new CrewReportWindow();
+			window.Flight = flight;
+			window.SetReportType(type);
+			window.Show();
+			Pump();
+			All(window).OfType<TextBox>().Single(b => b.Name == "_atoBox").Text = ato.ToString("HHmm");
+			All(window).OfType<TextBox>().Single(b => b.Name == "_aAltBox").Text = "900"; // the plan's М0090
+			All(window).OfType<Button>().Single(b => b.Name == "_okButton").PerformClick();
+			Pump();
+		}
+
+		// Job: a crew report at the next reporting point sets that point's actual time and is listed in the flight's history.
+		[Fact]
+		public void CrewReportSetsPointTime()
+		{
+			InArm(form =>
+			{
+				Flight flight = MakeFlight("ЛБА903");
+				FlightPoint point = flight.FlightPlan.GetNextReportingPoint();
+				DateTime ato = point.Time.AddMinutes(-7);
+				Report(flight, FlightChangedItem.CrewReport, ato);
+				Assert.Equal(ato, point.TimeActual);
+				Assert.Contains(flight.Diagnostics.Records, d => d.Content == DiagnosticRecordContent.FlightReporting);
+			});
+		}
+
+		// Job: the context menu's ДЛА (its crew report window) delays the flight; the flight's command history
+		// undoes and redoes it.
+		[Fact]
+		public void DelayCommandUndoRedo()
+		{
+			InArm(form =>
+			{
+				Flight flight = MakeFlight("ЛБА904");
+				DateTime delayed = flight.DepartureTime.AddMinutes(40);
+				Report(flight, FlightChangedItem.DLA, delayed);
+				Assert.Equal(delayed, flight.DepartureTime);
+				Assert.Equal(FlightTelegramState.Delayed, flight.TelegramState);
+				var command = Assert.IsType<FlightOperationCommand>(flight.History.UndoUserCommands.Single());
+				flight.History.Undo(1);
+				Assert.Same(command, flight.History.RedoUserCommands.Single());
+				Assert.Empty(flight.History.UndoUserCommands);
+				flight.History.Redo(1);
+				Assert.Same(command, flight.History.UndoUserCommands.Single());
+			});
+		}
+
+		// Job: two flights departed on one route at one time are listed in the conflicts window, at a point
+		// between them.
+		[Fact]
+		public void ConflictsWindowListsConflict()
+		{
+			InArm(form =>
+			{
+				DateTime dep = Manager.CurrentUTCTime.AddMinutes(-20);
+				dep = dep.AddSeconds(-dep.Second).AddMilliseconds(-dep.Millisecond);
+				Flight one = MakeFlight("ЛБА905", dep), two = MakeFlight("ЛБА906", dep);
+				foreach (Flight f in new[] { one, two })
+				{
+					Report(f, FlightChangedItem.DEP, dep); // the context menu's ДЕП
+					Assert.Equal(FlightExecuteState.Departured, f.ExecuteState);
+					f.CurrentPosition.Move(Manager.CurrentUTCTime); // as Manager's timer moves each flight before UpdateConflicts
+				}
+				var window = Host(form, new ConflictListWindow());
+				try
+				{
+					FlightManager.UpdateConflicts();
+					Pump(1000);
+					var conflict = FlightManager.Conflicts.OfType<FlightConflict>().Single(c => c.HasFlights(one, two));
+					Assert.InRange(conflict.Point.Latitude, 55.9, 59.9);
+					Assert.InRange(conflict.Point.Longitude, 30.2, 37.5);
+					var row = All(window).OfType<ListView>().First().Items.Cast<ListViewItem>().Single(it => it.Tag == conflict);
+					Assert.Contains(row.SubItems.Cast<ListViewItem.ListViewSubItem>(), si => si.Text == "ЛБА906" || si.Text == "ЛБА905");
+				}
+				finally { FlightManager.Conflicts.RemoveAll(c => c.HasFlight(one) || c.HasFlight(two)); }
+			});
+		}
+
+		private const string Rpl = "0 261201 SNDR: LBA\n0 000000 DEST: CFMU DBE\n1 RPL LBA 26-951 NLST 261201 270331 0001\n" +
+			"2 261201 270331 1234567 LBA951 A320 M UUEE 0830 ULLI 0120 +\n3 N0450F330 UUEE DCT ABADA DCT ULLI\n4 ULLO0010\n9 261201 SNDR: LBA 000005\n";
+
+		private static void WithRplFile(Action<string> job)
+		{
+			string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "rpl9-" + Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(dir);
+			string file = System.IO.Path.Combine(dir, "LBA26w951.rpl");
+			System.IO.File.WriteAllText(file, Rpl);
+			var rpls = FlightManager.RPLFlights.ToList();
+			try { job(file); }
+			finally
+			{
+				foreach (RPLFlight f in FlightManager.RPLFlights.Where(f => !rpls.Contains(f)).ToList()) FlightManager.RPLFlights.Remove(f);
+				System.IO.Directory.Delete(dir, true);
+			}
+		}
+
+		// Job: an RPL file loaded as the RPL files window does (FlightManager.ParseRplFiles) gives a row in the RPL list
+		// with the flight's number and period, and the GC timetable shows it as an RPL.
+		[Fact]
+		public void RplFileGivesRplListRowAndGcTimetable()
+		{
+			InArm(form => WithRplFile(file =>
+			{
+				FlightManager.ParseRplFiles(new[] { file });
+				RPLFlight rpl = FlightManager.RPLFlights.Single(f => f.Number == "LBA951");
+				var list = Host(form, new FlightsRPLListWindow());
+				list.RPLListToShow = new List<RPLFlight> { rpl };
+				for (int i = 0; i < 50 && list.FlightsHandler.WorkerIsBusy; i++) Pump(100);
+				Pump();
+				ListViewItem row = list.FlightsListView.ListView.Items.Cast<ListViewItem>().Single(it => it.Tag == rpl);
+				Assert.Equal("LBA951", row.SubItems["FlightViewerFlightNumber"].Text);
+				Assert.Equal("011226", row.SubItems["FlightViewerDate"].Text);
+				var dal = Manager.DAL_RPL;
+				Manager.DAL_RPL = new NHModelManager(); // as a GC workstation's Arm makes it (PostgreSQL rusppvd)
+				try
+				{
+					// The flight properties window gives its timetable the flight before the timetable is first shown.
+					var table = new FlightTimetableWindowGC { Flight = rpl };
+					Host(form, table);
+					Assert.Equal(FlightTimetableWindowGC.GUIState_RPLShowMode.RPLMode, table.GUIState_RPLShow);
+				}
+				finally { Manager.DAL_RPL = dal; }
+			}));
+		}
+
+		// Job: the RPL file processing results window lists the analysed files and, for the chosen file, its RPLs.
+		[Fact]
+		public void RplResultsWindowListsFileAndFlights()
+		{
+			InArm(form => WithRplFile(file =>
+			{
+				var analysed = new ZENDALOR.RPLFileParse.RPLFile_SyntaxAnalizeData();
+				using (var reader = new System.IO.StreamReader(file)) analysed.ReadRPLFile(System.IO.Path.GetFileName(file), reader);
+				var rplFile = new RPLFile(file) { AnalizeData_SyntaxParseData = analysed,
+					RPLFlights = analysed.RPLSections.SelectMany(s => s.RPLs).Select(FlightManager.ConvertRPLFileToRPLFlight).ToList() };
+				var model = new ControlsAndWindows.ARM_RPL.RPLFilesProcessResults_PresentModel();
+				model.ShowAnalizedRPLFiles(new List<RPLFile> { rplFile });
+				Form window = Application.OpenForms.OfType<ControlsAndWindows.ARM_RPL.RPLFilesProcessResultsWindow>().Single();
+				try
+				{
+					Pump(1000);
+					var lists = All(window).OfType<ListView>().ToList();
+					ListViewItem fileRow = lists.SelectMany(l => l.Items.Cast<ListViewItem>()).Single(it => it.Tag == rplFile);
+					Assert.Equal("LBA26w951.rpl", fileRow.SubItems["FileName"].Text);
+					Assert.Equal("LBA", fileRow.SubItems["AirCompany"].Text);
+					fileRow.Selected = true;
+					Pump(1000);
+					var flights = All(window).OfType<FlightsRPLListWindow>().Single();
+					Assert.Contains(flights.FlightsListView.ListView.Items.Cast<ListViewItem>(), it => ((RPLFlight)it.Tag).FlightCode == "LBA951");
+				}
+				finally { window.Dispose(); }
+			}));
+		}
+
 			// Job: the map window makes its OpenGL chart and the map chart manager over it.
 		[Fact]
 		public void MapWindowMakesChartManager()

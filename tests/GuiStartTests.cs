@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -26,7 +27,7 @@ namespace Tests
 		}
 
 		// Under the test runner the exe folder is the runner's: the images 006 ships in bin/Images are given here.
-		private static void GiveImages()
+		internal static void GiveImages()
 		{
 			foreach (string file in Directory.GetFiles(Path.Combine(Bin, "Images"), "*.png", SearchOption.AllDirectories))
 			{
@@ -167,6 +168,45 @@ namespace Tests
 				}
 			}
 			finally { Utils.Settings = settings; }
+		}
+
+		// Job (issue 8): as 004 Program.Main runs it, a value changed in AdminToolsForm's settings tab is written by
+		// Utils.SaveSettings to the Settings.xml that the next start reads.
+		[Fact]
+		public void AdminToolsSettingsChangeIsSaved()
+		{
+			string file = ApplicationSettings.SettingsPath;
+			byte[] kept = File.Exists(file) ? File.ReadAllBytes(file) : null;
+			BaseApplicationSettings settings = Utils.Settings;
+			App app = App.Current;
+			GiveImages();
+			try
+			{
+				Utils.LoadSettings((string[])null);
+				App.Current = new ArmOBREREN();
+				RunSettings.Settings.DetermineOptions();
+				Manager.LoadMap();
+				var form = (Form)Activator.CreateInstance(System.Reflection.Assembly.Load("AdminTools").GetType("AdminTools.AdminToolsForm"));
+				try
+				{
+					SettingsWindow window = form.Controls.Find("_settingsTP", true)[0].Controls.OfType<SettingsWindow>().Single();
+					object shown = window.PropertyGridCover.PropertyGrid.SelectedObject;
+					Assert.Same(Utils.Settings, shown);
+					double speed = Utils.Settings.MaximumSpeed + 77;
+					TypeDescriptor.GetProperties(shown)["MaximumSpeed"].SetValue(shown, speed);
+					Utils.SaveSettings();
+					Utils.LoadSettings((string[])null);
+					Assert.Equal(speed, Utils.Settings.MaximumSpeed);
+				}
+				finally { form.Dispose(); }
+			}
+			finally
+			{
+				if (kept != null) File.WriteAllBytes(file, kept); else File.Delete(file);
+				Utils.Settings = settings;
+				App.Current = app;
+				if (settings != null) RunSettings.Settings.DetermineOptions();
+			}
 		}
 
 		// Rule: the ARMZCUC name that 006 matches, 008's DetermineOptions and the layout file agree (ZC workstation

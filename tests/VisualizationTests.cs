@@ -229,5 +229,93 @@ namespace Tests
 				}
 			}
 		}
+			// Job: a map point drawn through MapChartManager shows its icon (Images/MapPoints, loaded by
+		// type name) and, at a zoom above its caption's minimum, its caption beside it on the screen.
+		[Fact]
+		public void ManagerDrawsPointIconAndCaption()
+		{
+			Utils.Settings.ControlArea = "ВВ5";
+			var map = new Map();
+			Map.Current = map;
+			Manager.Map = map;
+			MapPoint p = new MapPoint(Coordinate.FromGeographical(56, 38)) { Code = "ВВ5", Type = FacilityType.VORDME };
+			map.Points.Add(new MapPoint(Coordinate.FromGeographical(55, 37)) { Code = "ГГ6", Type = FacilityType.PDZ });
+			map.Points.Add(p);
+			map.Volumes.Add(Volume("ЗОНА6", VolumeType.Sector, 54.5, 36.5, 56.5, 36.5, 56.5, 38.5, 54.5, 38.5)); // the chart's extent comes from volumes
+
+			using (var form = new System.Windows.Forms.Form { Width = 600, Height = 500 })
+			{
+				var chart = new OpenGLChart { Dock = System.Windows.Forms.DockStyle.Fill };
+				form.Controls.Add(chart);
+				form.Show();
+				System.Windows.Forms.Application.DoEvents();
+				chart.Initialize();
+				chart.CreateAllFonts(MapChartStyle.MapChart.GetRequiredFonts());
+				var mgr = new MapChartManager { Chart = chart, Map = map, GisMap = new GisMap() };
+				mgr.UpdateChart(false);
+				chart.Zoom = 3;
+				chart.ScrollToDefault();
+				for (int i = 0; i < 20; i++)
+				{
+					System.Windows.Forms.Application.DoEvents();
+					System.Threading.Thread.Sleep(20);
+				}
+				chart.Refresh();
+
+				var pv = chart.Visualizers.OfType<MapPointVisualizer>().Single(v => ReferenceEquals(v.MapPoint, p));
+				var centre = chart.Convert(ChartUnit.Panel, new ChartPoint(ChartUnit.Source, p.X, p.Y));
+				var captionBounds = pv.СaptionVisualizer.Bounds;
+				var topLeft = chart.Convert(ChartUnit.Panel, new ChartPoint(ChartUnit.Chart100, captionBounds.Left, captionBounds.Top));
+				var size = new Size((int)(captionBounds.Width * chart.Zoom), (int)(captionBounds.Height * chart.Zoom));
+				using (var shot = new Bitmap(size.Width, size.Height))
+				{
+					using (var g = Graphics.FromImage(shot))
+						g.CopyFromScreen(chart.Controls[0].PointToScreen(new Point((int)topLeft.X, (int)topLeft.Y)), Point.Empty, size);
+					// The VORDME icon is a 12x12 grey square; the caption's black text lies in its frame.
+					Assert.Equal(Color.FromArgb(0x40, 0x40, 0x40).ToArgb(), ScreenPixel(chart.Controls[0], (int)centre.X, (int)centre.Y).ToArgb());
+					int dark = 0;
+					for (int x = 0; x < shot.Width; x++)
+						for (int y = 0; y < shot.Height; y++)
+							if (shot.GetPixel(x, y).GetBrightness() < 0.15f) dark++; // darker than the icon (0.25)
+					Assert.True(dark > 10, "caption text pixels: " + dark);
+				}
+			}
+		}
+
+		// Without a point named by ControlArea the map centres on the projection's zero point, whose
+		// own X and Y stay those it had before it became the zero.
+		[Fact]
+		public void ManagerCentresOnZeroPointWithoutControlPoint()
+		{
+			Coordinate zero = Coordinate.ZeroPoint;
+			Coordinate.ZeroPoint = Coordinate.FromGeographical(57.5, 34.5);
+			try
+			{
+				Utils.Settings.ControlArea = "ЗОНА7";
+				var map = new Map();
+				Map.Current = map;
+				Manager.Map = map;
+				map.Volumes.Add(Volume("ЗОНА7", VolumeType.Sector, 55, 29, 61, 29, 61, 39, 55, 39));
+				using (var chart = new OpenGLChart { Size = new Size(400, 300) })
+				{
+					new MapChartManager { Chart = chart, Map = map, GisMap = new GisMap() }.UpdateChart(false);
+					var centre = chart.Convert(ChartUnit.Source, chart.DefaultPoint);
+					Assert.Equal(0, centre.X, 3);
+					Assert.Equal(0, centre.Y, 3);
+				}
+			}
+			finally { Coordinate.ZeroPoint = zero; }
+		}
+
+		private static Color ScreenPixel(System.Windows.Forms.Control control, int x, int y)
+		{
+			var p = control.PointToScreen(new Point(x, y));
+			using (var bmp = new Bitmap(1, 1))
+			{
+				using (var g = Graphics.FromImage(bmp))
+					g.CopyFromScreen(p, Point.Empty, new Size(1, 1));
+				return bmp.GetPixel(0, 0);
+			}
+		}
 	}
 }

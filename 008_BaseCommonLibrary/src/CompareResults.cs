@@ -278,10 +278,10 @@ namespace BaseCommonLibrary
 				else
 				{
 					tempSecondList.Remove(secondObject);
-					// The result from GetCompareResults replaces cr, so its Type sets the default
-					// decision: equal pairs NotAppend, differing pairs LeaveOld.
+					// The result from GetCompareResults replaces cr; a pair in both lists keeps the
+					// old object by default (NotAppend would drop an equal pair from the merged list).
 					cr = firstObject.GetCompareResults(secondObject);
-					cr.Decision = cr.Type == CompareResultsType.ExistInBothListAndEquals ? CompareDecisionType.NotAppend : CompareDecisionType.LeaveOld;
+					cr.Decision = CompareDecisionType.LeaveOld;
 				}
 				crList.Add(cr);
 			}

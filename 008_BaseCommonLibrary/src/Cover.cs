@@ -33,6 +33,7 @@ namespace BaseCommonLibrary
 		}
 	}//public class Cover<T>
 
+	[Serializable()]
 	public class StringCover : Cover<string>
 	{
 		public StringCover() : base() { }

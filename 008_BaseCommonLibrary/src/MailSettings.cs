@@ -187,7 +187,7 @@ namespace BaseCommonLibrary
             strLst.Add("MailUserName");
             strLst.Add("Email");
             strLst.Add("MailServerAdress");
-            strLst.Add("MailPort");
+            strLst.Add("MailServerPort");
             strLst.Add("MailPassword");
             return strLst;
         }

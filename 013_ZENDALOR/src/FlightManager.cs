@@ -1969,8 +1969,9 @@ namespace ZENDALOR
                     {
                         var fl = (RPLFlight)flight;
                         fl.WeekDays = info.RPLDays;
-                        fl.BeginDate = info.RPLStart;
-                        fl.EndDate = info.RPLEnd;
+                        fl.FlightCode = info.FlightNumber; // the RPL list reads the code and dates from the RPL record
+                        fl.BeginFlights = info.RPLStart;
+                        fl.EndFlights = info.RPLEnd;
                     }
 
                     if (info.Field15 != null)

@@ -822,7 +822,8 @@ namespace ZENDALOR
                     Map.Current.SaveMap(savePath);
 
                     Map.ApplyMergedMap();
-                    Map.Current.SaveMap(savePath);
+                    // Written as SaveMap(string) writes it: the XML map folder, which LoadMap reads first, and map.dat.
+                    SaveMap(savePath);
                 }
                 catch (Exception)
                 {
@@ -1154,6 +1155,9 @@ namespace ZENDALOR
                             rplFlights.AddRange(data.RplFlights);
                             break;
                         }
+
+                        // The archive (several sessions) hands back each session's log too.
+                        if (!ReferenceEquals(null, data.Log)) logRecords.AddRange(data.Log.Records);
 
                         for (int i = 0; i < data.Telegrams.Count; i++)
                         {

@@ -30,7 +30,9 @@ namespace ZENDALOR
             {
                 foreach (Airway a in _map.Airways)
                 {
-                    _airways.AddRange(a.Parts);
+                    // A segment is flown Begin to End unless Backward, End to Begin unless Forward.
+                    _airways.AddRange(a.Parts.Where(s => s.Direction != PartDirection.Backward));
+                    _airways.AddRange(a.Parts.Where(s => s.Direction != PartDirection.Forward).Select(s => new AirwaySegment(a, s.End, s.Begin)));
                 }                
             }
 
@@ -112,8 +114,8 @@ namespace ZENDALOR
         /// <returns>Таблица "Точка->предыдущая точка пути"</returns>
         private static Dictionary<Coordinate, Coordinate> PathFinder(List<Coordinate> vertex, List<AirwaySegment> edges, Coordinate from)
         {
-            // Segments are directed: only Begin to End is followed, and points are matched by
-            // reference.
+            // Segments (each way a part may be flown is one) are followed Begin to End, and points
+            // are matched by reference.
             List<Coordinate> onProcess = new List<Coordinate>();
             Dictionary<Coordinate, AirwaySegment> prevEdge = new Dictionary<Coordinate, AirwaySegment>();
             Dictionary<Coordinate, Coordinate> prevVertex = new Dictionary<Coordinate, Coordinate>();// - где последние раз "занесли в список на выполнение" эту точку

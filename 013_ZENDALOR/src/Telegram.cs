@@ -2013,7 +2013,7 @@ namespace ZENDALOR
             if (!skipRecipientsSearch)
             {
                 List<string> recipients = _recepients.ConvertAll(r => r.Value.ToUpper());
-                if (!ReferenceEquals(null, _sender)) recipients.Add(_sender.ToUpper());
+                if (!string.IsNullOrEmpty(_sender)) recipients.Add(_sender.ToUpper());
 
                 // This address is excluded from auto-registration in the address book.
                 recipients.Remove("AAAAAAAA");

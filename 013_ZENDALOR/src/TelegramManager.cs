@@ -396,9 +396,10 @@ namespace ZENDALOR
 
                 return false;
             }
-            // Telegrams with a non-positive id fall back to matching by Identifier, type and the
-            // extra field; outgoing ones without an id match are never treated as duplicates.
-            if (ReferenceEquals(null, t) && telegram.Incoming)
+            // Telegrams with a non-positive id (handed out per session, so equal ids of telegrams from
+            // another session mean nothing) are matched by Identifier, type and the extra field when
+            // incoming; outgoing ones count as duplicates only by an id match.
+            if (telegram.Incoming)
             {
                 t = null;
 

@@ -482,11 +482,12 @@ namespace Visualization.OpenGL
 
                 // The first entry of the comma-separated ControlArea setting names the point that
                 // the chart centres on. If the point is not found, the projection zero point is
-                // used.
+                // used (taken by latitude and longitude: the zero point object keeps the X and Y
+                // it had in the projection before it became the zero).
                 Coordinate center = Map.FindPoint(Utils.Settings.ControlArea.Split(',')[0]);
                 if (ReferenceEquals(null, center))
                 {
-                    center = new Coordinate(Coordinate.ZeroPoint);
+                    center = Coordinate.FromGeographical(Coordinate.ZeroPoint.Latitude, Coordinate.ZeroPoint.Longitude);
                 }
 
                 ChartPoint centerPoint;

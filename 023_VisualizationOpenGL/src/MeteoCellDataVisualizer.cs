@@ -119,7 +119,7 @@ namespace Visualization.OpenGL
                 return;
             }
 
-            PointsUnits = ChartUnit.Source;
+            PointsUnits = ChartUnit.Chart100; // the points below are chart values (AxisX/AxisY.ValueToChart)
             var coord = _meteoCell.Item1;
             var meteoCell = _meteoCell.Item2;
 

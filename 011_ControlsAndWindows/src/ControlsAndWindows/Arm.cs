@@ -695,6 +695,8 @@ namespace ControlsAndWindows
         TelegramsListWindow tlWindow = new TelegramsListWindow();
         tlWindow.SetId("Телеграммы");
         tlWindow.IsMainTelegramsList = true;
+        // A workstation with the restrictions list makes restrictions from regime and NOTAM telegrams.
+        tlWindow.CanCreateRestrictionsFromRegimeAndNotams = orderList.Contains("RestrictionsListWindow");
         Elements.Add("TelegramsListWindow", tlWindow);
         AddMenuItem(messagesMenuItem.DropDownItems, tlWindow);
         group2.Add(tlWindow);

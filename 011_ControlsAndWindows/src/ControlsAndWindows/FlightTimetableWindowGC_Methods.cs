@@ -423,8 +423,8 @@ namespace ControlsAndWindows
             // only ready once the form is loaded.
             SpeedInpitHelper.InitializeGUI();
 
-            //Определение режима показа - ознакомительный, без РПП
-            GUIState_RPLShow = GUIState_RPLShowMode.NoFlightMode;
+            //Определение режима показа - ознакомительный, без РПП (a flight set before the first showing keeps its RPL mode)
+            if (ReferenceEquals(null, _flight)) GUIState_RPLShow = GUIState_RPLShowMode.NoFlightMode;
 
             //Состояние интерфейса - просмотр РПП
             GUIState_RPLEdit = GUIState_RPLEditMode.RPLViewState;

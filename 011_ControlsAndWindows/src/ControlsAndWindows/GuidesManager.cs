@@ -725,12 +725,12 @@ namespace ControlsAndWindows
           lvi.SubItems["ValidateResult"].Text = item.IsValidate.Message;
       }
       bool bDoEmpty = false;
-      // A row is blanked when there is no object, or when the result's type matches the side being
-      // drawn: Left on the first side, Right on the second.
+      // A row is blanked when there is no object, or on the side whose list lacks the object:
+      // not in the first list on the first side, not in the second list on the second.
       if (object.ReferenceEquals(null, obj) == true) bDoEmpty = true;
       else if (smfo != null) bDoEmpty =
-          (smfo == true && cr.Type == CompareResultsType.NotExistInSecondList) ||
-          (smfo == false && cr.Type == CompareResultsType.NotExistInFirstList);
+          (smfo == true && cr.Type == CompareResultsType.NotExistInFirstList) ||
+          (smfo == false && cr.Type == CompareResultsType.NotExistInSecondList);
       if (bDoEmpty == true)
       {
         // MergeDecision and MergeDecisionImage keep their contents on blank rows, so the decision
@@ -775,7 +775,7 @@ namespace ControlsAndWindows
     /// </summary>
     protected virtual void CreateMapLVH(Dictionary<string, ListViewHandler> handlers)
     {
-      ListViewHandler result = new ListViewHandler("MapAllElements", true) { SupportIconsInColumns = true };
+      ListViewHandler result = new ListViewHandler("MapAllElements", false) { SupportIconsInColumns = true };
       handlers.Add(result.Id, result);
 
       // Groups rows by the enum description of the element's type. Routes form one group, and any
@@ -857,7 +857,7 @@ namespace ControlsAndWindows
 
     protected virtual void CreateMapPointsLVH(Dictionary<string, ListViewHandler> handlers)
     {
-      ListViewHandler result = new ListViewHandler("MapPoints", true)
+      ListViewHandler result = new ListViewHandler("MapPoints", false)
       { SupportIconsInColumns = true };
       handlers.Add(result.Id, result);
 
@@ -924,7 +924,7 @@ namespace ControlsAndWindows
     /// </summary>
     protected virtual void CreateFrAndClLVH(Dictionary<string, ListViewHandler> handlers)
     {
-      ListViewHandler result = new ListViewHandler("FrequenciesAndCallLetters", true)
+      ListViewHandler result = new ListViewHandler("FrequenciesAndCallLetters", false)
       { SupportIconsInColumns = true };
       handlers.Add(result.Id, result);
 
@@ -1006,7 +1006,7 @@ namespace ControlsAndWindows
 
     protected virtual void CreateAllAirportsLVH(Dictionary<string, ListViewHandler> handlers)
     {
-      ListViewHandler result = new ListViewHandler("AllAirports", true)
+      ListViewHandler result = new ListViewHandler("AllAirports", false)
       { SupportIconsInColumns = true };
       handlers.Add(result.Id, result);
 
@@ -1062,7 +1062,7 @@ namespace ControlsAndWindows
 
     protected virtual void CreateAirspaceVolumesLVH(Dictionary<string, ListViewHandler> handlers)
     {
-      ListViewHandler result = new ListViewHandler("MapVolumes", true)
+      ListViewHandler result = new ListViewHandler("MapVolumes", false)
       { SupportIconsInColumns = true };
       handlers.Add(result.Id, result);
 
@@ -1130,7 +1130,7 @@ namespace ControlsAndWindows
 
     protected virtual void CreateAirwaysLVH(Dictionary<string, ListViewHandler> handlers)
     {
-      ListViewHandler result = new ListViewHandler("MapAirways", true)
+      ListViewHandler result = new ListViewHandler("MapAirways", false)
       { SupportIconsInColumns = true };
       handlers.Add(result.Id, result);
 
@@ -1184,7 +1184,7 @@ namespace ControlsAndWindows
 
     protected virtual void CreateAirwaySegmentsLVH(Dictionary<string, ListViewHandler> handlers)
     {
-      ListViewHandler result = new ListViewHandler("AirwaySegments", true)
+      ListViewHandler result = new ListViewHandler("AirwaySegments", false)
       { SupportIconsInColumns = true };
       handlers.Add(result.Id, result);
 
@@ -1265,7 +1265,7 @@ namespace ControlsAndWindows
 
     protected virtual void CreateAircraftTypesLVH(Dictionary<string, ListViewHandler> handlers)
     {
-      ListViewHandler result = new ListViewHandler("MapAircraftTypes", true)
+      ListViewHandler result = new ListViewHandler("MapAircraftTypes", false)
       { SupportIconsInColumns = true };
       handlers.Add(result.Id, result);
 
@@ -1326,7 +1326,7 @@ namespace ControlsAndWindows
 
     protected virtual void CreateFleetLVH(Dictionary<string, ListViewHandler> handlers)
     {
-      ListViewHandler result = new ListViewHandler("AircraftTypesFleet", true)
+      ListViewHandler result = new ListViewHandler("AircraftTypesFleet", false)
       { SupportIconsInColumns = true };
       handlers.Add(result.Id, result);
 
@@ -1382,7 +1382,7 @@ namespace ControlsAndWindows
 
     protected virtual void CreateAircraftCategoriesLVH(Dictionary<string, ListViewHandler> handlers)
     {
-      ListViewHandler result = new ListViewHandler("MapAircraftTypeCategories", true)
+      ListViewHandler result = new ListViewHandler("MapAircraftTypeCategories", false)
       { SupportIconsInColumns = true };
       handlers.Add(result.Id, result);
 
@@ -1453,7 +1453,7 @@ namespace ControlsAndWindows
 
     protected virtual void CreateDayLightStateTimesLVH(Dictionary<string, ListViewHandler> handlers)
     {
-      ListViewHandler result = new ListViewHandler("MapDayLightStateTimes", true)
+      ListViewHandler result = new ListViewHandler("MapDayLightStateTimes", false)
       { SupportIconsInColumns = true };
       handlers.Add(result.Id, result);
 
@@ -1515,7 +1515,7 @@ namespace ControlsAndWindows
 
     protected virtual void CreateAftnAddressesLVH(Dictionary<string, ListViewHandler> handlers)
     {
-      ListViewHandler result = new ListViewHandler("MapAftnAddress", true)
+      ListViewHandler result = new ListViewHandler("MapAftnAddress", false)
       { SupportIconsInColumns = true };
       handlers.Add(result.Id, result);
 
@@ -1577,7 +1577,7 @@ namespace ControlsAndWindows
 
     protected virtual void CreateCompanysLVH(Dictionary<string, ListViewHandler> handlers)
     {
-      ListViewHandler result = new ListViewHandler("MapCompanies", true)
+      ListViewHandler result = new ListViewHandler("MapCompanies", false)
       { SupportIconsInColumns = true };
       handlers.Add(result.Id, result);
 
@@ -1643,7 +1643,7 @@ namespace ControlsAndWindows
 
     protected virtual void CreateLiterasLVH(Dictionary<string, ListViewHandler> handlers)
     {
-      ListViewHandler result = new ListViewHandler("MapLiteras", true)
+      ListViewHandler result = new ListViewHandler("MapLiteras", false)
       { SupportIconsInColumns = true };
       handlers.Add(result.Id, result);
 
@@ -1699,7 +1699,7 @@ namespace ControlsAndWindows
 
     protected virtual void CreateFlightRoutesLVH(Dictionary<string, ListViewHandler> handlers)
     {
-      ListViewHandler result = new ListViewHandler("MapRoutes", true)
+      ListViewHandler result = new ListViewHandler("MapRoutes", false)
       { SupportIconsInColumns = true };
       handlers.Add(result.Id, result);
 
@@ -1777,7 +1777,7 @@ namespace ControlsAndWindows
 
     protected virtual void CreateEMailContactLVH(Dictionary<string, ListViewHandler> handlers)
     {
-      ListViewHandler result = new ListViewHandler("MapEMailContacts", true)
+      ListViewHandler result = new ListViewHandler("MapEMailContacts", false)
       { SupportIconsInColumns = true };
       handlers.Add(result.Id, result);
 
@@ -1834,7 +1834,7 @@ namespace ControlsAndWindows
 
     protected virtual void CreateMeteoGridCellsLVH(Dictionary<string, ListViewHandler> handlers)
     {
-      ListViewHandler result = new ListViewHandler("MapMeteoGridCells", true)
+      ListViewHandler result = new ListViewHandler("MapMeteoGridCells", false)
       { SupportIconsInColumns = true };
       handlers.Add(result.Id, result);
 
@@ -1892,7 +1892,7 @@ namespace ControlsAndWindows
 
     protected virtual void CreateSpecialWordsLVH(Dictionary<string, ListViewHandler> handlers)
     {
-      ListViewHandler result = new ListViewHandler("SpecialWords", true)
+      ListViewHandler result = new ListViewHandler("SpecialWords", false)
       { SupportIconsInColumns = true };
       handlers.Add(result.Id, result);
 

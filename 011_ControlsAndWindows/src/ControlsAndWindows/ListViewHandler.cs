@@ -719,7 +719,7 @@ namespace ControlsAndWindows
             if (_inUpdate || object.ReferenceEquals(null, _items) || object.ReferenceEquals(null, _listView))
                 return;
 
-            if (Thread.CurrentThread.Name != "Threadpool worker")
+            if (Thread.CurrentThread.Name == null) // a pool thread is named once only; a reused one keeps its name
                 Thread.CurrentThread.Name = "LvhDoWork-" + _id;
 
             var action = e.Argument as UpdateListViewArgs;

@@ -235,6 +235,7 @@ namespace ControlsAndWindows
             // The telegram is only added as a draft and selected. It is not transmitted from here.
             ZENDALOR.Telegram telegram = ZENDALOR.Telegram.CreateTelegram(telegramText, true, ZENDALOR.TelegramSource.Manual);   //Создаем телеграмму
             telegram.Incoming = false;                         //Исходящая
+            telegram.TelegramSendingDateTime = telegram.TelegramReceivingDateTime = ZENDALOR.Manager.CurrentUTCTime;   // as CrewReportWindow dates its telegram; else the list shows 01 0000
             telegram.Source = ZENDALOR.TelegramSource.File;               //Из файла
 
             ZENDALOR.TelegramManager.Current.AddTelegram(telegram);

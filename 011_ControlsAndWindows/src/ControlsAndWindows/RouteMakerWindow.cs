@@ -453,7 +453,11 @@ namespace ControlsAndWindows
       if (!object.ReferenceEquals(null, points))
       {
         ZENDALOR.RouteInfo route = new ZENDALOR.RouteInfo();
+        // BuildPath gives the path from its end back to its start: shown from departure on.
+        points.Reverse();
         route.RoutePoints.AddRange(points.ConvertAll(p => new ZENDALOR.FlightPoint(p)));
+        for (int i = 1; i < points.Count; i++)
+          route.OrthodromicsLenght += ZENDALOR.Coordinate.OrthodromicDistanceBetween(points[i - 1], points[i]);
         result.Add(route);
       }
 

@@ -295,8 +295,11 @@ namespace ControlsAndWindows
                     // it held before.
                     if (_timeRange.Kind != TimeRangeKind.Daily)
                     {
+                        // Detached like the handlers above: else setting From writes the old To into End.
+                        _editPeriodCTRC.Changed -= OnEditPeriodCTRCChanged;
                         _editPeriodCTRC.From = _timeRange.Begin;
                         _editPeriodCTRC.To = _timeRange.End;
+                        _editPeriodCTRC.Changed += OnEditPeriodCTRCChanged;
                     }
                 }
                 catch (Exception exc)

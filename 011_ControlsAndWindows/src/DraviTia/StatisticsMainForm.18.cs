@@ -377,6 +377,8 @@ namespace DraviTia
             url = new Uri(_file);
             _bro.Navigate(url);
             _bro.Visible = true;
+            // без встроенного браузера (RunSettings.UseWinFormsWebBrowser) окно показывает страницу текстом
+            (_bro.FindForm() as WebBrowserForm)?.ShowPage(htmData);
         }
         #endregion
 

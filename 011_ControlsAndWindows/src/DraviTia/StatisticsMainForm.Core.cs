@@ -347,6 +347,14 @@ namespace DraviTia
             string sMax = "select max(cnt) as VALUE from (select count(*) as cnt from " + _TableName + " where "
                 + makeFlyDateStr(FlyDate1, FlyDate2) + " and not " + _TableName + ".isdelete=1 group by " + _TableName + ".fly_date) t";
             _form.iMax = _connection.LoadAkData(sMax);
+            // дата этих суток (первые из равных)
+            string sDateMax = "select " + _TableName + ".fly_date as VALUE from " + _TableName + " where " + makeFlyDateStr(FlyDate1, FlyDate2)
+                + " and not " + _TableName + ".isdelete=1 group by " + _TableName + ".fly_date having count(*) = :cnt order by 1";
+            var cmd = new Devart.Data.Oracle.OracleCommand(sDateMax, _connection.Connection);
+            cmd.Parameters.Add(new Devart.Data.Oracle.OracleParameter("cnt", _form.iMax));
+            using (var reader = cmd.ExecuteReader())
+                if (reader.Read())
+                    _form.DateMax = _connection.GetDateTime(reader, "VALUE");
             _form.sDate1 = _form.sDate1 + _form.Date1.Date.ToString();
             _form.sDate2 = _form.sDate2 + _form.Date2.Date.ToString();
             _form.FillValues();

@@ -1,17 +1,22 @@
 using System.ComponentModel;
 using System.Drawing;
+using System.Net;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using BaseCommonLibrary;
 
 namespace DraviTia
 {
     /// <summary>
     /// Browser window that hides on user close, so it can be shown again with its page still
-    /// loaded.
+    /// loaded. Without the WinForms browser (RunSettings.UseWinFormsWebBrowser off) the page is
+    /// shown as plain text, as WebBrowserWindow does.
     /// </summary>
     public class WebBrowserForm : Form
     {
         private System.ComponentModel.IContainer components;
         public System.Windows.Forms.WebBrowser WebBrowser;
+        public TextBox TextBox;
 
         public WebBrowserForm()
         {
@@ -21,6 +26,26 @@ namespace DraviTia
                 return;
 
             this.FormClosing += OnFormFormClosing;
+            if (!RunSettings.Settings.UseWinFormsWebBrowser)
+            {
+                TextBox = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = false, Dock = DockStyle.Fill };
+                Controls.Add(TextBox);
+                TextBox.BringToFront();
+            }
+        }
+
+        /// <summary>
+        /// Страница как текст (без встроенного браузера): ячейки через табуляцию, строки таблицы и
+        /// абзацы с новой строки.
+        /// </summary>
+        public void ShowPage(string html)
+        {
+            if (TextBox == null)
+                return;
+            string text = Regex.Replace(html, @"</T[DH]>", "\t", RegexOptions.IgnoreCase);
+            text = Regex.Replace(text, @"<BR\s*/?>|</(TR|P|H\d|PRE|DIV)>", "\n", RegexOptions.IgnoreCase);
+            text = WebUtility.HtmlDecode(Regex.Replace(text, "<[^>]*>", ""));
+            TextBox.Text = Regex.Replace(text.Trim(), @"[ \t]*(\r?\n\s*)+", "\r\n");
         }
 
         private void OnFormFormClosing(object sender, FormClosingEventArgs e)

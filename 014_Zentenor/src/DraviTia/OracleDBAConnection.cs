@@ -80,7 +80,7 @@ namespace DraviTia
         {
             if (connStr == string.Empty)
             {
-                _connection.ConnectionString = "User ID=ptappvd; Password=YOUR_PASSWORD; Data Source=localhost:12347/rusppvd";
+                _connection.ConnectionString = "User ID=ptappvd; Password=<password>; Data Source=127.0.0.1:1521/rusppvd";
             }
             else
                 _connection.ConnectionString = connStr;
@@ -94,7 +94,7 @@ namespace DraviTia
                 // exception from this second attempt is logged, the first one is dropped.
                 try
                 {
-                    _connection.ConnectionString = "User ID=ptappvd; Password=YOUR_PASSWORD; Data Source=localhost:12347/rusppvd";
+                    _connection.ConnectionString = "User ID=ptappvd; Password=<password>; Data Source=127.0.0.1:1521/rusppvd";
                     _connection.Open();
                 }
                 catch (Exception exc)

@@ -6,10 +6,13 @@
 //   Host=host; Database=service; Username=u; Password=p (Oracle's listener port 1521 becomes PostgreSQL's
 //   5432); a string that already names Host=/Server= is passed on as it is;
 // - the text of a command keeps its Oracle form except for what PostgreSQL cannot parse: the pseudo-column
-//   SYSDATE (read as LOCALTIMESTAMP) and the collection operator TABLE(f(..)) in FROM (read as f(..));
+//   SYSDATE (read as LOCALTIMESTAMP), the collection operator TABLE(f(..)) in FROM (read as f(..)) and
+//   the condition ROWNUM=1 of the outer query (read as TRUE, with LIMIT 1 at the end);
 //   functions, packages (a schema of the same name) and DUAL are database objects in db/oracle_pg_014.sql;
 // - values come back as Devart gives Oracle's types: Oracle has no boolean, so a boolean column (Oracle's
-//   NUMBER(1)) reads as short.
+//   NUMBER(1)) reads as short; PostgreSQL's bigint (count(*), sum(..)) is Oracle's NUMBER, so it reads as decimal.
+// - Oracle lets a connection run a command while a reader of it is left open (014's DraviTia readers are
+//   never closed); Npgsql does not, so the reader left open is closed when the next command runs.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -43,6 +46,8 @@ namespace Devart.Data.Oracle
 		public OracleConnection(string connectionString) { ConnectionString = connectionString; }
 
 		internal NpgsqlConnection Npgsql { get { return _npgsql; } }
+		// Oracle runs a command while a reader of the connection is left open; Npgsql can't, so that reader is closed first
+		internal OracleDataReader LastReader;
 
 		public override string ConnectionString
 		{
@@ -223,8 +228,12 @@ namespace Devart.Data.Oracle
 		protected override DbParameterCollection DbParameterCollection { get { return _parameters; } }
 		protected override DbTransaction DbTransaction { get; set; }
 
-		public new OracleDataReader ExecuteReader() { return new OracleDataReader(Bind().ExecuteReader()); }
-		public new OracleDataReader ExecuteReader(CommandBehavior behavior) { return new OracleDataReader(Bind().ExecuteReader(behavior)); }
+		public new OracleDataReader ExecuteReader() { return ExecuteReader(CommandBehavior.Default); }
+		public new OracleDataReader ExecuteReader(CommandBehavior behavior)
+		{
+			var reader = new OracleDataReader(Bind().ExecuteReader(behavior));
+			return Connection.LastReader = reader;
+		}
 		protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { return ExecuteReader(behavior); }
 		public override int ExecuteNonQuery()
 		{
@@ -254,6 +263,7 @@ namespace Devart.Data.Oracle
 		{
 			if (Connection == null) throw new InvalidOperationException("Connection property has not been initialized.");
 			if (_running != null) _running.Dispose();
+			if (Connection.LastReader != null && !Connection.LastReader.IsClosed) Connection.LastReader.Close();
 			var cmd = new NpgsqlCommand(ToPostgres(CommandText), Connection.Npgsql);
 			cmd.CommandTimeout = CommandTimeout;
 			if (CommandType == CommandType.StoredProcedure) cmd.CommandType = CommandType.StoredProcedure;
@@ -271,10 +281,11 @@ namespace Devart.Data.Oracle
 
 		private static readonly Regex _sysdate = new Regex(@"\Gsysdate\b", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 		private static readonly Regex _tableOp = new Regex(@"\GTABLE\s*\(", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+		private static readonly Regex _rownum1 = new Regex(@"\Grownum\s*=\s*1\b", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
 		/// <summary>
 		/// The Oracle text with what PostgreSQL cannot parse put in its PostgreSQL form: SYSDATE and
-		/// TABLE(collection) (outside string literals).
+		/// TABLE(collection), ROWNUM=1 of the outer query (outside string literals).
 		/// </summary>
 		public static string ToPostgres(string sql)
 		{
@@ -282,6 +293,7 @@ namespace Devart.Data.Oracle
 			var sb = new StringBuilder(sql.Length);
 			var closing = new Stack<int>();   // depth at which an opened TABLE( closes
 			int depth = 0;
+			bool limit1 = false;
 			for (int i = 0; i < sql.Length; )
 			{
 				char ch = sql[i];
@@ -299,6 +311,13 @@ namespace Devart.Data.Oracle
 				if ((m = _sysdate.Match(sql, i)).Success && m.Index == i && (i == 0 || !IsWord(sql[i - 1])))
 				{
 					sb.Append("LOCALTIMESTAMP");
+					i += m.Length;
+					continue;
+				}
+				if (depth == 0 && (m = _rownum1.Match(sql, i)).Success && m.Index == i && (i == 0 || !IsWord(sql[i - 1])))
+				{
+					sb.Append("TRUE");
+					limit1 = true;
 					i += m.Length;
 					continue;
 				}
@@ -324,6 +343,7 @@ namespace Devart.Data.Oracle
 				sb.Append(ch);
 				i++;
 			}
+			if (limit1) sb.Append(" LIMIT 1");
 			return sb.ToString();
 		}
 
@@ -336,10 +356,11 @@ namespace Devart.Data.Oracle
 
 		internal OracleDataReader(NpgsqlDataReader reader) { _reader = reader; }
 
-		/// <summary>A value as Devart gives the Oracle type: boolean (Oracle's NUMBER(1)) as short.</summary>
+		/// <summary>A value as Devart gives the Oracle type: boolean (Oracle's NUMBER(1)) as short, bigint (NUMBER) as decimal.</summary>
 		internal static object ToOracle(object value)
 		{
 			if (value is bool) return (short)((bool)value ? 1 : 0);
+			if (value is long) return (decimal)(long)value;
 			return value;
 		}
 
@@ -372,7 +393,7 @@ namespace Devart.Data.Oracle
 		public override Type GetFieldType(int ordinal)
 		{
 			Type t = _reader.GetFieldType(ordinal);
-			return t == typeof(bool) ? typeof(short) : t;
+			return t == typeof(bool) ? typeof(short) : t == typeof(long) ? typeof(decimal) : t;
 		}
 		public override bool GetBoolean(int ordinal) { return Convert.ToBoolean(GetValue(ordinal)); }
 		public override byte GetByte(int ordinal) { return Convert.ToByte(GetValue(ordinal)); }

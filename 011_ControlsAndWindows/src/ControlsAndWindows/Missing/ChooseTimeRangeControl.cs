@@ -209,6 +209,12 @@ namespace ControlsAndWindows
 			_okButton.Visible = _cancelButton.Visible = !_readOnly;
 		}
 
+		// Hosts that auto-size it (ArchivesWindow's AutoSize table row) take the size of its table.
+		public override Size GetPreferredSize(Size proposedSize)
+		{
+			return _tableLayoutPanel.GetPreferredSize(proposedSize);
+		}
+
 		private void InitializeComponent()
 		{
 			_tableLayoutPanel = new TableLayoutPanel();

@@ -372,9 +372,8 @@ namespace Zentenor.Navigation
                     .SetParameter("mConfId", mConfId);
                 var list = q1.List();
 
-                // net_type is stored in thousandths. For example, a stored 250 gives a step of
-                // 0.25.
-                double? netType = (double)(decimal)(list[0]) / 1000;
+                // net_type is the step in degrees, as InsertMeteoConfig stores it (file.GridStep = Di/1000)
+                double? netType = (double)(decimal)(list[0]);
 
                 return netType;
             }
@@ -483,8 +482,7 @@ namespace Zentenor.Navigation
                         heights.Add(isDevart ? (int)obj[4] : (int)(decimal)obj[4]);
                 }
 
-				// Unlike getGridStep, this does not divide by 1000, so the raw net_type is
-				// returned.
+				// As in getGridStep, net_type is returned as stored (the step in degrees).
 				gridStep = (double)(decimal)list[0][5];
                 dateForecast = (DateTime)list[0][6];
 			}

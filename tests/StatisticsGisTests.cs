@@ -1,0 +1,109 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Text;
+using ControlsAndWindows;
+using DraviTia;
+using Npgsql;
+using Xunit;
+
+namespace Tests
+{
+	// 011 DraviTia statistics on the archive flights (PostgreSQL standing in for Oracle, through the Devart
+	// stand-in) and 011's GIS map import over the GIS stand-in (stubs/gis: no map).
+	public class StatisticsGisTests
+	{
+		const string Pg = "Host=127.0.0.1;Port=5432;Database=rusppvd;Username=ptappvd;Password=<password>";
+
+		static void Pg_(string sql)
+		{
+			using (var c = new NpgsqlConnection(Pg))
+			{
+				c.Open();
+				using (var cmd = new NpgsqlCommand(sql, c)) cmd.ExecuteNonQuery();
+			}
+		}
+
+		// Job: the statistics form (ВП РФ, by kinds of flight, for a period) counts the archive flights of the
+		// period as the GUI's "Показать статистику" does (initF loads the element lists, then GetData1_1) and
+		// writes the table page. Rules it rests on: counts come back from the Devart stand-in as Oracle's
+		// NUMBER (decimal), the lists' readers left open don't stop the counts, the 'dd.MM.yy' literals are
+		// read day first (13.02.41 is no month), deleted plans and days outside the period are not counted.
+		[Fact]
+		public void PeriodTableCountsArchiveFlights()
+		{
+			long k = 930000000 + DateTime.UtcNow.Ticks % 10000000;
+			Pg_($@"INSERT INTO RUSPPVD.PLANARCH (PLANARCH_ID, FLY_DATE, ACFT_IDENT, TYPEFLIGHT, ISINTERFLIGHT, ISTRANSIT, ISDELETE) VALUES
+				({k}, '2041-02-13', 'AFL1', 'S', true, false, false),
+				({k + 1}, '2041-02-14', 'DLH2', 'S', true, true, false),
+				({k + 2}, '2041-02-14', 'SBI3', 'N', false, false, false),
+				({k + 3}, '2041-02-15', 'SBI4', 'S', false, false, false),
+				({k + 4}, '2041-02-14', 'SBI5', 'S', false, false, true),
+				({k + 5}, '2041-03-02', 'SBI6', 'S', false, false, false);");
+			// under the test runner the window glyphs are not loaded: the ones that ship beside the tests are given here
+			foreach (string png in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Images"), "*.png", SearchOption.AllDirectories))
+				if (!ZENDALOR.Resources.AllImages.ContainsKey(Path.GetFileName(png)))
+					ZENDALOR.Resources.AllImages.Add(Path.GetFileName(png), System.Drawing.Image.FromFile(png));
+			var form = new StatisticsMainForm();
+			var windows = new[] { new WebBrowserForm(), new WebBrowserForm(), new WebBrowserForm(), new WebBrowserForm() };
+			try
+			{
+				form.initF();
+				// the templates ship in bin/Data/Stat (the runner's own folder is the start-up path here); pages go to a temp folder
+				string stat = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Stat"), exp = Path.GetTempPath();
+				form._strForm1_1 = Path.Combine(stat, "form1_1.htm"); form._strForm1_1Temp = Path.Combine(exp, $"form1_1T{k}.htm");
+				form._strColumn1_1 = Path.Combine(stat, "column.htm"); form._strColumn1_1Temp = Path.Combine(exp, $"column1_1T{k}.htm");
+				form._strBar1_1 = Path.Combine(stat, "bar.htm"); form._strBar1_1Temp = Path.Combine(exp, $"bar1_1T{k}.htm");
+				form._strPie1_1 = Path.Combine(stat, "pie.htm"); form._strPie1_1Temp = Path.Combine(exp, $"pie1_1T{k}.htm");
+				form.FlyDate1 = new DateTime(2041, 2, 13);
+				form.FlyDate2 = new DateTime(2041, 2, 15);
+				int page = form._HtmFileNameNumber;
+
+				form.GetData1_1(windows[0], windows[1], windows[2], windows[3]);
+
+				string html = File.ReadAllText(form._strForm1_1Temp.Insert(form._strForm1_1Temp.Length - 4, page.ToString()), Encoding.UTF8);
+				Assert.Contains("<TD>Всего</TD><TD>4</TD>", html);
+				Assert.Contains("<TD>Международные</TD><TD>2</TD>", html);
+				Assert.Contains("<TD>Из них транзит через ВП РФ</TD><TD>1</TD>", html);
+				Assert.Contains("<TD>Внутренние</TD><TD>2</TD>", html);
+				Assert.Contains("<TD>Макс. сутки</TD><TD>" + new DateTime(2041, 2, 14) + "</TD>", html);
+				Assert.Contains("<TD>Макс. суточное количество полетов ВС</TD><TD>2</TD>", html);
+			}
+			finally
+			{
+				foreach (var w in windows) w.Dispose();
+				if (form.InputForm != null) form.InputForm.Dispose();
+				if (form._connection != null) form._connection.Dispose();
+				form.Dispose();
+				Pg_($"DELETE FROM RUSPPVD.PLANARCH WHERE PLANARCH_ID BETWEEN {k} AND {k + 5};");
+				foreach (string page in Directory.GetFiles(Path.GetTempPath(), $"*1_1T{k}*.htm")) File.Delete(page);
+			}
+		}
+
+		// Job: the GIS import (GisMapObjectsService.LoadGisMapObjectsForVolumeBounds after its dialogs: open
+		// the map, MapParser.Parser into the chosen folder, close) on a file that holds no map: the stand-in
+		// knows no map (handle 0, no sheets), so nothing is imported and no file is written.
+		[Fact]
+		public void GisImportOfFileWithoutMapWritesNothing()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "gis-import-" + Guid.NewGuid().ToString("N"));
+			string output = Path.Combine(dir, "out");
+			Directory.CreateDirectory(output);
+			string file = Path.Combine(dir, "empty.map");
+			File.WriteAllBytes(file, new byte[16]);
+			int added = MapParser.AddedCount;
+			try
+			{
+				Assert.Equal(0, MapAccess.mapCheckFile(file));
+				int hMap = MapAccess.mapOpenData(file, 0);
+				MapParser.Parser(hMap, output, new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true });
+				MapAccess.mapCloseData(hMap);
+
+				Assert.Equal(0, hMap);
+				Assert.Empty(Directory.GetFiles(output));
+				Assert.Equal(added, MapParser.AddedCount);
+			}
+			finally { Directory.Delete(dir, true); }
+		}
+	}
+}
