@@ -7,6 +7,7 @@ using BaseCommonLibrary;
 using ControlsAndWindows;
 using ZENDALOR;
 using Xunit;
+using static Tests.WindowHarness;
 
 namespace Tests
 {
@@ -15,13 +16,6 @@ namespace Tests
 	public class FlightMapWindowsTests
 	{
 		// The workstation 006 creates; its run settings stay as the other tests left them.
-		private class TestArm : ArmOBREREN
-		{
-			protected override void InitializeRunSettings(RunSettings runSettings) { }
-			public override List<StartupTasks> GetStartupTasks() { return new List<StartupTasks>(); }
-			public override bool OnShutdown() { return true; }
-		}
-
 		private static void InArm(Action<Form> job)
 		{
 			// The core tests' map adds an aircraft type that later tests (016 SidStarCalculator) would find by id, and the
@@ -29,15 +23,7 @@ namespace Tests
 			var types = AircraftType.Types.ToList();
 			var flights = FlightManager.Flights.ToList();
 			ZENDALORCoreTests.FlightMap();
-			// Under the test runner the exe folder has no Images/: the glyphs that ship beside the tests are given here.
-			foreach (string file in System.IO.Directory.GetFiles(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Images"), "*.png", System.IO.SearchOption.AllDirectories))
-				if (!Resources.AllImages.ContainsKey(System.IO.Path.GetFileName(file)))
-					Resources.AllImages.Add(System.IO.Path.GetFileName(file), System.Drawing.Image.FromFile(file));
-			foreach (var glyph in new[] { Tuple.Create("_cbUnchecked", "CheckBoxUnchecked.png"), Tuple.Create("_cbChecked", "CheckBoxChecked.png"), Tuple.Create("_cbMiddle", "CheckBoxMiddle.png") })
-			{
-				var field = typeof(Resources).GetField(glyph.Item1, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-				if (field.GetValue(null) == null) field.SetValue(null, Resources.AllImages[glyph.Item2]);
-			}
+			GuiStartTests.GiveImages();
 			App previous = App.Current;
 			new TestArm(); // App's constructor loads the run settings again
 			bool obreren = RunSettings.Settings.IsOBREREN;
@@ -57,21 +43,6 @@ namespace Tests
 				RunSettings.Settings.IsOBREREN = obreren;
 				Manager.Map.ControlArea = area;
 			}
-		}
-
-		private static T Host<T>(Form form, T window) where T : Control
-		{
-			window.Dock = DockStyle.Fill;
-			form.Controls.Add(window);
-			form.Show();
-			Pump();
-			return window;
-		}
-
-		private static void Pump(int ms = 300)
-		{
-			DateTime end = DateTime.Now.AddMilliseconds(ms);
-			while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
 		}
 
 		private static Flight MakeFlight(string number, DateTime? departure = null)

@@ -9,6 +9,7 @@ using BaseCommonLibrary;
 using ControlsAndWindows;
 using ZENDALOR;
 using Xunit;
+using static Tests.WindowHarness;
 
 namespace Tests
 {
@@ -19,12 +20,6 @@ namespace Tests
 		private static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
 		// The layouts as they ship (the program writes its layout back into bin/Data when it closes).
 		private static readonly string ShippedData = Path.Combine(Bin, "..", "006_ZENDALORGUI", "Data");
-
-		private static void Pump(int ms = 500)
-		{
-			var end = DateTime.Now.AddMilliseconds(ms);
-			while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-		}
 
 		// Under the test runner the exe folder is the runner's: the images 006 ships in bin/Images are given here.
 		internal static void GiveImages()

@@ -8,6 +8,7 @@ using ControlsAndWindows;
 using Meteo;
 using Visualization.OpenGL;
 using Xunit;
+using static Tests.WindowHarness;
 using ZENDALOR;
 
 namespace Tests
@@ -16,19 +17,6 @@ namespace Tests
 	[Collection("Map")]
 	public class MapWindowTests
 	{
-		private class TestArm : ArmOBREREN
-		{
-			protected override void InitializeRunSettings(RunSettings runSettings) { }
-			public override List<StartupTasks> GetStartupTasks() { return new List<StartupTasks>(); }
-			public override bool OnShutdown() { return true; }
-		}
-
-		private static void Pump(int ms)
-		{
-			DateTime end = DateTime.Now.AddMilliseconds(ms);
-			while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
-		}
-
 		private static IEnumerable<Control> All(Control c)
 		{
 			foreach (Control child in c.Controls)
@@ -43,15 +31,7 @@ namespace Tests
 		private static void InMapWindow(Action<MapWindow> job)
 		{
 			ZENDALORCoreTests.FlightMap();
-			foreach (string file in System.IO.Directory.GetFiles(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Images"), "*.png", System.IO.SearchOption.AllDirectories))
-				if (!Resources.AllImages.ContainsKey(System.IO.Path.GetFileName(file)))
-					Resources.AllImages.Add(System.IO.Path.GetFileName(file), System.Drawing.Image.FromFile(file));
-			// Resources took its check-box glyphs from the runner's folder (none there): the shipped ones are given.
-			foreach (var glyph in new[] { Tuple.Create("_cbUnchecked", "CheckBoxUnchecked.png"), Tuple.Create("_cbChecked", "CheckBoxChecked.png"), Tuple.Create("_cbMiddle", "CheckBoxMiddle.png") })
-			{
-				var field = typeof(Resources).GetField(glyph.Item1, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-				if (field.GetValue(null) == null) field.SetValue(null, Resources.AllImages[glyph.Item2]);
-			}
+			GuiStartTests.GiveImages();
 			var sector = new AirspaceVolume { Code = "ЗОНА9", Type = VolumeType.LCP };
 			foreach (var ll in new[] { Tuple.Create(54.0, 29.0), Tuple.Create(61.0, 29.0), Tuple.Create(61.0, 39.0), Tuple.Create(54.0, 39.0) })
 				sector.Border.Add(Coordinate.FromGeographical(ll.Item1, ll.Item2));

@@ -12,6 +12,7 @@ using ControlsAndWindows;
 using Npgsql;
 using ZENDALOR;
 using Xunit;
+using static Tests.WindowHarness;
 
 namespace Tests
 {
@@ -20,25 +21,10 @@ namespace Tests
 	// made here.
 	public class ReportsRoutesLoadsTests
 	{
-		private class TestArm : ArmOBREREN
-		{
-			protected override void InitializeRunSettings(RunSettings runSettings) { }
-			public override List<StartupTasks> GetStartupTasks() { return new List<StartupTasks>(); }
-			public override bool OnShutdown() { return true; }
-		}
-
 		private static void InArm(Action<Form> job)
 		{
 			ZENDALORCoreTests.FlightMap();
-			// Under the test runner the exe folder has no Images/: the glyphs that ship beside the tests are given here.
-			foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Images"), "*.png", SearchOption.AllDirectories))
-				if (!Resources.AllImages.ContainsKey(Path.GetFileName(file)))
-					Resources.AllImages.Add(Path.GetFileName(file), System.Drawing.Image.FromFile(file));
-			foreach (var glyph in new[] { Tuple.Create("_cbUnchecked", "CheckBoxUnchecked.png"), Tuple.Create("_cbChecked", "CheckBoxChecked.png"), Tuple.Create("_cbMiddle", "CheckBoxMiddle.png") })
-			{
-				var field = typeof(Resources).GetField(glyph.Item1, BindingFlags.NonPublic | BindingFlags.Static);
-				if (field.GetValue(null) == null) field.SetValue(null, Resources.AllImages[glyph.Item2]);
-			}
+			GuiStartTests.GiveImages();
 			App previous = App.Current;
 			new TestArm();
 			Form form = new Form { Width = 900, Height = 600 };
@@ -48,21 +34,6 @@ namespace Tests
 				form.Dispose();
 				App.Current = previous;
 			}
-		}
-
-		private static T Host<T>(Form form, T window) where T : Control
-		{
-			window.Dock = DockStyle.Fill;
-			form.Controls.Add(window);
-			form.Show();
-			Pump();
-			return window;
-		}
-
-		private static void Pump(int ms = 300)
-		{
-			DateTime end = DateTime.Now.AddMilliseconds(ms);
-			while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
 		}
 
 		private static void Until(Func<bool> done)

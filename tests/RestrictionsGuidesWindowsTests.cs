@@ -7,6 +7,7 @@ using BaseCommonLibrary;
 using ControlsAndWindows;
 using ZENDALOR;
 using Xunit;
+using static Tests.WindowHarness;
 
 namespace Tests
 {
@@ -14,25 +15,10 @@ namespace Tests
 	// compare/merge; hosted in a form as the OBREREN workstation docks them, on the core tests' map.
 	public class RestrictionsGuidesWindowsTests
 	{
-		private class TestArm : ArmOBREREN
-		{
-			protected override void InitializeRunSettings(RunSettings runSettings) { }
-			public override List<StartupTasks> GetStartupTasks() { return new List<StartupTasks>(); }
-			public override bool OnShutdown() { return true; }
-		}
-
 		private static void InArm(Action<Form> job)
 		{
 			ZENDALORCoreTests.FlightMap();
-			// Under the test runner the exe folder has no Images/: the glyphs that ship beside the tests are given here.
-			foreach (string file in System.IO.Directory.GetFiles(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Images"), "*.png", System.IO.SearchOption.AllDirectories))
-				if (!Resources.AllImages.ContainsKey(System.IO.Path.GetFileName(file)))
-					Resources.AllImages.Add(System.IO.Path.GetFileName(file), System.Drawing.Image.FromFile(file));
-			foreach (var glyph in new[] { Tuple.Create("_cbUnchecked", "CheckBoxUnchecked.png"), Tuple.Create("_cbChecked", "CheckBoxChecked.png"), Tuple.Create("_cbMiddle", "CheckBoxMiddle.png") })
-			{
-				var field = typeof(Resources).GetField(glyph.Item1, BindingFlags.NonPublic | BindingFlags.Static);
-				if (field.GetValue(null) == null) field.SetValue(null, Resources.AllImages[glyph.Item2]);
-			}
+			GuiStartTests.GiveImages();
 			App previous = App.Current;
 			new TestArm();
 			var restrictions = RestrictionsManager.Restrictions.ToList();
@@ -46,21 +32,6 @@ namespace Tests
 				RestrictionsManager.Notams.RemoveAll(n => !notams.Contains(n));
 				App.Current = previous;
 			}
-		}
-
-		private static T Host<T>(Form form, T window) where T : Control
-		{
-			window.Dock = DockStyle.Fill;
-			form.Controls.Add(window);
-			form.Show();
-			Pump();
-			return window;
-		}
-
-		private static void Pump(int ms = 500)
-		{
-			DateTime end = DateTime.Now.AddMilliseconds(ms);
-			while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
 		}
 
 		private static T Field<T>(object o, string name)

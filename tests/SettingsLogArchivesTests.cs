@@ -12,6 +12,7 @@ using MySql.Data.MySqlClient;
 using ZENDALOR;
 using Zentenor.Navigation;
 using Xunit;
+using static Tests.WindowHarness;
 
 namespace Tests
 {
@@ -20,27 +21,13 @@ namespace Tests
 	{
 		const string AftnDb = "database=aftn_db;port=3306;server=127.0.0.1;User Id=user;Password=PASSWORD_PLACEHOLDER;Allow Zero Datetime=true;Convert Zero Datetime=true;Charset=utf8";
 
-		// The workstation the list views ask for their main form (as 006 creates one); its run settings stay as they are.
-		private class HostArm : ArmOBREREN
-		{
-			protected override void InitializeRunSettings(RunSettings runSettings) { }
-			public override List<StartupTasks> GetStartupTasks() { return new List<StartupTasks>(); }
-			public override bool OnShutdown() { return true; }
-		}
-
-		private static void Pump(int ms = 500)
-		{
-			var end = DateTime.Now.AddMilliseconds(ms);
-			while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-		}
-
 		// Job: the log window's search keeps only the records that hold the text.
 		[Fact]
 		public void LogWindowFiltersItsRecords()
 		{
 			GuiStartTests.GiveImages();
 			App previous = App.Current;
-			new HostArm();
+			new TestArm();
 			var log = new Logger();
 			log.Add("Начало работы, пользователь root", LogRecordType.Information);
 			log.Add("Диспетчер изменил свойство \"Максимальная скорость, км/ч\" c \"500\" на \"777\".", LogRecordType.Event);

@@ -7,6 +7,7 @@ using BaseCommonLibrary;
 using ControlsAndWindows;
 using ZENDALOR;
 using Xunit;
+using static Tests.WindowHarness;
 
 namespace Tests
 {
@@ -14,13 +15,6 @@ namespace Tests
 	// OBREREN (no startup tasks: nothing is started), worked through their own controls.
 	public class TelegramWindowsTests
 	{
-		private class TestArm : ArmOBREREN
-		{
-			protected override void InitializeRunSettings(RunSettings runSettings) { }
-			public override List<StartupTasks> GetStartupTasks() { return new List<StartupTasks>(); }
-			public override bool OnShutdown() { return true; }
-		}
-
 		private static readonly string Day = DateTime.UtcNow.ToString("yyMMdd");
 		private static readonly string Fpl = "ЗЦЗЦ ЕАА903 1315\r\nФФ УУУУЗРЗЬ\r\n131315 УУЕЕЗТЗЬ\r\n(ФПЛ-АФЛ903-ИС\r\n-А320/М-СДЕ2ЕИРВ/С\r\n-УУЕЕ1430\r\n-Н0450Ф330 ДЦТ\r\n-УЛЛИ0120 УЛЛИ\r\n-ДОФ/" + Day + ")";
 		private const string Cnl = "ЗЦЗЦ ЕАА902 1310\r\nФФ УУУУЗРЗЬ\r\n131310 УУЕЕЗТЗЬ\r\n(ЦНЛ-АФЛ903-УУЕЕ1430-УЛЛИ-0)";
@@ -45,21 +39,6 @@ namespace Tests
 							if (handler.Target is Control control && control.IsDisposed)
 								field.SetValue(null, Delegate.Remove((Delegate)field.GetValue(null), handler));
 			}
-		}
-
-		private static T Host<T>(Form form, T window) where T : Control
-		{
-			window.Dock = DockStyle.Fill;
-			form.Controls.Add(window);
-			form.Show();
-			Pump();
-			return window;
-		}
-
-		private static void Pump(int ms = 300)
-		{
-			DateTime end = DateTime.Now.AddMilliseconds(ms);
-			while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
 		}
 
 		private static T Find<T>(Control window, string name) where T : Control

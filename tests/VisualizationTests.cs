@@ -31,6 +31,20 @@ namespace Tests
 			return v;
 		}
 
+		// The map chart as the map window makes it: an OpenGL chart docked in a shown form, its fonts, a manager over the map.
+		static MapChartManager ChartIn(System.Windows.Forms.Form form, Map map, GisMap gis)
+		{
+			var chart = new OpenGLChart { Dock = System.Windows.Forms.DockStyle.Fill };
+			form.Controls.Add(chart);
+			form.Show();
+			System.Windows.Forms.Application.DoEvents();
+			chart.Initialize();
+			chart.CreateAllFonts(MapChartStyle.MapChart.GetRequiredFonts());
+			var mgr = new MapChartManager { Chart = chart, Map = map, GisMap = gis };
+			mgr.UpdateChart(false);
+			return mgr;
+		}
+
 		// Job: the map style is written as a binary *.mapstyle file and read back with the GIS and
 		// airway styles (the classes written for 023) intact.
 		[Fact]
@@ -148,14 +162,8 @@ namespace Tests
 
 			using (var form = new System.Windows.Forms.Form { Width = 600, Height = 500 })
 			{
-				var chart = new OpenGLChart { Dock = System.Windows.Forms.DockStyle.Fill };
-				form.Controls.Add(chart);
-				form.Show();
-				System.Windows.Forms.Application.DoEvents();
-				chart.Initialize();
-				chart.CreateAllFonts(MapChartStyle.MapChart.GetRequiredFonts());
-				var mgr = new MapChartManager { Chart = chart, Map = map, GisMap = gis };
-				mgr.UpdateChart(false);
+				var mgr = ChartIn(form, map, gis);
+				var chart = mgr.Chart;
 
 				Assert.Equal(2, chart.Visualizers.OfType<MapPointVisualizer>().Count());
 				Assert.Same(aw, Assert.Single(chart.Visualizers.OfType<AirwayVisualizer>()).Airway);
@@ -197,14 +205,8 @@ namespace Tests
 
 			using (var form = new System.Windows.Forms.Form { Width = 600, Height = 500 })
 			{
-				var chart = new OpenGLChart { Dock = System.Windows.Forms.DockStyle.Fill };
-				form.Controls.Add(chart);
-				form.Show();
-				System.Windows.Forms.Application.DoEvents();
-				chart.Initialize();
-				chart.CreateAllFonts(MapChartStyle.MapChart.GetRequiredFonts());
-				var mgr = new MapChartManager { Chart = chart, Map = map, GisMap = new GisMap() };
-				mgr.UpdateChart(false);
+				var mgr = ChartIn(form, map, new GisMap());
+				var chart = mgr.Chart;
 				try
 				{
 					FlightManager.Flights.Add(flight);
@@ -229,7 +231,8 @@ namespace Tests
 				}
 			}
 		}
-			// Job: a map point drawn through MapChartManager shows its icon (Images/MapPoints, loaded by
+
+		// Job: a map point drawn through MapChartManager shows its icon (Images/MapPoints, loaded by
 		// type name) and, at a zoom above its caption's minimum, its caption beside it on the screen.
 		[Fact]
 		public void ManagerDrawsPointIconAndCaption()
@@ -245,14 +248,8 @@ namespace Tests
 
 			using (var form = new System.Windows.Forms.Form { Width = 600, Height = 500 })
 			{
-				var chart = new OpenGLChart { Dock = System.Windows.Forms.DockStyle.Fill };
-				form.Controls.Add(chart);
-				form.Show();
-				System.Windows.Forms.Application.DoEvents();
-				chart.Initialize();
-				chart.CreateAllFonts(MapChartStyle.MapChart.GetRequiredFonts());
-				var mgr = new MapChartManager { Chart = chart, Map = map, GisMap = new GisMap() };
-				mgr.UpdateChart(false);
+				var mgr = ChartIn(form, map, new GisMap());
+				var chart = mgr.Chart;
 				chart.Zoom = 3;
 				chart.ScrollToDefault();
 				for (int i = 0; i < 20; i++)
