@@ -57,6 +57,31 @@ namespace Tests
 			Assert.Equal("А320", t.TelegramField[FieldType.AircraftType, true].Value.Trim());
 		}
 
+		// Rule: at a workstation's first start there is neither the map folder nor map.dat: the map is the empty one
+		// (a null map kept the GUI's main form from being made).
+		[Fact]
+		public void FirstStartWithoutAnyMapGivesTheEmptyMap()
+		{
+			Host();
+			Map map = Manager.Map;
+			string local = Utils.Settings.PathToLocalData;
+			string empty = Path.Combine(Path.GetTempPath(), "zendalor-no-map-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(empty);
+			try
+			{
+				Utils.Settings.PathToLocalData = empty;
+				Manager.Map = null;
+				Manager.LoadMap();
+				Assert.NotNull(Manager.Map);
+			}
+			finally
+			{
+				Utils.Settings.PathToLocalData = local;
+				Manager.Map = map;
+				Directory.Delete(empty, true);
+			}
+		}
+
 		[Fact]
 		public void TableReportListsEveryRowUnderItsColumns()
 		{

@@ -890,10 +890,11 @@ namespace ZENDALOR
                 Map map = null;
                 if (loadFromXml)
                     map = Map.DeserializeFromXmlFiles(catalogName);
-                if (!loadFromXml || map == null)
+                // with neither the folder nor the file (a workstation's first start) SetMap gives the empty map
+                if ((!loadFromXml || map == null) && System.IO.File.Exists(fileName))
                     map = StaticSerializer.DeserializeFromBinary<Map>(fileName);
                 SetMap(map);
-                if (loadFromXml)
+                if (loadFromXml && map != null)
                     Map.SyncAirwaysRoutesWithPoints(map);
                 return true;
             }
