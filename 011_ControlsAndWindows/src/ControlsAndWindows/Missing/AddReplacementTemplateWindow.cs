@@ -84,17 +84,7 @@ namespace ControlsAndWindows
 			_replaceVariantsTextBox.Name = "_replaceVariantsTextBox";
 			_replaceVariantsTextBox.ScrollBars = ScrollBars.Vertical;
 
-			_okButton.Name = "_okButton";
-			_okButton.Size = new Size(75, 23);
-			_okButton.Text = "OK";
-			_cancelButton.Name = "_cancelButton";
-			_cancelButton.Size = new Size(75, 23);
-			_cancelButton.Text = "Отмена";
-			_buttonsPanel.AutoSize = true;
-			_buttonsPanel.Dock = DockStyle.Fill;
-			_buttonsPanel.FlowDirection = FlowDirection.RightToLeft;
-			_buttonsPanel.Controls.Add(_cancelButton);
-			_buttonsPanel.Controls.Add(_okButton);
+			LayoutOkCancelButtons(_buttonsPanel, _okButton, _cancelButton);
 
 			_tableLayoutPanel.ColumnCount = 2;
 			_tableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));

@@ -450,26 +450,9 @@ namespace ControlsAndWindows
 			_timeRangeEditor.Margin = new Padding(0);
 			_timeRangeEditor.Name = "_timeRangeEditor";
 			//
-			// _okButton
+			// _okButton, _cancelButton, _buttonsPanel
 			//
-			_okButton.Name = "_okButton";
-			_okButton.Size = new Size(75, 23);
-			_okButton.Text = "OK";
-			//
-			// _cancelButton
-			//
-			_cancelButton.Name = "_cancelButton";
-			_cancelButton.Size = new Size(75, 23);
-			_cancelButton.Text = "Отмена";
-			//
-			// _buttonsPanel
-			//
-			_buttonsPanel.AutoSize = true;
-			_buttonsPanel.Dock = DockStyle.Fill;
-			_buttonsPanel.FlowDirection = FlowDirection.RightToLeft;
-			_buttonsPanel.Name = "_buttonsPanel";
-			_buttonsPanel.Controls.Add(_cancelButton);
-			_buttonsPanel.Controls.Add(_okButton);
+			LayoutOkCancelButtons(_buttonsPanel, _okButton, _cancelButton);
 			//
 			// _tableLayoutPanel
 			//

@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Windows.Forms;
 
 namespace ControlsAndWindows
 {
@@ -19,6 +21,25 @@ namespace ControlsAndWindows
 		/// </summary>
 		public virtual void PostARMCreatedInitialize()
 		{
+		}
+
+		/// <summary>
+		/// Кнопки OK и "Отмена" диалога в панели, справа налево.
+		/// </summary>
+		protected static void LayoutOkCancelButtons(FlowLayoutPanel panel, Button okButton, Button cancelButton)
+		{
+			okButton.Name = "_okButton";
+			okButton.Size = new Size(75, 23);
+			okButton.Text = "OK";
+			cancelButton.Name = "_cancelButton";
+			cancelButton.Size = new Size(75, 23);
+			cancelButton.Text = "Отмена";
+			panel.AutoSize = true;
+			panel.Dock = DockStyle.Fill;
+			panel.FlowDirection = FlowDirection.RightToLeft;
+			panel.Name = "_buttonsPanel";
+			panel.Controls.Add(cancelButton);
+			panel.Controls.Add(okButton);
 		}
 	}//public class ToolWindow
 }
