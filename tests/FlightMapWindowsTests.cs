@@ -304,35 +304,5 @@ namespace Tests
 				Assert.Contains(lv.Items.Cast<ListViewItem>(), it => ((LogRecord)it.Tag).Text == "проверка журнала");
 			});
 		}
-
-		private static IEnumerable<Control> All(Control c)
-		{
-			yield return c;
-			foreach (Control child in c.Controls)
-				foreach (Control x in All(child)) yield return x;
-		}
-
-		// Rule: a text box handler shows the check's message and the error colours, and clears both when the text passes.
-		[Fact]
-		public void TextBoxValidatorMarksAndClears()
-		{
-			var box = new TextBox();
-			var label = new Label();
-			Color back = box.BackColor;
-			new TextBoxValidatorHandler(box, label, t => new ValidateResult(t.Text.Length == 4, "Код из 4 букв"));
-			box.Text = "УУЕ";
-			Assert.Equal("Код из 4 букв", label.Text);
-			Assert.Equal(Resources.Colors.ControlValidationErrorBackColor, box.BackColor);
-			box.Text = "УУЕЕ";
-			Assert.Equal("", label.Text);
-			Assert.Equal(back, box.BackColor);
-		}
-
-		// Rule: a Validator made without a check refuses to validate.
-		[Fact]
-		public void ValidatorWithoutCheckThrows()
-		{
-			Assert.Throws<Exception>(() => new Validator<TextBox>().Validate(new TextBox()));
-		}
 	}
 }

@@ -17,15 +17,6 @@ namespace Tests
 	[Collection("Map")]
 	public class MapWindowTests
 	{
-		private static IEnumerable<Control> All(Control c)
-		{
-			foreach (Control child in c.Controls)
-			{
-				yield return child;
-				foreach (Control inner in All(child)) yield return inner;
-			}
-		}
-
 		// The map window as the workstation makes it (Arm.CreateMapWindow), over the core tests' map
 		// (УУЕЕ, ТУСОС, УЛЛИ) and the control zone (LCP) that gives the chart its extent.
 		private static void InMapWindow(Action<MapWindow> job)

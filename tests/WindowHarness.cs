@@ -32,5 +32,13 @@ namespace Tests
 			Pump();
 			return window;
 		}
+
+		// The control and every control inside it.
+		public static IEnumerable<Control> All(Control c)
+		{
+			yield return c;
+			foreach (Control child in c.Controls)
+				foreach (Control x in All(child)) yield return x;
+		}
 	}
 }
