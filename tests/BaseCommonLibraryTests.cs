@@ -79,6 +79,10 @@ namespace Tests
 			settings.StartTime = "05.03.24 14:30";
 			settings.StartTime = settings.StartTime;
 			Assert.Equal("05.03.24 14:30", settings.StartTime);
+			// a settings file saved with no start time set gives none when read back (Manager then runs on the clock)
+			var unset = new BaseApplicationSettings();
+			unset.StartTime = unset.StartTime;
+			Assert.Equal(DateTime.MinValue, unset.GetStartTime());
 		}
 
 		[Fact]

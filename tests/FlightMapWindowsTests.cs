@@ -15,7 +15,7 @@ namespace Tests
 	// as the workstation docks them, on flights made from FPL telegrams over the core tests' map.
 	public class FlightMapWindowsTests
 	{
-		// The workstation 006 creates; its run settings stay as the other tests left them.
+		// The workstation 006 creates, on its own run settings (IsOBREREN: flights get their reporting points).
 		private static void InArm(Action<Form> job)
 		{
 			// The core tests' map adds an aircraft type that later tests (016 SidStarCalculator) would find by id, and the
@@ -25,9 +25,7 @@ namespace Tests
 			ZENDALORCoreTests.FlightMap();
 			GuiStartTests.GiveImages();
 			App previous = App.Current;
-			new TestArm(); // App's constructor loads the run settings again
-			bool obreren = RunSettings.Settings.IsOBREREN;
-			RunSettings.Settings.IsOBREREN = true; // as ArmOBREREN sets it: flights get their reporting points
+			RunSettings runSettings = TestArm.Start();
 			// ... inside the control area (Settings.ControlArea names it on the map): here one that holds the route.
 			AirspaceVolume area = Manager.Map.ControlArea;
 			Manager.Map.ControlArea = new AirspaceVolume { Code = "РЦМ9", Type = VolumeType.LCP, Border = new EventedList<Coordinate> {
@@ -40,7 +38,7 @@ namespace Tests
 				lock (AircraftType.Types) AircraftType.Types.RemoveAll(t => !types.Contains(t));
 				form.Dispose();
 				App.Current = previous;
-				RunSettings.Settings.IsOBREREN = obreren;
+				PutBack(runSettings);
 				Manager.Map.ControlArea = area;
 			}
 		}

@@ -44,6 +44,7 @@ namespace Tests
 		{
 			BaseApplicationSettings settings = Utils.Settings;
 			App app = App.Current;
+			RunSettings runSettings = RunSettings.Settings;
 			GiveImages();
 			try
 			{
@@ -54,6 +55,7 @@ namespace Tests
 				foreach (string file in Directory.GetFiles(ShippedData))
 					File.Copy(file, Path.Combine(shared, Path.GetFileName(file)), true);
 				Utils.Settings.PathToSharedData = shared;
+				FirstStart();
 				// 006's own choice of workstation (Program is internal to ZENDALOR.GUI.exe).
 				System.Reflection.Assembly.Load("ZENDALOR.GUI").GetType("ZENDALOR.GUI.Program")
 					.GetMethod("CreateArm", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { type });
@@ -76,6 +78,7 @@ namespace Tests
 			{
 				Utils.Settings = settings;
 				App.Current = app;
+				PutBack(runSettings);
 				if (settings != null) RunSettings.Settings.DetermineOptions();
 			}
 		}

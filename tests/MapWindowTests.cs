@@ -30,7 +30,7 @@ namespace Tests
 			App previous = App.Current;
 			string controlArea = Utils.Settings.ControlArea;
 			Utils.Settings.ControlArea = "ТУСОС"; // the point the map opens on
-			new TestArm();
+			RunSettings runSettings = TestArm.Start();
 			Arm.LoadStyles();
 			var window = new MapWindow();
 			try
@@ -46,6 +46,7 @@ namespace Tests
 				window.Dispose();
 				lock (Manager.Map.Volumes) Manager.Map.Volumes.Remove(sector);
 				App.Current = previous;
+				PutBack(runSettings);
 				Utils.Settings.ControlArea = controlArea;
 			}
 		}

@@ -26,13 +26,14 @@ namespace Tests
 			ZENDALORCoreTests.FlightMap();
 			GuiStartTests.GiveImages();
 			App previous = App.Current;
-			new TestArm();
+			RunSettings runSettings = TestArm.Start();
 			Form form = new Form { Width = 900, Height = 600 };
 			try { job(form); }
 			finally
 			{
 				form.Dispose();
 				App.Current = previous;
+				PutBack(runSettings);
 			}
 		}
 

@@ -20,7 +20,7 @@ namespace Tests
 			ZENDALORCoreTests.FlightMap();
 			GuiStartTests.GiveImages();
 			App previous = App.Current;
-			new TestArm();
+			RunSettings runSettings = TestArm.Start();
 			var restrictions = RestrictionsManager.Restrictions.ToList();
 			var notams = RestrictionsManager.Notams.ToList();
 			Form form = new Form { Width = 900, Height = 600 };
@@ -31,6 +31,7 @@ namespace Tests
 				RestrictionsManager.Restrictions.RemoveAll(r => !restrictions.Contains(r));
 				RestrictionsManager.Notams.RemoveAll(n => !notams.Contains(n));
 				App.Current = previous;
+				PutBack(runSettings);
 			}
 		}
 

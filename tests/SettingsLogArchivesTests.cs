@@ -27,7 +27,7 @@ namespace Tests
 		{
 			GuiStartTests.GiveImages();
 			App previous = App.Current;
-			new TestArm();
+			RunSettings runSettings = TestArm.Start();
 			var log = new Logger();
 			log.Add("Начало работы, пользователь root", LogRecordType.Information);
 			log.Add("Диспетчер изменил свойство \"Максимальная скорость, км/ч\" c \"500\" на \"777\".", LogRecordType.Event);
@@ -47,7 +47,7 @@ namespace Tests
 					Assert.Same(log.Records[1], shown.Tag);
 				}
 			}
-			finally { App.Current = previous; }
+			finally { App.Current = previous; PutBack(runSettings); }
 		}
 
 		// Job: the archives window reads aftn_db for its chosen days through the OBREREN store: a telegram stored on

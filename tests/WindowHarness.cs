@@ -1,16 +1,19 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using BaseCommonLibrary;
 using ControlsAndWindows;
 
 namespace Tests
 {
-	// The workstation the windows ask for (Arm.Current, as 006 creates one) without its startup tasks; its run
-	// settings stay as they are.
+	// The workstation the windows ask for (Arm.Current, as 006 creates one) without its startup tasks, on the run
+	// settings of its first start.
 	internal class TestArm : ArmOBREREN
 	{
-		protected override void InitializeRunSettings(RunSettings runSettings) { }
+		// Gives the run settings in force before, for the test to put back.
+		public static RunSettings Start() { RunSettings before = WindowHarness.FirstStart(); new TestArm(); return before; }
 		public override List<StartupTasks> GetStartupTasks() { return new List<StartupTasks>(); }
 		public override bool OnShutdown() { return true; }
 	}
@@ -18,6 +21,22 @@ namespace Tests
 	// A window docked in a shown form, and the messages it posts handled.
 	internal static class WindowHarness
 	{
+		private static readonly FieldInfo RunSettingsField = typeof(RunSettings).GetField("_settings", BindingFlags.NonPublic | BindingFlags.Static);
+
+		// A workstation's first start on a machine: new run settings and none saved yet (other workstations and
+		// programs of the run write theirs to the same file), so App's constructor gives the workstation its own.
+		// Gives the run settings in force before.
+		public static RunSettings FirstStart()
+		{
+			string file = Utils.ExtendPathToLocalData("RunSettings.xml");
+			if (File.Exists(file)) File.Delete(file);
+			RunSettings before = RunSettings.Settings;
+			RunSettingsField.SetValue(null, new RunSettings());
+			return before;
+		}
+
+		public static void PutBack(RunSettings settings) { RunSettingsField.SetValue(null, settings); }
+
 		public static void Pump(int ms = 500)
 		{
 			DateTime end = DateTime.Now.AddMilliseconds(ms);

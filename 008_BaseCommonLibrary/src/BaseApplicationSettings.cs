@@ -31,7 +31,7 @@ namespace BaseCommonLibrary
         private string _pathToLogs;
         private string _pathToFilesStorage;
         /// <summary>
-        /// MinValue marks that no start time has been set; the StartTime getter formats it as is.
+        /// MinValue marks that no start time has been set; the StartTime getter writes it as empty.
         /// </summary>
         private DateTime _startTime = DateTime.MinValue;
         /// <summary>
@@ -866,8 +866,9 @@ namespace BaseCommonLibrary
         [Browsable(false)]
         public string StartTime
         {
-            // The getter writes the "dd.MM.yy HH:mm" pattern the setter reads.
-            get { return _startTime.ToString("dd.MM.yy HH:mm"); }
+            // The getter writes the "dd.MM.yy HH:mm" pattern the setter reads; an unset start time as empty, which the
+            // setter leaves unset.
+            get { return _startTime == DateTime.MinValue ? string.Empty : _startTime.ToString("dd.MM.yy HH:mm"); }
             set
             {
                 // An empty string leaves the start time unchanged. A null value passes this check

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Runtime.CompilerServices;
 using System.Threading;
 
 namespace BaseCommonLibrary {
@@ -63,6 +64,7 @@ namespace BaseCommonLibrary {
 		#endregion AddTask
 
 		#region AddTask
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void AddTask(ScheduleTask task) {
 			// Null tasks and tasks already in the list are ignored.
 			if (null == task || _tasks.ContainsByRE(task))
@@ -86,6 +88,7 @@ namespace BaseCommonLibrary {
 		#endregion AddTask
 
 		#region RemoveTask
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void RemoveTask(ScheduleTask task) {
 			int index = _tasks.IndexOf(task);
 			if (index >= 0) {
@@ -97,6 +100,7 @@ namespace BaseCommonLibrary {
 		#endregion RemoveTask
 
 		#region ClearTasks
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void ClearTasks() {
 			_timer.Change(Timeout.Infinite, Timeout.Infinite);
 			_tasks.Clear();
@@ -108,6 +112,7 @@ namespace BaseCommonLibrary {
 		#region Закрытые
 
 		#region Restart
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		protected void Restart() {
 			if (_tasks.Count == 0) {
 				// With no tasks, NextExecuteTime becomes MaxValue and the timer is disarmed.
@@ -129,9 +134,15 @@ namespace BaseCommonLibrary {
 		/// action therefore does not block or corrupt the next due task.
 		/// </summary>
 		protected void OnTimerCallback(object state) {
-			ScheduleTask task = _tasks[0];
-			_tasks.Remove(task);
-			Restart();
+			ScheduleTask task;
+			// The list is changed by callers' threads too; a callback left over from a cleared list finds it empty.
+			lock (this) {
+				if (_tasks.Count == 0)
+					return;
+				task = _tasks[0];
+				_tasks.Remove(task);
+				Restart();
+			}
 			task.Execute();
 		}
 		#endregion OnTimerCallback
