@@ -85,6 +85,19 @@ namespace Tests
 			Assert.Equal(DateTime.MinValue, unset.GetStartTime());
 		}
 
+		// Tasks already due are added from several threads, as TelegramManager, MailManager and the windows do while
+		// the timer runs the earlier ones: every task runs once.
+		[Fact]
+		public void ScheduleHandlerRunsTasksAddedFromSeveralThreads()
+		{
+			var handler = new ScheduleHandler();
+			int ran = 0;
+			System.Threading.Tasks.Parallel.For(0, 2000, i => handler.AddTask(() => System.Threading.Interlocked.Increment(ref ran), DateTime.Now));
+			for (int i = 0; i < 100 && ran < 2000; i++) System.Threading.Thread.Sleep(50);
+			Assert.Equal(2000, ran);
+			Assert.Empty(handler.Tasks);
+		}
+
 		[Fact]
 		public void UserSettingsAreReadFromTheUserFile()
 		{
