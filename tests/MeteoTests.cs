@@ -34,24 +34,30 @@ namespace Tests
 					File.WriteAllBytes(Path.Combine(grib, "u" + pressure + "_" + forecast + ".bin1"), Grib(33, pressure, forecast, (i, j) => U(pressure, forecast, i)));
 					File.WriteAllBytes(Path.Combine(grib, "v" + pressure + "_" + forecast + ".bin1"), Grib(34, pressure, forecast, (i, j) => V(j)));
 				}
+			ExitCode = Decode(Dir);
+		}
+
+		// Runs the decoder on the files of dir/grib into a new MeteoStorage and dir/MeteoData.dat.
+		public static int Decode(string dir)
+		{
 			// The trim box drops the first column (30E): West is 31 degrees in thousandths.
-			string settings = Path.Combine(Dir, "GRIB_decode.xml");
+			string settings = Path.Combine(dir, "GRIB_decode.xml");
 			File.WriteAllText(settings,
 				"<GRIB_decode>" +
-				"<Files GRIBsPath=\"" + grib + "\" GRIBsPathNew=\"\" FileType=\"grib\" MoveFiles=\"False\" LogPath=\"" + Path.Combine(Dir, "decode.log") + "\"/>" +
+				"<Files GRIBsPath=\"" + Path.Combine(dir, "grib") + "\" GRIBsPathNew=\"\" FileType=\"grib\" MoveFiles=\"False\" LogPath=\"" + Path.Combine(dir, "decode.log") + "\"/>" +
 				"<Console Useful=\"False\" Decoding=\"False\" Errors=\"True\" InsertDB=\"False\"/>" +
 				"<Trim West=\"31000\" East=\"360000\" North=\"90000\" South=\"0\"/>" +
 				"<Insert InsBD=\"False\" Ins_Meteo_Inform=\"True\"/>" +
 				"</GRIB_decode>");
 			MeteoStorage.MeteoDataStorage = new MeteoDataManager();
 			string cwd = Environment.CurrentDirectory;
-			Environment.CurrentDirectory = Dir; // MeteoData.dat is written to the working directory
-			try { ExitCode = GRIB_decode.Main(new[] { settings }); }
+			Environment.CurrentDirectory = dir; // MeteoData.dat is written to the working directory
+			try { return GRIB_decode.Main(new[] { settings }); }
 			finally { Environment.CurrentDirectory = cwd; }
 		}
 
 		// One GRIB-1 message: sections 0, 1 (28 bytes), 2 (32 bytes, regular lat/lon, +i +j), 4 and 5.
-		byte[] Grib(byte parameter, int pressure, int forecast, Func<int, int, float> value)
+		internal byte[] Grib(byte parameter, int pressure, int forecast, Func<int, int, float> value)
 		{
 			const int ni = 5, nj = 4;
 			var pds = new List<byte>();
@@ -134,6 +140,28 @@ namespace Tests
 			wind = storage.GetWind(Cell(53.75, 31.25), 5500, 0);
 			Assert.Equal(GribFolderFixture.U(500, 0, 1), wind.U);
 			Assert.Equal(GribFolderFixture.V(3), wind.V);
+		}
+
+		// Rule: a pair whose part 4 runs past the end of its files is not stored, not with the winds of
+		// the pair decoded before it either.
+		[Fact]
+		public void CutPairIsNotStored()
+		{
+			string dir = Path.Combine(_grib.Dir, "cut");
+			Directory.CreateDirectory(Path.Combine(dir, "grib"));
+			foreach (byte parameter in new byte[] { 33, 34 })
+			{
+				File.WriteAllBytes(Path.Combine(dir, "grib", parameter + "_0.bin1"), _grib.Grib(parameter, 500, 0, (i, j) => 1));
+				byte[] cut = _grib.Grib(parameter, 500, 6, (i, j) => 2);
+				File.WriteAllBytes(Path.Combine(dir, "grib", parameter + "_6.bin1"), cut.Take(cut.Length - 20).ToArray());
+			}
+			MeteoDataManager kept = MeteoStorage.MeteoDataStorage;
+			try
+			{
+				GribFolderFixture.Decode(dir);
+				Assert.Equal(new[] { 0 }, MeteoStorage.MeteoDataStorage.GetForecasts());
+			}
+			finally { MeteoStorage.MeteoDataStorage = kept; }
 		}
 
 		// Job: the wind correction along a leg is computed from the decoded MeteoStorage: an eastward

@@ -92,6 +92,32 @@ namespace Tests
 			Assert.Contains("Б999", File.ReadAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Data", "Map", "Airways.xml")));
 		}
 
+		// a type without its ACFTCAT link looks its category up inside the reader loop over the types: the
+		// types after it are written too
+		[Fact]
+		public void MapLoader_WritesTheTypesAfterOneWithoutCategoryLink()
+		{
+			LoadRowsAndGuides();
+			const string remove = "DELETE FROM ptappvd.acftcat WHERE aircraft_id BETWEEN 918001 AND 918003; DELETE FROM rusppvd.acfthist WHERE acfthist_id BETWEEN 918001 AND 918003; DELETE FROM rusppvd.aircraft WHERE aircraft_id BETWEEN 918001 AND 918003;";
+			Scalar(remove + @"INSERT INTO rusppvd.aircraft (aircraft_id, namerus, maximumweight, cruisingspeed, rangeapplied, maxflylevel, ascendrate, descendrate, turbulencecat, landingspeed, begindate, enddate, isdelete) VALUES
+				(918001, 'Тип1', 70000, 800, 5000, 390, 12, 15, 'M', 250, '2000-01-01', '2099-12-31', false),
+				(918002, 'Тип2', 20000, 500, 2000, 250, 8, 10, 'L', 200, '2000-01-01', '2099-12-31', false),
+				(918003, 'Тип3', 90000, 850, 7000, 410, 12, 15, 'H', 260, '2000-01-01', '2099-12-31', false);
+				INSERT INTO rusppvd.acfthist (acfthist_id, aircraft_id, acftbegindate, enddate, icaolat4, tacft_type, isarch, isdelete) VALUES
+				(918001, 918001, '2000-01-01', '2099-12-31', 'TYA', 'ТЯА', false, false), (918002, 918002, '2000-01-01', '2099-12-31', 'TYB', 'ТЯБ', false, false),
+				(918003, 918003, '2000-01-01', '2099-12-31', 'TYC', 'ТЯВ', false, false);
+				INSERT INTO ptappvd.acftcat (aircraft_id, acftcatp_id) VALUES (918001, 1), (918003, 1);");
+			try
+			{
+				Run("MapLoader.exe", "");
+				string types = File.ReadAllText(Path.Combine(Bin, "Data", "Aircrafts.xml"));
+				Assert.Contains("<Code>ТЯА</Code>", types);
+				Assert.Contains("<Code>ТЯБ</Code>", types);
+				Assert.Contains("<Code>ТЯВ</Code>", types);
+			}
+			finally { Scalar(remove); }
+		}
+
 		[Fact]
 		public void MessageProcessingServer_Rpl_UploadsComputedRoute()
 		{

@@ -746,6 +746,7 @@ namespace Meteo
 			// Вывод чтения в лог и консоль, если WrCons = false, то без консоли
 		{
 			try {
+				file.ArrayOfValues = null;
 				GRIB_decode.Logwr.AddLog( "---------------------------------------Часть 4---------------------------------------", true, false, GRIB_decode.WrCons.Decoding );
 				file.Part4Length = readBytes( binr, 3 );
 				GRIB_decode.Logwr.AddLog ("Длина четвертой части " + Name + ": " + file.Part4Length, true, false, GRIB_decode.WrCons.Decoding ); 

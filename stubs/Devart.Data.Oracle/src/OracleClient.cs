@@ -12,7 +12,8 @@
 // - values come back as Devart gives Oracle's types: Oracle has no boolean, so a boolean column (Oracle's
 //   NUMBER(1)) reads as short; PostgreSQL's bigint (count(*), sum(..)) is Oracle's NUMBER, so it reads as decimal.
 // - Oracle lets a connection run a command while a reader of it is left open (014's DraviTia readers are
-//   never closed); Npgsql does not, so the reader left open is closed when the next command runs.
+//   never closed, 014's ImportAircrafts runs one inside its reader loop); Npgsql does not, so the rows the
+//   open reader has yet to give are read into memory before the next command runs.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -46,7 +47,7 @@ namespace Devart.Data.Oracle
 		public OracleConnection(string connectionString) { ConnectionString = connectionString; }
 
 		internal NpgsqlConnection Npgsql { get { return _npgsql; } }
-		// Oracle runs a command while a reader of the connection is left open; Npgsql can't, so that reader is closed first
+		// Oracle runs a command while a reader of the connection is left open; Npgsql can't, so that reader's rows are read first
 		internal OracleDataReader LastReader;
 
 		public override string ConnectionString
@@ -263,7 +264,8 @@ namespace Devart.Data.Oracle
 		{
 			if (Connection == null) throw new InvalidOperationException("Connection property has not been initialized.");
 			if (_running != null) _running.Dispose();
-			if (Connection.LastReader != null && !Connection.LastReader.IsClosed) Connection.LastReader.Close();
+			if (Connection.LastReader != null && !Connection.LastReader.IsClosed) Connection.LastReader.ReadAhead();
+			Connection.LastReader = null;
 			var cmd = new NpgsqlCommand(ToPostgres(CommandText), Connection.Npgsql);
 			cmd.CommandTimeout = CommandTimeout;
 			if (CommandType == CommandType.StoredProcedure) cmd.CommandType = CommandType.StoredProcedure;
@@ -352,7 +354,8 @@ namespace Devart.Data.Oracle
 
 	public class OracleDataReader : DbDataReader
 	{
-		private readonly NpgsqlDataReader _reader;
+		private DbDataReader _reader;
+		private bool _onRow;
 
 		internal OracleDataReader(NpgsqlDataReader reader) { _reader = reader; }
 
@@ -371,9 +374,25 @@ namespace Devart.Data.Oracle
 		public override bool HasRows { get { return _reader.HasRows; } }
 		public override bool IsClosed { get { return _reader.IsClosed; } }
 		public override int RecordsAffected { get { return _reader.RecordsAffected; } }
-		public override bool Read() { return _reader.Read(); }
-		public override bool NextResult() { return _reader.NextResult(); }
+		public override bool Read() { return _onRow = _reader.Read(); }
+		public override bool NextResult() { _onRow = false; return _reader.NextResult(); }
 		public override void Close() { _reader.Close(); }
+		/// <summary>The row the reader stands on and the rows still to come, read into memory; the connection is free again.</summary>
+		internal void ReadAhead()
+		{
+			var rows = new DataTable();
+			for (int i = 0; i < _reader.FieldCount; i++)
+				rows.Columns.Add(rows.Columns.Contains(_reader.GetName(i)) ? null : _reader.GetName(i), _reader.GetFieldType(i));
+			var values = new object[_reader.FieldCount];
+			for (bool row = _onRow || _reader.Read(); row; row = _reader.Read())
+			{
+				_reader.GetValues(values);
+				rows.Rows.Add(values);
+			}
+			_reader.Close();
+			_reader = rows.CreateDataReader();
+			if (_onRow) _reader.Read();
+		}
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing) _reader.Dispose();
