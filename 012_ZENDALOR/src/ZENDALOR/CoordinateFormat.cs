@@ -1795,10 +1795,11 @@ namespace ZENDALOR
             format += argument + '}';
             ToStringEmitter.Emit(OpCodes.Ldstr, format);
             // Fields of the same coordinate all read the same property, and each derives its own
-            // portion by scaling and the modulo 60.
+            // portion of its magnitude (the sign is the marker's) by scaling and the modulo 60.
             MethodInfo CurrentMethod = typeof(Coordinate).GetMethod(LatitudeOrLongitude == 1 ? "get_Latitude" : "get_Longitude");
             ToStringEmitter.Emit(OpCodes.Ldarg_0);
             ToStringEmitter.Emit(OpCodes.Callvirt, CurrentMethod);
+            ToStringEmitter.Emit(OpCodes.Call, typeof(Math).GetMethod("Abs", new Type[] { typeof(double) }));
             // When writing, the value is scaled up instead, and the remainder modulo 60 keeps only
             // the part belonging to this field. For example, 55.5083333° under %m gives 3330.5,
             // and rem 60 gives 30.5, which truncates to 30 minutes.
