@@ -482,7 +482,6 @@ namespace Tests
 			Utils.Settings.PelengatorAddress = "127.0.0.1";
 			Utils.Settings.PelengatorPort = ((IPEndPoint)device.LocalEndpoint).Port;
 			RunSettings.Settings.UsePeleng = true;
-			Directory.CreateDirectory(Utils.Settings.PathToLogs);
 			Socket link = null;
 			var added = new AutoResetEvent(false);
 			try
@@ -517,6 +516,35 @@ namespace Tests
 				RunSettings.Settings.UsePeleng = false;
 				Utils.Settings.PelengatorAddress = address;
 				Utils.Settings.PelengatorPort = port;
+			}
+		}
+
+		// Job: a workstation's first start on a new machine (an empty config folder): the settings make the
+		// local data and log folders, so RunSettings.xml is saved and PelengManager opens peleng.dat there.
+		[Fact]
+		public void FirstStartWritesRunSettingsAndThePelengLog()
+		{
+			Host();
+			ApplicationSettings application = ApplicationSettings.Settings;
+			BaseApplicationSettings settings = Utils.Settings;
+			string config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME"), home = Path.Combine(Path.GetTempPath(), "config-" + Guid.NewGuid().ToString("N"));
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+			PelengManager manager = null;
+			try
+			{
+				Utils.LoadSettings(Path.Combine(home, "Settings.xml"));
+				RunSettings.SaveRunSettings();
+				manager = new PelengManager(Utils.Settings.PelengatorPort, "127.0.0.1");
+				Assert.True(File.Exists(Path.Combine(home, "Data", "RunSettings.xml")));
+				Assert.True(File.Exists(Path.Combine(home, "Logs", "peleng.dat")));
+			}
+			finally
+			{
+				if (manager != null) manager.StopConnecting = manager.StopWatch = true;
+				ApplicationSettings.Settings = application;
+				Utils.Settings = settings;
+				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+				if (Directory.Exists(home)) Directory.Delete(home, true);
 			}
 		}
 

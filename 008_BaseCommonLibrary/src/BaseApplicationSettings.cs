@@ -1022,6 +1022,8 @@ namespace BaseCommonLibrary
             _pathToLocalData = Path.Combine(appData, "Data");
             _pathToGis = Path.Combine(appData, "Gis");
             _pathToLogs = Path.Combine(appData, "Logs");
+            Directory.CreateDirectory(_pathToLocalData);
+            Directory.CreateDirectory(_pathToLogs);
         }
 
         /// <summary>

@@ -79,7 +79,7 @@ namespace ZENDALOR
 			_stopConnecting = false;
 			_port = port;
 			// The log opens with an 8-byte buffer and write-through, so each record reaches disk
-			// at once. Opening it here throws if the log folder is missing.
+			// at once.
 			_logfs = new FileStream(Path.Combine(Utils.Settings.PathToLogs, "peleng.dat"),
 			                        FileMode.Append, FileAccess.Write, FileShare.Read, 8, FileOptions.WriteThrough);
             _ep = new IPEndPoint(IPAddress.Parse(address), _port);
