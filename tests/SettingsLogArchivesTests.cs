@@ -19,7 +19,7 @@ namespace Tests
 	// Issue 9: the log window, the archives' time range and store, the visual style editor (011, 002, 014, 008).
 	public class SettingsLogArchivesTests
 	{
-		const string AftnDb = "database=aftn_db;port=3306;server=127.0.0.1;User Id=user;Password=PASSWORD_PLACEHOLDER;Allow Zero Datetime=true;Convert Zero Datetime=true;Charset=utf8";
+		internal const string AftnDb = "database=aftn_db;port=3306;server=127.0.0.1;User Id=user;Password=PASSWORD_PLACEHOLDER;Allow Zero Datetime=true;Convert Zero Datetime=true;Charset=utf8";
 
 		// Job: the log window's search keeps only the records that hold the text.
 		[Fact]
@@ -194,6 +194,116 @@ namespace Tests
 			var pop = new MailSettings();
 			PropertyDescriptorCollection shown = new ExpandConverter().GetProperties(null, pop, null);
 			Assert.NotNull(shown["MailServerPort"]);
+		}
+	}
+
+	// Issue 18: AdminTools' log and archive tabs. Its archive's filter tree stays subscribed to Manager's static
+	// events, as a started workstation's windows do, so these run last with GuiStartTests (TestOrder.cs).
+	[Collection("AdminTools tabs, run last with GuiStartTests")]
+	public class AdminToolsLogArchivesTests
+	{
+		// Job (issue 18): AdminTools' log tab lists the program's own log; a settings change logged while it runs
+		// shows after "Обновить".
+		[Fact]
+		public void AdminToolsLogTabListsTheProgramsLog()
+		{
+			ZENDALORCoreTests.Host();
+			GuiStartTests.GiveImages();
+			App previous = App.Current;
+			new TestArm();
+			try
+			{
+				using (var form = (Form)Activator.CreateInstance(System.Reflection.Assembly.Load("AdminTools").GetType("AdminTools.AdminToolsForm")))
+				{
+					form.Show();
+					Pump();
+					var change = new LogRecord { Text = "Диспетчер изменил свойство \"Максимальная скорость, км/ч\"", Type = LogRecordType.Event };
+					Utils.Log.Add(change);
+					LogWindow window = form.Controls.Find("_logTP", true)[0].Controls.OfType<LogWindow>().Single();
+					window.RefreshTSB.PerformClick();
+					Pump();
+					Assert.Contains(window.ListViewHandler.ShownItems, item => item.Tag == change);
+				}
+			}
+			finally { App.Current = previous; }
+		}
+
+		// Job (issue 18): AdminTools, started as its Program.Main runs it, lists in the archive the aftn_db telegrams
+		// of the chosen days (the archive read through a data connection that nothing made).
+		[Fact]
+		public void AdminToolsArchiveListsTheTelegramsOfItsRange()
+		{
+			string file = ApplicationSettings.SettingsPath;
+			byte[] kept = File.Exists(file) ? File.ReadAllBytes(file) : null;
+			BaseApplicationSettings settings = Utils.Settings;
+			App app = App.Current;
+			IDataConnection connection = Manager.DataConnection;
+			bool mail = RunSettings.Settings.UseEMail;
+			GuiStartTests.GiveImages();
+			DateTime day = new DateTime(2019, 1, 1).AddDays(DateTime.UtcNow.Ticks % 300);
+			var keys = new List<long>();
+			var listed = new List<Telegram>();
+			try
+			{
+				using (var c = new MySqlConnection(SettingsLogArchivesTests.AftnDb))
+				{
+					c.Open();
+					foreach (DateTime at in new[] { day.AddHours(10), day.AddDays(-1).AddHours(10) })
+					{
+						var cmd = new MySqlCommand("INSERT INTO tbl_msg (msg_type, kind_msg, msg_status, datetime_prm, msg_text, full_text, arm_process) " +
+							"VALUES ('IN', 'TLG', 'READED', @at, @text, @text, 'NONE')", c);
+						cmd.Parameters.AddWithValue("@at", at);
+						cmd.Parameters.AddWithValue("@text", "(ФПЛ-АДМ7" + at.Day.ToString("00") + "-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-УУЕЕ1000\n-Н0450Ф330 ДЦТ\n-УЛЛИ0120 УЛЛИ\n-ДОФ/" + at.ToString("yyMMdd") + ")");
+						cmd.ExecuteNonQuery();
+						keys.Add(cmd.LastInsertedId);
+					}
+				}
+				EventHandler shown = null;
+				shown = (s, e) =>
+				{
+					Application.Idle -= shown;
+					Form form = Application.OpenForms.Cast<Form>().Single(f => f.GetType().FullName == "AdminTools.AdminToolsForm");
+					try
+					{
+						var tab = (TabPage)form.Controls.Find("_archiveTP", true)[0];
+						((TabControl)tab.Parent).SelectedTab = tab;
+						Pump();
+						ArchivesWindow archive = tab.Controls.OfType<ArchivesWindow>().Single();
+						var range = (ChooseTimeRangeControl)archive.Controls.Find("_chooseTimeRangeControl", true)[0];
+						range.From = day;
+						range.To = day.AddDays(1);
+						range.OkButton.PerformClick();
+						DateTime end = DateTime.Now.AddSeconds(30);
+						while (!range.OkButton.Enabled && DateTime.Now < end) Pump(50);
+						listed.AddRange(archive.Telegrams);
+					}
+					finally { form.Close(); }
+				};
+				Application.Idle += shown;
+				System.Reflection.Assembly.Load("AdminTools").GetType("AdminTools.Program")
+					.GetMethod("Main", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+				Telegram mine = Assert.Single(listed, t => keys.Contains(t.ID));
+				Assert.Equal(keys[0], mine.ID);
+			}
+			finally
+			{
+				if (kept != null) File.WriteAllBytes(file, kept); else File.Delete(file);
+				Utils.Settings = settings;
+				App.Current = app;
+				Manager.DataConnection = connection;
+				if (settings != null) RunSettings.Settings.DetermineOptions();
+				RunSettings.Settings.UseEMail = mail;
+				using (var c = new MySqlConnection(SettingsLogArchivesTests.AftnDb))
+				{
+					c.Open();
+					foreach (long key in keys)
+					{
+						var cmd = new MySqlCommand("DELETE FROM tbl_msg WHERE key_id = @id", c);
+						cmd.Parameters.AddWithValue("@id", key);
+						cmd.ExecuteNonQuery();
+					}
+				}
+			}
 		}
 	}
 }

@@ -32,6 +32,7 @@ namespace AdminTools {
             // Each window is given the tab page that hosts it.
             _logWindow.OwnerTabPage = _logTP;
             _logWindow.Dock = DockStyle.Fill;
+            _logWindow.LoadLog(Utils.Log);
             // Unlike the log window, the archive and settings windows are not docked to fill their
             // tab.
             // The archive copies its telegram and flight handlers from the main telegram and flight

@@ -12,6 +12,7 @@ namespace AdminTools {
 
             // App.Current is assigned before DetermineOptions runs.
             App.Current = new ArmOBREREN();
+            Manager.DataConnection = new Zentenor.Navigation.DataAccessLayer_OBREREN();
             RunSettings.Settings.DetermineOptions();
             RunSettings.Settings.UseEMail = false;
 
