@@ -210,7 +210,7 @@ namespace Tests
 			ZENDALORCoreTests.Host();
 			GuiStartTests.GiveImages();
 			App previous = App.Current;
-			new TestArm();
+			RunSettings runSettings = TestArm.Start();
 			try
 			{
 				using (var form = (Form)Activator.CreateInstance(System.Reflection.Assembly.Load("AdminTools").GetType("AdminTools.AdminToolsForm")))
@@ -225,7 +225,7 @@ namespace Tests
 					Assert.Contains(window.ListViewHandler.ShownItems, item => item.Tag == change);
 				}
 			}
-			finally { App.Current = previous; }
+			finally { App.Current = previous; PutBack(runSettings); }
 		}
 
 		// Job (issue 18): AdminTools, started as its Program.Main runs it, lists in the archive the aftn_db telegrams
