@@ -103,6 +103,8 @@ namespace Tests
 			Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT count(*) FROM ptappvd.sched_rpl_routecomp WHERE rpl_id = 1001 AND icaorus6 = 'БЕКАС'")));
 			Assert.Equal("УЛЛИ", Scalar("SELECT icaorus6 FROM ptappvd.sched_rpl_routecomp WHERE rpl_id = 1001 ORDER BY pointtime DESC LIMIT 1"));
 			Assert.True(Convert.ToInt64(Scalar("SELECT count(*) FROM ptappvd.sched_rpl_routecomp WHERE rpl_id = 1001")) >= 4);
+			// TOTALDISTANCE is the length flown up to the point, which the plan keeps in the point's DISTANCE
+			Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT count(*) FROM ptappvd.sched_rpl_routecomp WHERE rpl_id = 1001 AND totaldistance <> distance")));
 		}
 
 		[Fact]
@@ -123,6 +125,51 @@ namespace Tests
 			// the west wind of the forecast slows the north-west flight: every point re-uploaded with meteo, landing later
 			Assert.Equal(4L, Convert.ToInt64(Scalar("SELECT count(*) FROM ptappvd.routecomp_tactic WHERE plans_id = 2001 AND iscalcwithmeteo")));
 			Assert.True((DateTime)Scalar("SELECT max(pointtime) FROM ptappvd.routecomp_tactic WHERE plans_id = 2001") > new DateTime(2026, 1, 15, 10, 20, 0));
+			Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT count(*) FROM ptappvd.routecomp_tactic WHERE plans_id = 2001 AND totaldistance <> distance")));
+		}
+
+		[Fact]
+		public void LoadPlan_TacticCorrect_LogsTheErrorThatEndedAPlansTransaction()
+		{
+			LoadRowsAndGuides();
+			// a plan of its own, whose delete waits on a row lock held here until the server ends that session:
+			// the rollback then fails ("Transaction not connected") and the log must still name the error (57P01)
+			long k = 930000000 + DateTime.UtcNow.Ticks % 10000000;
+			Scalar($@"INSERT INTO ptappvd.plans_tactic (plans_id, dep_aprthist_id, dest_aprthist_id, acfttype, planfly_date, acft_ident, depdatetime, field15, isdelete)
+				VALUES ({k}, 11, 12, 'A320', '2026-01-16', 'AFL125', '2026-01-16 09:00', 'K0830S1010 ABADA B999 BEKAS', false);
+				INSERT INTO ptappvd.routecomp_tactic (routecomp_id, plans_id, pnthist_id, latitude, longitude, icaorus6, speed, altitude, pointtime, iscalcwithmeteo)
+				SELECT {k} + n, {k}, pnthist_id, latitude, longitude, icaorus6, 830, 10100, timestamp '2026-01-16 09:00' + n * interval '20 minutes', false
+				FROM rusppvd.pnthist, (VALUES (201, 0), (203, 1), (204, 2), (202, 3)) r(id, n) WHERE pnthist_id = r.id");
+			string output;
+			try
+			{
+				using (var hold = new NpgsqlConnection(Pg))
+				{
+					hold.Open();
+					using (var tx = hold.BeginTransaction())
+					{
+						new NpgsqlCommand($"SELECT routecomp_id FROM ptappvd.routecomp_tactic WHERE plans_id = {k} FOR UPDATE", hold, tx).ExecuteNonQuery();
+						int holder = hold.ProcessID;
+						var end = System.Threading.Tasks.Task.Run(() =>
+						{
+							for (int i = 0; i < 600; i++, System.Threading.Thread.Sleep(100))
+							{
+								object waiting = Scalar($"SELECT pid FROM pg_stat_activity WHERE {holder} = ANY(pg_blocking_pids(pid)) LIMIT 1");
+								if (waiting != null) { Scalar($"SELECT pg_terminate_backend({waiting})"); return; }
+							}
+						});
+						output = Run("LoadPlan.exe", "TACTICCORRECT");
+						end.Wait();
+						tx.Rollback();
+					}
+				}
+			}
+			finally
+			{
+				Scalar($"DELETE FROM ptappvd.routecomp_tactic WHERE plans_id = {k}; DELETE FROM ptappvd.plans_tactic WHERE plans_id = {k}");
+			}
+			Assert.Contains("Transaction not connected", output);
+			Assert.Contains("57P01", output);
 		}
 
 		[Fact]

@@ -132,8 +132,9 @@ namespace ZENDALOR
                 }
                 catch
                 {
-                    if (tr.IsActive)
-                        tr.Rollback();
+                    // Ошибка отката не должна скрывать исходную ошибку
+                    try { if (tr.IsActive) tr.Rollback(); }
+                    catch (Exception rollbackError) { Utils.Log.Add(rollbackError); }
                     throw;
                 }
             }
@@ -286,10 +287,8 @@ namespace ZENDALOR
             InTransaction(session =>
             {
                 session.CreateQuery("delete from SchedRplRouteComp c where c.RplId = :id").SetDecimal("id", rplId).ExecuteUpdate();
-                double total = 0;
                 foreach (FlightPoint fp in flight.FlightPlan.Points)
                 {
-                    total += fp.Distance;
                     var row = new DB.SchedRplRouteComp
                     {
                         RplId = rplId,
@@ -301,7 +300,7 @@ namespace ZENDALOR
                         Altitude = (decimal)fp.Altitude,
                         Pointtime = fp.Time == DateTime.MinValue ? (DateTime?)null : fp.Time,
                         Distance = (decimal)fp.Distance,
-                        Totaldistance = (decimal)total,
+                        Totaldistance = (decimal)fp.Distance,
                         Pointtype = (int)((fp.Point as MapPoint)?.Type ?? FacilityType.Coordinate),
                         Updatedate = now
                     };
@@ -332,10 +331,8 @@ namespace ZENDALOR
             InTransaction(session =>
             {
                 session.CreateQuery("delete from RoutecompTactic c where c.PlansId = :id").SetDecimal("id", plansId).ExecuteUpdate();
-                double total = 0;
                 foreach (FlightPoint fp in flight.FlightPlan.Points)
                 {
-                    total += fp.Distance;
                     var row = new DB.RoutecompTactic
                     {
                         PlansId = plansId,
@@ -349,7 +346,7 @@ namespace ZENDALOR
                         Timefact = fp.TimeActual == DateTime.MinValue ? (DateTime?)null : fp.TimeActual,
                         IsCalcedWitnMeteo = calcWithMeteo,
                         Distance = (decimal)fp.Distance,
-                        Totaldistance = (decimal)total,
+                        Totaldistance = (decimal)fp.Distance,
                         Pointtype = (int)((fp.Point as MapPoint)?.Type ?? FacilityType.Coordinate),
                         Updatedate = now
                     };
