@@ -38,12 +38,17 @@ namespace Tests
 			}
 		}
 
-		static object Scalar(string sql)
+		// values given are bound as @p0, @p1, ...
+		static object Scalar(string sql, params object[] values)
 		{
 			using (var c = new NpgsqlConnection(Pg))
 			{
 				c.Open();
-				using (var cmd = new NpgsqlCommand(sql, c)) return cmd.ExecuteScalar();
+				using (var cmd = new NpgsqlCommand(sql, c))
+				{
+					for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("p" + i, values[i]);
+					return cmd.ExecuteScalar();
+				}
 			}
 		}
 
@@ -160,12 +165,12 @@ namespace Tests
 			LoadRowsAndGuides();
 			// a plan of its own, whose delete waits on a row lock held here until the server ends that session:
 			// the rollback then fails ("Transaction not connected") and the log must still name the error (57P01)
-			long k = 930000000 + DateTime.UtcNow.Ticks % 10000000;
-			Scalar($@"INSERT INTO ptappvd.plans_tactic (plans_id, dep_aprthist_id, dest_aprthist_id, acfttype, planfly_date, acft_ident, depdatetime, field15, isdelete)
-				VALUES ({k}, 11, 12, 'A320', '2026-01-16', 'AFL125', '2026-01-16 09:00', 'K0830S1010 ABADA B999 BEKAS', false);
+			const long k = 930000001;
+			Scalar(@"INSERT INTO ptappvd.plans_tactic (plans_id, dep_aprthist_id, dest_aprthist_id, acfttype, planfly_date, acft_ident, depdatetime, field15, isdelete)
+				VALUES (@p0, 11, 12, 'A320', '2026-01-16', 'AFL125', '2026-01-16 09:00', 'K0830S1010 ABADA B999 BEKAS', false);
 				INSERT INTO ptappvd.routecomp_tactic (routecomp_id, plans_id, pnthist_id, latitude, longitude, icaorus6, speed, altitude, pointtime, iscalcwithmeteo)
-				SELECT {k} + n, {k}, pnthist_id, latitude, longitude, icaorus6, 830, 10100, timestamp '2026-01-16 09:00' + n * interval '20 minutes', false
-				FROM rusppvd.pnthist, (VALUES (201, 0), (203, 1), (204, 2), (202, 3)) r(id, n) WHERE pnthist_id = r.id");
+				SELECT @p0 + n, @p0, pnthist_id, latitude, longitude, icaorus6, 830, 10100, timestamp '2026-01-16 09:00' + n * interval '20 minutes', false
+				FROM rusppvd.pnthist, (VALUES (201, 0), (203, 1), (204, 2), (202, 3)) r(id, n) WHERE pnthist_id = r.id", k);
 			string output;
 			try
 			{
@@ -174,14 +179,16 @@ namespace Tests
 					hold.Open();
 					using (var tx = hold.BeginTransaction())
 					{
-						new NpgsqlCommand($"SELECT routecomp_id FROM ptappvd.routecomp_tactic WHERE plans_id = {k} FOR UPDATE", hold, tx).ExecuteNonQuery();
+						var lockRows = new NpgsqlCommand("SELECT routecomp_id FROM ptappvd.routecomp_tactic WHERE plans_id = @p0 FOR UPDATE", hold, tx);
+						lockRows.Parameters.AddWithValue("p0", k);
+						lockRows.ExecuteNonQuery();
 						int holder = hold.ProcessID;
 						var end = System.Threading.Tasks.Task.Run(() =>
 						{
 							for (int i = 0; i < 600; i++, System.Threading.Thread.Sleep(100))
 							{
-								object waiting = Scalar($"SELECT pid FROM pg_stat_activity WHERE {holder} = ANY(pg_blocking_pids(pid)) LIMIT 1");
-								if (waiting != null) { Scalar($"SELECT pg_terminate_backend({waiting})"); return; }
+								object waiting = Scalar("SELECT pid FROM pg_stat_activity WHERE @p0 = ANY(pg_blocking_pids(pid)) LIMIT 1", holder);
+								if (waiting != null) { Scalar("SELECT pg_terminate_backend(@p0)", waiting); return; }
 							}
 						});
 						output = Run("LoadPlan.exe", "TACTICCORRECT");
@@ -192,7 +199,7 @@ namespace Tests
 			}
 			finally
 			{
-				Scalar($"DELETE FROM ptappvd.routecomp_tactic WHERE plans_id = {k}; DELETE FROM ptappvd.plans_tactic WHERE plans_id = {k}");
+				Scalar("DELETE FROM ptappvd.routecomp_tactic WHERE plans_id = @p0; DELETE FROM ptappvd.plans_tactic WHERE plans_id = @p0", k);
 			}
 			Assert.Contains("Transaction not connected", output);
 			Assert.Contains("57P01", output);
