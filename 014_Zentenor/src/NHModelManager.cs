@@ -89,8 +89,9 @@ namespace ZENDALOR
             }
             catch
             {
-                if (transaction.IsActive)
-                    transaction.Rollback();
+                // Ошибка отката не должна скрывать исходную ошибку
+                try { if (transaction.IsActive) transaction.Rollback(); }
+                catch (Exception rollbackError) { Utils.Log.Add(rollbackError); }
                 throw;
             }
             finally
