@@ -174,45 +174,105 @@ namespace Tests
 			Assert.Contains("(ДЕП-АФЛ101", File.ReadAllText(sent[1]));
 		}
 
-		[Fact]
-		public void RoutingServiceHost_AnalizesRouteAndAnswersPing()
+		// 026 as README starts it (RoutingServiceHost.exe 8790), with a home of its own that holds only the map
+		// MapLoader wrote (not the run settings other programs left in this one), until requests are done
+		static void RoutingHost(Action<System.Net.WebClient> requests)
 		{
 			LoadRowsAndGuides();
+			string home = Path.Combine(Path.GetTempPath(), "routing-host-home"), map = Path.Combine(home, ".config", "Data", "Map");
+			if (Directory.Exists(home)) Directory.Delete(home, true);
+			Directory.CreateDirectory(map);
+			foreach (string f in Directory.GetFiles(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Data", "Map")))
+				File.Copy(f, Path.Combine(map, Path.GetFileName(f)));
 			var psi = new ProcessStartInfo("mono", Path.Combine(Bin, "RoutingServiceHost.exe") + " 8790")
 			{ WorkingDirectory = Bin, UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
 			psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+			psi.EnvironmentVariables["HOME"] = home;
+			psi.EnvironmentVariables.Remove("XDG_CONFIG_HOME");
 			using (var p = Process.Start(psi))
 			{
+				var open = new System.Threading.ManualResetEventSlim();
+				p.OutputDataReceived += (s, e) => { if (e.Data == null || e.Data.StartsWith("RoutingService: ")) open.Set(); };
 				p.ErrorDataReceived += (s, e) => { };
+				p.BeginOutputReadLine();
 				p.BeginErrorReadLine();
 				try
 				{
-					string line;
-					while ((line = p.StandardOutput.ReadLine()) != null && !line.StartsWith("RoutingService: ")) { }
-					Assert.NotNull(line);
-					using (var web = new System.Net.WebClient())
-					{
-						Assert.Contains("<dateTime", web.DownloadString("http://127.0.0.1:8790/Routing/Ping"));
-						web.Headers["Content-Type"] = "application/xml";
-						string rpl = "<RplEntity xmlns=\"http://schemas.datacontract.org/2004/07/\"><acTypeField>А320</acTypeField><airCompanyField>АФЛ</airCompanyField><airCompanyIdField>1</airCompanyIdField><arrAprtField>УЛЛИ</arrAprtField><beginDateField>2026-01-01T00:00:00</beginDateField><daysField xmlns:a=\"http://schemas.microsoft.com/2003/10/Serialization/Arrays\"><a:int>1</a:int></daysField><depAprtField>УУЕЕ</depAprtField><depTimeField>540</depTimeField><endDateField>2027-12-31T00:00:00</endDateField><field18Field>DOF/260115</field18Field><flightField>АФЛ125</flightField><flightTimeField>120</flightTimeField><inPassField/><inPointField/><outPassField/><outPointField/><routesField>К0830С1010 АБАДА Б999 БЕКАС</routesField><rplIdField/></RplEntity>";
-						string id = System.Text.RegularExpressions.Regex.Replace(web.UploadString("http://127.0.0.1:8790/Routing/", "PUT", rpl), "<[^>]*>", "");
-						Assert.True(Guid.TryParse(id, out _));
-						string diag = null;
-						for (int i = 0; i < 60 && (diag == null || !diag.Contains("_result")); i++)
-						{
-							System.Threading.Thread.Sleep(500);
-							web.Headers["Content-Type"] = "application/xml";
-							diag = web.UploadString("http://127.0.0.1:8790/Routing/", "POST", "<string xmlns=\"http://schemas.microsoft.com/2003/10/Serialization/\">" + id + "</string>");
-						}
-						Assert.Contains("<_result>Ok</_result>", diag);
-					}
+					Assert.True(open.Wait(120000) && !p.HasExited);
+					using (var web = new System.Net.WebClient()) requests(web);
 				}
 				finally
 				{
-					p.StandardInput.WriteLine();
+					if (!p.HasExited) p.StandardInput.WriteLine();
 					if (!p.WaitForExit(10000)) p.Kill();
+					Directory.Delete(home, true);
 				}
 			}
+		}
+
+		// AnalizeRoute (PUT) of an RplEntity with this route, then GetAnanlizedInfo (POST) until the worker has its diagnostics
+		static string Analize(System.Net.WebClient web, string route)
+		{
+			web.Headers["Content-Type"] = "application/xml";
+			string rpl = "<RplEntity xmlns=\"http://schemas.datacontract.org/2004/07/\"><acTypeField>А320</acTypeField><airCompanyField>АФЛ</airCompanyField><airCompanyIdField>1</airCompanyIdField><arrAprtField>УЛЛИ</arrAprtField><beginDateField>2026-01-01T00:00:00</beginDateField><daysField xmlns:a=\"http://schemas.microsoft.com/2003/10/Serialization/Arrays\"><a:int>1</a:int></daysField><depAprtField>УУЕЕ</depAprtField><depTimeField>540</depTimeField><endDateField>2027-12-31T00:00:00</endDateField><field18Field>DOF/260115</field18Field><flightField>АФЛ125</flightField><flightTimeField>120</flightTimeField><inPassField/><inPointField/><outPassField/><outPointField/><routesField>" + route + "</routesField><rplIdField/></RplEntity>";
+			string id = System.Text.RegularExpressions.Regex.Replace(web.UploadString("http://127.0.0.1:8790/Routing/", "PUT", rpl), "<[^>]*>", "");
+			Assert.True(Guid.TryParse(id, out _));
+			string diag = null;
+			for (int i = 0; i < 60 && (diag == null || !diag.Contains("_result")); i++)
+			{
+				System.Threading.Thread.Sleep(500);
+				web.Headers["Content-Type"] = "application/xml";
+				diag = web.UploadString("http://127.0.0.1:8790/Routing/", "POST", "<string xmlns=\"http://schemas.microsoft.com/2003/10/Serialization/\">" + id + "</string>");
+			}
+			return diag;
+		}
+
+		// the route's speed and level (field 15) are checked: the good route has no diagnostics
+		[Fact]
+		public void RoutingServiceHost_AnalizesRouteAndAnswersPing()
+		{
+			RoutingHost(web =>
+			{
+				Assert.Contains("<dateTime", web.DownloadString("http://127.0.0.1:8790/Routing/Ping"));
+				Assert.Contains("<_result>Ok</_result>", Analize(web, "К0830С1010 АБАДА Б999 БЕКАС"));
+			});
+		}
+
+		// the answer is the analysis of the RplEntity sent (its diagnostic records linked to fields go out without the fields)
+		[Fact]
+		public void RoutingServiceHost_PointOffTheAirwayIsAnError()
+		{
+			RoutingHost(web =>
+			{
+				string diag = Analize(web, "К0830С1010 АБАДА Б999 NOSUC");
+				Assert.Contains("Трасса Б999 не содержит точку NOSUC", diag);
+				Assert.Contains("<_result>Error</_result>", diag);
+			});
+		}
+
+		// Log gives the log's records as text, not the logger's type name
+		[Fact]
+		public void RoutingServiceHost_LogGivesTheRecords()
+		{
+			RoutingHost(web =>
+			{
+				string log = web.DownloadString("http://127.0.0.1:8790/Routing/Log");
+				Assert.StartsWith("<string", log);
+				Assert.DoesNotContain("BaseCommonLibrary.Logger", log);
+			});
+		}
+
+		// a request the service can't read is answered with its error; the host goes on
+		[Fact]
+		public void RoutingServiceHost_SurvivesAnEmptyRplEntity()
+		{
+			RoutingHost(web =>
+			{
+				web.Headers["Content-Type"] = "application/xml";
+				var e = Assert.Throws<System.Net.WebException>(() => web.UploadString("http://127.0.0.1:8790/Routing/", "PUT", "<RplEntity/>"));
+				Assert.Equal(System.Net.HttpStatusCode.InternalServerError, ((System.Net.HttpWebResponse)e.Response).StatusCode);
+				Assert.Contains("<dateTime", web.DownloadString("http://127.0.0.1:8790/Routing/Ping"));
+			});
 		}
 	}
 }

@@ -131,6 +131,26 @@ namespace Tests
 			Assert.Contains(last.Diagnostics.Records, d => d.Content == DiagnosticRecordContent.PointNotFound);
 		}
 
+		// Job: the OBREREN RPL list saves RPLFlights to a file (StaticSerializer.SerializeToBinary) and
+		// FlightManager.LoadRplFlights reads it back, the plans' diagnostic records with them.
+		[Fact]
+		public void SavedRplFlightsLoadWithTheirDiagnostics()
+		{
+			Host();
+			var rpl = new RPLFlight { Number = "QQQ961" };
+			rpl.Diagnostics.Add(DiagnosticType.Warning, DiagnosticRecordContent.WrongSpeed);
+			string file = Path.Combine(Path.GetTempPath(), "QQQ961-RplFlights.dat");
+			try
+			{
+				StaticSerializer.SerializeToBinary(file, new EventedList<RPLFlight> { rpl });
+				FlightManager.LoadRplFlights(file);
+				RPLFlight loaded = FlightManager.RPLFlights.Single(f => f.Number == "QQQ961");
+				FlightManager.RPLFlights.Remove(loaded);
+				Assert.Equal(DiagnosticType.Warning, Assert.Single(loaded.Diagnostics.Records).Type);
+			}
+			finally { File.Delete(file); }
+		}
+
 		// Job: the shipped directory gate (Settings/Directory.gate.xml, read as 011 Arm.CreateDataGate
 		// reads it), started by Manager.StartDataGatesWorking, takes a folder of telegram files into
 		// TelegramManager, parsed into fields; a malformed telegram comes with its error.

@@ -12,7 +12,7 @@ namespace ZENDALOR
 	/// Запись диагностики, описывающая определенный контекст ошибки
 	/// </summary>
 	[Serializable]
-	public class DiagnosticRecord
+	public class DiagnosticRecord : ISerializable
 	{
 		/// <summary>
 		/// Контекст ошибки
@@ -73,14 +73,12 @@ namespace ZENDALOR
 		}
 
 		/// <summary>
-		/// The class does not implement ISerializable, so this constructor and GetObjectData only
-		/// take effect if they are called directly. The field keys and types must match between
-		/// them.
+		/// The field keys and types must match between this constructor and GetObjectData.
 		/// </summary>
 		protected DiagnosticRecord(SerializationInfo info, StreamingContext context)
 		{
 			Content = (DiagnosticRecordContent)info.GetValue("c", typeof(int));
-			Type = (DiagnosticType)info.GetValue("y", typeof(byte));
+			Type = (DiagnosticType)(byte)info.GetValue("y", typeof(byte));
 			Time = info.GetDateTime("t");
 			LinkedObject = info.GetValue("o", typeof(object));
 			Comment = info.GetString("m");

@@ -15,8 +15,22 @@ namespace RoutingServiceHost
 			{
 				host.Description.Behaviors.Find<System.ServiceModel.Description.ServiceDebugBehavior>().IncludeExceptionDetailInFaults = true;
 				host.Open();
+				// Mono writes WCF's own fault for a failed request with an empty namespace and throws, ending the process
+				foreach (System.ServiceModel.Dispatcher.ChannelDispatcher d in host.ChannelDispatchers) d.ErrorHandlers.Add(new ErrorText());
 				Console.WriteLine("RoutingService: http://127.0.0.1:" + port + "/Routing");
 				Console.ReadLine();
+			}
+		}
+
+		// the failed request's answer: its error as text, status 500
+		class ErrorText : System.ServiceModel.Dispatcher.IErrorHandler
+		{
+			public bool HandleError(Exception error) { return false; }
+
+			public void ProvideFault(Exception error, System.ServiceModel.Channels.MessageVersion version, ref System.ServiceModel.Channels.Message fault)
+			{
+				fault = System.ServiceModel.Channels.Message.CreateMessage(version, null, (object)error.Message);
+				fault.Properties.Add(System.ServiceModel.Channels.HttpResponseMessageProperty.Name, new System.ServiceModel.Channels.HttpResponseMessageProperty { StatusCode = System.Net.HttpStatusCode.InternalServerError });
 			}
 		}
 	}

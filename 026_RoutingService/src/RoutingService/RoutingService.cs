@@ -49,7 +49,7 @@ namespace RoutingService
         [WebGet()]
         public string Log()
         {
-            return Utils.Log.ToString();
+            return string.Join<LogRecord>(Environment.NewLine, Utils.Log.Records.ToArray());
         }
 
         [OperationContract]

@@ -43,6 +43,8 @@ namespace RoutingService.Core
             info.PointOut = rpl.outPoint;
 
             info.Route = rpl.routes;
+            // parsed here, as field 18 above, so that the route's speed and level are checked
+            info.Field15 = Field.Create<Field15Field>(null, rpl.routes);
         }
     }
 }

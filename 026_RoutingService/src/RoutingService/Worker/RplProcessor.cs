@@ -79,10 +79,11 @@ namespace RoutingService.Worker
 
                     // Processing runs while _sync is held, so ProcessFlightInfo callers wait until
                     // the current flight finishes.
-                    ZENDALOR.Flight flight = new ZENDALOR.Flight();
-                    ZENDALOR.FlightManager.ProcessInfo(info, flight, null);
-                    // ProcessInfo makes (or finds) the flight itself; its diagnostics are the answer
-                    flight = ZENDALOR.FlightManager.FindFlight(info).FirstOrDefault() ?? flight;
+                    ZENDALOR.Flight flight = new ZENDALOR.RPLFlight();
+                    // ProcessInfo would analyse a flight of its own and keep it (RPLFlights or
+                    // NotAcceptedFlights), so this one is analysed here as ProcessInfo does a new plan
+                    flight.Diagnostics = info.GetDiagnostics();
+                    ZENDALOR.FlightManager.UpdateFlight(flight, info);
 
                     lock (_readSync)
                     {
