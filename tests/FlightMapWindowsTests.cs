@@ -24,8 +24,7 @@ namespace Tests
 			var flights = FlightManager.Flights.ToList();
 			ZENDALORCoreTests.FlightMap();
 			GuiStartTests.GiveImages();
-			App previous = App.Current;
-			RunSettings runSettings = TestArm.Start();
+			var started = TestArm.Start();
 			// ... inside the control area (Settings.ControlArea names it on the map): here one that holds the route.
 			AirspaceVolume area = Manager.Map.ControlArea;
 			Manager.Map.ControlArea = new AirspaceVolume { Code = "РЦМ9", Type = VolumeType.LCP, Border = new EventedList<Coordinate> {
@@ -37,8 +36,7 @@ namespace Tests
 				foreach (Flight f in FlightManager.Flights.Where(f => !flights.Contains(f)).ToList()) FlightManager.Flights.Remove(f);
 				lock (AircraftType.Types) AircraftType.Types.RemoveAll(t => !types.Contains(t));
 				form.Dispose();
-				App.Current = previous;
-				PutBack(runSettings);
+				started.Dispose();
 				Manager.Map.ControlArea = area;
 			}
 		}

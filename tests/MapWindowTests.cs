@@ -27,10 +27,9 @@ namespace Tests
 			foreach (var ll in new[] { Tuple.Create(54.0, 29.0), Tuple.Create(61.0, 29.0), Tuple.Create(61.0, 39.0), Tuple.Create(54.0, 39.0) })
 				sector.Border.Add(Coordinate.FromGeographical(ll.Item1, ll.Item2));
 			lock (Manager.Map.Volumes) Manager.Map.Volumes.Add(sector);
-			App previous = App.Current;
 			string controlArea = Utils.Settings.ControlArea;
 			Utils.Settings.ControlArea = "ТУСОС"; // the point the map opens on
-			RunSettings runSettings = TestArm.Start();
+			var started = TestArm.Start();
 			Arm.LoadStyles();
 			var window = new MapWindow();
 			try
@@ -45,8 +44,7 @@ namespace Tests
 			{
 				window.Dispose();
 				lock (Manager.Map.Volumes) Manager.Map.Volumes.Remove(sector);
-				App.Current = previous;
-				PutBack(runSettings);
+				started.Dispose();
 				Utils.Settings.ControlArea = controlArea;
 			}
 		}

@@ -25,15 +25,13 @@ namespace Tests
 		{
 			ZENDALORCoreTests.FlightMap();
 			GuiStartTests.GiveImages();
-			App previous = App.Current;
-			RunSettings runSettings = TestArm.Start();
+			var started = TestArm.Start();
 			Form form = new Form { Width = 900, Height = 600 };
 			try { job(form); }
 			finally
 			{
 				form.Dispose();
-				App.Current = previous;
-				PutBack(runSettings);
+				started.Dispose();
 			}
 		}
 

@@ -19,8 +19,7 @@ namespace Tests
 		{
 			ZENDALORCoreTests.FlightMap();
 			GuiStartTests.GiveImages();
-			App previous = App.Current;
-			RunSettings runSettings = TestArm.Start();
+			var started = TestArm.Start();
 			var restrictions = RestrictionsManager.Restrictions.ToList();
 			var notams = RestrictionsManager.Notams.ToList();
 			Form form = new Form { Width = 900, Height = 600 };
@@ -30,8 +29,7 @@ namespace Tests
 				form.Dispose();
 				RestrictionsManager.Restrictions.RemoveAll(r => !restrictions.Contains(r));
 				RestrictionsManager.Notams.RemoveAll(n => !notams.Contains(n));
-				App.Current = previous;
-				PutBack(runSettings);
+				started.Dispose();
 			}
 		}
 

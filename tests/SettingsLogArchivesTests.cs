@@ -26,8 +26,7 @@ namespace Tests
 		public void LogWindowFiltersItsRecords()
 		{
 			GuiStartTests.GiveImages();
-			App previous = App.Current;
-			RunSettings runSettings = TestArm.Start();
+			var started = TestArm.Start();
 			var log = new Logger();
 			log.Add("Начало работы, пользователь root", LogRecordType.Information);
 			log.Add("Диспетчер изменил свойство \"Максимальная скорость, км/ч\" c \"500\" на \"777\".", LogRecordType.Event);
@@ -47,7 +46,7 @@ namespace Tests
 					Assert.Same(log.Records[1], shown.Tag);
 				}
 			}
-			finally { App.Current = previous; PutBack(runSettings); }
+			finally { started.Dispose(); }
 		}
 
 		// Job: the archives window reads aftn_db for its chosen days through the OBREREN store: a telegram stored on
@@ -209,8 +208,7 @@ namespace Tests
 		{
 			ZENDALORCoreTests.Host();
 			GuiStartTests.GiveImages();
-			App previous = App.Current;
-			RunSettings runSettings = TestArm.Start();
+			var started = TestArm.Start();
 			try
 			{
 				using (var form = (Form)Activator.CreateInstance(System.Reflection.Assembly.Load("AdminTools").GetType("AdminTools.AdminToolsForm")))
@@ -225,7 +223,7 @@ namespace Tests
 					Assert.Contains(window.ListViewHandler.ShownItems, item => item.Tag == change);
 				}
 			}
-			finally { App.Current = previous; PutBack(runSettings); }
+			finally { started.Dispose(); }
 		}
 
 		// Job (issue 18): AdminTools, started as its Program.Main runs it, lists in the archive the aftn_db telegrams

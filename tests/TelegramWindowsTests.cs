@@ -23,15 +23,13 @@ namespace Tests
 		{
 			ZENDALORCoreTests.Host(); // settings and a map, as the other tests of the core have them
 			GuiStartTests.GiveImages();
-			App previous = App.Current;
-			RunSettings runSettings = TestArm.Start();
+			var started = TestArm.Start();
 			Form form = new Form { Width = 900, Height = 600 };
 			try { job(form); }
 			finally
 			{
 				form.Dispose();
-				App.Current = previous;
-				PutBack(runSettings);
+				started.Dispose();
 				// The windows stay subscribed to Manager's static events for the program's life; the disposed ones
 				// are taken off here, so that later tests raising those events don't reach them.
 				foreach (var field in typeof(Manager).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))

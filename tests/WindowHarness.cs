@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using BaseCommonLibrary;
 using ControlsAndWindows;
+using ZENDALOR;
 
 namespace Tests
 {
@@ -12,8 +13,16 @@ namespace Tests
 	// settings of its first start.
 	internal class TestArm : ArmOBREREN
 	{
-		// Gives the run settings in force before, for the test to put back.
-		public static RunSettings Start() { RunSettings before = WindowHarness.FirstStart(); new TestArm(); return before; }
+		// Its Dispose puts back the workstation and the run settings in force before.
+		public static Started Start() { var started = new Started(App.Current, WindowHarness.FirstStart()); new TestArm(); return started; }
+
+		internal sealed class Started : IDisposable
+		{
+			private readonly App _app;
+			private readonly RunSettings _runSettings;
+			public Started(App app, RunSettings runSettings) { _app = app; _runSettings = runSettings; }
+			public void Dispose() { App.Current = _app; WindowHarness.PutBack(_runSettings); }
+		}
 		public override List<StartupTasks> GetStartupTasks() { return new List<StartupTasks>(); }
 		public override bool OnShutdown() { return true; }
 	}
