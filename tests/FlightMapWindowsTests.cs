@@ -173,7 +173,7 @@ namespace Tests
 		}
 
 		private const string Rpl = "0 261201 SNDR: LBA\n0 000000 DEST: CFMU DBE\n1 RPL LBA 26-951 NLST 261201 270331 0001\n" +
-			"2 261201 270331 1234567 LBA951 A320 M UUEE 0830 ULLI 0120 +\n3 N0450F330 UUEE DCT ABADA DCT ULLI\n4 ULLO0010\n9 261201 SNDR: LBA 000005\n";
+			"2 261201 270331 1234567 LBA951 A320 M UUEE 1430 ULLI 0120 +\n3 N0450F330 UUEE DCT ABADA DCT ULLI\n4 ULLO0010\n9 261201 SNDR: LBA 000005\n";
 
 		private static void WithRplFile(Action<string> job)
 		{
@@ -191,7 +191,8 @@ namespace Tests
 		}
 
 		// Job: an RPL file loaded as the RPL files window does (FlightManager.ParseRplFiles) gives a row in the RPL list
-		// with the flight's number and period, and the GC timetable shows it as an RPL.
+		// with the flight's number, period, airports, ETD and flight time, and the GC timetable shows it as an RPL with
+		// its departure time and route.
 		[Fact]
 		public void RplFileGivesRplListRowAndGcTimetable()
 		{
@@ -206,6 +207,8 @@ namespace Tests
 				ListViewItem row = list.FlightsListView.ListView.Items.Cast<ListViewItem>().Single(it => it.Tag == rpl);
 				Assert.Equal("LBA951", row.SubItems["FlightViewerFlightNumber"].Text);
 				Assert.Equal("011226", row.SubItems["FlightViewerDate"].Text);
+				Assert.Equal(new[] { "UUEE", "1430", "ULLI", "0120" }, new[] { "FlightViewerDeparture_Code", "FlightViewerETD_ATD",
+					"FlightViewerDestination_Code", "FlightViewerFlyTime" }.Select(c => row.SubItems[c].Text));
 				var dal = Manager.DAL_RPL;
 				Manager.DAL_RPL = new NHModelManager(); // as a GC workstation's Arm makes it (PostgreSQL rusppvd)
 				try
@@ -214,6 +217,8 @@ namespace Tests
 					var table = new FlightTimetableWindowGC { Flight = rpl };
 					Host(form, table);
 					Assert.Equal(FlightTimetableWindowGC.GUIState_RPLShowMode.RPLMode, table.GUIState_RPLShow);
+					Assert.Equal("1430", All(table).Single(c => c.Name == "_txt_DepartureTime").Text);
+					Assert.Equal("N0450F0330 UUEE DCT ABADA DCT ULLI", All(table).Single(c => c.Name == "_txt_Field15_RouteAsText").Text);
 				}
 				finally { Manager.DAL_RPL = dal; }
 			}));

@@ -131,6 +131,41 @@ namespace Tests
 			Assert.Contains(last.Diagnostics.Records, d => d.Content == DiagnosticRecordContent.PointNotFound);
 		}
 
+		// Loads an RPL file of QQQ records over the flights map; gives the error of the load (null if none).
+		private static FormatException LoadRpl(string name, string records)
+		{
+			FlightMap();
+			string file = Path.Combine(Path.GetTempPath(), name);
+			File.WriteAllText(file, "0 161001 SNDR: QQQ\n1 RPL QQQ 16-962 NLST 161030 170325 0001\n" + records + "9 161001 SNDR: QQQ 000002\n");
+			try { FlightManager.ParseRplFiles(new[] { file }); return null; }
+			catch (FormatException e) { return e; }
+			finally { File.Delete(file); }
+		}
+
+		// Job: an RPL record's times are read on a 24-hour clock: a 14:30 departure is not made 02:30.
+		[Fact]
+		public void RplFileKeepsAfternoonDeparture()
+		{
+			LoadRpl("QQQ16w962.rpl", "2 161030 170325 1234567 QQQ962 A320 M UUEE 1430 ULLI 0120 +\n3 N0450F330 DCT TUSOS DCT\n4 ULLO0010\n");
+			RPLFlight rpl = FlightManager.RPLFlights.Single(f => f.Number == "QQQ962");
+			FlightManager.RPLFlights.Remove(rpl);
+			Assert.Equal(new TimeSpan(14, 30, 0), rpl.DepartureTime.TimeOfDay);
+		}
+
+		// Job: a record that does not read (departure "1X00") is reported with its file and line, and the good record
+		// beside it is loaded.
+		[Fact]
+		public void RplFileBadRecordLeavesItsNeighbourLoaded()
+		{
+			FormatException error = LoadRpl("QQQ16w963.rpl", "2 161030 170325 1234567 QQQ963 A320 M UUEE 1X00 ULLI 0120 +\n3 N0450F330 DCT TUSOS DCT\n4 ULLO0010\n" +
+				"2 161030 170325 1234567 QQQ964 A320 M UUEE 0830 ULLI 0120 +\n3 N0450F330 DCT TUSOS DCT\n4 ULLO0010\n");
+			RPLFlight good = FlightManager.RPLFlights.SingleOrDefault(f => f.Number == "QQQ964");
+			FlightManager.RPLFlights.Remove(good);
+			Assert.NotNull(good);
+			Assert.StartsWith("QQQ16w963.rpl, строка 3: запись не загружена.", error.Message);
+			Assert.DoesNotContain(FlightManager.RPLFlights, f => f.Number == "QQQ963");
+		}
+
 		// Job: the OBREREN RPL list saves RPLFlights to a file (StaticSerializer.SerializeToBinary) and
 		// FlightManager.LoadRplFlights reads it back, the plans' diagnostic records with them.
 		[Fact]

@@ -870,8 +870,13 @@ namespace ZENDALOR
 
 		public static void ParseRplFiles(IEnumerable<string> fileNames)
 		{
+			// A file with bad records still loads its good ones, and the next files are loaded too.
+			var errors = new List<string>();
 			foreach (var fileName in fileNames)
-				ParseRplFile(fileName);
+				try { ParseRplFile(fileName); }
+				catch (FormatException e) { errors.Add(e.Message); }
+			if (errors.Count > 0)
+				throw new FormatException(string.Join(Environment.NewLine, errors));
 		}
 
 		/// <summary>
@@ -900,21 +905,34 @@ namespace ZENDALOR
 			}
 
 			indexes.Add(i);
-			var rpFileInfos = new List<FlightInfo>();            
+			var rpFileInfos = new List<Tuple<FlightInfo, RPLRecordInRPLFile>>();
+			var errors = new List<RPLFileAnalizeError>();
 			for (int itemIndex = 0; itemIndex < indexes.Count-1; itemIndex++)
-				rpFileInfos.Add(ParseRplLines(lines, indexes[itemIndex], indexes[itemIndex + 1]));                   
+			{
+				// A record that does not read is reported with its line; the others are loaded.
+				RPLRecordInRPLFile record;
+				try { rpFileInfos.Add(Tuple.Create(ParseRplLines(lines, indexes[itemIndex], indexes[itemIndex + 1], out record), record)); }
+				catch (Exception e) { errors.Add(new RPLFileAnalizeError(e.Message, indexes[itemIndex] + 1)); }
+			}
 
 			int count = rpFileInfos.Count;
-            // ProcessInfo makes each plan and keeps it in RPLFlights, where FindFlight looks for
-            // RPL plans (the flight it is given is only a local it replaces).
+            // 013's own conversion makes each plan with its RPL record (airports, ETD, flight time,
+            // route), which the RPL list and timetable read; UpdateFlight routes it over the map
+            // from the info, as ProcessInfo does for a new plan, and it is kept in RPLFlights.
             Parallel.ForEach(rpFileInfos, (item) =>
             {
-                var rpl = new RPLFlight();
-                ProcessInfo(item, rpl, null);
+                RPLFlight rpl = ConvertRPLFileToRPLFlight(item.Item2);
+                if (UpdateFlight(rpl, item.Item1) != DiagnosticType.Error || RunSettings.Settings.AllowFlightWoRoute)
+                    lock (_RPLFlights)
+                        _RPLFlights.Add(rpl);
             });
+
+			if (errors.Count > 0)
+				throw new FormatException(string.Join(Environment.NewLine, errors.ConvertAll(er =>
+					string.Format("{0}, строка {1}: запись не загружена. {2}", Path.GetFileName(path), er.RowPos, er.ErrorMsg))));
         }
 
-        private static FlightInfo ParseRplLines(List<string> lines, int startIndex, int endIndex)
+        private static FlightInfo ParseRplLines(List<string> lines, int startIndex, int endIndex, out RPLRecordInRPLFile record)
 		{
 			var flightInfo = new FlightInfo();
 
@@ -927,7 +945,7 @@ namespace ZENDALOR
 				if (s.Length > 0 && s[0] >= '2' && s[0] <= '6')
 					texts[s[0] - '0'] += " " + s.Substring(1).Trim();
 			}
-			var record = new RPLRecordInRPLFile(null);
+			record = new RPLRecordInRPLFile(null);
 			var errors = new List<RPLFileAnalizeError>();
 			record.ReadRPLRecord_Type2(texts[2], errors);
 			if (texts[3] != null) record.ReadRPLRecord_Type3(texts[3], errors);
@@ -943,9 +961,9 @@ namespace ZENDALOR
 			flightInfo.AirCompany = record.AircraftIndex_AirlineOwnerCode;
 			flightInfo.AircraftTypeCode = record.AircraftType;
 			flightInfo.DepartureAirport = record.AirportCode_Departure;
-			flightInfo.DepartureTime = Utils.TimeSpanToString(record.Time_Departure_UTC, "hhmm");
+			flightInfo.DepartureTime = Utils.TimeSpanToString(record.Time_Departure_UTC, "HHmm");
 			flightInfo.ArrivialAirport = record.AirportCode_Arrive;
-			flightInfo.FlyTime = Utils.TimeSpanToString(record.Time_FlightDuration, "hhmm");
+			flightInfo.FlyTime = Utils.TimeSpanToString(record.Time_FlightDuration, "HHmm");
 			flightInfo.RPLStart = record.FlightsPeriod_Begin;
 			flightInfo.RPLEnd = record.FlightsPeriod_End;
 			flightInfo.RPLDays = record.FlightDays.FormattedStr;
@@ -958,7 +976,7 @@ namespace ZENDALOR
 			if (record.InputCorridor != null)
 			{
 				flightInfo.PointIn = record.InputCorridor.CorridorCode;
-				flightInfo.TimeIn = Utils.TimeSpanToString(record.InputCorridor.PassingTime, "hhmm");
+				flightInfo.TimeIn = Utils.TimeSpanToString(record.InputCorridor.PassingTime, "HHmm");
 			}
 			if (record.OutputCorridor != null)
 				flightInfo.PointOut = record.OutputCorridor.CorridorCode;
@@ -1035,7 +1053,8 @@ namespace ZENDALOR
 			rpl.EndFlights = rpl.EndDate = record.FlightsPeriod_End;
 			rpl.FlightCode = rpl.Code = rpl.Info.FlightNumber = record.AircraftIndex;
 			rpl.WeekDays = record.FlightDays.FormattedStr;
-			rpl.Info.DepartureTime = Utils.TimeSpanToString(record.Time_Departure_UTC, "hhmm");
+			rpl.Info.DepartureTime = rpl.DB_RPLData.DepTimePlan = Utils.TimeSpanToString(record.Time_Departure_UTC, "HHmm");
+			rpl.DB_RPLData.FlyTime = Utils.TimeSpanToString(record.Time_FlightDuration, "HHmm");
 			rpl.DepartureTime = new DateTime() + record.Time_Departure_UTC;
 			rpl.Info.DOF = rpl.DepartureTime.Date;
 			rpl.ArrivialTime = rpl.DepartureTime + record.Time_FlightDuration;
@@ -1052,7 +1071,7 @@ namespace ZENDALOR
 
 			if (record.InputCorridor != null)
 			{
-                rpl.Info.TimeIn = Utils.TimeSpanToString(record.InputCorridor.PassingTime, "hhmm");
+                rpl.Info.TimeIn = Utils.TimeSpanToString(record.InputCorridor.PassingTime, "HHmm");
                 rpl.Info.PointIn = rpl.PointIn = record.InputCorridor.CorridorCode;
 			}
 
@@ -1127,7 +1146,7 @@ namespace ZENDALOR
                             Manager.Map.FindPoint(min.RC_UVD_Code, null) != null)
                             info.PointIn = min.RC_UVD_Code;
                         info.RelativeTimeIn = true;
-                        info.TimeIn = Utils.TimeSpanToString(min.ElapsedTime, "hhmm");
+                        info.TimeIn = Utils.TimeSpanToString(min.ElapsedTime, "HHmm");
                     }
                 }                
             }

@@ -540,8 +540,8 @@ namespace ControlsAndWindows
 			_txt_EET.Text = Route.DB_RPLRouteSource.Eet;
 			if (!object.ReferenceEquals(Route.PointIn, null)) _cbx_PointIn.Text = Route.PointIn.DB_PntHist.Icaorus5;
 			if (!object.ReferenceEquals(Route.PointOut, null)) _cbx_PointOut.Text = Route.PointOut.DB_PntHist.Icaorus5;
-			this._txt_TimeIn.Text = Route.DB_RPLRouteSource.TimeIn;
-			this._txt_TimeOut.Text = Route.DB_RPLRouteSource.TimeOut;
+			this._txt_TimeIn.Text = Route.DB_RPLRouteSource.TimeIn ?? string.Empty; // Mono's MaskedTextBox takes no null
+			this._txt_TimeOut.Text = Route.DB_RPLRouteSource.TimeOut ?? string.Empty;
 			if (!object.ReferenceEquals(Route.GatewayIn, null)) _cbx_GatwayIn.Text = Route.GatewayIn.DB_PntHist.Icaorus5;
 			if (!object.ReferenceEquals(Route.GatewayOut, null)) _cbx_GatwayOut.Text = Route.GatewayOut.DB_PntHist.Icaorus5;
 			this._txt_RouteComment.Text = Route.DB_RPLRouteSource.RouteComment;
