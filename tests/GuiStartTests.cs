@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using BaseCommonLibrary;
+using Chart.OpenGL;
 using ControlsAndWindows;
 using ZENDALOR;
 using Xunit;
@@ -45,7 +46,9 @@ namespace Tests
 			BaseApplicationSettings settings = Utils.Settings;
 			App app = App.Current;
 			RunSettings runSettings = RunSettings.Settings;
+			Coordinate zero = Coordinate.ZeroPoint;
 			GiveImages();
+			Arm.LoadStyles();
 			try
 			{
 				Utils.LoadSettings(new[] { type });
@@ -57,8 +60,9 @@ namespace Tests
 				Utils.Settings.PathToSharedData = shared;
 				FirstStart();
 				// 006's own choice of workstation (Program is internal to ZENDALOR.GUI.exe).
-				System.Reflection.Assembly.Load("ZENDALOR.GUI").GetType("ZENDALOR.GUI.Program")
-					.GetMethod("CreateArm", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { type });
+				Type program = System.Reflection.Assembly.Load("ZENDALOR.GUI").GetType("ZENDALOR.GUI.Program");
+				program.GetMethod("CreateArm", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { type });
+				program.GetMethod("SetMapCenter", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
 				MainForm f;
 				using (var startup = new StartupForm(App.Current.GetStartupTasks()))
 				{
@@ -79,6 +83,7 @@ namespace Tests
 				Utils.Settings = settings;
 				App.Current = app;
 				PutBack(runSettings);
+				Coordinate.ZeroPoint = zero;
 				if (settings != null) RunSettings.Settings.DetermineOptions();
 			}
 		}
@@ -98,6 +103,51 @@ namespace Tests
 				Assert.IsType<ArmARMGC>(App.Current);
 				Assert.DoesNotContain(Arm.Current.ToolWindows, w => w is LogWindow);
 			});
+		}
+
+		// Job (issue 20): ARMGC and OBREREN offer the map window ("Карта") in their windows menu.
+		[Fact]
+		public void WorkstationsOfferTheMapWindow()
+		{
+			foreach (string type in new[] { "ARMGC", "OBREREN" })
+				InStart(type, f => Assert.Contains(Arm.Current.WindowsMenuItems, mi => mi.Text == "Карта"));
+		}
+
+		// Job (issue 20): on the map window of ARMGC and OBREREN, started with their shipped settings, north is up and
+		// the status line reads the place under the cursor (УУЕЕ, 55°58'N 37°24'E).
+		[Fact]
+		public void MapStatusLineReadsThePlaceUnderTheCursor()
+		{
+			foreach (string type in new[] { "ARMGC", "OBREREN" })
+				InStart(type, f =>
+				{
+					// the map the window is made over: a control zone around Moscow
+					var zone = new AirspaceVolume { Code = "ЗОНА20", Type = VolumeType.LCP };
+					foreach (var ll in new[] { Tuple.Create(54.0, 29.0), Tuple.Create(61.0, 29.0), Tuple.Create(61.0, 40.0), Tuple.Create(54.0, 40.0) })
+						zone.Border.Add(Coordinate.FromGeographical(ll.Item1, ll.Item2));
+					lock (Manager.Map.Volumes) Manager.Map.Volumes.Add(zone);
+					MapWindow window = null;
+					for (int i = 0; i < 40 && (window = App.Current.GetElement<MapWindow>("MapChartWindow")) == null; i++) Pump(250);
+					Assert.NotNull(window);
+					try
+					{
+						Pump();
+						Coordinate uuee = Coordinate.FromGeographical(55.97, 37.4), north = Coordinate.FromGeographical(56.97, 37.4);
+						ChartPoint at = window.Chart.Convert(ChartUnit.Panel, new ChartPoint(ChartUnit.Source, uuee.X, uuee.Y));
+						ChartPoint up = window.Chart.Convert(ChartUnit.Panel, new ChartPoint(ChartUnit.Source, north.X, north.Y));
+						Assert.True(Math.Abs(up.X - at.X) < 0.02 * (at.Y - up.Y), type + ": north is not up");
+						Control surface = window.Chart.Controls[0];
+						surface.GetType().GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(surface,
+							new object[] { new MouseEventArgs(MouseButtons.None, 0, (int)Math.Round(at.X), (int)Math.Round(at.Y), 0) });
+						Pump(100);
+						var read = System.Text.RegularExpressions.Regex.Match(window.Chart.StatusText, @"^(\d\d)(\d\d)(\d\d)с (\d\d\d)(\d\d)(\d\d)в");
+						Assert.True(read.Success, window.Chart.StatusText);
+						Func<int, double> deg = g => int.Parse(read.Groups[g].Value) + int.Parse(read.Groups[g + 1].Value) / 60.0 + int.Parse(read.Groups[g + 2].Value) / 3600.0;
+						Assert.InRange(deg(1), 55.94, 56.0);
+						Assert.InRange(deg(4), 37.35, 37.45);
+					}
+					finally { window.Dispose(); lock (Manager.Map.Volumes) Manager.Map.Volumes.Remove(zone); }
+				});
 		}
 
 		// Job (issue 10): the main menu's change-user item logs in a user of the file 007's manager writes.

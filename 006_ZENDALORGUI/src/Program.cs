@@ -55,18 +55,6 @@ namespace ZENDALOR.GUI
                 Utils.Settings.ConnectionString = "database=aftn_db;port=3306;server=127.0.0.1;User Id=user;Password=PASSWORD_PLACEHOLDER;Allow Zero Datetime=true;Convert Zero Datetime=true;Charset=utf8";
             }
             
-            if(String.IsNullOrWhiteSpace(Utils.Settings.MapCenterPoint))
-            {
-                // The fallback centre depends on RunSettings.Settings.ControlAreaLargerThenZone,
-                // so that setting must be valid before this point.
-                Utils.Settings.MapCenterPoint = RunSettings.Settings.ControlAreaLargerThenZone ? "664720с 0934631в" : "501604С 1360038В";
-            }
-            
-            // MapCenterPoint must be in the degree-minute-second form with hemisphere letters used
-            // above, or the parsed ZeroPoint will not match it.
-            CoordinateField cf = Field.Create<CoordinateField>(null, Utils.Settings.MapCenterPoint);
-            Coordinate.ZeroPoint = cf.Coordinate;
-
             User user;
             // With authentication off, the Windows login name becomes the session user; with it
             // on, a null user from Authentication.Do ends startup before anything is logged.
@@ -91,6 +79,7 @@ namespace ZENDALOR.GUI
                 // building the workstation or from a startup task, is logged and sets the restart
                 // flag instead of ending the process.
                 CreateArm(Utils.Settings.WorkplaceType);
+                SetMapCenter();
                 // Runs after the workstation object is created and before any startup task, so
                 // settings read during startup can deserialise these types.
                 FillExtraTypesForUtilsSettingsDictionary();
@@ -139,6 +128,24 @@ namespace ZENDALOR.GUI
                     System.Windows.Forms.Application.Restart();
                 }
             }
+        }
+
+        /// <summary>
+        /// The map projection's zero point: the settings' MapCenterPoint (the site's map centre).
+        /// </summary>
+        static void SetMapCenter()
+        {
+            if(String.IsNullOrWhiteSpace(Utils.Settings.MapCenterPoint))
+            {
+                // The fallback centre depends on RunSettings.Settings.ControlAreaLargerThenZone,
+                // which CreateArm's workstation loads or sets, so this runs after CreateArm.
+                Utils.Settings.MapCenterPoint = RunSettings.Settings.ControlAreaLargerThenZone ? "664720с 0934631в" : "501604С 1360038В";
+            }
+            
+            // MapCenterPoint must be in the degree-minute-second form with hemisphere letters used
+            // above, or the parsed ZeroPoint will not match it.
+            CoordinateField cf = Field.Create<CoordinateField>(null, Utils.Settings.MapCenterPoint);
+            Coordinate.ZeroPoint = cf.Coordinate;
         }
 
         /// <summary>

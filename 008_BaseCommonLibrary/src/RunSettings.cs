@@ -329,6 +329,7 @@ namespace BaseCommonLibrary
 			#endregion Настройки, используемые при паре FPL – DEP(DLA) – NPL
 
 			#region Настройки по умолчанию для MapWindow.
+			ShowChart = true;
 			// Example: an OBREREN workplace gets a 0.25-degree map grid, and all others get 5 degrees.
 			// Both differ from the constructor default of 1.
 			GridLatitudeStep = Settings.IsOBREREN ? 0.25 : 5;

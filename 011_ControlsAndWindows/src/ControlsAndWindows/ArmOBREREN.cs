@@ -138,6 +138,7 @@ public class ArmOBREREN : Arm
 
 			#region Доп. настройки
 
+			runSettings.ShowChart = true;
 			runSettings.MapWindowVectorLength = true;
 			runSettings.MapWindowVectors = true;
 			runSettings.MapWindowNotes = true;
