@@ -137,6 +137,55 @@ namespace Tests
 			Assert.True(map.FindVolume("ЗОНА1").Equals(loaded.FindVolume("ЗОНА1")));
 		}
 
+		// Job (issue 20): the airports of a GC workstation's map (Map.Ports, which its FPL check looks in) come back
+		// from the map folder that Manager.LoadMap reads first, as from the binary file.
+		[Fact]
+		public void MapFolderKeepsTheAirports()
+		{
+			ZENDALORCoreTests.Host();
+			Map before = Map.Current, map = BuildMap();
+			map.Ports.Add(new AirspaceElement { Id = 7, Code = "УУЕЕ", CodeLat = "UUEE" });
+			string dir = TempDir(), saved = Utils.Settings.PathToLocalData;
+			bool obreren = RunSettings.Settings.IsOBREREN;
+			RunSettings.Settings.IsOBREREN = false;
+			Utils.Settings.PathToLocalData = dir;
+			try
+			{
+				Manager.SaveMap(Path.Combine(dir, "map.dat"));
+				Map.Current = null;
+				Manager.LoadMap(Path.Combine(dir, "map.dat"));
+				Assert.Equal(7, Manager.Map.FindPort("УУЕЕ").Id);
+			}
+			finally
+			{
+				Utils.Settings.PathToLocalData = saved;
+				RunSettings.Settings.IsOBREREN = obreren;
+				Map.Current = before;
+			}
+		}
+
+		// Job (issue 20): the shipped OBREREN settings make the map's LCP volume УХХХ (README) the workstation's
+		// control and view area.
+		[Fact]
+		public void ShippedObrerenSettingsGiveTheControlArea()
+		{
+			ZENDALORCoreTests.Host();
+			BaseApplicationSettings settings = Utils.Settings;
+			Map before = Map.Current, map = BuildMap();
+			AirspaceVolume lcp = Volume(new AirspaceVolume(), "УХХХ", VolumeType.LCP, 54, 36, 58, 36, 58, 40, 54, 40);
+			map.Volumes.Add(lcp);
+			try
+			{
+				Utils.LoadSettings(new[] { "OBREREN" });
+				GuiStartTests.GiveImages();
+				using (TestArm.Start())
+					Manager.SetMap(map);
+				Assert.Same(lcp, map.ControlArea);
+				Assert.Same(lcp, map.ViewArea);
+			}
+			finally { Utils.Settings = settings; Map.Current = before; }
+		}
+
 		// Job: cropping to a volume keeps the points and volumes inside it, trims the airways to the
 		// kept points, makes the volume the control area and writes map-cut.dat.
 		[Fact]

@@ -226,6 +226,61 @@ namespace Tests
 			finally { started.Dispose(); }
 		}
 
+		// Job (issue 21): the archive of one day (From = To, the window's "С" and "По") lists the telegrams stored
+		// in that day.
+		[Fact]
+		public void ArchiveListsTheTelegramsOfItsLastDay()
+		{
+			ZENDALORCoreTests.Host();
+			GuiStartTests.GiveImages();
+			string saved = Utils.Settings.ConnectionString;
+			IDataConnection connection = Manager.DataConnection;
+			DateTime day = new DateTime(2019, 1, 1).AddDays(DateTime.UtcNow.Ticks % 300);
+			long key = 0;
+			var started = TestArm.Start();
+			try
+			{
+				using (var c = new MySqlConnection(SettingsLogArchivesTests.AftnDb))
+				{
+					c.Open();
+					var cmd = new MySqlCommand("INSERT INTO tbl_msg (msg_type, kind_msg, msg_status, datetime_prm, msg_text, full_text, arm_process) " +
+						"VALUES ('IN', 'TLG', 'READED', @at, @text, @text, 'NONE')", c);
+					cmd.Parameters.AddWithValue("@at", day.AddHours(10));
+					cmd.Parameters.AddWithValue("@text", "(ДЛА-АРХ21-УУЕЕ1100-УЛЛИ-ДОФ/" + day.ToString("yyMMdd") + ")");
+					cmd.ExecuteNonQuery();
+					key = cmd.LastInsertedId;
+				}
+				Utils.Settings.ConnectionString = SettingsLogArchivesTests.AftnDb;
+				Manager.DataConnection = new DataAccessLayer_OBREREN();
+				using (var form = (Form)Activator.CreateInstance(System.Reflection.Assembly.Load("AdminTools").GetType("AdminTools.AdminToolsForm")))
+				{
+					form.Show();
+					var tab = (TabPage)form.Controls.Find("_archiveTP", true)[0];
+					((TabControl)tab.Parent).SelectedTab = tab;
+					Pump();
+					ArchivesWindow archive = tab.Controls.OfType<ArchivesWindow>().Single();
+					var range = (ChooseTimeRangeControl)archive.Controls.Find("_chooseTimeRangeControl", true)[0];
+					range.From = range.To = day;
+					range.OkButton.PerformClick();
+					for (DateTime end = DateTime.Now.AddSeconds(30); !range.OkButton.Enabled && DateTime.Now < end; ) Pump(50);
+					Assert.Contains(archive.Telegrams, t => t.ID == key);
+				}
+			}
+			finally
+			{
+				started.Dispose();
+				Utils.Settings.ConnectionString = saved;
+				Manager.DataConnection = connection;
+				using (var c = new MySqlConnection(SettingsLogArchivesTests.AftnDb))
+				{
+					c.Open();
+					var cmd = new MySqlCommand("DELETE FROM tbl_msg WHERE key_id = @id", c);
+					cmd.Parameters.AddWithValue("@id", key);
+					cmd.ExecuteNonQuery();
+				}
+			}
+		}
+
 		// Job (issue 18): AdminTools, started as its Program.Main runs it, lists in the archive the aftn_db telegrams
 		// of the chosen days (the archive read through a data connection that nothing made).
 		[Fact]

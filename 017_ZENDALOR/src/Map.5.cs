@@ -213,6 +213,10 @@ namespace ZENDALOR
                     new VolumesXmlReader().WriteToXmlString("all", map.ACSpacesVolumes)));
             plainActions.Add(() => FileDataLoader.SaveTextToFile(Path.Combine(pathToFolder, "Volumes.xml"),
                     new VolumesXmlReader().WriteToXmlString("all", map.Volumes)));
+            // Ports (all airports) are written when the binary file keeps them ("j"): outside OBREREN.
+            if (!RunSettings.Settings.IsOBREREN)
+                plainActions.Add(() => FileDataLoader.SaveTextToFile(Path.Combine(pathToFolder, "Ports.xml"),
+                    new PortsXmlReader().WriteToXmlString("all", map.Ports)));
             plainActions.Add(() => FileDataLoader.SaveTextToFile(Path.Combine(pathToFolder, "GisCaptionPlaces.xml"),
                     new GisCaptionPlaceXmlSerializer().Serialize(map.GisCaptionPlaces)));
             if(parallel)
@@ -275,7 +279,7 @@ namespace ZENDALOR
             lock (locker = FileDataLoader.LockObject)
             {
                 List<string> fileNames = new List<string>() { "Points", "AdditionalPoints", "Routes", "Airways", "SidStar", "Volumes" };
-                fileNames.AddRange(new string[] { "BorderSpacesVolumes", "ACSpacesVolumes", "GisCaptionPlaces" });
+                fileNames.AddRange(new string[] { "BorderSpacesVolumes", "ACSpacesVolumes", "GisCaptionPlaces", "Ports" });
 
                 string pp;
                 foreach (var item in fileNames)
@@ -298,6 +302,8 @@ namespace ZENDALOR
             actions.Add(() => new VolumesXmlReader().ReadFromXmlString("all", fileContents["BorderSpacesVolumes"], map.BorderSpacesVolumes));
             actions.Add(() => new VolumesXmlReader().ReadFromXmlString("all", fileContents["ACSpacesVolumes"], map.ACSpacesVolumes));
             actions.Add(() => new GisCaptionPlaceXmlSerializer().Deserialize(fileContents["GisCaptionPlaces"], map.GisCaptionPlaces));
+            if (!RunSettings.Settings.IsOBREREN)
+                actions.Add(() => new PortsXmlReader().ReadFromXmlString("all", fileContents["Ports"], map.Ports));
 
             actions.Add(() => new MapTxtSerializer().ReadMapTrf(Path.Combine(pathToFolder, "PilotMap.trf"), map));
             actions.Add(() => new MapPointsXmlReader().ReadFromXmlString("all", fileContents["AdditionalPoints"], map.AdditionalPoints));

@@ -139,6 +139,13 @@ namespace ZENDALOR
     }
 
     /// <summary>
+    /// Все аэродромы карты (Map.Ports) в XML (Ports.xml).
+    /// </summary>
+    public class PortsXmlReader : MapElementsXmlReader<AirspaceElement>
+    {
+    }
+
+    /// <summary>
     /// Общая часть для трасс и маршрутов: чтение с восстановлением ссылок по карте.
     /// </summary>
     public abstract class MapLinkedXmlReader<T> : MapElementsXmlReader<T> where T : class, UniqueObject

@@ -839,7 +839,8 @@ namespace ControlsAndWindows
             }
 
             DateTime from = _chooseTimeRangeControl.From.Date;
-            DateTime end = _chooseTimeRangeControl.To.Date;
+            // The end of the last chosen day: the stores take the range with both ends in.
+            DateTime end = _chooseTimeRangeControl.To.Date.AddDays(1).AddTicks(-1);
 
             var telegrams = new List<Telegram>();
             var flights = new List<Flight>();
