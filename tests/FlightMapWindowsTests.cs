@@ -120,6 +120,44 @@ namespace Tests
 			});
 		}
 
+		// Job: a CHG to a flight not yet departed gives every point the new level and its time again, and the
+		// context menu's ДЕП then reports the departure.
+		[Fact]
+		public void ChangeRetimesPlan()
+		{
+			InArm(form =>
+			{
+				Flight flight = MakeFlight("ЛБА907");
+				DateTime dep = flight.DepartureTime;
+				var times = flight.FlightPlan.Points.Select(p => p.Time).ToList();
+				ZENDALORCoreTests.Incoming("(ЦХГ-ЛБА907-УУЕЕ" + dep.ToString("HHmm") + "-УЛЛИ-ДОФ/" + dep.ToString("yyMMdd") + "-15/К0250М0060 ДЦТ ТУСОС ДЦТ)");
+				Assert.All(flight.FlightPlan.Points, p => Assert.Equal(600, p.Altitude));
+				Assert.Equal(times, flight.FlightPlan.Points.Select(p => p.Time));
+				Report(flight, FlightChangedItem.DEP, dep);
+				Assert.Equal(FlightExecuteState.Departured, flight.ExecuteState);
+			});
+		}
+
+		// Job: a CHG to a departed flight changes its level and keeps its state, its ATD and its times.
+		[Fact]
+		public void ChangeKeepsDeparture()
+		{
+			InArm(form =>
+			{
+				DateTime dep = Manager.CurrentUTCTime.AddMinutes(-20);
+				dep = dep.AddTicks(-dep.Ticks % TimeSpan.TicksPerMinute);
+				Flight flight = MakeFlight("ЛБА908", dep);
+				Report(flight, FlightChangedItem.DEP, dep.AddMinutes(6));
+				var times = flight.FlightPlan.Points.Select(p => p.Time).ToList();
+				ZENDALORCoreTests.Incoming("(ЦХГ-ЛБА908-УУЕЕ" + dep.ToString("HHmm") + "-УЛЛИ-ДОФ/" + dep.ToString("yyMMdd") + "-15/К0250М0060 ДЦТ ТУСОС ДЦТ)");
+				Assert.Equal(600, flight.FlightPlan.Last.Altitude);
+				Assert.Equal(FlightTelegramState.Departured, flight.TelegramState);
+				Assert.Equal(FlightExecuteState.Departured, flight.ExecuteState);
+				Assert.Equal(dep.AddMinutes(6), flight.FlightPlan.First.TimeActual);
+				Assert.Equal(times, flight.FlightPlan.Points.Select(p => p.Time));
+			});
+		}
+
 		// Job: the context menu's ДЛА (its crew report window) delays the flight; the flight's command history
 		// undoes and redoes it.
 		[Fact]

@@ -1798,10 +1798,11 @@ namespace ZENDALOR
             }
 
 			// For change messages PlanState is applied first. DEP, DLA, ARR, FLI and cancel
-			// messages return here without rebuilding the plan. CHG and PCH merge only the listed
-			// field numbers into flight.Info, and field 18 overwrites only the items that are
-			// present.
-			flight.TelegramState = (FlightTelegramState)info.PlanState;
+			// messages return here without rebuilding the plan. CHG and PCH keep the flight's state,
+			// merge only the listed field numbers into flight.Info, and field 18 overwrites only the
+			// items that are present.
+			if (info.TelegramType != TelegramType.CHG && info.TelegramType != TelegramType.PCH)
+				flight.TelegramState = (FlightTelegramState)info.PlanState;
 		    flight.LastUpdate = info.UpdateDate;
 			switch (info.TelegramType)
 			{
@@ -1849,6 +1850,9 @@ namespace ZENDALOR
 							case 13:
 								flight.Info.DepartureAirport = info.DepartureAirport;
 								flight.Info.DepartureTime = info.DepartureTime;
+								// The new time is taken unless the flight has departed (its ATD stays).
+								if (flight.ExecuteState < FlightExecuteState.Departured)
+									flight.DepartureTime = flight.Info.GetDepartureTime();
 								break;
 							case 15:
 								flight.Info.Route = info.Route;
@@ -1896,17 +1900,22 @@ namespace ZENDALOR
 					break;
 			}
 
-		    return UpdateFlight(flight);
+		    return UpdateFlight(flight, true);
 		}
 
         /// <summary>
         /// Rebuilds the flight from flight.Info under a lock on the flight. Every early return must
         /// call EndUpdate to balance the BeginUpdate below. The success path ends by running
         /// CheckFlight outside the lock and forcing ExecuteState to Ok. A return of Error leaves
-        /// the previous ExecuteState untouched.
+        /// the previous ExecuteState untouched. A change (keepProgress) keeps what it does not
+        /// name: the states, the departure time (ATD after DEP, ETD after DLA) and the reports at
+        /// the plan's points, which Calculate then times the plan from.
         /// </summary>
-        public static DiagnosticType UpdateFlight(Flight flight) { 
+        public static DiagnosticType UpdateFlight(Flight flight, bool keepProgress = false) { 
             FlightInfo info = flight.Info;
+            FlightExecuteState executeState = flight.ExecuteState;
+            DateTime departure = flight.DepartureTime;
+            List<FlightPoint> reported = flight.FlightPlan.Points.FindAll(p => p.Reported);
             lock (flight)
             {
                 try
@@ -1942,7 +1951,8 @@ namespace ZENDALOR
                         info.STS = string.Empty;
                     flight.Liter = info.STS.Trim();
                     flight.FlightType = (FlightType)info.FlightType;
-                    flight.TelegramState = (FlightTelegramState)info.PlanState;
+                    if (!keepProgress)
+                        flight.TelegramState = (FlightTelegramState)info.PlanState;
                     flight.DepartureTime = info.GetDepartureTime();
                     flight.ArrivialTime = info.GetArrivialTime();
 
@@ -1964,6 +1974,8 @@ namespace ZENDALOR
 
                     if (!string.IsNullOrEmpty(info.TimeIn) && info.TimeIn != "0000")
                         flight.TimeIn = info.GetTimeIn();
+                    if (keepProgress)
+                        flight.DepartureTime = departure; // moves the entry and arrival times with it
 
                     if (info.IsRPL)
                     {
@@ -2142,6 +2154,17 @@ namespace ZENDALOR
 
 				try
 			    {
+                    if (keepProgress)
+                        foreach (FlightPoint old in reported)
+                        {
+                            FlightPoint point = flight.FlightPlan.Points.Find(p => p.Point == old.Point);
+                            if (point != null)
+                            {
+                                point.TimeActual = old.TimeActual;
+                                point.OffTimeActual = old.OffTimeActual;
+                                point.AltitudeActual = old.AltitudeActual;
+                            }
+                        }
                     flight.Calculate();
 				    if (RunSettings.Settings.CropRouteByControlArea)
 				        flight.FlightPlan.CropPlanByZone(Map.Current.ControlArea);
@@ -2170,7 +2193,7 @@ namespace ZENDALOR
 			CheckFlight(flight);
 			flight.EditState = FlightEditState.None;
 
-			flight.ExecuteState = FlightExecuteState.Ok;
+			flight.ExecuteState = keepProgress ? executeState : FlightExecuteState.Ok;
 			return DiagnosticType.Ok;
 		}
 

@@ -522,8 +522,8 @@ namespace ZENDALOR
                 // Fast path for inserting one point. It applies only while there is exactly one
                 // part fewer than points. Inserting at index 0 adds a new first leg. Inserting a
                 // point that lies on an existing leg splits that leg. Every other change rebuilds
-                // all parts.
-                if (e.Operation == ListOperation.Add
+                // all parts, ListEventArgs.Empty (no index) too.
+                if (e.Operation == ListOperation.Add && e.Index >= 0
                     && _points.Count > 1
                     && _points.Count == _parts.Count + 1)
                 {
