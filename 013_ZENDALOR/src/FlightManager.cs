@@ -1934,7 +1934,7 @@ namespace ZENDALOR
             FlightInfo info = flight.Info;
             FlightExecuteState executeState = flight.ExecuteState;
             DateTime departure = flight.DepartureTime;
-            List<FlightPoint> reported = flight.FlightPlan.Points.FindAll(p => p.Reported);
+            List<FlightPoint> reported = keepProgress ? flight.FlightPlan.Points.FindAll(p => p.Reported) : null;
             lock (flight)
             {
                 try
