@@ -298,7 +298,7 @@ namespace Tests
 			InArm(form =>
 			{
 				Arm.LoadStyles(); // as 006 does first: map styles and layer schemes
-				Coordinate zero = Coordinate.ZeroPoint; // 006 sets it from Settings.MapCenterPoint
+				Coordinate zero = Coordinate.ZeroPoint; // Manager.LoadMap sets it from Settings.MapCenterPoint
 				Coordinate.ZeroPoint = Coordinate.FromGeographical(56.0, 36.0);
 				using (var map = new MapWindow())
 				try

@@ -62,7 +62,6 @@ namespace Tests
 				// 006's own choice of workstation (Program is internal to ZENDALOR.GUI.exe).
 				Type program = System.Reflection.Assembly.Load("ZENDALOR.GUI").GetType("ZENDALOR.GUI.Program");
 				program.GetMethod("CreateArm", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { type });
-				program.GetMethod("SetMapCenter", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
 				MainForm f;
 				using (var startup = new StartupForm(App.Current.GetStartupTasks()))
 				{
@@ -227,6 +226,7 @@ namespace Tests
 			byte[] kept = File.Exists(file) ? File.ReadAllBytes(file) : null;
 			BaseApplicationSettings settings = Utils.Settings;
 			App app = App.Current;
+			Coordinate zero = Coordinate.ZeroPoint; // Manager.LoadMap sets it from these settings
 			GiveImages();
 			try
 			{
@@ -253,6 +253,7 @@ namespace Tests
 				if (kept != null) File.WriteAllBytes(file, kept); else File.Delete(file);
 				Utils.Settings = settings;
 				App.Current = app;
+				Coordinate.ZeroPoint = zero;
 				if (settings != null) RunSettings.Settings.DetermineOptions();
 			}
 		}

@@ -161,6 +161,7 @@ namespace Tests
 			string path = Utils.Settings.PathToLocalData;
 			string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "merged-map-" + Guid.NewGuid().ToString("N"));
 			System.IO.Directory.CreateDirectory(dir);
+			Coordinate zero = Coordinate.ZeroPoint; // Manager.LoadMap sets it from these settings
 			try
 			{
 				Utils.Settings.PathToLocalData = dir;
@@ -181,6 +182,7 @@ namespace Tests
 				Map.MergedMap = null;
 				Map.Current = previous;
 				Utils.Settings.PathToLocalData = path;
+				Coordinate.ZeroPoint = zero;
 				System.IO.Directory.Delete(dir, true);
 			}
 		}

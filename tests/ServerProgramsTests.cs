@@ -136,6 +136,9 @@ namespace Tests
 			Assert.True(Convert.ToInt64(Scalar("SELECT count(*) FROM ptappvd.sched_rpl_routecomp WHERE rpl_id = 1001")) >= 4);
 			// TOTALDISTANCE is the length flown up to the point, which the plan keeps in the point's DISTANCE
 			Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT count(*) FROM ptappvd.sched_rpl_routecomp WHERE rpl_id = 1001 AND totaldistance <> distance")));
+			// lengths on the projection whose zero is the site's map centre (bin/Settings.xml): within 0.5 % of the
+			// great-circle legs УУЕЕ–АБАДА–БЕКАС–УЛЛИ worked out by hand, 187.65 + 243.90 + 175.10 = 606.64 km
+			Assert.InRange(Convert.ToDouble(Scalar("SELECT totaldistance FROM ptappvd.sched_rpl_routecomp WHERE rpl_id = 1001 AND icaorus6 = 'УЛЛИ'")), 603.6, 609.7);
 		}
 
 		[Fact]
@@ -154,8 +157,9 @@ namespace Tests
 			LoadRowsAndGuides();
 			Run("LoadPlan.exe", "TACTICCORRECT");
 			// the west wind of the forecast slows the north-west flight: every point re-uploaded with meteo, landing later
+			// than in still air (10:10:03: 187.44 km at a mean 415 km/h, 243.75 km at 830, 175.16 km at 415)
 			Assert.Equal(4L, Convert.ToInt64(Scalar("SELECT count(*) FROM ptappvd.routecomp_tactic WHERE plans_id = 2001 AND iscalcwithmeteo")));
-			Assert.True((DateTime)Scalar("SELECT max(pointtime) FROM ptappvd.routecomp_tactic WHERE plans_id = 2001") > new DateTime(2026, 1, 15, 10, 20, 0));
+			Assert.True((DateTime)Scalar("SELECT max(pointtime) FROM ptappvd.routecomp_tactic WHERE plans_id = 2001") > new DateTime(2026, 1, 15, 10, 10, 3));
 			Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT count(*) FROM ptappvd.routecomp_tactic WHERE plans_id = 2001 AND totaldistance <> distance")));
 		}
 
@@ -216,6 +220,7 @@ namespace Tests
 			// the types other tests left are set aside meanwhile), then the flight
 			var types = ZENDALOR.AircraftType.Types.List.ToArray();
 			ZENDALOR.AircraftType.Types.List.Clear();
+			ZENDALOR.Coordinate zero = ZENDALOR.Coordinate.ZeroPoint; // Manager.LoadMap sets it from these settings
 			try
 			{
 				ZENDALOR.Manager.LoadMap();
@@ -231,6 +236,7 @@ namespace Tests
 			{
 				ZENDALOR.AircraftType.Types.List.Clear();
 				ZENDALOR.AircraftType.Types.List.AddRange(types);
+				ZENDALOR.Coordinate.ZeroPoint = zero;
 			}
 		}
 

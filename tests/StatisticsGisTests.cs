@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using System.Text;
 using ControlsAndWindows;
 using DraviTia;
@@ -49,12 +50,12 @@ namespace Tests
 			try
 			{
 				form.initF();
-				// the templates ship in bin/Data/Stat (the runner's own folder is the start-up path here); pages go to a temp folder
+				// the form's own templates ship in bin/Data/Stat (the runner's own folder is the start-up path here); pages go to a temp folder
 				string stat = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Stat"), exp = Path.GetTempPath();
-				form._strForm1_1 = Path.Combine(stat, "form1_1.htm"); form._strForm1_1Temp = Path.Combine(exp, $"form1_1T{k}.htm");
-				form._strColumn1_1 = Path.Combine(stat, "column.htm"); form._strColumn1_1Temp = Path.Combine(exp, $"column1_1T{k}.htm");
-				form._strBar1_1 = Path.Combine(stat, "bar.htm"); form._strBar1_1Temp = Path.Combine(exp, $"bar1_1T{k}.htm");
-				form._strPie1_1 = Path.Combine(stat, "pie.htm"); form._strPie1_1Temp = Path.Combine(exp, $"pie1_1T{k}.htm");
+				form._strForm1_1 = Path.Combine(stat, Path.GetFileName(form._strForm1_1)); form._strForm1_1Temp = Path.Combine(exp, $"form1_1T{k}.htm");
+				form._strColumn1_1 = Path.Combine(stat, Path.GetFileName(form._strColumn1_1)); form._strColumn1_1Temp = Path.Combine(exp, $"column1_1T{k}.htm");
+				form._strBar1_1 = Path.Combine(stat, Path.GetFileName(form._strBar1_1)); form._strBar1_1Temp = Path.Combine(exp, $"bar1_1T{k}.htm");
+				form._strPie1_1 = Path.Combine(stat, Path.GetFileName(form._strPie1_1)); form._strPie1_1Temp = Path.Combine(exp, $"pie1_1T{k}.htm");
 				form.FlyDate1 = new DateTime(2041, 2, 13);
 				form.FlyDate2 = new DateTime(2041, 2, 15);
 				int page = form._HtmFileNameNumber;
@@ -68,6 +69,10 @@ namespace Tests
 				Assert.Contains("<TD>Внутренние</TD><TD>2</TD>", html);
 				Assert.Contains("<TD>Макс. сутки</TD><TD>" + new DateTime(2041, 2, 14) + "</TD>", html);
 				Assert.Contains("<TD>Макс. суточное количество полетов ВС</TD><TD>2</TD>", html);
+				// the pie (written after the table, column and bar pages) has the form's four slices and none made up
+				string pie = File.ReadAllText(form._strPie1_1Temp.Insert(form._strPie1_1Temp.Length - 4, (page + 3).ToString()), Encoding.UTF8);
+				Assert.DoesNotContain("'Data", pie);
+				Assert.Equal(4, pie.Split('\n').Count(line => line.StartsWith("['")));
 			}
 			finally
 			{

@@ -67,6 +67,7 @@ namespace Tests
 			string local = Utils.Settings.PathToLocalData;
 			string empty = Path.Combine(Path.GetTempPath(), "zendalor-no-map-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(empty);
+			Coordinate zero = Coordinate.ZeroPoint; // Manager.LoadMap sets it from these settings
 			try
 			{
 				Utils.Settings.PathToLocalData = empty;
@@ -78,6 +79,7 @@ namespace Tests
 			{
 				Utils.Settings.PathToLocalData = local;
 				Manager.Map = map;
+				Coordinate.ZeroPoint = zero;
 				Directory.Delete(empty, true);
 			}
 		}

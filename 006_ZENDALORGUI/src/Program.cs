@@ -79,7 +79,6 @@ namespace ZENDALOR.GUI
                 // building the workstation or from a startup task, is logged and sets the restart
                 // flag instead of ending the process.
                 CreateArm(Utils.Settings.WorkplaceType);
-                SetMapCenter();
                 // Runs after the workstation object is created and before any startup task, so
                 // settings read during startup can deserialise these types.
                 FillExtraTypesForUtilsSettingsDictionary();
@@ -128,24 +127,6 @@ namespace ZENDALOR.GUI
                     System.Windows.Forms.Application.Restart();
                 }
             }
-        }
-
-        /// <summary>
-        /// The map projection's zero point: the settings' MapCenterPoint (the site's map centre).
-        /// </summary>
-        static void SetMapCenter()
-        {
-            if(String.IsNullOrWhiteSpace(Utils.Settings.MapCenterPoint))
-            {
-                // The fallback centre depends on RunSettings.Settings.ControlAreaLargerThenZone,
-                // which CreateArm's workstation loads or sets, so this runs after CreateArm.
-                Utils.Settings.MapCenterPoint = RunSettings.Settings.ControlAreaLargerThenZone ? "664720с 0934631в" : "501604С 1360038В";
-            }
-            
-            // MapCenterPoint must be in the degree-minute-second form with hemisphere letters used
-            // above, or the parsed ZeroPoint will not match it.
-            CoordinateField cf = Field.Create<CoordinateField>(null, Utils.Settings.MapCenterPoint);
-            Coordinate.ZeroPoint = cf.Coordinate;
         }
 
         /// <summary>

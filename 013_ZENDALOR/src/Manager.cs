@@ -864,6 +864,8 @@ namespace ZENDALOR
 
         public static void LoadMap()
         {
+            // every program that loads the map passes here: the map's points take their X and Y from the zero as they are made
+            SetMapCenter();
             #region Список разрешённых типов
             var addedTypes = new List<Type>(StaticSerializer.GetTypesList(typeof(Logger).FullName));
             if (addedTypes.Contains(typeof(FlightInfo)))
@@ -874,6 +876,24 @@ namespace ZENDALOR
             // (MapLoader writes the folder and map_yyMMdd.dat, not map.dat)
             if (Utils.LoadFromBackupAsNeed(fileName, LoadMap) == null && !System.IO.File.Exists(fileName))
                 LoadMap(fileName);
+        }
+
+        /// <summary>
+        /// The map projection's zero point: the settings' MapCenterPoint (the site's map centre).
+        /// </summary>
+        static void SetMapCenter()
+        {
+            if(String.IsNullOrWhiteSpace(Utils.Settings.MapCenterPoint))
+            {
+                // The fallback centre depends on RunSettings.Settings.ControlAreaLargerThenZone,
+                // which the program's run settings (the GUI's workstation, a server's DetermineOptions) set before the map loads.
+                Utils.Settings.MapCenterPoint = RunSettings.Settings.ControlAreaLargerThenZone ? "664720с 0934631в" : "501604С 1360038В";
+            }
+            
+            // MapCenterPoint must be in the degree-minute-second form with hemisphere letters used
+            // above, or the parsed ZeroPoint will not match it.
+            CoordinateField cf = Field.Create<CoordinateField>(null, Utils.Settings.MapCenterPoint);
+            Coordinate.ZeroPoint = cf.Coordinate;
         }
 
         /// <summary>

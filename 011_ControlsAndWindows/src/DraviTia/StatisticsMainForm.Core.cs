@@ -121,7 +121,8 @@ namespace DraviTia
         {
             InitializeComponent();
 
-            // шаблоны лежат в Data/Stat, готовые страницы пишутся в Data/Exp рядом с программой
+            // шаблоны лежат в Data/Stat (у каждой формы свои графики: в них ровно те метки, что она заполняет),
+            // готовые страницы пишутся в Data/Exp рядом с программой
             _WorkDir = Application.StartupPath;
             string tpl = _WorkDir + "/Data/Stat/";
             string exp = _WorkDir + "/Data/Exp/";
@@ -135,18 +136,18 @@ namespace DraviTia
             _strForm1_3n = tpl + "form1_3n.htm"; _strForm1_3nTemp = exp + "form1_3nT.htm";
             _strForm1_4 = tpl + "form1_4.htm"; _strForm1_4Temp = exp + "form1_4T.htm";
             _strForm1_4n = tpl + "form1_4n.htm"; _strForm1_4nTemp = exp + "form1_4nT.htm";
-            _strColumn1_1 = tpl + "column.htm"; _strColumn1_1Temp = exp + "column1_1T.htm";
-            _strColumn1_2 = tpl + "column.htm"; _strColumn1_2Temp = exp + "column1_2T.htm";
-            _strColumn1_3 = tpl + "column.htm"; _strColumn1_3Temp = exp + "column1_3T.htm";
-            _strColumn1_4 = tpl + "column.htm"; _strColumn1_4Temp = exp + "column1_4T.htm";
-            _strBar1_1 = tpl + "bar.htm"; _strBar1_1Temp = exp + "bar1_1T.htm";
-            _strBar1_2 = tpl + "bar.htm"; _strBar1_2Temp = exp + "bar1_2T.htm";
-            _strBar1_3 = tpl + "bar.htm"; _strBar1_3Temp = exp + "bar1_3T.htm";
-            _strBar1_4 = tpl + "bar.htm"; _strBar1_4Temp = exp + "bar1_4T.htm";
-            _strPie1_1 = tpl + "pie.htm"; _strPie1_1Temp = exp + "pie1_1T.htm";
-            _strPie1_2 = tpl + "pie.htm"; _strPie1_2Temp = exp + "pie1_2T.htm";
-            _strPie1_3 = tpl + "pie.htm"; _strPie1_3Temp = exp + "pie1_3T.htm";
-            _strPie1_4 = tpl + "pie.htm"; _strPie1_4Temp = exp + "pie1_4T.htm";
+            _strColumn1_1 = tpl + "column1_1.htm"; _strColumn1_1Temp = exp + "column1_1T.htm";
+            _strColumn1_2 = tpl + "column1_2.htm"; _strColumn1_2Temp = exp + "column1_2T.htm";
+            _strColumn1_3 = tpl + "column1_3.htm"; _strColumn1_3Temp = exp + "column1_3T.htm";
+            _strColumn1_4 = tpl + "column1_4.htm"; _strColumn1_4Temp = exp + "column1_4T.htm";
+            _strBar1_1 = tpl + "bar1_1.htm"; _strBar1_1Temp = exp + "bar1_1T.htm";
+            _strBar1_2 = tpl + "bar1_2.htm"; _strBar1_2Temp = exp + "bar1_2T.htm";
+            _strBar1_3 = tpl + "bar1_3.htm"; _strBar1_3Temp = exp + "bar1_3T.htm";
+            _strBar1_4 = tpl + "bar1_4.htm"; _strBar1_4Temp = exp + "bar1_4T.htm";
+            _strPie1_1 = tpl + "pie1_1.htm"; _strPie1_1Temp = exp + "pie1_1T.htm";
+            _strPie1_2 = tpl + "pie1_2.htm"; _strPie1_2Temp = exp + "pie1_2T.htm";
+            _strPie1_3 = tpl + "pie1_3.htm"; _strPie1_3Temp = exp + "pie1_3T.htm";
+            _strPie1_4 = tpl + "pie1_4.htm"; _strPie1_4Temp = exp + "pie1_4T.htm";
             _strLine1_1n = tpl + "line.htm"; _strLine1_1nTemp = exp + "line1_1nT.htm";
             _strLine1_2n = tpl + "line.htm"; _strLine1_2nTemp = exp + "line1_2nT.htm";
             _strLine1_3n = tpl + "line.htm"; _strLine1_3nTemp = exp + "line1_3nT.htm";
