@@ -85,6 +85,112 @@ namespace Tests
 			}
 		}
 
+		// 2005: three flights in March (two on the 10th), two in May; 2006: two in March
+		static long InsertYears()
+		{
+			long k = 940000000 + DateTime.UtcNow.Ticks % 10000000;
+			Pg_($@"INSERT INTO RUSPPVD.PLANARCH (PLANARCH_ID, FLY_DATE, ACFT_IDENT, TYPEFLIGHT, ISINTERFLIGHT, ISTRANSIT, ISZONEIN, ISDOMINTAIRL, ISDELETE) VALUES
+				({k}, '2005-03-10', 'AFL1', 'S', true, true, false, false, false),
+				({k + 1}, '2005-03-10', 'DLH2', 'S', true, false, false, true, false),
+				({k + 2}, '2005-03-21', 'SBI3', 'N', false, true, true, false, false),
+				({k + 3}, '2005-05-05', 'DLH4', 'H', true, false, false, true, false),
+				({k + 4}, '2005-05-06', 'SBI5', 'S', false, false, true, false, false),
+				({k + 5}, '2006-03-15', 'AFL6', 'S', true, true, true, false, false),
+				({k + 6}, '2006-03-16', 'SBI7', 'N', false, false, false, false, false);");
+			return k;
+		}
+
+		// the statistics form after initF, reading the templates of bin/Data/Stat and writing its pages as <temp>/<k>_*
+		static StatisticsMainForm OpenStatistics(long k)
+		{
+			foreach (string png in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Images"), "*.png", SearchOption.AllDirectories))
+				if (!ZENDALOR.Resources.AllImages.ContainsKey(Path.GetFileName(png)))
+					ZENDALOR.Resources.AllImages.Add(Path.GetFileName(png), System.Drawing.Image.FromFile(png));
+			var form = new StatisticsMainForm();
+			form.initF();
+			string stat = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Stat") + "/", exp = Path.Combine(Path.GetTempPath(), k + "_");
+			foreach (var field in typeof(StatisticsMainForm).GetFields().Where(f => f.Name.StartsWith("_str") && f.FieldType == typeof(string)))
+				if (field.GetValue(form) is string path)
+					field.SetValue(form, path.Replace(form._WorkDir + "/Data/Stat/", stat).Replace(form._WorkDir + "/Data/Exp/", exp));
+			return form;
+		}
+
+		static string Page(long k, int number) => File.ReadAllText(Directory.GetFiles(Path.GetTempPath(), $"{k}_*T{number}.htm").Single(), Encoding.UTF8);
+
+		static void CloseStatistics(StatisticsMainForm form, long k)
+		{
+			form._WebBrowserForm1_1.Dispose();
+			form._graphlineform.Dispose();
+			form.InputForm.Dispose();
+			form._connection.Dispose();
+			form.Dispose();
+			Pg_($"DELETE FROM RUSPPVD.PLANARCH WHERE PLANARCH_ID BETWEEN {k} AND {k + 6};");
+			foreach (string page in Directory.GetFiles(Path.GetTempPath(), $"{k}_*.htm")) File.Delete(page);
+		}
+
+		// Job: "С накоплением данных" for 2005 (ВП РФ) as "Показать статистику" runs it (MakeZapros: the year's months,
+		// then GetData1_1n..1_4n), for each of the four forms: the table page (form1_Nn.htm) holds the months and the
+		// year's total of each figure, the line page (line1_N.htm) one series per figure the form fills, and no marker
+		// of either template is left.
+		[Fact]
+		public void AccumulationPagesShowMonthsAndYearTotal()
+		{
+			long k = InsertYears();
+			var form = OpenStatistics(k);
+			try
+			{
+				var element = form.InputForm._element;
+				element._ElementType = 1; element._ElementDateType = 2; element._year1 = 2005;
+				int[] series = { 4, 11, 12, 5 };
+				string none = string.Concat(Enumerable.Repeat("<TD>0</TD>", 7));
+				for (int f = 1; f <= 4; f++)
+				{
+					element._ElementFormType = f;
+					int page = form._HtmFileNameNumber;
+
+					form.MakeZapros();
+
+					string table = Page(k, page), line = Page(k, page + 1);
+					Assert.Contains("<TR><TD>Всего</TD><TD>0</TD><TD>0</TD><TD>3</TD><TD>0</TD><TD>2</TD>" + none + "<TD>5</TD></TR>", table);
+					Assert.DoesNotContain("param", table);
+					Assert.Contains("{name:'Всего',data:[0,0,3,0,2,0,0,0,0,0,0,0]}", line);
+					Assert.DoesNotContain("Series", line);
+					Assert.Equal(series[f - 1], line.Split('\n').Count(l => l.StartsWith("{name:")));
+				}
+			}
+			finally { CloseStatistics(form, k); }
+		}
+
+		// Job: "Со сравнением данных" (ВП РФ) as "Показать статистику" runs it: 2005 against 2006, month by month, form 1
+		// by kinds (form1_1s.htm), forms 2-4 by regular flights (form1_2s.htm); the code appends the rows and closes
+		// the template's open table.
+		[Fact]
+		public void ComparisonTablesShowMonthsOfBothYears()
+		{
+			long k = InsertYears();
+			var form = OpenStatistics(k);
+			try
+			{
+				var element = form.InputForm._element;
+				element._ElementType = 1; element._ElementDateType = 3; element._year1 = 2005; element._year2 = 2006;
+				string[] march = { "|Март|3|2|" + 150.0.ToString("00.0") + "|2|1|" + 200.0.ToString("00.0") + "|2|1|" + 200.0.ToString("00.0") + "|1|1|",
+					"|Март|3|2|" + 150.0.ToString("00.0") + "|2|1|" };
+				for (int f = 1; f <= 2; f++)
+				{
+					element._ElementFormType = f;
+					int page = form._HtmFileNameNumber;
+
+					form.MakeZapros();
+
+					string table = Page(k, page).Replace("<TD COLSPAN=0 ROWSPAN=0>", "|").Replace("</TD>", "");
+					Assert.Contains(march[f - 1], table);
+					Assert.Contains("|Май|2|0|", table);
+					Assert.Equal(2, table.Split(new[] { "</TABLE>" }, StringSplitOptions.None).Length);
+				}
+			}
+			finally { CloseStatistics(form, k); }
+		}
+
 		// Job: the GIS import (GisMapObjectsService.LoadGisMapObjectsForVolumeBounds after its dialogs: open
 		// the map, MapParser.Parser into the chosen folder, close) on a file that holds no map: the stand-in
 		// knows no map (handle 0, no sheets), so nothing is imported and no file is written.

@@ -148,10 +148,10 @@ namespace DraviTia
             _strPie1_2 = tpl + "pie1_2.htm"; _strPie1_2Temp = exp + "pie1_2T.htm";
             _strPie1_3 = tpl + "pie1_3.htm"; _strPie1_3Temp = exp + "pie1_3T.htm";
             _strPie1_4 = tpl + "pie1_4.htm"; _strPie1_4Temp = exp + "pie1_4T.htm";
-            _strLine1_1n = tpl + "line.htm"; _strLine1_1nTemp = exp + "line1_1nT.htm";
-            _strLine1_2n = tpl + "line.htm"; _strLine1_2nTemp = exp + "line1_2nT.htm";
-            _strLine1_3n = tpl + "line.htm"; _strLine1_3nTemp = exp + "line1_3nT.htm";
-            _strLine1_4n = tpl + "line.htm"; _strLine1_4nTemp = exp + "line1_4nT.htm";
+            _strLine1_1n = tpl + "line1_1.htm"; _strLine1_1nTemp = exp + "line1_1nT.htm";
+            _strLine1_2n = tpl + "line1_2.htm"; _strLine1_2nTemp = exp + "line1_2nT.htm";
+            _strLine1_3n = tpl + "line1_3.htm"; _strLine1_3nTemp = exp + "line1_3nT.htm";
+            _strLine1_4n = tpl + "line1_4.htm"; _strLine1_4nTemp = exp + "line1_4nT.htm";
 
             _WebBrowserForm1_1 = new WebBrowserForm();
             _graphlineform = new WebBrowserForm();
