@@ -186,6 +186,47 @@ namespace Tests
 			finally { Utils.Settings = settings; Map.Current = before; }
 		}
 
+		// a GC-type map load (ControlAreaLargerThenZone) on a new home, whose local data folder is empty
+		static void OnNewHome(Action<Map> check)
+		{
+			ZENDALORCoreTests.Host();
+			Map before = Map.Current;
+			string saved = Utils.Settings.PathToLocalData;
+			bool larger = RunSettings.Settings.ControlAreaLargerThenZone;
+			Utils.Settings.PathToLocalData = TempDir();
+			RunSettings.Settings.ControlAreaLargerThenZone = true;
+			try { Manager.SetMap(new Map()); check(Manager.Map); }
+			finally { Utils.Settings.PathToLocalData = saved; RunSettings.Settings.ControlAreaLargerThenZone = larger; Map.Current = before; }
+		}
+
+		// Job (issue 28): on a new home the control area is the site's russia_bnd.txt shipped in bin/Data: the
+		// "Границы" report lists its ten corners, and the test network's points lie inside it.
+		[Fact]
+		public void NewHomeTakesTheShippedControlArea()
+		{
+			OnNewHome(map =>
+			{
+				string[] corners = new BordersReportMaker().GetTextReport(null).Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+				Assert.Equal(10, corners.Length);
+				Coordinate first = Coordinate.FromGeographical(56, 27);
+				Assert.Equal(CoordinateFormat.Classic.LatitudeToString(first) + ";\t" + CoordinateFormat.Classic.LongitudeToString(first), corners[0]);
+				foreach (double[] p in new[] { new[] { 55.97, 37.42 }, new[] { 59.8, 30.27 }, new[] { 57.0, 35.0 }, new[] { 58.5, 32.0 } })
+					Assert.True(map.ControlArea.HasInside(Coordinate.FromGeographical(p[0], p[1])));
+			});
+		}
+
+		// Job (issue 28): on a new home the state border is the site's Boundary.txt shipped in bin/Data, one ring,
+		// and the border-strip recalculation makes its volume.
+		[Fact]
+		public void NewHomeTakesTheShippedStateBorder()
+		{
+			OnNewHome(map =>
+			{
+				Assert.Equal(11, Assert.Single(map.StateBorder).Count);
+				Assert.Single(map.CalculateStateBorderSpaceVolumes());
+			});
+		}
+
 		// Job: cropping to a volume keeps the points and volumes inside it, trims the airways to the
 		// kept points, makes the volume the control area and writes map-cut.dat.
 		[Fact]

@@ -403,7 +403,8 @@ namespace Tests
 		}
 
 		// Job: each report maker writes its report for data made here (a flight, map points, an airway,
-		// a restriction telegram, the control area); the flight card goes through its XSLT template.
+		// a restriction telegram, the control area); the flight card goes through the shipped FlightReport.xslt
+		// (bin/Data) with the flight's fields (times on the 24-hour clock) and its points.
 		[Fact]
 		public void ReportMakersWriteTheirReports()
 		{
@@ -417,9 +418,6 @@ namespace Tests
 			lock (Manager.Map.Points) airway.Points.Add(Manager.Map.Points.First(p => p.Code == "ТУСОС"));
 			Manager.Map.ControlArea = new AirspaceVolume { Code = "ЗОНА" };
 			Manager.Map.ControlArea.Border.Add(Coordinate.FromGeographical(50.5, 25.0));
-			string xslt = Path.Combine(Utils.Settings.PathToSharedData, "FlightReport.xslt");
-			Directory.CreateDirectory(Utils.Settings.PathToSharedData);
-			File.WriteAllText(xslt, "<xsl:stylesheet version='1.0' xmlns:xsl='http://www.w3.org/1999/XSL/Transform'><xsl:template match='/FlightPlans'><p>Рейс <xsl:value-of select='Number'/> <xsl:value-of select='AdFrom'/>-<xsl:value-of select='AdTo'/></p></xsl:template></xsl:stylesheet>");
 			lock (Manager.Map.Airways) Manager.Map.Airways.Add(airway);
 			try
 			{
@@ -433,13 +431,14 @@ namespace Tests
 				Assert.StartsWith("Сводный отчет по обстановке в зоне ответственности " + dep.ToString("ddMMyy"), text(new ComplexFISReportMaker()));
 				Assert.StartsWith("Сводный отчет по метеоинформации " + dep.ToString("ddMMyy"), text(new MeteoReportMaker()));
 				Assert.StartsWith("ОГРАНИЧЕНИЯ ПО МДП " + dep.ToString("ddMMyy"), text(new RestrictionsReportMaker()));
-				Assert.Contains("Рейс ЛБА711УУЕЕ-УЛЛИ", new FlightReportMaker().GetHtmlReport(flight));
+				string card = new FlightReportMaker().GetHtmlReport(flight);
+				Assert.Contains("<td>DepTime</td><td>" + dep.ToString("dd.MM.yyyy HH:mm") + "</td>", card);
+				Assert.Contains("<td>ТУСОС</td><td>ТУСОС</td>", card);
 			}
 			finally
 			{
 				lock (Manager.Map.Airways) Manager.Map.Airways.Remove(airway);
 				Manager.Map.ControlArea = null;
-				File.Delete(xslt);
 			}
 		}
 

@@ -2300,7 +2300,7 @@ namespace ZENDALOR {
 			xmlDoc.AppendChild(xmlDoc.CreateProcessingInstruction("xml-stylesheet", "type = \"text/xsl\" href = \"FlightReport.xslt\""));
 			System.Xml.XmlElement root = xmlDoc.CreateElement("FlightPlans");
 
-			AppendSimpleTextNode(xmlDoc, root, "DateTime", DateTime.UtcNow.ToString("dd.MM.yyyy hh:mm"));
+			AppendSimpleTextNode(xmlDoc, root, "DateTime", DateTime.UtcNow.ToString("dd.MM.yyyy HH:mm"));
 			AppendSimpleTextNode(xmlDoc, root, "User", Session.CurrentSession.UserName);
 
 			AppendSimpleTextNode(xmlDoc, root, "Number", _code);
@@ -2311,9 +2311,9 @@ namespace ZENDALOR {
 			AppendSimpleTextNode(xmlDoc, root, "Category", _plan.AircraftType.TurbulenceCategory.ToString());
 			AppendSimpleTextNode(xmlDoc, root, "Equipment", _equipment);
 			AppendSimpleTextNode(xmlDoc, root, "AdFrom", _departureAirport);
-			AppendSimpleTextNode(xmlDoc, root, "DepTime", _Tdep.ToString("dd.MM.yyyy hh:mm"));
+			AppendSimpleTextNode(xmlDoc, root, "DepTime", _Tdep.ToString("dd.MM.yyyy HH:mm"));
 			AppendSimpleTextNode(xmlDoc, root, "AdTo", _arrivialAirport);
-			AppendSimpleTextNode(xmlDoc, root, "ArrTime", _Tarr.ToString("dd.MM.yyyy hh:mm"));
+			AppendSimpleTextNode(xmlDoc, root, "ArrTime", _Tarr.ToString("dd.MM.yyyy HH:mm"));
 			AppendSimpleTextNode(xmlDoc, root, "Route15", _routeString);
 			if (_company != null) {
 				AppendSimpleTextNode(xmlDoc, root, "CompanyCode", _company.Code);

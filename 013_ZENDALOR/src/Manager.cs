@@ -932,7 +932,9 @@ namespace ZENDALOR
 
             if (RunSettings.Settings.ControlAreaLargerThenZone)
             {
-                Map.ViewArea = Map.ControlArea = Map.LoadBorder(Utils.ExtendPathToLocalData("russia_bnd.txt"));
+                // site data: the local data folder's copy, else the one shipped in the shared data folder
+                string border = Utils.ExtendPathToLocalData("russia_bnd.txt");
+                Map.ViewArea = Map.ControlArea = Map.LoadBorder(System.IO.File.Exists(border) ? border : Utils.ExtendPathToSharedData("russia_bnd.txt"));
                 Map[VolumeType.ZC].ForEach(av => Utils.Settings.ControlArea += av.Code + ",");
             }
             else

@@ -313,7 +313,10 @@ namespace ZENDALOR {
 		}
 		
 		public void LoadStateBorder() {
+			// site data: the local data folder's copy, else the one shipped in the shared data folder
 			string filePath = Utils.ExtendPathToLocalData( "Boundary.txt" );
+			if ( !File.Exists( filePath ) )
+				filePath = Utils.ExtendPathToSharedData( "Boundary.txt" );
 			if ( !File.Exists( filePath ) ) {
 				Utils.Log.Add( string.Format( "Файл \"{0}\" не найден.", filePath ) );
 				return;
