@@ -1,7 +1,8 @@
 -- PostgreSQL equivalents of the Oracle database-side objects that 014 Zentenor's given SQL calls
--- (Zentenor.Navigation.OracleDBAConnection, Atfcm.AtfcmConnection, through the Devart stand-in in
--- stubs/Devart.Data.Oracle or through NHibernate). Loaded by db/postgres-setup.sh after oracle_pg.sql
--- (which drops and re-creates the schemas RUSPPVD, PTAPPVD, NORIS), as the role ptappvd.
+-- (Zentenor.Navigation.OracleDBAConnection, Atfcm.AtfcmConnection, DraviTia.OracleDBAConnection with 011's
+-- statistics window, through the Devart stand-in in stubs/Devart.Data.Oracle or through NHibernate).
+-- Loaded by db/postgres-setup.sh after oracle_pg.sql (which drops and re-creates the schemas RUSPPVD,
+-- PTAPPVD, NORIS), as the role ptappvd.
 SET client_min_messages = warning;
 
 -- Oracle keeps flags in NUMBER(1) and the given SQL compares them with numbers (ISDELETE = 0);
@@ -100,4 +101,70 @@ CREATE OR REPLACE FUNCTION PKG_OPVD_ALL_STAGES.GETSECTORLOADS_TBL(p_sector numer
         ON t.t_in IS NOT NULL AND t.t_in < s.i_end AND COALESCE(t.t_out, t.t_in) >= s.i_begin
      GROUP BY s.minute
      ORDER BY s.minute
+$$;
+
+-- DraviTia statistics (011 StatisticsMainForm, 014 DraviTia.OracleDBAConnection): the look-ups its given
+-- SQL reads, over the tables that hold them.
+-- airline histories: A_ID the airline, H_ID its history record (PLANARCH.CALC_AIRLHIST_ID), name, codes, validity
+CREATE OR REPLACE VIEW RUSPPVD.VCSR_AK_RANGE AS
+  SELECT a.AIRLINES_ID AS A_ID, h.AIRLHIST_ID AS H_ID, h.NAMERUS AS H_NMRUS, h.ICAORUS3 AS H_ICRUSCOD,
+         h.ICAOLAT3 AS H_ICLATCOD, h.AIRLBEGINDATE AS H_BGD, h.ENDDATE AS H_END
+    FROM RUSPPVD.AIRLINES a JOIN RUSPPVD.AIRLHIST h ON h.AIRLINES_ID = a.AIRLINES_ID;
+-- airport histories (PLANARCH.DEP_/FACTDEST_APRTHIST_ID): A_ID the airport, its name, codes and state
+CREATE OR REPLACE VIEW RUSPPVD.VCSR_AIRPORTS AS
+  SELECT h.APRTHIST_ID AS H_ID, a.AIRPORTS_ID AS A_ID, a.NAMERUS AS A_NMRUS, h.ICAORUS4 AS H_ICRUS,
+         h.ICAOLAT4 AS H_ICLAT, s.STATES_ID AS S_STID
+    FROM RUSPPVD.AIRPORTS a JOIN RUSPPVD.APRTHIST h ON h.AIRPORTS_ID = a.AIRPORTS_ID
+    JOIN RUSPPVD.STATES s ON s.STATES_ID = a.STATES_ID;
+-- airport histories with the airport's town
+CREATE OR REPLACE VIEW RUSPPVD.VCSR_AIRPORTS_TOWN AS
+  SELECT h.APRTHIST_ID AS H_ID, a.AIRPORTS_ID AS A_ID, t.TOWN_ID AS T_ID
+    FROM RUSPPVD.AIRPORTS a JOIN RUSPPVD.APRTHIST h ON h.AIRPORTS_ID = a.AIRPORTS_ID
+    JOIN RUSPPVD.TOWN t ON t.TOWN_ID = a.TOWN_ID;
+-- archived plans and their route components (025's PlansArch, RoutecompArch, which
+-- ConfigurationHelper does not map): the columns the sector and airway-segment readers read
+create table PTAPPVD.PLANS_ARCH (
+        PLANS_ID numeric not null,
+       FLY_DATE timestamp,
+       ISDOMINTAIRL boolean,
+       ISINTERFLIGHT boolean,
+       ISZONEIN boolean,
+       ISTRANSIT boolean,
+       EXECUTIONPLAN int4,
+       TYPEFLIGHT varchar(4000),
+       ISDELETE boolean,
+       primary key (PLANS_ID)
+    );
+create table PTAPPVD.ROUTECOMP_ARCH (
+        PLANTIMES_ID numeric not null,
+       PLANS_ID numeric,
+       SEGMENTS_ID numeric,
+       SECTOR_IN_ID numeric,
+       primary key (PLANTIMES_ID)
+    );
+-- Form 4 of the pairs of states (ZENDALOR_states) and of towns (ZENDALOR_town), StatisticsMainForm.
+-- ReadForm_4_Un2: the plans of the period, not deleted, between an airport of p_id1 and one of p_id2
+-- (either way), as forms 1-3 of those pairs count them (ReadForm12_x, ReadForm13_x); p_code 0 all,
+-- 51 РАК (ISDOMINTAIRL 0), 52 РАК international (and ISINTERFLIGHT 1), 53 ИАК (ISDOMINTAIRL 1).
+CREATE OR REPLACE FUNCTION PTAPPVD.ZENDALOR_states(p_date1 date, p_date2 date, p_code numeric, p_id1 numeric, p_id2 numeric)
+  RETURNS numeric LANGUAGE sql STABLE AS $$
+    SELECT count(*)::numeric FROM RUSPPVD.PLANARCH p
+     WHERE p.ISDELETE = false AND p.FLY_DATE BETWEEN p_date1 AND p_date2
+       AND ((p.DEP_APRTHIST_ID IN (SELECT H_ID FROM RUSPPVD.VCSR_AIRPORTS WHERE S_STID = p_id1)
+             AND p.FACTDEST_APRTHIST_ID IN (SELECT H_ID FROM RUSPPVD.VCSR_AIRPORTS WHERE S_STID = p_id2))
+         OR (p.DEP_APRTHIST_ID IN (SELECT H_ID FROM RUSPPVD.VCSR_AIRPORTS WHERE S_STID = p_id2)
+             AND p.FACTDEST_APRTHIST_ID IN (SELECT H_ID FROM RUSPPVD.VCSR_AIRPORTS WHERE S_STID = p_id1)))
+       AND (p_code = 0 OR p_code IN (51, 52) AND NOT p.ISDOMINTAIRL AND (p_code = 51 OR p.ISINTERFLIGHT)
+            OR p_code = 53 AND p.ISDOMINTAIRL)
+$$;
+CREATE OR REPLACE FUNCTION PTAPPVD.ZENDALOR_town(p_date1 date, p_date2 date, p_code numeric, p_id1 numeric, p_id2 numeric)
+  RETURNS numeric LANGUAGE sql STABLE AS $$
+    SELECT count(*)::numeric FROM RUSPPVD.PLANARCH p
+     WHERE p.ISDELETE = false AND p.FLY_DATE BETWEEN p_date1 AND p_date2
+       AND ((p.DEP_APRTHIST_ID IN (SELECT H_ID FROM RUSPPVD.VCSR_AIRPORTS_TOWN WHERE T_ID = p_id1)
+             AND p.FACTDEST_APRTHIST_ID IN (SELECT H_ID FROM RUSPPVD.VCSR_AIRPORTS_TOWN WHERE T_ID = p_id2))
+         OR (p.DEP_APRTHIST_ID IN (SELECT H_ID FROM RUSPPVD.VCSR_AIRPORTS_TOWN WHERE T_ID = p_id2)
+             AND p.FACTDEST_APRTHIST_ID IN (SELECT H_ID FROM RUSPPVD.VCSR_AIRPORTS_TOWN WHERE T_ID = p_id1)))
+       AND (p_code = 0 OR p_code IN (51, 52) AND NOT p.ISDOMINTAIRL AND (p_code = 51 OR p.ISINTERFLIGHT)
+            OR p_code = 53 AND p.ISDOMINTAIRL)
 $$;

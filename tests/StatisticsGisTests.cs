@@ -85,6 +85,151 @@ namespace Tests
 			}
 		}
 
+		// Elements of every kind with archive flights of their own (ids from K): states S1, S2 with towns T1, T2 and
+		// airports A1, A2; an airline; a ЗЦ of the lists' fixed state 94 with its РЦ; a corridor point P1 and a ПОД
+		// point P2; a sector and an airway segment. Plans of November 2007 (K+201..203 counted, K+204 deleted,
+		// K+205 in December), K+206 in January 2006 and the sector's archive plan of 1 April 2006 for the lists,
+		// whose dates are fixed. Flags: K+201 A1->A2 regular international РАК, through P1, P2; K+202 A2->A1 regular
+		// international transit ИАК, through P1; K+203 A1->A1 charter domestic РАК, through P2.
+		const int K = 8450000;
+		static readonly DateTime Nov1 = new DateTime(2007, 11, 1), Nov30 = new DateTime(2007, 11, 30);
+
+		static StatisticsMainForm StatisticsWithElements()
+		{
+			Pg_($@"INSERT INTO RUSPPVD.STATES (STATES_ID, NAMERUS) VALUES (94, 'РФ тест') ON CONFLICT DO NOTHING;
+				INSERT INTO RUSPPVD.STATES (STATES_ID, NAMERUS) VALUES ({K + 1}, 'С1'), ({K + 2}, 'С2');
+				INSERT INTO RUSPPVD.TOWN (TOWN_ID, STATES_ID, NAMERUS, ISDELETE) VALUES ({K + 11}, {K + 1}, 'Т1', false), ({K + 12}, {K + 2}, 'Т2', false);
+				INSERT INTO RUSPPVD.AIRPORTS (AIRPORTS_ID, STATES_ID, TOWN_ID, NAMERUS) VALUES ({K + 21}, {K + 1}, {K + 11}, 'А1'), ({K + 22}, {K + 2}, {K + 12}, 'А2');
+				INSERT INTO RUSPPVD.APRTHIST (APRTHIST_ID, AIRPORTS_ID) VALUES ({K + 31}, {K + 21}), ({K + 32}, {K + 22});
+				INSERT INTO RUSPPVD.AIRLINES (AIRLINES_ID) VALUES ({K + 41});
+				INSERT INTO RUSPPVD.AIRLHIST (AIRLHIST_ID, AIRLINES_ID, NAMERUS, AIRLBEGINDATE, ENDDATE) VALUES ({K + 51}, {K + 41}, 'АК', '2000-01-01', '2099-12-31');
+				INSERT INTO RUSPPVD.ZC (ZC_ID, STATES_ID, NAMERUS, EXPIRYDATE) VALUES ({K + 61}, 94, 'ЗЦ', '2099-12-31');
+				INSERT INTO RUSPPVD.FIRS (FIRS_ID, ZC_ID, STATES_ID, ICAORUS4) VALUES ({K + 71}, {K + 61}, 94, 'ЪЪЪЪ');
+				INSERT INTO RUSPPVD.POINTS (POINTS_ID, ISINOUT, ISRPTONQRY) VALUES ({K + 81}, true, false), ({K + 82}, false, true);
+				INSERT INTO RUSPPVD.PNTHIST (PNTHIST_ID, POINTS_ID) VALUES ({K + 91}, {K + 81}), ({K + 92}, {K + 82});
+				INSERT INTO RUSPPVD.SECTORS (SECTORS_ID, NAMERUS) VALUES ({K + 101}, 'Сектор');
+				INSERT INTO RUSPPVD.SEGMENTS (SEGMENTS_ID, POINTS1_ID, POINTS2_ID) VALUES ({K + 111}, {K + 81}, {K + 82});
+				INSERT INTO RUSPPVD.PLANARCH (PLANARCH_ID, FLY_DATE, CALC_AIRLHIST_ID, DEP_APRTHIST_ID, FACTDEST_APRTHIST_ID, TYPEFLIGHT, ISINTERFLIGHT, ISTRANSIT, ISDOMINTAIRL, ISDELETE) VALUES
+					({K + 201}, '2007-11-05', {K + 51}, {K + 31}, {K + 32}, 'S', true, false, false, false), ({K + 202}, '2007-11-10', {K + 51}, {K + 32}, {K + 31}, 'S', true, true, true, false),
+					({K + 203}, '2007-11-12', {K + 51}, {K + 31}, {K + 31}, 'N', false, false, false, false), ({K + 204}, '2007-11-15', null, {K + 31}, {K + 32}, 'S', true, false, false, true),
+					({K + 205}, '2007-12-02', {K + 51}, {K + 31}, {K + 32}, 'S', true, false, false, false), ({K + 206}, '2006-01-15', {K + 51}, {K + 31}, {K + 32}, 'S', true, false, false, false);
+				INSERT INTO RUSPPVD.ROUTES (ROUTES_ID, PLANARCH_ID) VALUES ({K + 401}, {K + 201}), ({K + 402}, {K + 202}), ({K + 403}, {K + 203}), ({K + 404}, {K + 204}), ({K + 405}, {K + 205});
+				INSERT INTO RUSPPVD.ROUTCOMP (ROUTCOMP_ID, ROUTES_ID, BEGIN_PNTHIST_ID, FIRS_ID) VALUES ({K + 501}, {K + 401}, {K + 91}, {K + 71}), ({K + 502}, {K + 401}, {K + 92}, {K + 71}),
+					({K + 503}, {K + 402}, {K + 91}, {K + 71}), ({K + 504}, {K + 403}, {K + 92}, {K + 71}), ({K + 505}, {K + 404}, {K + 91}, {K + 71}), ({K + 506}, {K + 405}, {K + 91}, {K + 71});
+				INSERT INTO PTAPPVD.PLANS_ARCH (PLANS_ID, FLY_DATE, TYPEFLIGHT, ISINTERFLIGHT, ISTRANSIT, EXECUTIONPLAN, ISDELETE) VALUES
+					({K + 301}, '2007-11-05', 'S', true, false, 1, false), ({K + 302}, '2007-11-06', 'N', false, true, 1, false), ({K + 303}, '2006-04-01', 'S', true, false, 1, false);
+				INSERT INTO RUSPPVD.PLANS (PLANS_ID) VALUES ({K + 301}), ({K + 302}), ({K + 303});
+				INSERT INTO RUSPPVD.ROUTES (ROUTES_ID, PLANS_ID) VALUES ({K + 411}, {K + 301}), ({K + 412}, {K + 302}), ({K + 413}, {K + 303});
+				INSERT INTO PTAPPVD.ROUTECOMP_ARCH (PLANTIMES_ID, PLANS_ID, SECTOR_IN_ID, SEGMENTS_ID) VALUES
+					({K + 601}, {K + 301}, {K + 101}, {K + 111}), ({K + 602}, {K + 302}, {K + 101}, {K + 111}), ({K + 603}, {K + 303}, {K + 101}, null);");
+			// under the test runner the window glyphs are not loaded: the ones that ship beside the tests are given here
+			foreach (string png in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Images"), "*.png", SearchOption.AllDirectories))
+				if (!ZENDALOR.Resources.AllImages.ContainsKey(Path.GetFileName(png)))
+					ZENDALOR.Resources.AllImages.Add(Path.GetFileName(png), System.Drawing.Image.FromFile(png));
+			var form = new StatisticsMainForm();
+			try { form.initF(); }
+			catch { Close(form); throw; }
+			return form;
+		}
+
+		static void Close(StatisticsMainForm form)
+		{
+			if (form.InputForm != null) form.InputForm.Dispose();
+			if (form._connection != null) form._connection.Dispose();
+			form.Dispose();
+			string ids = $" BETWEEN {K} AND {K + 9999};";
+			Pg_("DELETE FROM PTAPPVD.ROUTECOMP_ARCH WHERE PLANTIMES_ID" + ids + "DELETE FROM PTAPPVD.PLANS_ARCH WHERE PLANS_ID" + ids
+				+ "DELETE FROM RUSPPVD.ROUTCOMP WHERE ROUTCOMP_ID" + ids + "DELETE FROM RUSPPVD.ROUTES WHERE ROUTES_ID" + ids
+				+ "DELETE FROM RUSPPVD.PLANS WHERE PLANS_ID" + ids + "DELETE FROM RUSPPVD.PLANARCH WHERE PLANARCH_ID" + ids
+				+ "DELETE FROM RUSPPVD.SEGMENTS WHERE SEGMENTS_ID" + ids + "DELETE FROM RUSPPVD.SECTORS WHERE SECTORS_ID" + ids
+				+ "DELETE FROM RUSPPVD.PNTHIST WHERE PNTHIST_ID" + ids + "DELETE FROM RUSPPVD.POINTS WHERE POINTS_ID" + ids
+				+ "DELETE FROM RUSPPVD.FIRS WHERE FIRS_ID" + ids + "DELETE FROM RUSPPVD.ZC WHERE ZC_ID" + ids
+				+ "DELETE FROM RUSPPVD.AIRLHIST WHERE AIRLHIST_ID" + ids + "DELETE FROM RUSPPVD.AIRLINES WHERE AIRLINES_ID" + ids
+				+ "DELETE FROM RUSPPVD.APRTHIST WHERE APRTHIST_ID" + ids + "DELETE FROM RUSPPVD.AIRPORTS WHERE AIRPORTS_ID" + ids
+				+ "DELETE FROM RUSPPVD.TOWN WHERE TOWN_ID" + ids + "DELETE FROM RUSPPVD.STATES WHERE STATES_ID" + ids
+				+ "DELETE FROM RUSPPVD.STATES WHERE STATES_ID = 94 AND NAMERUS = 'РФ тест';");
+		}
+
+		// Job: the lists of airlines, airports and sectors offer the elements with archive flights (through the views
+		// VCSR_AK_RANGE, VCSR_AIRPORTS and the tables PLANS_ARCH, ROUTECOMP_ARCH), and form 1 for a period counts
+		// each element's flights and those between pairs of states, towns and airports (VCSR_AIRPORTS_TOWN).
+		[Fact]
+		public void ListsOfferElementsAndForm1CountsTheirFlights()
+		{
+			var form = StatisticsWithElements();
+			try
+			{
+				Assert.Contains(form._AkList, e => e.id == K + 41);
+				Assert.Equal(2, form._AirportList.Count(e => e.id == K + 21 || e.id == K + 22));
+				Assert.Contains(form._SectorsList, e => e.id == K + 101);
+				Func<int, int, int[]> count = (type, id) =>
+				{
+					var f = new CForm1_1();
+					form.ReadForm_1_Un(f, Nov1, Nov30, type, id);
+					return new[] { f.iAll, f.iInternational, f.iTransit };
+				};
+				Assert.Equal(new[] { 3, 2, 1 }, count(11, K + 41));
+				Assert.Equal(new[] { 3, 2, 1 }, count(6, K + 21));
+				Assert.Equal(new[] { 2, 1, 1 }, count(4, K + 101));
+				Assert.Equal(2, count(8, K + 111)[0]);
+				var pair = new CForm1_1();
+				form.ReadForm_1_Un2(pair, Nov1, Nov30, 12, K + 1, K + 2);
+				Assert.Equal(2, pair.iAll);
+				pair = new CForm1_1();
+				form.ReadForm_1_Un2(pair, Nov1, Nov30, 13, K + 11, K + 12);
+				Assert.Equal(2, pair.iAll);
+				pair = new CForm1_1();
+				form.ReadForm14_1(pair, Nov1, Nov30, "", K + 21, "", K + 22);
+				Assert.Equal(new[] { 2, 2, 1 }, new[] { pair.iAll, pair.iInternational, pair.iTransit });
+			}
+			finally { Close(form); }
+		}
+
+		// Job: the ЗЦ list, whose given SQL writes "expirydate > = '01.01.06'" (the Devart stand-in reads it as >=).
+		[Fact]
+		public void ZcListOffersZoneOfState94()
+		{
+			var form = StatisticsWithElements();
+			try { Assert.Contains(form._ZcList, e => e.id == K + 61); }
+			finally { Close(form); }
+		}
+
+		// Job: corridors (kind 9) and ПОД points (kind 10) count the plans of the period, not deleted, whose route
+		// passes the point, by kind (form 1) and by airline group (form 4: РАК international is isinterflight 1).
+		[Fact]
+		public void CorridorAndPodPointCountPlansThroughThem()
+		{
+			var form = StatisticsWithElements();
+			try
+			{
+				var f1 = new CForm1_1();
+				form.ReadForm_1_Un(f1, Nov1, Nov30, 9, K + 81);
+				Assert.Equal(new[] { 2, 2, 1, 0 }, new[] { f1.iAll, f1.iInternational, f1.iTransit, f1.iInner });
+				var f4 = new CForm1_4();
+				form.ReadForm_4_Un(f4, Nov1, Nov30, 10, K + 82);
+				Assert.Equal(new[] { 2, 2, 1, 1, 0 }, new[] { f4.iAll, f4.iRAKAll, f4.iRAKInternal, f4.iRAKInner, f4.iIAK });
+			}
+			finally { Close(form); }
+		}
+
+		// Job: form 4 of a pair of states and of towns (ZENDALOR_states, ZENDALOR_town from dual) counts the flights
+		// between the two in either way: all, РАК, РАК international, ИАК (a flight within the first is not one).
+		[Fact]
+		public void StatePairAndTownPairForm4CountFlightsBetweenThem()
+		{
+			var form = StatisticsWithElements();
+			try
+			{
+				foreach (var pair in new[] { new[] { 12, K + 1, K + 2 }, new[] { 13, K + 11, K + 12 } })
+				{
+					var f4 = new CForm1_4();
+					form.ReadForm_4_Un2(f4, Nov1, Nov30, pair[0], pair[1], pair[2]);
+					Assert.Equal(new[] { 2, 1, 1, 0, 1 }, new[] { f4.iAll, f4.iRAKAll, f4.iRAKInternal, f4.iRAKInner, f4.iIAK });
+				}
+			}
+			finally { Close(form); }
+		}
+
 		// Job: the GIS import (GisMapObjectsService.LoadGisMapObjectsForVolumeBounds after its dialogs: open
 		// the map, MapParser.Parser into the chosen folder, close) on a file that holds no map: the stand-in
 		// knows no map (handle 0, no sheets), so nothing is imported and no file is written.

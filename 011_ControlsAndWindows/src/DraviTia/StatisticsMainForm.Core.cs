@@ -453,10 +453,108 @@ namespace DraviTia
 
         #endregion
 
+        #region Считывание форм 1_x по точке (9 - коридор входа/выхода, 10 - точка ПОД)
+
+        //число не удаленных планов за период, маршрут которых проходит через точку (участок маршрута
+        //начинается в ней, как считают ЗЦ и РЦ: routcomp, routes, pnthist, planarch), с дополнительным условием
+        private int CountPlansThroughPoint(DateTime FlyDate1, DateTime FlyDate2, int _id, string _cond)
+        {
+            string sql = "select count( distinct (planarch_id) ) as VALUE from routcomp,routes,pnthist where routcomp.routes_id=routes.routes_id"
+                + " and pnthist.pnthist_id = routcomp.begin_pnthist_id and pnthist.points_id = :id and routes.planarch_id IN (select planarch_id"
+                + " from planarch where planarch.fly_date between :date1 and :date2 and not planarch.isdelete=1" + _cond + ")";
+            var cmd = new Devart.Data.Oracle.OracleCommand(sql, _connection.Connection);
+            cmd.Parameters.Add(new Devart.Data.Oracle.OracleParameter("id", _id));
+            cmd.Parameters.Add(new Devart.Data.Oracle.OracleParameter("date1", FlyDate1.Date));
+            cmd.Parameters.Add(new Devart.Data.Oracle.OracleParameter("date2", FlyDate2.Date));
+            using (var reader = cmd.ExecuteReader())
+                return reader.Read() ? _connection.GetDecimalAsInt32(reader, "VALUE") : 0;
+        }
+
+        public void ReadForm9_1(CForm1_1 _form, DateTime FlyDate1, DateTime FlyDate2, int _id)
+        {
+            if (!bConnection)
+                return;
+            _form.Date1 = FlyDate1;
+            _form.Date2 = FlyDate2;
+            _form.iAll = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, "");
+            _form.iInternational = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, " and planarch.isinterflight=1");
+            _form.iTransit = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, " and planarch.istransit=1");
+            _form.iInner = _form.iAll - _form.iInternational;
+            _form.sDate1 = _form.sDate1 + _form.Date1.Date.ToString();
+            _form.sDate2 = _form.sDate2 + _form.Date2.Date.ToString();
+            _form.FillValues();
+        }
+
+        public void ReadForm9_2(CForm1_2 _form, DateTime FlyDate1, DateTime FlyDate2, int _id)
+        {
+            if (!bConnection)
+                return;
+            string reg = " and planarch.typeflight IN ('S','С')";
+            string chart = " and planarch.typeflight IN ('N','H')";
+            _form.Date1 = FlyDate1;
+            _form.Date2 = FlyDate2;
+            _form.iAll = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, "");
+            _form.iRegAll = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, reg);
+            _form.iRegInternalAll = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, reg + " and planarch.isinterflight=1");
+            _form.iRegInternalRAK = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, reg + " and planarch.isinterflight=1 and planarch.isdomintairl=0");
+            _form.iRegInternalIAK = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, reg + " and planarch.isinterflight=1 and planarch.isdomintairl=1");
+            _form.iRegInner = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, reg + " and planarch.isinterflight<>1");
+            _form.iChartAll = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, chart);
+            _form.iChartInternalAll = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, chart + " and planarch.isinterflight=1");
+            _form.iChartInternalRAK = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, chart + " and planarch.isinterflight=1 and planarch.isdomintairl=0");
+            _form.iChartInternalIAK = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, chart + " and planarch.isinterflight=1 and planarch.isdomintairl=1");
+            _form.iChartInner = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, chart + " and planarch.isinterflight<>1");
+            _form.sDate1 = _form.sDate1 + _form.Date1.Date.ToString();
+            _form.sDate2 = _form.sDate2 + _form.Date2.Date.ToString();
+            _form.FillValues();
+        }
+
+        public void ReadForm9_3(CForm1_3 _form, DateTime FlyDate1, DateTime FlyDate2, int _id)
+        {
+            if (!bConnection)
+                return;
+            string tr = " and planarch.istransit=1";
+            _form.Date1 = FlyDate1;
+            _form.Date2 = FlyDate2;
+            _form.iAll = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, "");
+            _form.iIOVPRF = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, " and planarch.istransit=0 and planarch.iszonein=0");
+            _form.iTransit = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, tr);
+            _form.iVPRFAllAll = _form.iTransit;
+            _form.iVPRFAllInternal = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, tr + " and planarch.isinterflight=1");
+            _form.iVPRFAllInner = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, tr + " and planarch.isinterflight<>1");
+            _form.iVPRFMZAll = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, tr + " and planarch.iszonein=0");
+            _form.iVPRFMZInternal = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, tr + " and planarch.iszonein=0 and planarch.isinterflight=1");
+            _form.iVPRFMZInner = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, tr + " and planarch.iszonein=0 and planarch.isinterflight<>1");
+            _form.iVPRFZoneAll = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, tr + " and planarch.iszonein=1");
+            _form.iVPRFZoneInternal = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, tr + " and planarch.iszonein=1 and planarch.isinterflight=1");
+            _form.iVPRFZoneInner = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, tr + " and planarch.iszonein=1 and planarch.isinterflight<>1");
+            _form.sDate1 = _form.sDate1 + _form.Date1.Date.ToString();
+            _form.sDate2 = _form.sDate2 + _form.Date2.Date.ToString();
+            _form.FillValues();
+        }
+
+        public void ReadForm9_4(CForm1_4 _form, DateTime FlyDate1, DateTime FlyDate2, int _id)
+        {
+            if (!bConnection)
+                return;
+            _form.Date1 = FlyDate1;
+            _form.Date2 = FlyDate2;
+            _form.iAll = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, "");
+            _form.iRAKAll = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, " and planarch.isdomintairl=0");
+            _form.iRAKInternal = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, " and planarch.isdomintairl=0 and planarch.isinterflight=1");
+            _form.iRAKInner = _form.iRAKAll - _form.iRAKInternal;
+            _form.iIAK = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, " and planarch.isdomintairl=1");
+            _form.sDate1 = _form.sDate1 + _form.Date1.Date.ToString();
+            _form.sDate2 = _form.sDate2 + _form.Date2.Date.ToString();
+            _form.FillValues();
+        }
+
+        #endregion
+
         #region Универсальное считывание по типу элемента
 
         // _type - тип элемента (listBox1 формы ввода): 2 ЗЦ, 3 РЦ, 4 сектор, 6 аэропорт, 8 участок ВТ,
-        // 11 авиакомпания; для прочих типов считывателя нет и форма остается как есть.
+        // 9 коридор, 10 точка ПОД, 11 авиакомпания; для прочих типов считывателя нет и форма остается как есть.
         public void ReadForm_1_Un(CForm1_1 _form, DateTime FlyDate1, DateTime FlyDate2, int _type, int _id)
         {
             switch (_type)
@@ -466,6 +564,7 @@ namespace DraviTia
                 case 4: ReadForm4_1(_form, FlyDate1, FlyDate2, _ElementName, _id); break;
                 case 6: ReadForm6_1(_form, FlyDate1, FlyDate2, _ElementName, _id); break;
                 case 8: ReadForm8_1(_form, FlyDate1, FlyDate2, _ElementName, _id); break;
+                case 9: case 10: ReadForm9_1(_form, FlyDate1, FlyDate2, _id); break;
                 case 11: ReadForm11_1(_form, FlyDate1, FlyDate2, _ElementName, _id); break;
             }
         }
@@ -479,6 +578,7 @@ namespace DraviTia
                 case 4: ReadForm4_2(_form, FlyDate1, FlyDate2, _ElementName, _id); break;
                 case 6: ReadForm6_2(_form, FlyDate1, FlyDate2, _ElementName, _id); break;
                 case 8: ReadForm8_2(_form, FlyDate1, FlyDate2, _ElementName, _id); break;
+                case 9: case 10: ReadForm9_2(_form, FlyDate1, FlyDate2, _id); break;
                 case 11: ReadForm11_2(_form, FlyDate1, FlyDate2, _ElementName, _id); break;
             }
         }
@@ -492,6 +592,7 @@ namespace DraviTia
                 case 4: ReadForm4_3(_form, FlyDate1, FlyDate2, _ElementName, _id); break;
                 case 6: ReadForm6_3(_form, FlyDate1, FlyDate2, _ElementName, _id); break;
                 case 8: ReadForm8_3(_form, FlyDate1, FlyDate2, _ElementName, _id); break;
+                case 9: case 10: ReadForm9_3(_form, FlyDate1, FlyDate2, _id); break;
                 case 11: ReadForm11_3(_form, FlyDate1, FlyDate2, _ElementName, _id); break;
             }
         }
@@ -505,6 +606,7 @@ namespace DraviTia
                 case 4: ReadForm4_4(_form, FlyDate1, FlyDate2, _ElementName, _id); break;
                 case 6: ReadForm6_4(_form, FlyDate1, FlyDate2, _ElementName, _id); break;
                 case 8: ReadForm8_4(_form, FlyDate1, FlyDate2, _ElementName, _id); break;
+                case 9: case 10: ReadForm9_4(_form, FlyDate1, FlyDate2, _id); break;
             }
         }
 

@@ -29,8 +29,8 @@ namespace DraviTia
             //Часть 2 выборка даты и id объекта
             par1 = "','";
             par4 = _id.ToString();
-            par5 = _id.ToString();
-            // The query is built as text: select <func>('<date1>','<date2>',<code>,<id>,<id>) as
+            par5 = _id2.ToString();
+            // The query is built as text: select <func>('<date1>','<date2>',<code>,<id>,<id2>) as
             // VALUE from dual. Dates go in as dd.MM.yy, so the database function must read
             // two-digit years in that order.
             par2 = "select " + sql1 + "('" + FlyDate1.Date.ToString("dd.MM.yy") + par1;

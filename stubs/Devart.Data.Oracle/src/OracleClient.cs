@@ -7,7 +7,8 @@
 //   5432); a string that already names Host=/Server= is passed on as it is;
 // - the text of a command keeps its Oracle form except for what PostgreSQL cannot parse: the pseudo-column
 //   SYSDATE (read as LOCALTIMESTAMP), the collection operator TABLE(f(..)) in FROM (read as f(..)) and
-//   the condition ROWNUM=1 of the outer query (read as TRUE, with LIMIT 1 at the end);
+//   the condition ROWNUM=1 of the outer query (read as TRUE, with LIMIT 1 at the end) and "> =" (read
+//   as ">=");
 //   functions, packages (a schema of the same name) and DUAL are database objects in db/oracle_pg_014.sql;
 // - values come back as Devart gives Oracle's types: Oracle has no boolean, so a boolean column (Oracle's
 //   NUMBER(1)) reads as short; PostgreSQL's bigint (count(*), sum(..)) is Oracle's NUMBER, so it reads as decimal.
@@ -284,10 +285,11 @@ namespace Devart.Data.Oracle
 		private static readonly Regex _sysdate = new Regex(@"\Gsysdate\b", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 		private static readonly Regex _tableOp = new Regex(@"\GTABLE\s*\(", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 		private static readonly Regex _rownum1 = new Regex(@"\Grownum\s*=\s*1\b", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+		private static readonly Regex _spacedOp = new Regex(@"\G>\s+=", RegexOptions.Compiled);   // Oracle reads "> =" as ">="
 
 		/// <summary>
 		/// The Oracle text with what PostgreSQL cannot parse put in its PostgreSQL form: SYSDATE and
-		/// TABLE(collection), ROWNUM=1 of the outer query (outside string literals).
+		/// TABLE(collection), ROWNUM=1 of the outer query, "> =" (outside string literals).
 		/// </summary>
 		public static string ToPostgres(string sql)
 		{
@@ -329,6 +331,7 @@ namespace Devart.Data.Oracle
 					i += m.Length;
 					continue;
 				}
+				if ((m = _spacedOp.Match(sql, i)).Success) { sb.Append(">="); i += m.Length; continue; }
 				if (ch == '(') depth++;
 				else if (ch == ')')
 				{
