@@ -281,6 +281,49 @@ namespace Tests
 			}
 		}
 
+		// Job (issue 28): "Записать на DVD" (the programs started in bin/, as README says) writes the monthly session
+		// (SessionLogData.LogData) as Monthly.pts into the logs folder and hands it to ./burn-dvd.sh, which writes it on
+		// the disc (~/DVD); the window then says "Запись завершена".
+		[Fact]
+		public void DvdExportWritesTheMonthlySessionOnTheDisc()
+		{
+			ZENDALORCoreTests.Host();
+			GuiStartTests.GiveImages();
+			string logs = Utils.Settings.PathToLogs, dir = Path.Combine(Path.GetTempPath(), "logs-" + Guid.NewGuid().ToString("N"));
+			string cwd = Environment.CurrentDirectory, disc = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "DVD");
+			Utils.Settings.PathToLogs = dir;
+			Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+			var started = TestArm.Start();
+			string message = null;
+			// The window shows the writer's result from the process's Exited event, on a pool thread.
+			var close = new Timer { Interval = 200 };
+			close.Tick += (s, e) => { foreach (MessageBoxWindow box in Application.OpenForms.OfType<MessageBoxWindow>().ToList()) box.Invoke(new Action(() => { message = box.Message; box.Close(); })); };
+			try
+			{
+				using (var form = (Form)Activator.CreateInstance(System.Reflection.Assembly.Load("AdminTools").GetType("AdminTools.AdminToolsForm")))
+				{
+					form.Show();
+					var tab = (TabPage)form.Controls.Find("_archiveTP", true)[0];
+					((TabControl)tab.Parent).SelectedTab = tab;
+					Pump();
+					close.Start();
+					tab.Controls.OfType<ArchivesWindow>().Single().ExportToDVDButton.PerformClick();
+					for (int i = 0; i < 100 && message == null; i++) Pump(100);
+				}
+				Assert.Equal("Запись завершена", message);
+				Assert.Equal(File.ReadAllBytes(Path.Combine(dir, "Monthly.pts")), File.ReadAllBytes(Path.Combine(disc, "Monthly.pts")));
+				Assert.Equal(SessionLogData.LogData.Session.GetSessionID(), SessionLogData.LoadCompressedData(Path.Combine(disc, "Monthly.pts")).Session.GetSessionID());
+			}
+			finally
+			{
+				close.Dispose();
+				started.Dispose();
+				Utils.Settings.PathToLogs = logs;
+				Environment.CurrentDirectory = cwd;
+				foreach (string folder in new[] { dir, disc }) if (Directory.Exists(folder)) Directory.Delete(folder, true);
+			}
+		}
+
 		// Job (issue 18): AdminTools, started as its Program.Main runs it, lists in the archive the aftn_db telegrams
 		// of the chosen days (the archive read through a data connection that nothing made).
 		[Fact]

@@ -1104,7 +1104,11 @@ namespace ControlsAndWindows
                 if (aftn_db.Length == 1)
                     burn.StartInfo.Arguments += "\"" + aftn_db[0].Replace("\"", "\\\"") + "\" ";
 
-                burn.StartInfo.Arguments += "./Logs/Monthly.pts";
+                // The monthly session (SessionLogData.LogData, the 31-day cut Manager.LoadSessionsFromLastWeek makes)
+                // is written for the disc as Monthly.pts in the logs folder, the "./Logs" beside the programs.
+                string monthly = Path.Combine(Utils.Settings.PathToLogs, "Monthly.pts");
+                SessionLogData.LogData.SaveCompressedData(monthly);
+                burn.StartInfo.Arguments += "\"" + monthly + "\"";
 
                 burn.EnableRaisingEvents = true;
 
