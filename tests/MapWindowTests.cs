@@ -123,6 +123,22 @@ namespace Tests
 			}
 		}
 
+		// Job (issue 28): "Погода" lists one weather mark per image of Images/WeatherImages, and a weather note made
+		// from one of them (as the map's click makes it) is drawn with its image.
+		[Fact]
+		public void WeatherButtonListsTheWeatherMarks()
+		{
+			InMapWindow(window =>
+			{
+				var button = (ToolStripSplitButton)typeof(MapWindow).GetField("_weatherTSSB", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(window);
+				Assert.NotEmpty(button.DropDownItems);
+				Assert.Equal(System.IO.Directory.GetFiles(System.IO.Path.Combine(Utils.GetStartupPath(), "Images", "WeatherImages")).Length, button.DropDownItems.Count);
+				string mark = button.DropDownItems[0].Text;
+				Assert.True(new Note(mark, mark, mark, "") { Type = NoteType.Meteo }.HasImage);
+				Assert.True(NoteVisualizer.WeatherImages.ContainsKey(mark));
+			});
+		}
+
 		// Job: the weather button's load (MeteoStorage.LoadData over 014's MeteoDataConnection) reads the
 		// finished forecast's grid step and the wind rows from the database.
 		[Fact]

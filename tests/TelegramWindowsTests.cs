@@ -139,6 +139,27 @@ namespace Tests
 			timer.Start();
 		}
 
+		// Job (issue 28): a telegram in the list shows the icon of its check, email_<ok|warning|error>[_ignore].png
+		// of the Images beside the programs.
+		[Fact]
+		public void TelegramListShowsTheIconOfItsCheck()
+		{
+			InArm(form =>
+			{
+				Telegram ignored = Telegram.CreateTelegram(Cnl, true, TelegramSource.File);
+				ignored.ProcessState = TelegramProcessState.Ignored;
+				var window = new TelegramsListWindow { IsMainTelegramsList = false };
+				window.InitializeWindow();
+				Host(form, window);
+				window.TelegramsHandler.SetItems(new EventedList<Telegram> { Telegram.CreateTelegram(Fpl, true, TelegramSource.File), ignored });
+				for (int i = 0; i < 50 && window.TelegramsHandler.WorkerIsBusy; i++) Pump(100);
+				Pump();
+				var icons = window.TelegramsHandler.SpecialListView.ListView.Items.Cast<ListViewItem>().Select(item => (string)item.SubItems["Image"].Tag).ToList();
+				Assert.Equal(2, icons.Count);
+				Assert.All(icons, icon => Assert.True(ZENDALOR.Resources.AllImages.ContainsKey(icon), icon));
+			});
+		}
+
 		// Job: an outgoing telegram made from a template in the list ("Создать исходящее сообщение на основе текущего")
 		// is a new outgoing draft of today, not a template, with the template's text.
 		[Fact]

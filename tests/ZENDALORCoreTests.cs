@@ -443,6 +443,17 @@ namespace Tests
 			}
 		}
 
+		// Job (issue 28): the alarm of each SoundNotificationEventType has its sound (Sounds/*.wav beside the programs)
+		// loaded into a player of Manager, which PlaySound plays.
+		[Fact]
+		public void AlarmSoundsLoad()
+		{
+			Host();
+			var players = (Dictionary<SoundNotificationEventType, System.Media.SoundPlayer>)typeof(Manager).GetField("_soundPlayers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+			Assert.Equal(EnumHandler.GetEnumValues<SoundNotificationEventType>(), players.Keys.OrderBy(k => k));
+			Assert.All(players.Values, p => Assert.True(p.IsLoadCompleted));
+		}
+
 		// Job: StoreSessionLogData writes the session (.pts) with its telegrams and flights, LoadSessions
 		// reads them back.
 		[Fact]
