@@ -111,6 +111,7 @@ namespace DraviTia
 			    _formnn.iTransit += _form6.iTransit;
 				_formn._formList.Add(_form6);
 			}
+			_formnn.FillValues();
 			_formn._formList.Add(_formnn);
 			SetWebBrowserForm1_1nText(_formn, _WebBrowserForm1_1.WebBrowser);
 			SetGraphLineForm1_1n(_formn, _graphlineform.WebBrowser);
@@ -149,6 +150,7 @@ namespace DraviTia
                 _formnn.iChartInner += _form11.iChartInner;
 				_formn._formList.Add(_form11);
 			}
+			_formnn.FillValues();
 			_formn._formList.Add(_formnn);
 			SetWebBrowserForm1_2nText(_formn, _WebBrowserForm1_1.WebBrowser);
 			SetGraphLineForm1_2n(_formn, _graphlineform.WebBrowser);
@@ -188,6 +190,7 @@ namespace DraviTia
                 _formnn.iVPRFZoneInner += _form12.iVPRFZoneInner;
 				_formn._formList.Add(_form12);
 			}
+			_formnn.FillValues();
 			_formn._formList.Add(_formnn);
 			SetWebBrowserForm1_3nText(_formn, _WebBrowserForm1_1.WebBrowser);
 			SetGraphLineForm1_3n(_formn, _graphlineform.WebBrowser);
@@ -220,6 +223,7 @@ namespace DraviTia
                 _formnn.iIAK += _form6.iIAK;
 				_formn._formList.Add(_form6);
 			}
+			_formnn.FillValues();
 			_formn._formList.Add(_formnn);
 			SetWebBrowserForm1_4nText(_formn, _WebBrowserForm1_1.WebBrowser);
 			SetGraphLineForm1_4n(_formn, _graphlineform.WebBrowser);

@@ -246,6 +246,7 @@ namespace DraviTia
                 _form1_2.iChartInner = _form1_2.iChartInner + _fm1_2.iChartInner;
                 _fn1_2n._formList.Add(_fm1_2);
             }
+            _form1_2.FillValues();
             _fn1_2n._formList.Add(_form1_2);
             SetWebBrowserForm1_2nText(_fn1_2n, _WebBrowserForm1_1.WebBrowser);
             SetGraphLineForm1_2n(_fn1_2n,  _graphlineform.WebBrowser);
@@ -289,6 +290,7 @@ namespace DraviTia
                 _form1_3.iVPRFZoneInner = _form1_3.iVPRFZoneInner + _fm1_3.iVPRFZoneInner;
                 _fn1_3n._formList.Add(_fm1_3);
             }
+            _form1_3.FillValues();
             _fn1_3n._formList.Add(_form1_3);
             SetWebBrowserForm1_3nText( _fn1_3n, _WebBrowserForm1_1.WebBrowser);
             SetGraphLineForm1_3n( _fn1_3n, _graphlineform.WebBrowser);

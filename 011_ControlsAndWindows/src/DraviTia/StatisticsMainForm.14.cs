@@ -172,8 +172,7 @@ namespace DraviTia
                 _formO.iChartInner += _formN.iChartInner;
                 _nO._formList.Add(_formN);
             }
-            // Unlike the per-kind version, this method never calls FillValues on the summary form
-            // after summing.
+            _formO.FillValues();
             _nO._formList.Add(_formO);
 
             SetWebBrowserForm1_2nText(_nO, _WebBrowserForm1_1.WebBrowser);
@@ -217,8 +216,7 @@ namespace DraviTia
                 _formO.iVPRFZoneInner += _formN.iVPRFZoneInner;
                 _nO._formList.Add(_formN);
             }
-            // FillValues is not called on the summary form here either; only the monthly forms are
-            // filled, inside ReadForm_3_Un2.
+            _formO.FillValues();
             _nO._formList.Add(_formO);
 
             SetWebBrowserForm1_3nText(_nO, _WebBrowserForm1_1.WebBrowser);
@@ -255,8 +253,8 @@ namespace DraviTia
                 _formO.iIAK += _formN.iIAK;
                 _nO._formList.Add(_formN);
             }
-            // FillValues is not called on the summary before display. iRAKInner is summed from the
-            // monthly values, not derived again.
+            // iRAKInner is summed from the monthly values, not derived again.
+            _formO.FillValues();
             _nO._formList.Add(_formO);
 
             SetWebBrowserForm1_4nText(_nO, _WebBrowserForm1_1.WebBrowser);

@@ -229,6 +229,7 @@ namespace DraviTia
                 nmix._formList.Add(localform);
             }
 
+            localformmix.FillValues();
             // The total goes at the end of _formList, after the monthly forms.
             nmix._formList.Add(localformmix);
 
@@ -281,6 +282,7 @@ namespace DraviTia
                 nmix._formList.Add(localform);
             }
 
+            localformmix.FillValues();
             nmix._formList.Add(localformmix);
 
             SetWebBrowserForm1_3nText(nmix, _WebBrowserForm1_1.WebBrowser);
@@ -326,6 +328,7 @@ namespace DraviTia
                 nmix._formList.Add(localform);
             }
 
+            localformmix.FillValues();
             nmix._formList.Add(localformmix);
 
             SetWebBrowserForm1_4nText(nmix, _WebBrowserForm1_1.WebBrowser);

@@ -165,8 +165,7 @@ namespace DraviTia
 
         }
         /// <summary>
-        /// Fills a CForm1_3 with transit and zone counts. This method sets fields only and does not
-        /// call FillValues.
+        /// Fills a CForm1_3 with transit and zone counts.
         /// </summary>
         public void ReadForm2_3(CForm1_3 _form, DateTime FlyDate1, DateTime FlyDate2, string _name, int _id)
         {
@@ -286,6 +285,7 @@ namespace DraviTia
             //Вывод информации для контроля выполнения
             _form.sDate1 = _form.sDate1 + _form.Date1.Date.ToString();
             _form.sDate2 = _form.sDate2 + _form.Date2.Date.ToString();
+            _form.FillValues();
         }
         //Считывание данных для отчета 1_4
         public void GetData2_4(WebBrowserForm _tform, WebBrowserForm _barform, WebBrowserForm _colform, WebBrowserForm _pieform)

@@ -164,6 +164,7 @@ namespace DraviTia
                 _form._formList.Add(c);
             }
 
+            total.FillValues();
             _form._formList.Add(total);
 
             SetWebBrowserForm1_2nText(_form, _WebBrowserForm1_1.WebBrowser);
@@ -210,6 +211,7 @@ namespace DraviTia
                 _form._formList.Add(c);
             }
 
+            total.FillValues();
             _form._formList.Add(total);
 
             SetWebBrowserForm1_3nText(_form, _WebBrowserForm1_1.WebBrowser);
@@ -249,6 +251,7 @@ namespace DraviTia
                 _form._formList.Add(c);
             }
 
+            total.FillValues();
             _form._formList.Add(total);
 
             SetWebBrowserForm1_4nText(_form, _WebBrowserForm1_1.WebBrowser);
