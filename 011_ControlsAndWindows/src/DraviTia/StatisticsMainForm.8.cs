@@ -140,7 +140,7 @@ namespace DraviTia
                 CForm1_2 _form = new CForm1_2();
                 _form._file.SetBNS("param", 11, i + 1);
                 _form.sName = "КОЛИЧЕСТВО ПОЛЕТОВ ВОЗДУШНЫХ СУДОВ через РЦ " + _ElementName + " ПО ТИПАМ ПОЛЕТОВ";
-                ReadForm2_2(_form, FlyDate1List[i], FlyDate2List[i], _ElementName, _ElementId);
+                ReadForm3_2(_form, FlyDate1List[i], FlyDate2List[i], _ElementName, _ElementId);
                 _sform.iAll = _sform.iAll + _form.iAll;
                 _sform.iRegAll = _sform.iRegAll + _form.iRegAll;
                 _sform.iRegInternalAll = _sform.iRegInternalAll + _form.iRegInternalAll;
@@ -182,7 +182,7 @@ namespace DraviTia
                 CForm1_3 _form = new CForm1_3();
                 _form._file.SetBNS("param", 12, i + 1);
                 _form.sName = "КОЛИЧЕСТВО ПОЛЕТОВ ВОЗДУШНЫХ СУДОВ через РЦ " + _ElementName + " ПО ХАРАКТЕРУ ПОЛЕТОВ";
-                ReadForm2_3(_form, FlyDate1List[i], FlyDate2List[i], _ElementName, _ElementId);
+                ReadForm3_3(_form, FlyDate1List[i], FlyDate2List[i], _ElementName, _ElementId);
                 _sform.iAll = _sform.iAll + _form.iAll;
                 _sform.iIOVPRF = _sform.iIOVPRF + _form.iIOVPRF;
                 _sform.iTransit = _sform.iTransit + _form.iTransit;
@@ -225,7 +225,7 @@ namespace DraviTia
                 CForm1_4 _form = new CForm1_4();
                 _form._file.SetBNS("param", 5, i + 1);
                 _form.sName = "КОЛИЧЕСТВО ПОЛЕТОВ ВОЗДУШНЫХ СУДОВ через РЦ " + _ElementName + " ПО группам авиакомпаний";
-                ReadForm2_4(_form, FlyDate1List[i], FlyDate2List[i], _ElementName, _ElementId);
+                ReadForm3_4(_form, FlyDate1List[i], FlyDate2List[i], _ElementName, _ElementId);
                 _sform.iAll = _sform.iAll + _form.iAll;
                 _sform.iRAKAll = _sform.iRAKAll + _form.iRAKAll;
                 _sform.iRAKInternal = _sform.iRAKInternal + _form.iRAKInternal;
