@@ -329,9 +329,13 @@ namespace DraviTia
         //число не удаленных планов таблицы _TableName за период с дополнительным условием
         private int CountPlans(DateTime FlyDate1, DateTime FlyDate2, string _cond)
         {
-            string sql = "select count(*) as VALUE from " + _TableName + " where " + makeFlyDateStr(FlyDate1, FlyDate2)
+            string sql = "select count(*) as VALUE from " + _TableName + " where " + _TableName + ".fly_date between :date1 and :date2"
                 + " and not " + _TableName + ".isdelete=1" + ChangeTableNameinStr(_cond);
-            return _connection.LoadAkData(sql);
+            var cmd = new Devart.Data.Oracle.OracleCommand(sql, _connection.Connection);
+            cmd.Parameters.Add(new Devart.Data.Oracle.OracleParameter("date1", FlyDate1.Date));
+            cmd.Parameters.Add(new Devart.Data.Oracle.OracleParameter("date2", FlyDate2.Date));
+            using (var reader = cmd.ExecuteReader())
+                return reader.Read() ? _connection.GetDecimalAsInt32(reader, "VALUE") : 0;
         }
 
         public void ReadForm1_1_New(CForm1_1 _form, DateTime FlyDate1, DateTime FlyDate2)
@@ -345,13 +349,19 @@ namespace DraviTia
             _form.iTransit = CountPlans(FlyDate1, FlyDate2, " and planarch.istransit=1");
             _form.iInner = _form.iAll - _form.iInternational;
             // самые загруженные сутки периода
-            string sMax = "select max(cnt) as VALUE from (select count(*) as cnt from " + _TableName + " where "
-                + makeFlyDateStr(FlyDate1, FlyDate2) + " and not " + _TableName + ".isdelete=1 group by " + _TableName + ".fly_date) t";
-            _form.iMax = _connection.LoadAkData(sMax);
+            string sMax = "select max(cnt) as VALUE from (select count(*) as cnt from " + _TableName + " where " + _TableName
+                + ".fly_date between :date1 and :date2 and not " + _TableName + ".isdelete=1 group by " + _TableName + ".fly_date) t";
+            var cmdMax = new Devart.Data.Oracle.OracleCommand(sMax, _connection.Connection);
+            cmdMax.Parameters.Add(new Devart.Data.Oracle.OracleParameter("date1", FlyDate1.Date));
+            cmdMax.Parameters.Add(new Devart.Data.Oracle.OracleParameter("date2", FlyDate2.Date));
+            using (var reader = cmdMax.ExecuteReader())
+                _form.iMax = reader.Read() ? _connection.GetDecimalAsInt32(reader, "VALUE") : 0;
             // дата этих суток (первые из равных)
-            string sDateMax = "select " + _TableName + ".fly_date as VALUE from " + _TableName + " where " + makeFlyDateStr(FlyDate1, FlyDate2)
+            string sDateMax = "select " + _TableName + ".fly_date as VALUE from " + _TableName + " where " + _TableName + ".fly_date between :date1 and :date2"
                 + " and not " + _TableName + ".isdelete=1 group by " + _TableName + ".fly_date having count(*) = :cnt order by 1";
             var cmd = new Devart.Data.Oracle.OracleCommand(sDateMax, _connection.Connection);
+            cmd.Parameters.Add(new Devart.Data.Oracle.OracleParameter("date1", FlyDate1.Date));
+            cmd.Parameters.Add(new Devart.Data.Oracle.OracleParameter("date2", FlyDate2.Date));
             cmd.Parameters.Add(new Devart.Data.Oracle.OracleParameter("cnt", _form.iMax));
             using (var reader = cmd.ExecuteReader())
                 if (reader.Read())
