@@ -192,11 +192,12 @@ namespace Tests
 		}
 
 		// Elements of every kind with archive flights of their own (ids from K): states S1, S2 with towns T1, T2 and
-		// airports A1, A2; an airline; a ЗЦ of the lists' fixed state 94 with its РЦ; a corridor point P1 and a ПОД
-		// point P2; a sector and an airway segment. Plans of November 2007 (K+201..203 counted, K+204 deleted,
-		// K+205 in December), K+206 in January 2006 and the sector's archive plan of 1 April 2006 for the lists,
-		// whose dates are fixed. Flags: K+201 A1->A2 regular international РАК, through P1, P2; K+202 A2->A1 regular
-		// international transit ИАК, through P1; K+203 A1->A1 charter domestic РАК, through P2.
+		// airports A1, A2; an airline; a ЗЦ of the lists' fixed state 94 with its РЦ K+71, and a ЗЦ K+71 (the РЦ's id)
+		// with its РЦ K+72; a corridor point P1 and a ПОД point P2; a sector and an airway segment. Plans of November
+		// 2007 (K+201..203 counted, K+204 deleted, K+205 in December, all through РЦ K+71; K+207 through РЦ K+72 only),
+		// K+206 in January 2006 and the sector's archive plan of 1 April 2006 for the lists, whose dates are fixed.
+		// Flags: K+201 A1->A2 regular international РАК, through P1, P2; K+202 A2->A1 regular international transit
+		// in-zone ИАК, through P1; K+203 A1->A1 charter domestic РАК, through P2.
 		const int K = 8450000;
 		static readonly DateTime Nov1 = new DateTime(2007, 11, 1), Nov30 = new DateTime(2007, 11, 30);
 
@@ -209,40 +210,43 @@ namespace Tests
 				INSERT INTO RUSPPVD.APRTHIST (APRTHIST_ID, AIRPORTS_ID) VALUES ({K + 31}, {K + 21}), ({K + 32}, {K + 22});
 				INSERT INTO RUSPPVD.AIRLINES (AIRLINES_ID) VALUES ({K + 41});
 				INSERT INTO RUSPPVD.AIRLHIST (AIRLHIST_ID, AIRLINES_ID, NAMERUS, AIRLBEGINDATE, ENDDATE) VALUES ({K + 51}, {K + 41}, 'АК', '2000-01-01', '2099-12-31');
-				INSERT INTO RUSPPVD.ZC (ZC_ID, STATES_ID, NAMERUS, EXPIRYDATE) VALUES ({K + 61}, 94, 'ЗЦ', '2099-12-31');
-				INSERT INTO RUSPPVD.FIRS (FIRS_ID, ZC_ID, STATES_ID, ICAORUS4) VALUES ({K + 71}, {K + 61}, 94, 'ЪЪЪЪ');
+				INSERT INTO RUSPPVD.ZC (ZC_ID, STATES_ID, NAMERUS, EXPIRYDATE) VALUES ({K + 61}, 94, 'ЗЦ', '2099-12-31'), ({K + 71}, 94, 'ЗЦ2', '2099-12-31');
+				INSERT INTO RUSPPVD.FIRS (FIRS_ID, ZC_ID, STATES_ID, ICAORUS4) VALUES ({K + 71}, {K + 61}, 94, 'ЪЪЪЪ'), ({K + 72}, {K + 71}, 94, 'ЪЪЪЫ');
 				INSERT INTO RUSPPVD.POINTS (POINTS_ID, ISINOUT, ISRPTONQRY) VALUES ({K + 81}, true, false), ({K + 82}, false, true);
-				INSERT INTO RUSPPVD.PNTHIST (PNTHIST_ID, POINTS_ID) VALUES ({K + 91}, {K + 81}), ({K + 92}, {K + 82});
+				INSERT INTO RUSPPVD.PNTHIST (PNTHIST_ID, POINTS_ID) VALUES ({K + 91}, {K + 81}), ({K + 92}, {K + 82}), ({K + 93}, null);
 				INSERT INTO RUSPPVD.SECTORS (SECTORS_ID, NAMERUS) VALUES ({K + 101}, 'Сектор');
 				INSERT INTO RUSPPVD.SEGMENTS (SEGMENTS_ID, POINTS1_ID, POINTS2_ID) VALUES ({K + 111}, {K + 81}, {K + 82});
-				INSERT INTO RUSPPVD.PLANARCH (PLANARCH_ID, FLY_DATE, CALC_AIRLHIST_ID, DEP_APRTHIST_ID, FACTDEST_APRTHIST_ID, TYPEFLIGHT, ISINTERFLIGHT, ISTRANSIT, ISDOMINTAIRL, ISDELETE) VALUES
-					({K + 201}, '2007-11-05', {K + 51}, {K + 31}, {K + 32}, 'S', true, false, false, false), ({K + 202}, '2007-11-10', {K + 51}, {K + 32}, {K + 31}, 'S', true, true, true, false),
-					({K + 203}, '2007-11-12', {K + 51}, {K + 31}, {K + 31}, 'N', false, false, false, false), ({K + 204}, '2007-11-15', null, {K + 31}, {K + 32}, 'S', true, false, false, true),
-					({K + 205}, '2007-12-02', {K + 51}, {K + 31}, {K + 32}, 'S', true, false, false, false), ({K + 206}, '2006-01-15', {K + 51}, {K + 31}, {K + 32}, 'S', true, false, false, false);
-				INSERT INTO RUSPPVD.ROUTES (ROUTES_ID, PLANARCH_ID) VALUES ({K + 401}, {K + 201}), ({K + 402}, {K + 202}), ({K + 403}, {K + 203}), ({K + 404}, {K + 204}), ({K + 405}, {K + 205});
+				INSERT INTO RUSPPVD.PLANARCH (PLANARCH_ID, FLY_DATE, CALC_AIRLHIST_ID, DEP_APRTHIST_ID, FACTDEST_APRTHIST_ID, TYPEFLIGHT, ISINTERFLIGHT, ISTRANSIT, ISZONEIN, ISDOMINTAIRL, ISDELETE) VALUES
+					({K + 201}, '2007-11-05', {K + 51}, {K + 31}, {K + 32}, 'S', true, false, false, false, false), ({K + 202}, '2007-11-10', {K + 51}, {K + 32}, {K + 31}, 'S', true, true, true, true, false),
+					({K + 203}, '2007-11-12', {K + 51}, {K + 31}, {K + 31}, 'N', false, false, false, false, false), ({K + 204}, '2007-11-15', null, {K + 31}, {K + 32}, 'S', true, false, false, false, true),
+					({K + 205}, '2007-12-02', {K + 51}, {K + 31}, {K + 32}, 'S', true, false, false, false, false), ({K + 206}, '2006-01-15', {K + 51}, {K + 31}, {K + 32}, 'S', true, false, false, false, false),
+					({K + 207}, '2007-11-20', null, null, null, 'S', true, false, false, false, false);
+				INSERT INTO RUSPPVD.ROUTES (ROUTES_ID, PLANARCH_ID) VALUES ({K + 401}, {K + 201}), ({K + 402}, {K + 202}), ({K + 403}, {K + 203}), ({K + 404}, {K + 204}), ({K + 405}, {K + 205}), ({K + 406}, {K + 207});
 				INSERT INTO RUSPPVD.ROUTCOMP (ROUTCOMP_ID, ROUTES_ID, BEGIN_PNTHIST_ID, FIRS_ID) VALUES ({K + 501}, {K + 401}, {K + 91}, {K + 71}), ({K + 502}, {K + 401}, {K + 92}, {K + 71}),
-					({K + 503}, {K + 402}, {K + 91}, {K + 71}), ({K + 504}, {K + 403}, {K + 92}, {K + 71}), ({K + 505}, {K + 404}, {K + 91}, {K + 71}), ({K + 506}, {K + 405}, {K + 91}, {K + 71});
+					({K + 503}, {K + 402}, {K + 91}, {K + 71}), ({K + 504}, {K + 403}, {K + 92}, {K + 71}), ({K + 505}, {K + 404}, {K + 91}, {K + 71}), ({K + 506}, {K + 405}, {K + 91}, {K + 71}),
+					({K + 507}, {K + 406}, {K + 93}, {K + 72});
 				INSERT INTO PTAPPVD.PLANS_ARCH (PLANS_ID, FLY_DATE, TYPEFLIGHT, ISINTERFLIGHT, ISTRANSIT, EXECUTIONPLAN, ISDELETE) VALUES
 					({K + 301}, '2007-11-05', 'S', true, false, 1, false), ({K + 302}, '2007-11-06', 'N', false, true, 1, false), ({K + 303}, '2006-04-01', 'S', true, false, 1, false);
 				INSERT INTO RUSPPVD.PLANS (PLANS_ID) VALUES ({K + 301}), ({K + 302}), ({K + 303});
 				INSERT INTO RUSPPVD.ROUTES (ROUTES_ID, PLANS_ID) VALUES ({K + 411}, {K + 301}), ({K + 412}, {K + 302}), ({K + 413}, {K + 303});
 				INSERT INTO PTAPPVD.ROUTECOMP_ARCH (PLANTIMES_ID, PLANS_ID, SECTOR_IN_ID, SEGMENTS_ID) VALUES
 					({K + 601}, {K + 301}, {K + 101}, {K + 111}), ({K + 602}, {K + 302}, {K + 101}, {K + 111}), ({K + 603}, {K + 303}, {K + 101}, null);");
-			// under the test runner the window glyphs are not loaded: the ones that ship beside the tests are given here
-			foreach (string png in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Images"), "*.png", SearchOption.AllDirectories))
-				if (!ZENDALOR.Resources.AllImages.ContainsKey(Path.GetFileName(png)))
-					ZENDALOR.Resources.AllImages.Add(Path.GetFileName(png), System.Drawing.Image.FromFile(png));
-			var form = new StatisticsMainForm();
-			try { form.initF(); }
-			catch { Close(form); throw; }
-			return form;
+			try { return OpenStatistics(K); }
+			catch { Close(null); throw; }
 		}
 
 		static void Close(StatisticsMainForm form)
 		{
-			if (form.InputForm != null) form.InputForm.Dispose();
-			if (form._connection != null) form._connection.Dispose();
-			form.Dispose();
+			if (form != null)
+			{
+				foreach (var w in form._WebBrowserFormList.Concat(form._colformList).Concat(form._barformList).Concat(form._pieformList).Concat(form._lineformList)) w.Dispose();
+				form._WebBrowserForm1_1.Dispose();
+				form._graphlineform.Dispose();
+				form.InputForm.Dispose();
+				form._connection.Dispose();
+				form.Dispose();
+			}
+			foreach (string page in Directory.GetFiles(Path.GetTempPath(), $"{K}_*.htm")) File.Delete(page);
 			string ids = $" BETWEEN {K} AND {K + 9999};";
 			Pg_("DELETE FROM PTAPPVD.ROUTECOMP_ARCH WHERE PLANTIMES_ID" + ids + "DELETE FROM PTAPPVD.PLANS_ARCH WHERE PLANS_ID" + ids
 				+ "DELETE FROM RUSPPVD.ROUTCOMP WHERE ROUTCOMP_ID" + ids + "DELETE FROM RUSPPVD.ROUTES WHERE ROUTES_ID" + ids
@@ -332,6 +336,73 @@ namespace Tests
 					form.ReadForm_4_Un2(f4, Nov1, Nov30, pair[0], pair[1], pair[2]);
 					Assert.Equal(new[] { 2, 1, 1, 0, 1 }, new[] { f4.iAll, f4.iRAKAll, f4.iRAKInternal, f4.iRAKInner, f4.iIAK });
 				}
+			}
+			finally { Close(form); }
+		}
+
+		static readonly string TenEmptyMonths = string.Concat(Enumerable.Repeat("<TD>0</TD>", 10));
+
+		// Job: "С накоплением данных" for an airport by types (GetData6_2n) as "Показать статистику" runs it: the year's
+		// total ("Итого") is the sum of the months and no marker is left.
+		[Fact]
+		public void AirportAccumulationShowsYearTotal()
+		{
+			var form = StatisticsWithElements();
+			try
+			{
+				var element = form.InputForm._element;
+				element._ElementType = 6; element._ElementDateType = 2; element._ElementFormType = 2; element._year1 = 2007;
+				element._selectedElements.Add(form._AirportList.Find(e => e.id == K + 21));
+				int page = form._HtmFileNameNumber;
+
+				form.MakeZapros();
+
+				string table = Page(K, page);
+				Assert.Contains("<TR><TD>Всего</TD>" + TenEmptyMonths + "<TD>3</TD><TD>1</TD><TD>4</TD></TR>", table);
+				Assert.DoesNotContain("param", table);
+			}
+			finally { Close(form); }
+		}
+
+		// Job: a ЗЦ "По характеру полетов" for a period (GetData2_3, ReadForm2_3): the table's twelve rows count the
+		// zone's plans of the period, not deleted.
+		[Fact]
+		public void ZcCharacterTableCountsZonePlans()
+		{
+			var form = StatisticsWithElements();
+			try
+			{
+				var element = form.InputForm._element;
+				element._ElementType = 2; element._ElementDateType = 1; element._ElementFormType = 3; element.FlyDate1 = Nov1; element.FlyDate2 = Nov30;
+				element._selectedElements.Add(form._ZcList.Find(e => e.id == K + 61));
+				int page = form._HtmFileNameNumber;
+
+				form.MakeZapros();
+
+				var rows = Page(K, page).Split('\n').Where(l => l.StartsWith("<TR>")).Select(l => l.Split(new[] { "<TD>", "</TD>" }, StringSplitOptions.RemoveEmptyEntries)[2]);
+				Assert.Equal(new[] { "3", "2", "1", "1", "1", "0", "0", "0", "0", "1", "1", "0" }, rows);
+			}
+			finally { Close(form); }
+		}
+
+		// Job: a РЦ "С накоплением данных" by types (GetData3_2n) counts each month the plans through the РЦ itself, not
+		// those of the ЗЦ whose id equals the РЦ's (ЗЦ K+71, whose РЦ K+72 carries K+207).
+		[Fact]
+		public void RcAccumulationCountsPlansThroughTheRc()
+		{
+			var form = StatisticsWithElements();
+			try
+			{
+				var element = form.InputForm._element;
+				element._ElementType = 3; element._ElementDateType = 2; element._ElementFormType = 2; element._year1 = 2007;
+				element._selectedElements.Add(form._RcList.Find(e => e.id == K + 71));
+				int page = form._HtmFileNameNumber;
+
+				form.MakeZapros();
+
+				string table = Page(K, page);
+				Assert.Contains("<TR><TD>Всего</TD>" + TenEmptyMonths + "<TD>3</TD><TD>1</TD><TD>4</TD></TR>", table);
+				Assert.Contains("<TR><TD>Всего ЧАРТЕРНЫЕ</TD>" + TenEmptyMonths + "<TD>1</TD><TD>0</TD><TD>1</TD></TR>", table);
 			}
 			finally { Close(form); }
 		}
