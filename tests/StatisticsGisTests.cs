@@ -407,6 +407,27 @@ namespace Tests
 			finally { Close(form); }
 		}
 
+		// Job: "С накоплением данных" for a pair of states (GetData12_1n) run on its own: the months count the flights
+		// between the two states chosen (K+201, K+202 in November, K+205 in December).
+		[Fact]
+		public void StatePairAccumulationCountsFlightsBetweenTheChosenStates()
+		{
+			var form = StatisticsWithElements();
+			try
+			{
+				var element = form.InputForm._element;
+				element._ElementType = 12; element._ElementDateType = 2; element._ElementFormType = 1; element._year1 = 2007;
+				element._selectedElements.Add(form._CountryList.Find(e => e.id == K + 1));
+				element._selectedElements.Add(form._CountryList.Find(e => e.id == K + 2));
+				int page = form._HtmFileNameNumber;
+
+				form.MakeZapros();
+
+				Assert.Contains("<TR><TD>Всего</TD>" + TenEmptyMonths + "<TD>2</TD><TD>1</TD><TD>3</TD></TR>", Page(K, page));
+			}
+			finally { Close(form); }
+		}
+
 		// Job: the GIS import (GisMapObjectsService.LoadGisMapObjectsForVolumeBounds after its dialogs: open
 		// the map, MapParser.Parser into the chosen folder, close) on a file that holds no map: the stand-in
 		// knows no map (handle 0, no sheets), so nothing is imported and no file is written.

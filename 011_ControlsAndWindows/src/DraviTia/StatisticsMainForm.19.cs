@@ -153,17 +153,17 @@ namespace DraviTia
             // differs.
             if  (_element._ElementType==12 ||_element._ElementType == 13 || _element._ElementType==14)
             {
+                // Types 12, 13 and 14 compare two stages, so the selection must hold at least
+                // two elements. With fewer, indexing element 1 throws. Any elements after the
+                // second are ignored.
+                _FirstName = _element._selectedElements[0].nameRus;
+                _FirstId = _element._selectedElements[0].id;
+                _SecondName = _element._selectedElements[1].nameRus;
+                _SecondId = _element._selectedElements[1].id;
 
 
                 if (_element._ElementDateType == 1) // График (за заданный период)
                 {
-                    // Types 12, 13 and 14 compare two stages, so the selection must hold at least
-                    // two elements. With fewer, indexing element 1 throws. Any elements after the
-                    // second are ignored.
-                    _FirstName = _element._selectedElements[0].nameRus;
-                    _FirstId = _element._selectedElements[0].id;
-                    _SecondName = _element._selectedElements[1].nameRus;
-                    _SecondId = _element._selectedElements[1].id;
 
                     // These are the same four windows as in the single-element chart case, added
                     // in the same order so Last() gives the matching set.
