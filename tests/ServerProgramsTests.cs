@@ -97,6 +97,34 @@ namespace Tests
 			Assert.Contains("Б999", File.ReadAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Data", "Map", "Airways.xml")));
 		}
 
+		// Job (issue 34): the map MapLoader writes holds the database's airports (Map.Ports, Ports.xml), which a GC
+		// workstation's FPL check looks in: an FPL УУЕЕ → УЛЛИ has no "Аэропорт не найден"
+		[Fact]
+		public void MapLoader_MapKeepsTheAirportsForTheGcFplCheck()
+		{
+			LoadRowsAndGuides();
+			ZENDALORCoreTests.Host();
+			ZENDALOR.Map before = ZENDALOR.Map.Current;
+			ZENDALOR.Coordinate zero = ZENDALOR.Coordinate.ZeroPoint; // Manager.LoadMap sets it from these settings
+			bool gc = BaseCommonLibrary.RunSettings.Settings.IsGC;
+			BaseCommonLibrary.RunSettings.Settings.IsGC = true;
+			try
+			{
+				ZENDALOR.Manager.LoadMap();
+				Assert.Equal(11m, ZENDALOR.Manager.Map.FindPort("УУЕЕ")?.Id);
+				ZENDALOR.Telegram fpl = ZENDALOR.Telegram.CreateTelegram("ЗЦЗЦ 150800 ЗЦЗЦ\nФФ УУУУЗРЗЬ\n150800 УУЕЕЗТЗЬ\n" +
+					"(ФПЛ-АФЛ125-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-УУЕЕ0900\n-Н0450Ф330 АБАДА Б999 БЕКАС\n-УЛЛИ0120 УЛЛИ\n-ДОФ/260115)\n");
+				ZENDALOR.FlightManager.MakeInfos(fpl);
+				Assert.DoesNotContain(fpl.Diagnostics.Records, d => d.Content == ZENDALOR.DiagnosticRecordContent.AirportNotFound);
+			}
+			finally
+			{
+				ZENDALOR.Map.Current = before;
+				ZENDALOR.Coordinate.ZeroPoint = zero;
+				BaseCommonLibrary.RunSettings.Settings.IsGC = gc;
+			}
+		}
+
 		// a type without its ACFTCAT link looks its category up inside the reader loop over the types: the
 		// types after it are written too
 		[Fact]

@@ -666,10 +666,24 @@ namespace ZENDALOR
         /// <summary>
         /// Точки (PNTHIST; с признаком аэродрома - Airport) и трассы (AIRWAYS, AIRWSEGM, SEGMENTS),
         /// действующие на дату, добавляются в карту. Id точки - PNTHIST_ID, PointsId - POINTS_ID.
+        /// Аэродромы (APRTHIST, AIRPORTS), действующие на дату, - в Ports карты ("все аэродромы"), Id - APRTHIST_ID.
         /// </summary>
         public void LoadAirspaceStructure(Map map, DateTime date)
         {
             var points = LoadPoints(map, date);
+            var ports = Session.Query<DB.Aprthist>().Where(a => a.Isdelete == null || a.Isdelete == false).Fetch(a => a.Airports).ToList()
+                .Where(a => ValidAt(a.Portbegindate, a.Enddate, date)).OrderBy(a => a.AprthistId).ToList();
+            foreach (var row in ports)
+            {
+                AirspaceElement port = new AirspaceElement { Id = row.AprthistId, Code = FirstNotEmpty(row.Icaorus4, row.Icaolat4), CodeLat = FirstNotEmpty(row.Icaolat4, row.Icaorus4) };
+                if (port.Code.Length == 0) continue;
+                port.Name = FirstNotEmpty(row.Airports?.Namerus, row.Airports?.Namelat, port.Code);
+                if (row.Portbegindate.HasValue) port.BeginDate = row.Portbegindate.Value;
+                if (row.Enddate.HasValue) port.EndDate = row.Enddate.Value;
+                if (row.Updatedate.HasValue) port.LastUpdate = row.Updatedate.Value;
+                map.Ports.RemoveAll(p => p.Id == port.Id);
+                map.Ports.Add(port);
+            }
             var airways = Session.Query<DB.Airway>().Where(a => a.Waytype != "2" && a.Waytype != "3").ToList()
                 .Where(a => ValidAt(a.Begindate, a.Enddate, date)).OrderBy(a => a.AirwaysId).ToList();
             foreach (var row in airways)
