@@ -302,6 +302,62 @@ namespace Tests
 			Assert.Contains(bad.Diagnostics.Records, d => d.Content == DiagnosticRecordContent.PointNotFound);
 		}
 
+		// Runs the telegrams with Manager's playing-mode clock started at now.
+		private static void AtClock(DateTime now, Action telegrams)
+		{
+			FlightMap();
+			RunSettings.Settings.AutoAcceptTelegrams = true;
+			Manager.RaiseManagerStartWorking();
+			Manager.PlayModeStart(now, DateTime.MaxValue);
+			try { telegrams(); }
+			finally { Manager.PlayModeStop(); }
+		}
+
+		// Job: an ARR sent after midnight finds the flight that left before midnight and lands it on the next day.
+		[Fact]
+		public void ArrivalAfterMidnightLandsTheFlightOnTheNextDay()
+		{
+			Flight f = null;
+			AtClock(new DateTime(2030, 12, 13, 23, 20, 0), () =>
+			{
+				Incoming("(ФПЛ-ЛБА531-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-УУЕЕ2335\n-Н0450Ф330 ДЦТ ТУСОС ДЦТ\n-УЛЛИ0120 УЛЛИ\n-ДОФ/301213)");
+				f = FlightManager.Flights.Single(x => x.Number == "ЛБА531");
+				Manager.Timer.Time = new DateTime(2030, 12, 13, 23, 36, 0);
+				Incoming("(ДЕП-ЛБА531-УУЕЕ2335-УЛЛИ)");
+				Manager.Timer.Time = new DateTime(2030, 12, 14, 0, 56, 0);
+				Incoming("(АРР-ЛБА531-УУЕЕ2335-УЛЛИ0055)");
+			});
+			Assert.Equal(FlightTelegramState.Arrived, f.TelegramState);
+			Assert.Equal(FlightExecuteState.Executed, f.ExecuteState);
+			Assert.Equal(new DateTime(2030, 12, 14, 0, 55, 0), f.ArrivialTime);
+		}
+
+		// Job: a telegram sent at 00:05 with the previous day's DOF (a CNL; DEP and DLA carry no field 18 here) is
+		// dated that night, not a month back, and finds its flight.
+		[Fact]
+		public void CancelSentAfterMidnightFindsYesterdaysFlight()
+		{
+			Flight f = null;
+			AtClock(new DateTime(2030, 12, 13, 23, 30, 0), () =>
+			{
+				Incoming("(ФПЛ-ЛБА532-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-УУЕЕ2345\n-Н0450Ф330 ДЦТ ТУСОС ДЦТ\n-УЛЛИ0120 УЛЛИ\n-ДОФ/301213)");
+				f = FlightManager.Flights.Single(x => x.Number == "ЛБА532");
+				Manager.Timer.Time = new DateTime(2030, 12, 14, 0, 5, 0);
+				Incoming("(ЦНЛ-ЛБА532-УУЕЕ2345-УЛЛИ-ДОФ/301213)");
+			});
+			Assert.Equal(FlightTelegramState.Canceled, f.TelegramState);
+		}
+
+		// Job: an FPL sent on 31 December with DOF 1 January is dated in the DOF's year and gives its flight.
+		[Fact]
+		public void PlanSentOnNewYearsEveForJanuaryGivesItsFlight()
+		{
+			AtClock(new DateTime(2030, 12, 31, 23, 30, 0), () =>
+				Incoming("(ФПЛ-ЛБА533-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-УУЕЕ0030\n-Н0450Ф330 ДЦТ ТУСОС ДЦТ\n-УЛЛИ0120 УЛЛИ\n-ДОФ/310101)"));
+			Flight f = FlightManager.Flights.Single(x => x.Number == "ЛБА533");
+			Assert.Equal(new DateTime(2031, 1, 1, 0, 30, 0), f.DepartureTime);
+		}
+
 		// Job: an outgoing telegram made by TelegramManager.AddTelegram and sent by SendTelegram is written
 		// to the directory gate's out folder; DistributionManager writes each control zone's plans into
 		// that zone's sub-folder through the same gate.

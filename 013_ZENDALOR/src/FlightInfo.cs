@@ -334,15 +334,16 @@ namespace ZENDALOR
 		}
 
 		/// <summary>
-		/// Order: an explicit arrival time wins, then DOF plus flight time for this type, then
-		/// departure plus flight time. DateTime.MaxValue means the arrival time cannot be derived.
+		/// Order: an explicit arrival time wins, then for an ARR its arrival time on the day of
+		/// departure (the next day when earlier than the departure), then departure plus flight
+		/// time. DateTime.MaxValue means the arrival time cannot be derived.
 		/// </summary>
 		public DateTime GetArrivialTime()
 		{
 			if (ArrTime != DateTime.MinValue)
 				return ArrTime;
 			if (TelegramType == ZENDALOR.TelegramType.ARR)
-				return DOF + FlightPlan.ParseSpan(FlyTime);
+				return DOF.AddDays(DOF + FlightPlan.ParseSpan(FlyTime) < GetDepartureTime() ? 1 : 0) + FlightPlan.ParseSpan(FlyTime);
 			if (!string.IsNullOrEmpty(DepartureTime) && !string.IsNullOrEmpty(FlyTime) && DOF != DateTime.MinValue)
 				return GetDepartureTime() + GetFlyTime();
 			return DateTime.MaxValue;

@@ -311,27 +311,28 @@ namespace ZENDALOR
             {
                 case TelegramType.DEP:
                 case TelegramType.DLA:
-                    if (info.DepartureTime.Length != 4)
+                case TelegramType.ARR:
+                case TelegramType.CNL:
+                case TelegramType.PCN:
+                    if (info.DepartureTime.Length != 4 && (info.TelegramType == TelegramType.DEP || info.TelegramType == TelegramType.DLA))
                     {
          		        return new DiagnosticRecord(DiagnosticType.Error, DiagnosticRecordContent.MissingDepartureTime,
 		                      info.Field[FieldType.Field13, false], "", null);
                     }
                     // The date comes from the sending day and is then moved by one day so the
-                    // departure lies within 12 hours of now. Example: now 23:00 UTC, departure
-                    // 00:30 on the sending day, -22.5 h, so DOF moves to the next day.
+                    // departure, when field 13 gives its time, lies within 12 hours of now. Example:
+                    // now 23:00 UTC, departure 00:30 on the sending day, -22.5 h, so DOF moves to
+                    // the next day.
                     info.DOF = info.UpdateDate.Date;
-                    if ((info.GetDepartureTime()-Manager.CurrentUTCTime).TotalHours < -12)
+                    if (info.DepartureTime.Length == 4 && (info.GetDepartureTime()-Manager.CurrentUTCTime).TotalHours < -12)
                     {
                         info.DOF = info.DOF.AddDays(1);
                     }
-                    if ((info.GetDepartureTime()-Manager.CurrentUTCTime).TotalHours > 12)
+                    if (info.DepartureTime.Length == 4 && (info.GetDepartureTime()-Manager.CurrentUTCTime).TotalHours > 12)
                     {
                         info.DOF = info.DOF.AddDays(-1);
                     }
-                    break;
-                case TelegramType.ARR:
-                    info.DOF = info.UpdateDate.Date;
-                    if (string.IsNullOrEmpty(info.FlyTime))
+                    if (info.TelegramType == TelegramType.ARR && string.IsNullOrEmpty(info.FlyTime))
                     {
 		                return new DiagnosticRecord(DiagnosticType.Error, DiagnosticRecordContent.MissingArrivialTime,
 		                      info.Field[FieldType.Field16, false], "", null);
@@ -369,10 +370,6 @@ namespace ZENDALOR
                     {
                         info.TimeIn = field[FieldType.Times, false].Value;
                     }
-                    break;
-                case TelegramType.CNL:
-                case TelegramType.PCN:
-                    info.DOF = info.UpdateDate.Date;
                     break;
                 case TelegramType.RPL:
                     field = info.Field[FieldType.Days, false];

@@ -2773,10 +2773,12 @@ namespace ZENDALOR
                         if (!ReferenceEquals(null, senderDateField))
                         {
                             Telegram_SendingDateTime_Month = senderDateField.Date.Month;
-                            // The header gives only a day number. If that day is after the flight
-                            // day, the telegram was sent in the month before the flight month.
+                            Telegram_SendingDateTime_Year = senderDateField.Date.Year;
+                            // The header gives only a day number. If that day is more than half a
+                            // month after the flight day (not the day after it), the telegram was
+                            // sent in the month before the flight month, nearer the flight day.
                             // December wraps back to the previous year.
-                            if (Telegram_SendingDateTime_Day > senderDateField.Date.Day)
+                            if (Telegram_SendingDateTime_Day > senderDateField.Date.Day + 15)
                             {
                                 Telegram_SendingDateTime_Month--;
                                 if (Telegram_SendingDateTime_Month == 0)
