@@ -333,17 +333,19 @@ namespace Tests
 		}
 
 		// Job: a telegram sent at 00:05 with the previous day's DOF (a CNL; DEP and DLA carry no field 18 here) is
-		// dated that night, not a month back, and finds its flight.
-		[Fact]
-		public void CancelSentAfterMidnightFindsYesterdaysFlight()
+		// dated that night, not a month back nor, on the 1st with a DOF of the 31st, a month early, and finds its flight.
+		[Theory]
+		[InlineData("ЛБА532", 13, "301213")]
+		[InlineData("ЛБА534", 31, "301231")]
+		public void CancelSentAfterMidnightFindsYesterdaysFlight(string number, int day, string dof)
 		{
 			Flight f = null;
-			AtClock(new DateTime(2030, 12, 13, 23, 30, 0), () =>
+			AtClock(new DateTime(2030, 12, day, 23, 30, 0), () =>
 			{
-				Incoming("(ФПЛ-ЛБА532-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-УУЕЕ2345\n-Н0450Ф330 ДЦТ ТУСОС ДЦТ\n-УЛЛИ0120 УЛЛИ\n-ДОФ/301213)");
-				f = FlightManager.Flights.Single(x => x.Number == "ЛБА532");
-				Manager.Timer.Time = new DateTime(2030, 12, 14, 0, 5, 0);
-				Incoming("(ЦНЛ-ЛБА532-УУЕЕ2345-УЛЛИ-ДОФ/301213)");
+				Incoming($"(ФПЛ-{number}-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-УУЕЕ2345\n-Н0450Ф330 ДЦТ ТУСОС ДЦТ\n-УЛЛИ0120 УЛЛИ\n-ДОФ/{dof})");
+				f = FlightManager.Flights.Single(x => x.Number == number);
+				Manager.Timer.Time = new DateTime(2030, 12, day, 0, 5, 0).AddDays(1);
+				Incoming($"(ЦНЛ-{number}-УУЕЕ2345-УЛЛИ-ДОФ/{dof})");
 			});
 			Assert.Equal(FlightTelegramState.Canceled, f.TelegramState);
 		}

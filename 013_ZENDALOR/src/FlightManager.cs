@@ -1465,7 +1465,7 @@ namespace ZENDALOR
                 if (telegramWasPresented)
                 info.Telegram.Diagnostics.Add(DiagnosticType.Ok,
 					DiagnosticRecordContent.FlightEdit, null,
-					string.Format("Привязка к {0} / {1} {2}-{3}", flight.NumberWithReg, flight.DepartureTime.ToString("dd hh:mm"), flight.DepartureAirport, flight.ArrivialAirport));
+					string.Format("Привязка к {0} / {1} {2}-{3}", flight.NumberWithReg, flight.DepartureTime.ToString("dd HH:mm"), flight.DepartureAirport, flight.ArrivialAirport));
                 // Without a telegram, an info with the same update date as the flight is treated
                 // as already applied.
                 if (!telegramWasPresented && info.UpdateDate == flight.LastUpdate) return DiagnosticType.Ok;

@@ -2776,8 +2776,9 @@ namespace ZENDALOR
                             Telegram_SendingDateTime_Year = senderDateField.Date.Year;
                             // The header gives only a day number. If that day is more than half a
                             // month after the flight day (not the day after it), the telegram was
-                            // sent in the month before the flight month, nearer the flight day.
-                            // December wraps back to the previous year.
+                            // sent in the month before the flight month, nearer the flight day;
+                            // December wraps back to the previous year. If it is more than half a
+                            // month before it (the 1st with a DOF of the 31st), in the month after.
                             if (Telegram_SendingDateTime_Day > senderDateField.Date.Day + 15)
                             {
                                 Telegram_SendingDateTime_Month--;
@@ -2785,6 +2786,15 @@ namespace ZENDALOR
                                 {
                                     Telegram_SendingDateTime_Month = 12; //в декабре
                                     Telegram_SendingDateTime_Year--;
+                                }
+                            }
+                            if (Telegram_SendingDateTime_Day + 15 < senderDateField.Date.Day)
+                            {
+                                Telegram_SendingDateTime_Month++;
+                                if (Telegram_SendingDateTime_Month == 13)
+                                {
+                                    Telegram_SendingDateTime_Month = 1;
+                                    Telegram_SendingDateTime_Year++;
                                 }
                             }
                         }
