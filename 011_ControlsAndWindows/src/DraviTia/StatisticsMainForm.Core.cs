@@ -331,9 +331,21 @@ namespace DraviTia
         {
             string sql = "select count(*) as VALUE from " + _TableName + " where " + _TableName + ".fly_date between :date1 and :date2"
                 + " and not " + _TableName + ".isdelete=1" + ChangeTableNameinStr(_cond);
+            return ReadValue(PeriodCommand(sql, FlyDate1, FlyDate2));
+        }
+
+        //команда с периодом :date1, :date2
+        private Devart.Data.Oracle.OracleCommand PeriodCommand(string sql, DateTime FlyDate1, DateTime FlyDate2)
+        {
             var cmd = new Devart.Data.Oracle.OracleCommand(sql, _connection.Connection);
             cmd.Parameters.Add(new Devart.Data.Oracle.OracleParameter("date1", FlyDate1.Date));
             cmd.Parameters.Add(new Devart.Data.Oracle.OracleParameter("date2", FlyDate2.Date));
+            return cmd;
+        }
+
+        //VALUE первой строки (0, если строк нет)
+        private int ReadValue(Devart.Data.Oracle.OracleCommand cmd)
+        {
             using (var reader = cmd.ExecuteReader())
                 return reader.Read() ? _connection.GetDecimalAsInt32(reader, "VALUE") : 0;
         }
@@ -351,17 +363,11 @@ namespace DraviTia
             // самые загруженные сутки периода
             string sMax = "select max(cnt) as VALUE from (select count(*) as cnt from " + _TableName + " where " + _TableName
                 + ".fly_date between :date1 and :date2 and not " + _TableName + ".isdelete=1 group by " + _TableName + ".fly_date) t";
-            var cmdMax = new Devart.Data.Oracle.OracleCommand(sMax, _connection.Connection);
-            cmdMax.Parameters.Add(new Devart.Data.Oracle.OracleParameter("date1", FlyDate1.Date));
-            cmdMax.Parameters.Add(new Devart.Data.Oracle.OracleParameter("date2", FlyDate2.Date));
-            using (var reader = cmdMax.ExecuteReader())
-                _form.iMax = reader.Read() ? _connection.GetDecimalAsInt32(reader, "VALUE") : 0;
+            _form.iMax = ReadValue(PeriodCommand(sMax, FlyDate1, FlyDate2));
             // дата этих суток (первые из равных)
             string sDateMax = "select " + _TableName + ".fly_date as VALUE from " + _TableName + " where " + _TableName + ".fly_date between :date1 and :date2"
                 + " and not " + _TableName + ".isdelete=1 group by " + _TableName + ".fly_date having count(*) = :cnt order by 1";
-            var cmd = new Devart.Data.Oracle.OracleCommand(sDateMax, _connection.Connection);
-            cmd.Parameters.Add(new Devart.Data.Oracle.OracleParameter("date1", FlyDate1.Date));
-            cmd.Parameters.Add(new Devart.Data.Oracle.OracleParameter("date2", FlyDate2.Date));
+            var cmd = PeriodCommand(sDateMax, FlyDate1, FlyDate2);
             cmd.Parameters.Add(new Devart.Data.Oracle.OracleParameter("cnt", _form.iMax));
             using (var reader = cmd.ExecuteReader())
                 if (reader.Read())
@@ -375,21 +381,27 @@ namespace DraviTia
         {
             if (!bConnection)
                 return;
+            CountForm1_2(_form, FlyDate1, FlyDate2, _cond => CountPlans(FlyDate1, FlyDate2, _cond));
+        }
+
+        //форма 1_2: count - число планов периода с дополнительным условием
+        private void CountForm1_2(CForm1_2 _form, DateTime FlyDate1, DateTime FlyDate2, Func<string, int> count)
+        {
             string reg = " and planarch.typeflight IN ('S','С')";
             string chart = " and planarch.typeflight IN ('N','H')";
             _form.Date1 = FlyDate1;
             _form.Date2 = FlyDate2;
-            _form.iAll = CountPlans(FlyDate1, FlyDate2, "");
-            _form.iRegAll = CountPlans(FlyDate1, FlyDate2, reg);
-            _form.iRegInternalAll = CountPlans(FlyDate1, FlyDate2, reg + " and planarch.isinterflight=1");
-            _form.iRegInternalRAK = CountPlans(FlyDate1, FlyDate2, reg + " and planarch.isinterflight=1 and planarch.isdomintairl=0");
-            _form.iRegInternalIAK = CountPlans(FlyDate1, FlyDate2, reg + " and planarch.isinterflight=1 and planarch.isdomintairl=1");
-            _form.iRegInner = CountPlans(FlyDate1, FlyDate2, reg + " and planarch.isinterflight<>1");
-            _form.iChartAll = CountPlans(FlyDate1, FlyDate2, chart);
-            _form.iChartInternalAll = CountPlans(FlyDate1, FlyDate2, chart + " and planarch.isinterflight=1");
-            _form.iChartInternalRAK = CountPlans(FlyDate1, FlyDate2, chart + " and planarch.isinterflight=1 and planarch.isdomintairl=0");
-            _form.iChartInternalIAK = CountPlans(FlyDate1, FlyDate2, chart + " and planarch.isinterflight=1 and planarch.isdomintairl=1");
-            _form.iChartInner = CountPlans(FlyDate1, FlyDate2, chart + " and planarch.isinterflight<>1");
+            _form.iAll = count("");
+            _form.iRegAll = count(reg);
+            _form.iRegInternalAll = count(reg + " and planarch.isinterflight=1");
+            _form.iRegInternalRAK = count(reg + " and planarch.isinterflight=1 and planarch.isdomintairl=0");
+            _form.iRegInternalIAK = count(reg + " and planarch.isinterflight=1 and planarch.isdomintairl=1");
+            _form.iRegInner = count(reg + " and planarch.isinterflight<>1");
+            _form.iChartAll = count(chart);
+            _form.iChartInternalAll = count(chart + " and planarch.isinterflight=1");
+            _form.iChartInternalRAK = count(chart + " and planarch.isinterflight=1 and planarch.isdomintairl=0");
+            _form.iChartInternalIAK = count(chart + " and planarch.isinterflight=1 and planarch.isdomintairl=1");
+            _form.iChartInner = count(chart + " and planarch.isinterflight<>1");
             _form.sDate1 = _form.sDate1 + _form.Date1.Date.ToString();
             _form.sDate2 = _form.sDate2 + _form.Date2.Date.ToString();
             _form.FillValues();
@@ -399,21 +411,27 @@ namespace DraviTia
         {
             if (!bConnection)
                 return;
+            CountForm1_3(_form, FlyDate1, FlyDate2, _cond => CountPlans(FlyDate1, FlyDate2, _cond));
+        }
+
+        //форма 1_3: count - число планов периода с дополнительным условием
+        private void CountForm1_3(CForm1_3 _form, DateTime FlyDate1, DateTime FlyDate2, Func<string, int> count)
+        {
             string tr = " and planarch.istransit=1";
             _form.Date1 = FlyDate1;
             _form.Date2 = FlyDate2;
-            _form.iAll = CountPlans(FlyDate1, FlyDate2, "");
-            _form.iIOVPRF = CountPlans(FlyDate1, FlyDate2, " and planarch.istransit=0 and planarch.iszonein=0");
-            _form.iTransit = CountPlans(FlyDate1, FlyDate2, tr);
+            _form.iAll = count("");
+            _form.iIOVPRF = count(" and planarch.istransit=0 and planarch.iszonein=0");
+            _form.iTransit = count(tr);
             _form.iVPRFAllAll = _form.iTransit;
-            _form.iVPRFAllInternal = CountPlans(FlyDate1, FlyDate2, tr + " and planarch.isinterflight=1");
-            _form.iVPRFAllInner = CountPlans(FlyDate1, FlyDate2, tr + " and planarch.isinterflight<>1");
-            _form.iVPRFMZAll = CountPlans(FlyDate1, FlyDate2, tr + " and planarch.iszonein=0");
-            _form.iVPRFMZInternal = CountPlans(FlyDate1, FlyDate2, tr + " and planarch.iszonein=0 and planarch.isinterflight=1");
-            _form.iVPRFMZInner = CountPlans(FlyDate1, FlyDate2, tr + " and planarch.iszonein=0 and planarch.isinterflight<>1");
-            _form.iVPRFZoneAll = CountPlans(FlyDate1, FlyDate2, tr + " and planarch.iszonein=1");
-            _form.iVPRFZoneInternal = CountPlans(FlyDate1, FlyDate2, tr + " and planarch.iszonein=1 and planarch.isinterflight=1");
-            _form.iVPRFZoneInner = CountPlans(FlyDate1, FlyDate2, tr + " and planarch.iszonein=1 and planarch.isinterflight<>1");
+            _form.iVPRFAllInternal = count(tr + " and planarch.isinterflight=1");
+            _form.iVPRFAllInner = count(tr + " and planarch.isinterflight<>1");
+            _form.iVPRFMZAll = count(tr + " and planarch.iszonein=0");
+            _form.iVPRFMZInternal = count(tr + " and planarch.iszonein=0 and planarch.isinterflight=1");
+            _form.iVPRFMZInner = count(tr + " and planarch.iszonein=0 and planarch.isinterflight<>1");
+            _form.iVPRFZoneAll = count(tr + " and planarch.iszonein=1");
+            _form.iVPRFZoneInternal = count(tr + " and planarch.iszonein=1 and planarch.isinterflight=1");
+            _form.iVPRFZoneInner = count(tr + " and planarch.iszonein=1 and planarch.isinterflight<>1");
             _form.sDate1 = _form.sDate1 + _form.Date1.Date.ToString();
             _form.sDate2 = _form.sDate2 + _form.Date2.Date.ToString();
             _form.FillValues();
@@ -423,13 +441,19 @@ namespace DraviTia
         {
             if (!bConnection)
                 return;
+            CountForm1_4(_form, FlyDate1, FlyDate2, _cond => CountPlans(FlyDate1, FlyDate2, _cond));
+        }
+
+        //форма 1_4: count - число планов периода с дополнительным условием
+        private void CountForm1_4(CForm1_4 _form, DateTime FlyDate1, DateTime FlyDate2, Func<string, int> count)
+        {
             _form.Date1 = FlyDate1;
             _form.Date2 = FlyDate2;
-            _form.iAll = CountPlans(FlyDate1, FlyDate2, "");
-            _form.iRAKAll = CountPlans(FlyDate1, FlyDate2, " and planarch.isdomintairl=0");
-            _form.iRAKInternal = CountPlans(FlyDate1, FlyDate2, " and planarch.isdomintairl=0 and planarch.isinterflight=1");
+            _form.iAll = count("");
+            _form.iRAKAll = count(" and planarch.isdomintairl=0");
+            _form.iRAKInternal = count(" and planarch.isdomintairl=0 and planarch.isinterflight=1");
             _form.iRAKInner = _form.iRAKAll - _form.iRAKInternal;
-            _form.iIAK = CountPlans(FlyDate1, FlyDate2, " and planarch.isdomintairl=1");
+            _form.iIAK = count(" and planarch.isdomintairl=1");
             _form.sDate1 = _form.sDate1 + _form.Date1.Date.ToString();
             _form.sDate2 = _form.sDate2 + _form.Date2.Date.ToString();
             _form.FillValues();
@@ -472,12 +496,9 @@ namespace DraviTia
             string sql = "select count( distinct (planarch_id) ) as VALUE from routcomp,routes,pnthist where routcomp.routes_id=routes.routes_id"
                 + " and pnthist.pnthist_id = routcomp.begin_pnthist_id and pnthist.points_id = :id and routes.planarch_id IN (select planarch_id"
                 + " from planarch where planarch.fly_date between :date1 and :date2 and not planarch.isdelete=1" + _cond + ")";
-            var cmd = new Devart.Data.Oracle.OracleCommand(sql, _connection.Connection);
+            var cmd = PeriodCommand(sql, FlyDate1, FlyDate2);
             cmd.Parameters.Add(new Devart.Data.Oracle.OracleParameter("id", _id));
-            cmd.Parameters.Add(new Devart.Data.Oracle.OracleParameter("date1", FlyDate1.Date));
-            cmd.Parameters.Add(new Devart.Data.Oracle.OracleParameter("date2", FlyDate2.Date));
-            using (var reader = cmd.ExecuteReader())
-                return reader.Read() ? _connection.GetDecimalAsInt32(reader, "VALUE") : 0;
+            return ReadValue(cmd);
         }
 
         public void ReadForm9_1(CForm1_1 _form, DateTime FlyDate1, DateTime FlyDate2, int _id)
@@ -499,64 +520,21 @@ namespace DraviTia
         {
             if (!bConnection)
                 return;
-            string reg = " and planarch.typeflight IN ('S','С')";
-            string chart = " and planarch.typeflight IN ('N','H')";
-            _form.Date1 = FlyDate1;
-            _form.Date2 = FlyDate2;
-            _form.iAll = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, "");
-            _form.iRegAll = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, reg);
-            _form.iRegInternalAll = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, reg + " and planarch.isinterflight=1");
-            _form.iRegInternalRAK = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, reg + " and planarch.isinterflight=1 and planarch.isdomintairl=0");
-            _form.iRegInternalIAK = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, reg + " and planarch.isinterflight=1 and planarch.isdomintairl=1");
-            _form.iRegInner = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, reg + " and planarch.isinterflight<>1");
-            _form.iChartAll = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, chart);
-            _form.iChartInternalAll = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, chart + " and planarch.isinterflight=1");
-            _form.iChartInternalRAK = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, chart + " and planarch.isinterflight=1 and planarch.isdomintairl=0");
-            _form.iChartInternalIAK = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, chart + " and planarch.isinterflight=1 and planarch.isdomintairl=1");
-            _form.iChartInner = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, chart + " and planarch.isinterflight<>1");
-            _form.sDate1 = _form.sDate1 + _form.Date1.Date.ToString();
-            _form.sDate2 = _form.sDate2 + _form.Date2.Date.ToString();
-            _form.FillValues();
+            CountForm1_2(_form, FlyDate1, FlyDate2, _cond => CountPlansThroughPoint(FlyDate1, FlyDate2, _id, _cond));
         }
 
         public void ReadForm9_3(CForm1_3 _form, DateTime FlyDate1, DateTime FlyDate2, int _id)
         {
             if (!bConnection)
                 return;
-            string tr = " and planarch.istransit=1";
-            _form.Date1 = FlyDate1;
-            _form.Date2 = FlyDate2;
-            _form.iAll = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, "");
-            _form.iIOVPRF = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, " and planarch.istransit=0 and planarch.iszonein=0");
-            _form.iTransit = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, tr);
-            _form.iVPRFAllAll = _form.iTransit;
-            _form.iVPRFAllInternal = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, tr + " and planarch.isinterflight=1");
-            _form.iVPRFAllInner = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, tr + " and planarch.isinterflight<>1");
-            _form.iVPRFMZAll = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, tr + " and planarch.iszonein=0");
-            _form.iVPRFMZInternal = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, tr + " and planarch.iszonein=0 and planarch.isinterflight=1");
-            _form.iVPRFMZInner = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, tr + " and planarch.iszonein=0 and planarch.isinterflight<>1");
-            _form.iVPRFZoneAll = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, tr + " and planarch.iszonein=1");
-            _form.iVPRFZoneInternal = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, tr + " and planarch.iszonein=1 and planarch.isinterflight=1");
-            _form.iVPRFZoneInner = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, tr + " and planarch.iszonein=1 and planarch.isinterflight<>1");
-            _form.sDate1 = _form.sDate1 + _form.Date1.Date.ToString();
-            _form.sDate2 = _form.sDate2 + _form.Date2.Date.ToString();
-            _form.FillValues();
+            CountForm1_3(_form, FlyDate1, FlyDate2, _cond => CountPlansThroughPoint(FlyDate1, FlyDate2, _id, _cond));
         }
 
         public void ReadForm9_4(CForm1_4 _form, DateTime FlyDate1, DateTime FlyDate2, int _id)
         {
             if (!bConnection)
                 return;
-            _form.Date1 = FlyDate1;
-            _form.Date2 = FlyDate2;
-            _form.iAll = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, "");
-            _form.iRAKAll = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, " and planarch.isdomintairl=0");
-            _form.iRAKInternal = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, " and planarch.isdomintairl=0 and planarch.isinterflight=1");
-            _form.iRAKInner = _form.iRAKAll - _form.iRAKInternal;
-            _form.iIAK = CountPlansThroughPoint(FlyDate1, FlyDate2, _id, " and planarch.isdomintairl=1");
-            _form.sDate1 = _form.sDate1 + _form.Date1.Date.ToString();
-            _form.sDate2 = _form.sDate2 + _form.Date2.Date.ToString();
-            _form.FillValues();
+            CountForm1_4(_form, FlyDate1, FlyDate2, _cond => CountPlansThroughPoint(FlyDate1, FlyDate2, _id, _cond));
         }
 
         #endregion
