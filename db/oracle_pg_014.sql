@@ -146,25 +146,23 @@ create table PTAPPVD.ROUTECOMP_ARCH (
 -- ReadForm_4_Un2: the plans of the period, not deleted, between an airport of p_id1 and one of p_id2
 -- (either way), as forms 1-3 of those pairs count them (ReadForm12_x, ReadForm13_x); p_code 0 all,
 -- 51 РАК (ISDOMINTAIRL 0), 52 РАК international (and ISINTERFLIGHT 1), 53 ИАК (ISDOMINTAIRL 1).
-CREATE OR REPLACE FUNCTION PTAPPVD.ZENDALOR_states(p_date1 date, p_date2 date, p_code numeric, p_id1 numeric, p_id2 numeric)
+-- ZENDALOR_between: the count between the airports (APRTHIST ids) p_h1 and those of p_h2, by the rule above.
+CREATE OR REPLACE FUNCTION PTAPPVD.ZENDALOR_between(p_date1 date, p_date2 date, p_code numeric, p_h1 numeric[], p_h2 numeric[])
   RETURNS numeric LANGUAGE sql STABLE AS $$
     SELECT count(*)::numeric FROM RUSPPVD.PLANARCH p
      WHERE p.ISDELETE = false AND p.FLY_DATE BETWEEN p_date1 AND p_date2
-       AND ((p.DEP_APRTHIST_ID IN (SELECT H_ID FROM RUSPPVD.VCSR_AIRPORTS WHERE S_STID = p_id1)
-             AND p.FACTDEST_APRTHIST_ID IN (SELECT H_ID FROM RUSPPVD.VCSR_AIRPORTS WHERE S_STID = p_id2))
-         OR (p.DEP_APRTHIST_ID IN (SELECT H_ID FROM RUSPPVD.VCSR_AIRPORTS WHERE S_STID = p_id2)
-             AND p.FACTDEST_APRTHIST_ID IN (SELECT H_ID FROM RUSPPVD.VCSR_AIRPORTS WHERE S_STID = p_id1)))
+       AND (p.DEP_APRTHIST_ID = ANY (p_h1) AND p.FACTDEST_APRTHIST_ID = ANY (p_h2)
+         OR p.DEP_APRTHIST_ID = ANY (p_h2) AND p.FACTDEST_APRTHIST_ID = ANY (p_h1))
        AND (p_code = 0 OR p_code IN (51, 52) AND NOT p.ISDOMINTAIRL AND (p_code = 51 OR p.ISINTERFLIGHT)
             OR p_code = 53 AND p.ISDOMINTAIRL)
 $$;
+CREATE OR REPLACE FUNCTION PTAPPVD.ZENDALOR_states(p_date1 date, p_date2 date, p_code numeric, p_id1 numeric, p_id2 numeric)
+  RETURNS numeric LANGUAGE sql STABLE AS $$
+    SELECT PTAPPVD.ZENDALOR_between(p_date1, p_date2, p_code,
+      ARRAY(SELECT H_ID FROM RUSPPVD.VCSR_AIRPORTS WHERE S_STID = p_id1), ARRAY(SELECT H_ID FROM RUSPPVD.VCSR_AIRPORTS WHERE S_STID = p_id2))
+$$;
 CREATE OR REPLACE FUNCTION PTAPPVD.ZENDALOR_town(p_date1 date, p_date2 date, p_code numeric, p_id1 numeric, p_id2 numeric)
   RETURNS numeric LANGUAGE sql STABLE AS $$
-    SELECT count(*)::numeric FROM RUSPPVD.PLANARCH p
-     WHERE p.ISDELETE = false AND p.FLY_DATE BETWEEN p_date1 AND p_date2
-       AND ((p.DEP_APRTHIST_ID IN (SELECT H_ID FROM RUSPPVD.VCSR_AIRPORTS_TOWN WHERE T_ID = p_id1)
-             AND p.FACTDEST_APRTHIST_ID IN (SELECT H_ID FROM RUSPPVD.VCSR_AIRPORTS_TOWN WHERE T_ID = p_id2))
-         OR (p.DEP_APRTHIST_ID IN (SELECT H_ID FROM RUSPPVD.VCSR_AIRPORTS_TOWN WHERE T_ID = p_id2)
-             AND p.FACTDEST_APRTHIST_ID IN (SELECT H_ID FROM RUSPPVD.VCSR_AIRPORTS_TOWN WHERE T_ID = p_id1)))
-       AND (p_code = 0 OR p_code IN (51, 52) AND NOT p.ISDOMINTAIRL AND (p_code = 51 OR p.ISINTERFLIGHT)
-            OR p_code = 53 AND p.ISDOMINTAIRL)
+    SELECT PTAPPVD.ZENDALOR_between(p_date1, p_date2, p_code,
+      ARRAY(SELECT H_ID FROM RUSPPVD.VCSR_AIRPORTS_TOWN WHERE T_ID = p_id1), ARRAY(SELECT H_ID FROM RUSPPVD.VCSR_AIRPORTS_TOWN WHERE T_ID = p_id2))
 $$;
