@@ -342,26 +342,35 @@ namespace Tests
 
 		static readonly string TenEmptyMonths = string.Concat(Enumerable.Repeat("<TD>0</TD>", 10));
 
-		// Job: "С накоплением данных" for an airport by types (GetData6_2n) as "Показать статистику" runs it: the year's
-		// total ("Итого") is the sum of the months and no marker is left.
-		[Fact]
-		public void AirportAccumulationShowsYearTotal()
+		// "Показать статистику" (MakeZapros) on the elements of the fixture that elements picks, for the kind, the date kind
+		// (1 November 2007, 2 the year 2007) and the form given: the page of its table.
+		static string ShowStatistics(int type, int dateType, int formType, Func<StatisticsMainForm, ElementStat[]> elements)
 		{
 			var form = StatisticsWithElements();
 			try
 			{
 				var element = form.InputForm._element;
-				element._ElementType = 6; element._ElementDateType = 2; element._ElementFormType = 2; element._year1 = 2007;
-				element._selectedElements.Add(form._AirportList.Find(e => e.id == K + 21));
+				element._ElementType = type; element._ElementDateType = dateType; element._ElementFormType = formType;
+				element.FlyDate1 = Nov1; element.FlyDate2 = Nov30; element._year1 = 2007;
+				element._selectedElements.AddRange(elements(form));
 				int page = form._HtmFileNameNumber;
 
 				form.MakeZapros();
 
-				string table = Page(K, page);
-				Assert.Contains("<TR><TD>Всего</TD>" + TenEmptyMonths + "<TD>3</TD><TD>1</TD><TD>4</TD></TR>", table);
-				Assert.DoesNotContain("param", table);
+				return Page(K, page);
 			}
 			finally { Close(form); }
+		}
+
+		// Job: "С накоплением данных" for an airport by types (GetData6_2n) as "Показать статистику" runs it: the year's
+		// total ("Итого") is the sum of the months and no marker is left.
+		[Fact]
+		public void AirportAccumulationShowsYearTotal()
+		{
+			string table = ShowStatistics(6, 2, 2, form => new[] { form._AirportList.Find(e => e.id == K + 21) });
+
+			Assert.Contains("<TR><TD>Всего</TD>" + TenEmptyMonths + "<TD>3</TD><TD>1</TD><TD>4</TD></TR>", table);
+			Assert.DoesNotContain("param", table);
 		}
 
 		// Job: a ЗЦ "По характеру полетов" for a period (GetData2_3, ReadForm2_3): the table's twelve rows count the
@@ -369,20 +378,10 @@ namespace Tests
 		[Fact]
 		public void ZcCharacterTableCountsZonePlans()
 		{
-			var form = StatisticsWithElements();
-			try
-			{
-				var element = form.InputForm._element;
-				element._ElementType = 2; element._ElementDateType = 1; element._ElementFormType = 3; element.FlyDate1 = Nov1; element.FlyDate2 = Nov30;
-				element._selectedElements.Add(form._ZcList.Find(e => e.id == K + 61));
-				int page = form._HtmFileNameNumber;
+			string table = ShowStatistics(2, 1, 3, form => new[] { form._ZcList.Find(e => e.id == K + 61) });
 
-				form.MakeZapros();
-
-				var rows = Page(K, page).Split('\n').Where(l => l.StartsWith("<TR>")).Select(l => l.Split(new[] { "<TD>", "</TD>" }, StringSplitOptions.RemoveEmptyEntries)[2]);
-				Assert.Equal(new[] { "3", "2", "1", "1", "1", "0", "0", "0", "0", "1", "1", "0" }, rows);
-			}
-			finally { Close(form); }
+			var rows = table.Split('\n').Where(l => l.StartsWith("<TR>")).Select(l => l.Split(new[] { "<TD>", "</TD>" }, StringSplitOptions.RemoveEmptyEntries)[2]);
+			Assert.Equal(new[] { "3", "2", "1", "1", "1", "0", "0", "0", "0", "1", "1", "0" }, rows);
 		}
 
 		// Job: a РЦ "С накоплением данных" by types (GetData3_2n) counts each month the plans through the РЦ itself, not
@@ -390,21 +389,10 @@ namespace Tests
 		[Fact]
 		public void RcAccumulationCountsPlansThroughTheRc()
 		{
-			var form = StatisticsWithElements();
-			try
-			{
-				var element = form.InputForm._element;
-				element._ElementType = 3; element._ElementDateType = 2; element._ElementFormType = 2; element._year1 = 2007;
-				element._selectedElements.Add(form._RcList.Find(e => e.id == K + 71));
-				int page = form._HtmFileNameNumber;
+			string table = ShowStatistics(3, 2, 2, form => new[] { form._RcList.Find(e => e.id == K + 71) });
 
-				form.MakeZapros();
-
-				string table = Page(K, page);
-				Assert.Contains("<TR><TD>Всего</TD>" + TenEmptyMonths + "<TD>3</TD><TD>1</TD><TD>4</TD></TR>", table);
-				Assert.Contains("<TR><TD>Всего ЧАРТЕРНЫЕ</TD>" + TenEmptyMonths + "<TD>1</TD><TD>0</TD><TD>1</TD></TR>", table);
-			}
-			finally { Close(form); }
+			Assert.Contains("<TR><TD>Всего</TD>" + TenEmptyMonths + "<TD>3</TD><TD>1</TD><TD>4</TD></TR>", table);
+			Assert.Contains("<TR><TD>Всего ЧАРТЕРНЫЕ</TD>" + TenEmptyMonths + "<TD>1</TD><TD>0</TD><TD>1</TD></TR>", table);
 		}
 
 		// Job: "С накоплением данных" for a pair of states (GetData12_1n) run on its own: the months count the flights
@@ -412,20 +400,9 @@ namespace Tests
 		[Fact]
 		public void StatePairAccumulationCountsFlightsBetweenTheChosenStates()
 		{
-			var form = StatisticsWithElements();
-			try
-			{
-				var element = form.InputForm._element;
-				element._ElementType = 12; element._ElementDateType = 2; element._ElementFormType = 1; element._year1 = 2007;
-				element._selectedElements.Add(form._CountryList.Find(e => e.id == K + 1));
-				element._selectedElements.Add(form._CountryList.Find(e => e.id == K + 2));
-				int page = form._HtmFileNameNumber;
+			string table = ShowStatistics(12, 2, 1, form => new[] { form._CountryList.Find(e => e.id == K + 1), form._CountryList.Find(e => e.id == K + 2) });
 
-				form.MakeZapros();
-
-				Assert.Contains("<TR><TD>Всего</TD>" + TenEmptyMonths + "<TD>2</TD><TD>1</TD><TD>3</TD></TR>", Page(K, page));
-			}
-			finally { Close(form); }
+			Assert.Contains("<TR><TD>Всего</TD>" + TenEmptyMonths + "<TD>2</TD><TD>1</TD><TD>3</TD></TR>", table);
 		}
 
 		// Job: the GIS import (GisMapObjectsService.LoadGisMapObjectsForVolumeBounds after its dialogs: open

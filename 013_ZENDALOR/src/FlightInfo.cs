@@ -343,7 +343,10 @@ namespace ZENDALOR
 			if (ArrTime != DateTime.MinValue)
 				return ArrTime;
 			if (TelegramType == ZENDALOR.TelegramType.ARR)
-				return DOF.AddDays(DOF + FlightPlan.ParseSpan(FlyTime) < GetDepartureTime() ? 1 : 0) + FlightPlan.ParseSpan(FlyTime);
+			{
+				DateTime arrival = DOF + FlightPlan.ParseSpan(FlyTime);
+				return arrival < GetDepartureTime() ? arrival.AddDays(1) : arrival;
+			}
 			if (!string.IsNullOrEmpty(DepartureTime) && !string.IsNullOrEmpty(FlyTime) && DOF != DateTime.MinValue)
 				return GetDepartureTime() + GetFlyTime();
 			return DateTime.MaxValue;
