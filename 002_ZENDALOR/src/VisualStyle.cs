@@ -80,7 +80,10 @@ namespace ZENDALOR
 			for (int i = 0; i < files.Length; i++)
 			{
 				string path = files[i];
-				using ( Stream stream = System.IO.File.Open(path, FileMode.Open, FileAccess.Read) )
+				Stream stream;
+				try { stream = System.IO.File.Open(path, FileMode.Open, FileAccess.Read); }
+				catch (Exception) { continue; }
+				using ( stream )
 				{
 					try
 					{
