@@ -187,7 +187,7 @@ using System.Linq;
 
                 // No space was found in the window, so the word is longer than a line. It is cut
                 // hard at MaxLine characters.
-                if (SearchPos == CurrentPos)
+                if (SearchPos == CurrentPos && SearchPos + 1 < Line.Length)
                     SearchPos = CurrentPos + MaxLine - 1;
 
                 // The split is taken before trimming, so LineArea.Trim cannot shift CurrentPos.
