@@ -232,8 +232,8 @@ namespace ZENDALOR.RPLFileParse
             const int MinRPLFileNameLength = 8;
             const int MaxRPLFileNameLength = 10;
             int len = fileLocalName.Length;
-            // LL[L]YYSNNN[C] is 8 to 10 characters; the length check also keeps every
-            // fixed-position read below inside the string.
+            // LL[L]YYSNNN[C] is 8 to 10 characters; this length check and the one after the
+            // sender code keep every fixed-position read below inside the string.
             if (len < MinRPLFileNameLength || len > MaxRPLFileNameLength)
             {
                 FoundedErrors.Add(new RPLFileAnalizeError(
@@ -273,6 +273,13 @@ namespace ZENDALOR.RPLFileParse
                 FileSenderKind = RPLStdTypes.FileSenderType.Airline_ICAOCode;
                 FileSenderCode_InFileName = fileLocalName.Substring(0, 3);
                 startReadPosition = 3;
+            }
+            if (len < startReadPosition + 6)
+            {
+                FoundedErrors.Add(new RPLFileAnalizeError(
+                    String.Format("Неверное имя фала {0}. Структура имени фала имеет вид LL[L]YYSNNN[C].rpl.", FileName))
+                    );
+                return 1;
             }
             /*
              * YY
