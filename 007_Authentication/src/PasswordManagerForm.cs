@@ -91,12 +91,13 @@ namespace Authentication
 			{
 				if (_users[i].Kind == UserKind.Administrator)
 				{
-					adminCount++;
+					if (!usersToRemove.ContainsByRE(_users[i]))
+						adminCount++;
 					adminUserIndex = i;
 				}
 			}
 
-			if ((adminCount == 1) && (usersToRemove.ContainsByRE(_users[adminUserIndex])))
+			if ((adminCount == 0) && (adminUserIndex >= 0))
 			{
 				MessageBox.Show("Нельзя удалить из списка единственного администратора.",
 					"Неприменимая операция",
