@@ -67,12 +67,17 @@ namespace Authentication
 			_passwordBox.Text = _reEnterPasswordBox.Text = "";
 
 			bool identityIsUnique = true;
-			if (newIdentity.Length == _toChange.Identity.Length)
+			foreach (User user in _users)
 			{
+				if (newIdentity.Length != user.Identity.Length)
+				{
+					continue;
+				}
+
 				bool equals = true;
 				for (int i = 0; i < newIdentity.Length; i++)
 				{
-					if (newIdentity[i] != _toChange.Identity[i])
+					if (newIdentity[i] != user.Identity[i])
 					{
 						equals = false;
 						break;
@@ -82,6 +87,7 @@ namespace Authentication
 				if (equals)
 				{
 					identityIsUnique = false;
+					break;
 				}
 			}
 
