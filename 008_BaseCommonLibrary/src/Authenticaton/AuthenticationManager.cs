@@ -73,6 +73,8 @@ namespace BaseCommonLibrary.Authenticaton
     public IUser CtreateUser(IUser user)
     {
       if (string.IsNullOrWhiteSpace(user.Login)) return null;
+      if (_users == null || _roles == null) LoadUserInfo();
+      if (_users == null || _roles == null) return null;
       if (_users.Find(u => u.Login == user.Login) != null) return null;
       if (user.Role == null) return null;
       if (_roles.Find(r => r.Id == user.RoleId) == null) return null;
@@ -84,6 +86,8 @@ namespace BaseCommonLibrary.Authenticaton
 
     public IRole CtreateRole(IRole role)
     {
+      if (_roles == null) LoadUserInfo();
+      if (_roles == null) return null;
       if (_roles.Find(r => r.Id == role.Id) != null) return null;
       role.Id = ++_maxRoleId;
       _roles.Add(role);
