@@ -469,8 +469,8 @@ namespace BaseCommonLibrary
             // update mode. This lets OnChanged see _inUpdateMode as true and pass on the collected
             // names.
             if (logicRaiseEvents && _raisePropertyChangedEventsInEndUpdate && !ReferenceEquals(null, PropertyChanged))
-                foreach (string str in _changedProperties)
-                    PropertyChanged(this, new PropertyChangedEventArgs(str));
+                for (int i = 0; i < _changedProperties.Count; i++)
+                    PropertyChanged(this, new PropertyChangedEventArgs(_changedProperties[i]));
 
             if (logicRaiseEvents && !ReferenceEquals(null, Changed))
                 Changed(this, EventArgs.Empty);
