@@ -157,7 +157,7 @@ namespace BaseCommonLibrary
         /// same position.
         /// </summary>
         protected static string[] _englishPropertyNames = new string[] { "Latitude", "Longitude", "X", "Y", "Name", "Code", "Kind", "Close", "Open", "Top", "Bottom", "DiagramLoadLines", "AltitudeMax", "AltitudeMin", "Speed", "Course", "Radius" };
-        protected static string[] _russianPropertyNames = new string[] { "долготы", "широты", "долготы", "широты", "названия", "кода", "режима", "времени закрытия", "времени открытия", "верхней границы", "нижней границы", "нормы ПЗ", "верхней границы", "нижней границы", "скорости", "курса", "радиуса" };
+        protected static string[] _russianPropertyNames = new string[] { "широты", "долготы", "долготы", "широты", "названия", "кода", "режима", "времени закрытия", "времени открытия", "верхней границы", "нижней границы", "нормы ПЗ", "верхней границы", "нижней границы", "скорости", "курса", "радиуса" };
         protected static string[] _englishClassNames = new string[] { "ZENDALOR.Coordinate", "ZENDALOR.NamedPoint", "ZENDALOR.Airport", "ZENDALOR.Trace", "ZENDALOR.ClosingInterval", "ZENDALOR.RestrictedZone", "ZENDALOR.ReservedArea", "ZENDALOR.Sector", "ZENDALOR.MeteoZone" };
         protected static string[] _russianClassNames = new string[] { "координаты", "точки", "аэродрома", "трассы", "объекта", "запретной зоны", "зоны ОИВП", "сектора", "метеозоны" };
     }
@@ -323,7 +323,7 @@ namespace BaseCommonLibrary
         /// class's.
         /// </summary>
         protected static string[] _englishPropertyNames = new string[] { "Latitude", "Longitude", "X", "Y", "Name", "Code", "Kind", "Close", "Open", "Top", "Bottom", "AltitudeMax", "AltitudeMin", "Speed", "Course", "Radius" };
-        protected static string[] _russianPropertyNames = new string[] { "долготы", "широты", "долготы", "широты", "названия", "кода", "режима", "времени закрытия", "времени открытия", "верхней границы", "нижней границы", "верхней границы", "нижней границы", "скорости", "курса", "радиуса" };
+        protected static string[] _russianPropertyNames = new string[] { "широты", "долготы", "долготы", "широты", "названия", "кода", "режима", "времени закрытия", "времени открытия", "верхней границы", "нижней границы", "верхней границы", "нижней границы", "скорости", "курса", "радиуса" };
         protected static string[] _englishClassNames = new string[] { "ZENDALOR.Coordinate", "ZENDALOR.NamedPoint", "ZENDALOR.Airport", "ZENDALOR.Trace", "ZENDALOR.ClosingInterval", "ZENDALOR.RestrictedZone", "ZENDALOR.ReservedArea", "ZENDALOR.Sector", "ZENDALOR.MeteoZone" };
         protected static string[] _russianClassNames = new string[] { "координаты", "точки", "аэродрома", "трассы", "объекта", "запретной зоны", "зоны ОИВП", "сектора", "метеозоны" };
     }
