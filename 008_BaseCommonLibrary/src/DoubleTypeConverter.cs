@@ -9,7 +9,7 @@ namespace BaseCommonLibrary
   /// </summary>
   public class DoubleTypeConverter : DoubleConverter
   {
-    private string _formatString = "{0}";
+    private string _formatString = "G";
 
     public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
     {
