@@ -40,8 +40,11 @@ namespace BaseCommonLibrary
                                 return "";
 
                         // Enum.GetName returns null for a value matching no single member, such as
-                        // a combination of flags, and GetField then throws.
-                        FieldInfo info = EnumType.GetField(Enum.GetName(EnumType, value));
+                        // a combination of flags, so the plain ToString text is used then.
+                        string name = Enum.GetName(EnumType, value);
+                        if (ReferenceEquals(null, name))
+                                return value.ToString();
+                        FieldInfo info = EnumType.GetField(name);
                         DescriptionAttribute da = (DescriptionAttribute)Attribute.GetCustomAttribute(info, typeof(DescriptionAttribute));
                         if (ReferenceEquals(null, da))
                                 return value.ToString();
