@@ -526,10 +526,9 @@ namespace BaseCommonLibrary
 			}
 			else
 			{
-				_list.AddRange(collection);
-				// The collection is enumerated a second time to build the notice list, so it must
-				// yield the same items both times.
+				// The collection is enumerated once into the notice list, which is then appended.
 				added = new List<T>(collection);
+				_list.AddRange(added);
 			}
 			// A single added item is reported as Add and several as AddRange; when nothing was
 			// added, no event is raised and the key is not marked.
