@@ -47,7 +47,7 @@ namespace BaseCommonLibrary
                             if (!_filters[i].Match(item))
                                 return false;
                         }
-                        catch { return true;}
+                        catch { return false;}
                     return true;
                 }
                 else
@@ -90,7 +90,7 @@ namespace BaseCommonLibrary
                             if (!_iFilters[i].Match(item))
                                 return false;
                         }
-                        catch { return true; }
+                        catch { return false; }
                     return true;
                 }
                 else
@@ -179,7 +179,7 @@ namespace BaseCommonLibrary
 
         /// <summary>
         /// Casts item to T, so an object of another type throws InvalidCastException; a combined
-        /// filter that calls this catches it and returns true.
+        /// filter that calls this catches it; joined by AND it returns false, by OR true.
         /// </summary>
         bool IFilter.Match(object item)
         {
