@@ -30,7 +30,7 @@ namespace BaseCommonLibrary
     {
       // Each branch owns its own generator; the parent randomizer borrows it when this branch is
       // chosen.
-      _randomizer = new Random((int)((DateTime.Now.Ticks) % int.MaxValue));
+      _randomizer = new Random(Guid.NewGuid().GetHashCode());
     }
 
     /// <summary>
