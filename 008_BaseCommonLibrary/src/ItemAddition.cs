@@ -24,9 +24,10 @@ namespace BaseCommonLibrary
                 return "Команда добавления объекта в список";
             else
             {
-                // A target type missing from _englishClassNames gives IndexOf = -1, and indexing
-                // with -1 throws IndexOutOfRangeException.
-                string robjType = _russianClassNames[Array.IndexOf (_englishClassNames, _target.GetType().ToString())];
+                // A target type missing from _englishClassNames gives IndexOf = -1, and then
+                // the type's own name is used instead.
+                int typeIndex = Array.IndexOf (_englishClassNames, _target.GetType().ToString());
+                string robjType = typeIndex >= 0 ? _russianClassNames[typeIndex] : _target.GetType().Name;
                 return "Добавление " + robjType + ' ' + _target.ToString() + '.';
             }
         }
