@@ -28,7 +28,8 @@ namespace BaseCommonLibrary
                 return "Команда удаления объекта из списка";
             else
             {
-                string robjType = _russianClassNames[Array.IndexOf(_englishClassNames, _target.GetType().ToString())];
+                int typeIndex = Array.IndexOf(_englishClassNames, _target.GetType().ToString());
+                string robjType = typeIndex >= 0 ? _russianClassNames[typeIndex] : _target.GetType().ToString();
                 string robj = "";
                 if (!object.ReferenceEquals(null, _target)) robj = _target.ToString();
                 return "Удаление " + robjType + ' ' + robj + '.';
