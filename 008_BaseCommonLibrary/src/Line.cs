@@ -181,14 +181,16 @@ public static Line LineFromAlpha(double alpha, double b)
 		}
 		
 		/// <summary>
-		/// For slope zero or vertical, b is set to y. For a vertical line that makes "x = y", so
-		/// the result keeps the slope but B is the given y, not the given x.
+		/// For slope zero, b is set to y. For a vertical line b is set to x, so the result keeps
+		/// the slope and passes through the given point.
 		/// </summary>
 		public static Line GetParallelLine(Line line, double x, double y)
 		{
 			if (!ReferenceEquals(null, line)) {
 				double b;
-				if (line.K == null || line.K.Value.Equals(0.0)) {
+				if (line.K == null) {
+					b = x;
+				} else if (line.K.Value.Equals(0.0)) {
 					b = y;
 				} else {
 					b = y - x * line.K.Value;
@@ -344,7 +346,7 @@ public static Line LineFromAlpha(double alpha, double b)
 					result = Utils.ValueBetween(x0, x1, x2);
 				} else {
 					var line = LineFromTwoPoints(x1, y1, x2, y2);
-					var perpendicularLine = GetPerpendicularLine(line, x0, y0);
+					var perpendicularLine = GetParallelLine(GetPerpendicularLine(line, x0, y0), x0, y0);
 					var perpendicularLine2 = GetPerpendicularLine(line, x1, y1);
 					var perpendicularLine3 = GetPerpendicularLine(line, x2, y2);
 					result = Utils.ValueBetween(perpendicularLine._b, perpendicularLine2._b, perpendicularLine3._b);
