@@ -49,11 +49,11 @@ namespace BaseCommonLibrary
                                         // comma, then the reverse, so "2.5" and "2,5" both parse
                                         // under either decimal mark; pieces that fail all three
                                         // are skipped.
-                                        if (Double.TryParse(s, out res))
+                                        if (Double.TryParse(s, NumberStyles.Float, CultureInfo.CurrentCulture, out res))
                                                 retVal.Add(res);
-                                        else if (Double.TryParse(s.Replace(".", ","), out res))
+                                        else if (Double.TryParse(s.Replace(".", ","), NumberStyles.Float, CultureInfo.CurrentCulture, out res))
                                                 retVal.Add(res);
-                                        else if (Double.TryParse(s.Replace(",", "."), out res))
+                                        else if (Double.TryParse(s.Replace(",", "."), NumberStyles.Float, CultureInfo.CurrentCulture, out res))
                                                 retVal.Add(res);
                                 }
                         }
