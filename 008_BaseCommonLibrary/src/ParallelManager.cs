@@ -72,7 +72,7 @@ namespace BaseCommonLibrary
                 return;
             // Work is shared through a queue of the list's items. Each thread takes the next item
             // under the lock, so a slow item does not hold up the items behind it.
-            Queue<T> queue = new Queue<T>(list);
+            Queue<T> queue = new Queue<T>(list.Skip(from).Take(to - from));
             AutoResetEvent[] events = new AutoResetEvent[threadCounts];
             Thread[] threads = new Thread[threadCounts];
             for (int i = 0; i < threadCounts; i++)
@@ -105,7 +105,7 @@ namespace BaseCommonLibrary
                 threads[i].Start(events[i]);
             }
             // Blocks the caller until every worker has drained the queue.
-            WaitHandle.WaitAll(events);
+            foreach (AutoResetEvent e in events) e.WaitOne();
         }
 
         public static void For<T>(Action<T> executeMethod, IList<T> list, string threadName)
@@ -125,10 +125,10 @@ namespace BaseCommonLibrary
             // The chunk size is rounded up. For example, 10 items on 4 threads gives div 3 and
             // ranges [0,3) [3,6) [6,9) [9,10). With 2 items on 4 threads the last ranges start at
             // or past the end, so their loops do nothing.
-            int div = (int)Math.Ceiling(list.Count / (double)(threadCounts));
+            int div = (int)Math.Ceiling((to - from) / (double)(threadCounts));
             for (int i = 0; i < threadCounts; i++)
             {
-                lstParams.Add(new Tuple<int, int>(div * i, Math.Min(list.Count, div * (i + 1))));
+                lstParams.Add(new Tuple<int, int>(from + div * i, Math.Min(to, from + div * (i + 1))));
             }
 
             // Each range gets its own thread. The call returns only after all ranges are done.
@@ -178,10 +178,10 @@ namespace BaseCommonLibrary
             List<Tuple<int, int>> lstParams = new List<Tuple<int, int>>();
             // Uses the same rounded-up split as the generic For, but elements are passed as
             // object.
-            int div = (int)Math.Ceiling(list.Count / (double)(threadCounts));
+            int div = (int)Math.Ceiling((to - from) / (double)(threadCounts));
             for (int i = 0; i < threadCounts; i++)
             {
-                lstParams.Add(new Tuple<int, int>(div * i, Math.Min(list.Count, div * (i + 1))));
+                lstParams.Add(new Tuple<int, int>(from + div * i, Math.Min(to, from + div * (i + 1))));
             }
 
             Execute<Tuple<int, int>>((t) =>
@@ -208,11 +208,11 @@ namespace BaseCommonLibrary
             // The chunk size is rounded down, and the last range takes the remainder. For example,
             // 10 items on 4 threads gives [0,2) [2,4) [4,6) [6,10). With fewer items than threads,
             // div is 0, so every range except the last is empty.
-            int div = list.Count / (threadCounts);
+            int div = (to - from) / (threadCounts);
             for (int i = 0; i < threadCounts; i++)
             {
-                int iMin = div * i;
-                int iMax = i == threadCounts - 1 ? list.Count : Math.Min(list.Count, div * (i + 1));
+                int iMin = from + div * i;
+                int iMax = i == threadCounts - 1 ? to : Math.Min(to, from + div * (i + 1));
                 // GetRange copies the slice into a new list. Changes to the items in that list do
                 // not affect the original list, while the start and end indexes still point into
                 // it.
@@ -284,7 +284,7 @@ namespace BaseCommonLibrary
             {
                 threads[i].Start(new Tuple<AutoResetEvent, object>(events[i], parameters[i]));
             }
-            WaitHandle.WaitAll(events);
+            foreach (AutoResetEvent e in events) e.WaitOne();
         }
 
         public static void Execute(ParameterizedThreadStart[] threadsStarts, object[] parameters, string threadName)
@@ -307,7 +307,7 @@ namespace BaseCommonLibrary
                 threads[i].Start(new Tuple<AutoResetEvent, object>(events[i],
                     i < parameters.Length ? parameters[i] : null));
             }
-            WaitHandle.WaitAll(events);
+            foreach (AutoResetEvent e in events) e.WaitOne();
         }
         /// <summary>
         /// Each start delegate receives a tuple with a null object and must set Item1 when it
@@ -330,7 +330,7 @@ namespace BaseCommonLibrary
             {
                 threads[i].Start(new Tuple<AutoResetEvent, object>(events[i], null));
             }
-            WaitHandle.WaitAll(events);
+            foreach (AutoResetEvent e in events) e.WaitOne();
         }
 
         /// <summary>
@@ -358,7 +358,7 @@ namespace BaseCommonLibrary
             {
                 threads[i].Start(new Tuple<AutoResetEvent, Action>(events[i], threadsStarts[i]));
             }
-            WaitHandle.WaitAll(events);
+            foreach (AutoResetEvent e in events) e.WaitOne();
         }
 
         /// <summary>
@@ -386,7 +386,7 @@ namespace BaseCommonLibrary
             {
                 threads[i].Start(new Tuple<AutoResetEvent, Action>(events[i], threadsStarts[i]));
             }
-            WaitHandle.WaitAll(events);
+            foreach (AutoResetEvent e in events) e.WaitOne();
         }
 
         /// <summary>
@@ -408,7 +408,10 @@ namespace BaseCommonLibrary
                 // Pool threads cannot be named, which is why this overload takes no thread name.
                 ThreadPool.QueueUserWorkItem(threadStart, new Tuple<AutoResetEvent, object>(events[i], parameters[i]));
             }
-            WaitHandle.WaitAll(events);
+            for (int i = 0; i < events.Length; i++)
+            {
+                events[i].WaitOne();
+            }
         }
 
         public static void Execute(WaitCallback[] threadsStarts, object[] parameters)
@@ -427,7 +430,7 @@ namespace BaseCommonLibrary
                 ThreadPool.QueueUserWorkItem(threadsStarts[i], new Tuple<AutoResetEvent, object>(events[i],
                 i < parameters.Length ? parameters[i] : null));
             }
-            WaitHandle.WaitAll(events);
+            foreach (AutoResetEvent e in events) e.WaitOne();
         }
 
         public static void Execute(WaitCallback[] threadsStarts)
@@ -444,7 +447,7 @@ namespace BaseCommonLibrary
             {
                 ThreadPool.QueueUserWorkItem(threadsStarts[i], new Tuple<AutoResetEvent, object>(events[i], null));
             }
-            WaitHandle.WaitAll(events);
+            foreach (AutoResetEvent e in events) e.WaitOne();
         }
 
         /// <summary>
