@@ -219,9 +219,9 @@ namespace BaseCommonLibrary
             var result = new List<Region>();
 
             bool notTransform = dx.Equals(0d) && dy.Equals(0d) && scale.Equals(0d);
-            // Only the position is scaled and offset; width and height stay unscaled, and scale 0
+            // The position is scaled and offset and the size is scaled, and scale 0
             // with zero offsets means no transform.
-            RectangleF rect = notTransform ? _rectangle : new RectangleF((float)(_rectangle.X * scale + dx), (float)(_rectangle.Y * scale + dy), _rectangle.Width, _rectangle.Height);
+            RectangleF rect = notTransform ? _rectangle : new RectangleF((float)(_rectangle.X * scale + dx), (float)(_rectangle.Y * scale + dy), (float)(_rectangle.Width * scale), (float)(_rectangle.Height * scale));
 
             try
             {
