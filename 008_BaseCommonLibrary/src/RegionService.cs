@@ -75,11 +75,11 @@ namespace BaseCommonLibrary
             double x, y;
 
             // Distance between the centres. Both circles share one centre when len is zero, and
-            // the divisions below then divide by zero.
+            // that case is returned below before any division.
             double len = Math.Sqrt(Math.Pow(Math.Abs(Circle1.X - Circle2.X), 2) + Math.Pow(Math.Abs(Circle1.Y - Circle2.Y), 2));
-            // Circles too far apart have no common point. A circle lying wholly inside the other
-            // is not caught here and goes on to the square root below.
-            if (len > Circle1.Radius + Circle2.Radius)
+            // Circles too far apart, a circle lying wholly inside the other, or circles sharing
+            // one centre give no points.
+            if (len > Circle1.Radius + Circle2.Radius || len < Math.Abs(Circle1.Radius - Circle2.Radius) || len == 0)
             {
                 return points;
             }
@@ -374,12 +374,14 @@ namespace BaseCommonLibrary
                 if ((Math.Min(pNow.X, pLast.X) <= x && x <= Math.Max(pNow.X, pLast.X)) ||
                     (Math.Min(pNow.Y, pLast.Y) <= y && y <= Math.Max(pNow.Y, pLast.Y)))
                 {
-                    // Line through the edge as y = K*x + B. A vertical edge divides by zero here.
+                    // Line through the edge as y = K*x + B. A vertical edge uses the horizontal
+                    // offset below instead.
                     double K = (pLast.Y - pNow.Y) / (pLast.X - pNow.X);
                     double B = pNow.Y - K * pNow.X;
-                    // res is the vertical offset of the point from the edge's line. It is not the
+                    // res is the vertical offset of the point from the edge's line, or the
+                    // horizontal one for a vertical edge. It is not the
                     // perpendicular distance, so steep edges are tested more loosely.
-                    double res = K * x - y + B;
+                    double res = pLast.X.Equals(pNow.X) ? x - pNow.X : K * x - y + B;
 
                     if (Math.Abs(res) < precision)
                     {
@@ -505,8 +507,29 @@ namespace BaseCommonLibrary
 
             double a, c, d, e, x1, y1, x2, y2;
 
-            // A missing slope is replaced by 0, so a vertical line is solved as if it were
-            // horizontal with the same B.
+            if (line.K == null)
+            {
+                double dx = line.B - O.X;
+                double sn = Math.Sin(alpha);
+                double cs = Math.Cos(alpha);
+                a = Eb * Eb * sn * sn + Ea * Ea * cs * cs;
+                d = 2 * dx * sn * cs * (Eb * Eb - Ea * Ea);
+                e = dx * dx * (Eb * Eb * cs * cs + Ea * Ea * sn * sn) - Ea * Ea * Eb * Eb;
+                c = d * d - 4 * a * e;
+                if (c == 0)
+                {
+                    points.Add(new PointD(line.B, O.Y - d / (2 * a)));
+                }
+                if (c > 0)
+                {
+                    points.Add(new PointD(line.B, O.Y + (Math.Sqrt(c) - d) / (2 * a)));
+                    points.Add(new PointD(line.B, O.Y + (-Math.Sqrt(c) - d) / (2 * a)));
+                }
+                return points;
+            }
+
+            // A vertical line x = B is solved above as a quadratic in y, so here K is the
+            // line's slope.
             double K;
             if (line.K != null)
             {
@@ -523,12 +546,12 @@ namespace BaseCommonLibrary
             a = Math.Pow(Eb, 2) * Math.Pow((Math.Cos(alpha) + K * Math.Sin(alpha)), 2) + Math.Pow(Ea, 2) * Math.Pow((K * Math.Cos(alpha) - Math.Sin(alpha)), 2);
 
             d = (2 * Math.Pow(Math.Cos(alpha), 2) * (Ea * Ea * K * (line.B - O.Y) - O.X * Eb * Eb)) + 
-                (Math.Sin(alpha) * Math.Cos(alpha) * (2 * line.B * (Eb * Eb - Ea * Ea) + (Ea * Ea - 2 * Eb * Eb) * (O.Y - O.X * K))) + 
+                (Math.Sin(alpha) * Math.Cos(alpha) * (2 * line.B * (Eb * Eb - Ea * Ea) + 2 * (Ea * Ea - Eb * Eb) * (O.Y + O.X * K))) + 
                 2 * Math.Pow(Math.Sin(alpha), 2) * (K * Eb * Eb * (line.B - O.Y) - O.X * Ea * Ea);
 
             e = (Math.Pow(Math.Cos(alpha), 2) * (Ea * Ea * Math.Pow((line.B - O.Y), 2) + O.X * O.X * Eb * Eb)) +
-               Math.Sin(alpha) * Math.Cos(alpha) * (O.Y * O.X * (2 * Eb * Eb - Ea * Ea) + O.X * line.B * (Ea * Ea - 2 * Eb * Eb)) + 
-               Math.Pow(Math.Sin(alpha), 2) * (Eb * Eb * Math.Pow((line.B - O.Y), 2) - Ea * Ea * O.X * O.X) - Ea * Ea * Eb * Eb;
+               Math.Sin(alpha) * Math.Cos(alpha) * (O.Y * O.X * 2 * (Eb * Eb - Ea * Ea) + O.X * line.B * 2 * (Ea * Ea - Eb * Eb)) + 
+               Math.Pow(Math.Sin(alpha), 2) * (Eb * Eb * Math.Pow((line.B - O.Y), 2) + Ea * Ea * O.X * O.X) - Ea * Ea * Eb * Eb;
 
             // c is the discriminant. Zero gives one tangent point, and a negative value gives no
             // points.
@@ -735,11 +758,9 @@ namespace BaseCommonLibrary
         public static bool IsRectanglesIntersects(double minX, double minY, double maxX, double maxY, 
             double minX2, double minY2, double maxX2, double maxY2)
         {
-            // True only if some edge coordinate of the second box lies within the first box on
-            // each axis. A second box that fully contains the first on an axis does not pass that
-            // axis's test.
-            return ((minX <= minX2 && minX2 <= maxX) || (minX <= maxX2 && maxX2 <= maxX)) && 
-                   ((minY <= minY2 && minY2 <= maxY) || (minY <= maxY2 && maxY2 <= maxY));
+            // True if the two boxes overlap on each axis. Touching edges count as overlapping.
+            return (minX <= maxX2 && minX2 <= maxX) && 
+                   (minY <= maxY2 && minY2 <= maxY);
         }
 
         /// <summary>
@@ -811,13 +832,13 @@ namespace BaseCommonLibrary
                 {
                     a = 1;
                     b = -2 * y0;
-                    c = x0 * x0 + y0 * y0 - radius * radius - 2 * x0 * line.B - line.B * line.B;
+                    c = x0 * x0 + y0 * y0 - radius * radius - 2 * x0 * line.B + line.B * line.B;
                 }
                 else if (line.K.Value.Equals(0.0f))
                 {
                     a = 1;
                     b = -2 * x0;
-                    c = x0 * x0 + y0 * y0 - radius * radius - 2 * y0 * line.B - line.B * line.B;
+                    c = x0 * x0 + y0 * y0 - radius * radius - 2 * y0 * line.B + line.B * line.B;
                 }
                 else
                 {
