@@ -222,12 +222,22 @@ namespace BaseCommonLibrary
             _alphaIn = GetAngleIn();
             _alphaOut = GetAngleOut();
         }
+        /// <summary>
+        /// Angle swept from the entry azimuth to the exit azimuth in the given direction, in [0, 2pi).
+        /// </summary>
+        double GetSweep(bool clockwise)
+        {
+            double d = clockwise ? _alphaOut - _alphaIn : _alphaIn - _alphaOut;
+            d = d % (2 * Math.PI);
+            if (d < 0) { d += 2 * Math.PI; }
+            return d;
+        }
         void GetLength()
         {
 			double angle;
-			// Both branches give the same value, so the turn side does not change the length.
-			// Example: a 90 degree azimuth difference on r = 10 gives (2pi - pi/2)*10 ≈ 47.1.
-			if (_turnSide==0) { angle = Math.PI*2 - Math.Abs(AngelIn - AngelOut); } else { angle = Math.PI*2 - Math.Abs(AngelIn-AngelOut); }
+			// Turn side 0 sweeps clockwise (azimuth grows), any other side sweeps counterclockwise.
+			// Example: a clockwise turn whose exit azimuth is 90 degrees past the entry on r = 10 gives (pi/2)*10 ≈ 15.7.
+			if (_turnSide==0) { angle = GetSweep(true); } else { angle = GetSweep(false); }
             _length = angle * _r;
             
         }
@@ -302,29 +312,29 @@ namespace BaseCommonLibrary
             Line l1 = Line.LineFromTwoPoints(_circleCenter, PointIn);
             Line l2 = Line.LineFromTwoPoints(_circleCenter, PointOut);
             PointPosition zz = RegionService.GetPointPosition(_circleCenter.X, _circleCenter.Y, PointIn.X, PointIn.Y, PointOut.X, PointOut.Y);
-            // This is tan of the angle between the two radii. Atan keeps it within ±pi/2, so only
-            // the sharp angle is swept.
+            // This is tan of the angle between the two radii. The sweep itself is taken from the
+            // azimuths in the AsClock direction.
             var num = (l1.K - l2.K) / (1 + l2.K * l1.K);
             // A null result (a vertical radius) or zero lands in the special cases below;
-            // perpendicular radii through the axes sweep 3pi/2 either way.
+            // they also take the sweep from the azimuths.
             if (num != null && num.Value != 0.0)
             {
-                angle = Math.Atan(num.Value);
+                angle = GetSweep(AsClock);
             }
             else if (l1.K == null && l2.K == 0.0 || l2.K == null && l1.K == 0.0)
             {
                 if (zz == PointPosition.Left)
                 {
-                    angle = 3 * Math.PI / 2;
+                    angle = GetSweep(AsClock);
                 }
                 else if (zz == PointPosition.Right)
                 {
-                    angle = 3 * Math.PI / 2;
+                    angle = GetSweep(AsClock);
                 }
             }
             else if (_p2.X != _p3.X || _p2.Y != _p3.Y)
             {
-                angle = Math.PI;
+                angle = GetSweep(AsClock);
             }
             length = angle * _r;
             length2 = OutTime - InTime;
