@@ -75,6 +75,8 @@ namespace BaseCommonLibrary
 		/// </summary>
 		protected int _prevTick = 0;
 
+		private bool _hasPrevTick = false;
+
 		protected int _counter = 0;
 
 		protected bool _paused = false;
@@ -185,9 +187,14 @@ namespace BaseCommonLibrary
 		private void Timer_Elapsed(Object sender, ElapsedEventArgs e)
 		{
 			int curTick = Environment.TickCount;
-			// The first tick uses _prevTick = 0, so its increment spans the whole TickCount value.
+			if (!_hasPrevTick)
+			{
+				_prevTick = curTick - _initialFrameLength;
+				_hasPrevTick = true;
+			}
+			// The first tick counts one initial interval as its real gap.
 			// With Scale 10, a real gap of 100 ms gives 1000 ms of model time.
-			_lastIncrement = new TimeSpan((curTick - _prevTick) * _scale * TimeSpan.TicksPerMillisecond);
+			_lastIncrement = new TimeSpan((long)(curTick - _prevTick) * _scale * TimeSpan.TicksPerMillisecond);
 			// While paused, LastIncrement is still computed but the time does not move and no
 			// event is raised.
 			if (!_paused)
