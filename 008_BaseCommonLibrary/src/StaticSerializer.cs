@@ -195,6 +195,9 @@ namespace BaseCommonLibrary
 
         public static List<Type> GetTypesList(string typeFullName)
         {
+            if (ReferenceEquals(null, _typesList))
+                ResetTypesList();
+
             if (!_typesList.ContainsKey(typeFullName))
                 return null;
 
