@@ -249,7 +249,7 @@ namespace BaseCommonLibrary
             {
                 Days day = ConvertDayOfWeekToDays(date.DayOfWeek);
                 if (CheckDay(day)) return true;
-                if (isClosePeriod && CheckDay(GetNextDay(day))) return true;
+                if (isClosePeriod && CheckDay(GetPrevDay(day))) return true;
             }
 
             TimeSpan fromTimeSpan = fromTime.TimeOfDay;
