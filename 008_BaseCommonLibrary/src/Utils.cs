@@ -421,7 +421,7 @@ namespace BaseCommonLibrary
 						// columns swap and that character is read again with i--. The direction of
 						// the whole string is thus decided by its first such character. Later
 						// unmatched characters are copied unchanged.
-						if (i == 0)
+						if (i == 0 && isrc == 1)
 						{
 							Swap(ref isrc, ref idest);
 							i--;
