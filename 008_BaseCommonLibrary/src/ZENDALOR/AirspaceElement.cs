@@ -585,9 +585,9 @@ namespace ZENDALOR
             {
                 return true;
             }
-            // Only the exact type is accepted here, so a subclass instance never equals through
-            // this overload unless it overrides it.
-            if (obj.GetType() != typeof(AirspaceElement))
+            // Only an object of the same runtime type is accepted here, so instances of different
+            // types never compare equal through this overload.
+            if (obj.GetType() != GetType())
             {
                 return false;
             }
