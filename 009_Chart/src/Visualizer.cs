@@ -1081,8 +1081,9 @@ namespace Chart
             // polygon.
             List<PointD> pts = new List<PointD> ( ) { pts_s[ 0 ], pts_e[ 0 ], pts_e[ 1 ], pts_s[ 1 ], pts_s[ 0 ] };
             PointF[ ] pointfs = pts.ConvertAll<PointF> ( ( p ) => p.GetPointF ( ) ).ToArray ( );
-            // The bounds are overwritten on each pass, so the returned rectangle covers only the
-            // last piece, or the start square if the loop adds nothing.
+            // The bounds of each piece are joined into the returned rectangle, which starts as the
+            // start square.
+            RectangleF total = bounds;
             bounds = Utils.GetBounds ( pointfs );
             // For split lines, each piece becomes its axis-aligned bounding box rather than the
             // slanted rectangle.
@@ -1097,6 +1098,7 @@ namespace Chart
                   new PointF(bounds.Left, bounds.Top)
                 };
             }
+            bounds = RectangleF.Union ( total, bounds );
 
             regions.Add ( new PolylineRegion ( pointfs, true ) );
           }
