@@ -57,6 +57,7 @@ namespace ControlsAndWindows.ARM_RPL
             // Subscribed here because the window is created before the model raises
             // Event_ShowRPLFiles; a later subscription would miss that call.
             _PresentationModel.Event_ShowRPLFiles += OnEvent_ShowRPLFiles;
+            this.FormClosed += delegate(object s, FormClosedEventArgs e) { _PresentationModel.Event_ShowRPLFiles -= OnEvent_ShowRPLFiles; };
 
             this.Shown += delegate(object s, EventArgs e)
             {
