@@ -402,14 +402,15 @@ namespace ControlsAndWindows.ARM_RPL
         /// <returns></returns>
         public override string ToString()
         {
-            // The template is the helper's own _HeightMark, shared by every item. Drawing an item
-            // therefore leaves that mark's Label set to this item's label until something assigns
-            // it again.
-            _HeightTemplate.Label = _HeightLabel;
+            // The template is the helper's own _HeightMark, shared by every item. A separate mark
+            // in the template's Language is used for drawing, so the shared mark's Label is left as is.
+            RPL_RouteHeight labelMark = new RPL_RouteHeight();
+            labelMark.Language = _HeightTemplate.Language;
+            labelMark.Label = _HeightLabel;
 
 	        // The visible text is the label string, in the template's current Language, followed
 	        // by the fixed comment.
-	        return  _HeightTemplate.LabelAsStr + _Comment;
+	        return  labelMark.LabelAsStr + _Comment;
         }
 
         /// <summary>
@@ -752,11 +753,13 @@ namespace ControlsAndWindows.ARM_RPL
         /// <returns></returns>
         public override string ToString()
         {
-            // The template is the helper's shared _SpeedMark. Drawing an item leaves that mark's
-            // Label set to this item's label.
-            _SpeedTemplate.Label = _SpeedLabel;
+            // The template is the helper's shared _SpeedMark. A separate mark in the template's
+            // Language is used for drawing, so the shared mark's Label is left as is.
+            RPL_RouteSpeed labelMark = new RPL_RouteSpeed();
+            labelMark.Language = _SpeedTemplate.Language;
+            labelMark.Label = _SpeedLabel;
 
-            return _SpeedTemplate.LabelAsStr + _Comment;
+            return labelMark.LabelAsStr + _Comment;
         }
 
         /// <summary>
