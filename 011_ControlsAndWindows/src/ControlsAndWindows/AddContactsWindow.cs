@@ -242,8 +242,9 @@ namespace ControlsAndWindows
     /// </summary>
     private void RemoveButtonClick(object sender, System.EventArgs e)
     {
-      // The fields are cleared before removal, but _current still refers to the removed contact;
-      // the next selection change writes these empty values into it.
+      // The fields are cleared and _current is reset before removal, so the next selection change
+      // writes these empty values into no contact.
+      _current = null;
       _emailField.Clear();
       _nameField.Clear();
       _organizationField.Clear();
