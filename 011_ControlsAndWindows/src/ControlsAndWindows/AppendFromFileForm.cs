@@ -239,7 +239,7 @@ namespace ControlsAndWindows
             // event lowers that count. The content is rebuilt only when it reaches zero. Example:
             // three items are selected and one is toggled. Two still differ, so the count is 2,
             // and the rebuild runs on the third event.
-            if(_listView.SelectedItems.Count > 0)
+            if(_listView.SelectedItems.Count > 0 && e.Item.Selected)
             {
                 if(_checkCount == 0)
                 {//массовое изменение
