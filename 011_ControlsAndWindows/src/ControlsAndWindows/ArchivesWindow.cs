@@ -582,6 +582,27 @@ namespace ControlsAndWindows
 
             #region Загрузка
 
+            // The running load thread is aborted and the worker is asked to stop.
+            Action cancelDownload = () =>
+            {
+                // Отмена
+                try
+                {
+                    if (!Object.ReferenceEquals(null, _downloadThread))
+                    {
+                        // Abort is only tried on a live thread; a failure from a thread that
+                        // ends during the check is swallowed.
+                        if (_downloadThread.ThreadState == System.Threading.ThreadState.Running ||
+                            _downloadThread.ThreadState == System.Threading.ThreadState.Background)
+                        {
+                            _downloadThread.Abort();
+                        }
+                    }
+                }
+                catch { }
+                _downloadWorker.CancelAsync();
+            };
+
             _chooseTimeRangeControl.OkButtonClick += (s, e) =>
             {
                 // Only the date parts are compared, because the load uses whole days only.
@@ -596,22 +617,7 @@ namespace ControlsAndWindows
                 // thread is aborted and the worker is asked to stop.
                 if (_downloadWorker.IsBusy)
                 {
-                    // Отмена
-                    try
-                    {
-                        if (!Object.ReferenceEquals(null, _downloadThread))
-                        {
-                            // Abort is only tried on a live thread; a failure from a thread that
-                            // ends during the check is swallowed.
-                            if (_downloadThread.ThreadState == System.Threading.ThreadState.Running ||
-                                _downloadThread.ThreadState == System.Threading.ThreadState.Background)
-                            {
-                                _downloadThread.Abort();
-                            }
-                        }
-                    }
-                    catch { }
-                    _downloadWorker.CancelAsync();
+                    cancelDownload();
                     return;
                 }
 
@@ -619,6 +625,12 @@ namespace ControlsAndWindows
                 _chooseTimeRangeControl.OkButton.Enabled = false;
                 _chooseTimeRangeControl.CancelButton.Enabled = true;
                 _downloadWorker.RunWorkerAsync();
+            };
+
+            _chooseTimeRangeControl.CancelButton.Click += (s, e) =>
+            {
+                if (_downloadWorker.IsBusy)
+                    cancelDownload();
             };
 
             #endregion Загрузка
