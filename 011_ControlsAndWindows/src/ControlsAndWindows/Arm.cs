@@ -224,7 +224,11 @@ namespace ControlsAndWindows
           foreach (string s in files)
             list.Add(FileDataLoader.LoadXmlOrText(s, null, false));
         foreach (string s in list)
-          Manager.DataGates.Add(CreateDataGate(s));
+        {
+          DataGate gate = CreateDataGate(s);
+          if (!ReferenceEquals(null, gate))
+            Manager.DataGates.Add(gate);
+        }
 
         // A default DB gate is made only when database telegram sync is on and no configured
         // *.gate.xml file already supplies a database gate.
@@ -260,7 +264,8 @@ namespace ControlsAndWindows
         default: break;
       }
 
-      dg.Settings = s;
+      if (!ReferenceEquals(null, dg))
+        dg.Settings = s;
       return dg;
     }
 
