@@ -510,6 +510,7 @@ namespace ControlsAndWindows
 			}
 			UpdateCurrentSchemeByTreeView();
 			MapLayersScheme.Current = scheme;
+			RaiseApplyEvent();
 		}
 
 		#endregion
