@@ -105,6 +105,14 @@ namespace ControlsAndWindows
                 // shown begin/end times are converted below.
                 ZENDALOR.DayLightState state = todayDLST.GetState(local.TimeOfDay);
 
+                // Between midnight and sunrise the night began the previous evening and ends at
+                // today's sunrise.
+                if (state == ZENDALOR.DayLightState.Night && local.TimeOfDay < todayDLST.Sunrise)
+                {
+                    tomorrowDLST = todayDLST;
+                    todayDLST = ZENDALOR.DayLightStateTimes.GetDayLightStateTimes(local.Date.AddDays(-1));
+                }
+
                 _stateLabel.Text = EnumHandler.GetEnumDescription(state);
 
                 object dlsAttch = EnumHandler.GetEnumAttachment(state);
