@@ -223,6 +223,7 @@ namespace ControlsAndWindows
 					emails.RemoveAll(s => selectedEmails.Contains(s));	
 					emails.AddRange(selectedEmails);
 
+					if (ReferenceEquals(null, _message)) return;
 					_message.To.Clear();
 					emails.ForEach(email => _message.To.Add(email));
 
@@ -246,6 +247,7 @@ namespace ControlsAndWindows
                 if (guide.DialogResult != DialogResult.OK) return;
 
                 List<string> emails = guide.SelectedItems.ConvertAll(item => (item as EMailContact).EMail);
+                if (ReferenceEquals(null, _message)) return;
                 _message.Cc.Clear();
                 emails.ForEach(email => _message.Cc.Add(email));
 
@@ -265,6 +267,7 @@ namespace ControlsAndWindows
                 return;
             }
 
+            if (ReferenceEquals(null, _message)) return;
             List<string> currentEmailContacs = GetEmailContactsFromForm();
             foreach (string item in currentEmailContacs)
             {
