@@ -346,6 +346,10 @@ namespace ControlsAndWindows
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                TelegramManager.TelegramUpdated -= this.OnTelegramUpdated;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
