@@ -184,8 +184,11 @@ namespace ControlsAndWindows
         /// <param name="e">данные о событии</param>
         private void OnEquipmentStateChanged(object sender, BaseCommonLibrary.EquipmentStateEventArgs e)
         {
-            // This assumes EquipmentInfo is set; if equipment is assigned without info, a state
-            // change throws a null reference here.
+            // A state change that arrives while EquipmentInfo is not set is ignored; the state is
+            // copied when the info object is assigned.
+            if (ReferenceEquals(null, _equipmentInfo))
+                return;
+
             _equipmentInfo.State = e.State;
             Update();
         }
