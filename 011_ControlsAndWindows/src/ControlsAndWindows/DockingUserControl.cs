@@ -1182,9 +1182,9 @@ namespace ControlsAndWindows
                     tabControl.TabPages.Insert(currentIndex, tabTemp);
                     tabControl.SelectedIndex = currentIndex + ((currentIndex < nextIndex) ? 1 : -1);
 
-                    DockingUserControl temp = _childs[currentIndex];
-                    _childs.Remove(temp);
-                    _childs.Insert(nextIndex, temp);
+                    DockingUserControl temp = _childs[nextIndex];
+                    _childs.RemoveAt(nextIndex);
+                    _childs.Insert(currentIndex, temp);
                 }
             }
         }
@@ -1872,7 +1872,7 @@ namespace ControlsAndWindows
             foreach (Control item in senderControl._chooseDockPanel.Controls)
             {
                 Rectangle rect = senderControl._chooseDockPanel.RectangleToScreen(item.Bounds);
-                if (rect.Contains(point))
+                if (rect.Contains(point) && (item == senderControl._fillDockButton ? allowToFillTab : allowToAnother))
                 {
                     dockStyle = (DockStyle)item.Tag;
                     break;
@@ -2635,6 +2635,8 @@ namespace ControlsAndWindows
 
             if (deep == 0)
             {
+                this.ResumeLayout(false);
+
                 // Suspend and resume for later structure changes are turned back on once the whole
                 // tree has resumed.
                 _suspend = _resume = true;
