@@ -159,6 +159,9 @@ namespace ControlsAndWindows
 
             _treeViews.Add(new TreeViewDragInfo(treeView, move, canMove, getDragEffects));
 
+            treeView.DragOver -= FileListDragOver;
+            treeView.DragDrop -= FileListDragDrop;
+
             treeView.ItemDrag += TreeViewItemDrag;
             treeView.DragOver += TreeViewDragOver;
             treeView.DragDrop += TreeViewDragDrop;
@@ -183,6 +186,7 @@ namespace ControlsAndWindows
                 treeView.DragOver -= TreeViewDragOver;
                 treeView.DragDrop -= TreeViewDragDrop;
                 treeView.DragLeave -= TreeViewDragLeave;
+                RestoreFileListHandlers(treeView);
             }
         }
 
@@ -201,6 +205,8 @@ namespace ControlsAndWindows
             // GetNodeAt returns null when the point is below the last node or over empty space,
             // and the Bounds reads that follow assume a node was found.
             pasteInfo.Node = treeView.GetNodeAt(x, y);
+            if (ReferenceEquals(null, pasteInfo.Node))
+                return pasteInfo;
             // A quarter of the row height marks the top and bottom bands of a node. Example:
             // ItemHeight 16 gives basa 4, so in a row from 0 to 16, y 0..3 inserts before the
             // node, y 4..12 makes it a child, and y 13..15 inserts after it.
@@ -342,7 +348,7 @@ namespace ControlsAndWindows
 
             PasteInfo pasteInfo = DragAndDropHandler.GetPasteInfo(treeView, p.X, p.Y);
 
-            if (!info.CanMove(nodeMap, pasteInfo, e.Effect))
+            if (ReferenceEquals(null, pasteInfo.Node) || !info.CanMove(nodeMap, pasteInfo, e.Effect))
             {
                 e.Effect = DragDropEffects.None;
                 return;
@@ -413,6 +419,11 @@ namespace ControlsAndWindows
                                                                 e.X, e.Y));
 
             PasteInfo pasteInfo = DragAndDropHandler.GetPasteInfo(treeView, p.X, p.Y);
+            if (ReferenceEquals(null, pasteInfo.Node))
+            {
+                e.Effect = DragDropEffects.None;
+                return;
+            }
 
             TreeNode dragNode = ((TreeNode)e.Data.GetData(typeof(TreeNode)));
 
@@ -426,12 +437,12 @@ namespace ControlsAndWindows
 
                 // The flags in InsertMode decide the parent. A Child mode inserts under the target
                 // node, and a Partner mode inserts under the target's parent. A Partner mode on a
-                // root node gets a null parent, and the Nodes reads below depend on parent not
-                // being null.
+                // root node gets a null parent, and then the tree's root nodes are the siblings.
                 if (EnumHandler.Contains<InsertMode>(InsertMode.Child, pasteInfo.Regime))
                     parent = next;
                 else if (EnumHandler.Contains<InsertMode>(InsertMode.Partner, pasteInfo.Regime))
                     parent = next.Parent;
+                TreeNodeCollection nodes = ReferenceEquals(null, parent) ? treeView.Nodes : parent.Nodes;
 
                 int position = 0;
 
@@ -440,9 +451,9 @@ namespace ControlsAndWindows
                 {
                     // The position is the target's index among its siblings, plus one when the
                     // insert goes after it.
-                    for (int i = 0; i < parent.Nodes.Count; ++i)
+                    for (int i = 0; i < nodes.Count; ++i)
                     {
-                        if (parent.Nodes[i] == next)
+                        if (nodes[i] == next)
                         {
                             position = i;
                             break;
@@ -454,20 +465,20 @@ namespace ControlsAndWindows
 
                     // When the dragged node already sits in the same parent, its removal shifts
                     // the later indexes down by one. Example: siblings A,B,C,D, drag A to after C
-                    // gives position 3, and A at index 0 ≤ 3, so the result is 2, which lands A
+                    // gives position 3, and A at index 0 < 3, so the result is 2, which lands A
                     // between C and D once it has been removed.
-                    if (parent.Nodes.Contains(dragNode))
+                    if (nodes.Contains(dragNode))
                     {
                         int dragPos = 0;
-                        for (int i = 0; i < parent.Nodes.Count; ++i)
+                        for (int i = 0; i < nodes.Count; ++i)
                         {
-                            if (parent.Nodes[i] == dragNode)
+                            if (nodes[i] == dragNode)
                             {
                                 dragPos = i;
                                 break;
                             }
                         }
-                        if (dragPos <= position)
+                        if (dragPos < position)
                             --position;
                     }
                 }
@@ -475,8 +486,8 @@ namespace ControlsAndWindows
                 {
                     // When appending as the last child of the node's own parent, the count drops
                     // by one because the node leaves that list first.
-                    position = parent.Nodes.Count;
-                    if (parent.Nodes.Contains(dragNode))
+                    position = nodes.Count;
+                    if (nodes.Contains(dragNode))
                         --position;
                 }
 
@@ -526,6 +537,9 @@ namespace ControlsAndWindows
 
             _tabControls.Add(new TabControlDragInfo(tabControl, move, canMove, getDragEffects));
 
+            tabControl.DragOver -= FileListDragOver;
+            tabControl.DragDrop -= FileListDragDrop;
+
             tabControl.DragOver += TabControlDragOver;
             tabControl.DragDrop += TabControlDragDrop;
             tabControl.MouseMove += TabControlMouseMove;
@@ -545,6 +559,7 @@ namespace ControlsAndWindows
                 tabControl.DragDrop -= TabControlDragDrop;
                 tabControl.MouseMove -= TabControlMouseMove;
                 tabControl.MouseDown -= TabControlMouseDown;
+                RestoreFileListHandlers(tabControl);
             }
         }
 
@@ -741,6 +756,9 @@ namespace ControlsAndWindows
 
             _listViews.Add(new ListViewDragInfo(listView, move, canDrag, canMove, getDragEffects));
 
+            listView.DragOver -= FileListDragOver;
+            listView.DragDrop -= FileListDragDrop;
+
             listView.ItemDrag += ListViewItemDrag;
             listView.DragOver += ListViewDragOver;
             listView.DragDrop += ListViewDragDrop;
@@ -760,6 +778,7 @@ namespace ControlsAndWindows
                 listView.DragOver -= ListViewDragOver;
                 listView.DragDrop -= ListViewDragDrop;
                 listView.DragLeave -= ListViewDragLeave;
+                RestoreFileListHandlers(listView);
             }
         }
 
@@ -1102,6 +1121,15 @@ namespace ControlsAndWindows
                 // handler does nothing.
                 control.DragOver -= FileListDragOver;
                 control.DragDrop -= FileListDragDrop;
+            }
+        }
+
+        private static void RestoreFileListHandlers(Control control)
+        {
+            if (_dragFileListControls.Exists(i => { return (i.Control == control); }))
+            {
+                control.DragOver += FileListDragOver;
+                control.DragDrop += FileListDragDrop;
             }
         }
 
