@@ -1672,18 +1672,14 @@ namespace ControlsAndWindows
                             }
                             else
                             {
-                                // The airway range is taken in airway order whatever the direction
-                                // of travel. GetRange excludes index2, so the end point is added
-                                // by the next iteration. For example, with indexes 5 and 2 the
-                                // points at 2, 3 and 4 are added.
-                                if (index1 > index2)
-                                {
-                                    int x = index1;
-                                    index1 = index2;
-                                    index2 = x;
-                                }
-                                result.AddRange(airway.Points.GetRange(index1, index2 - index1));
-                                i++;
+                                // The airway range is taken in the direction of travel. The end
+                                // point is excluded and is added by the next iteration. For
+                                // example, with indexes 5 and 2 the points at 5, 4 and 3 are added.
+                                if (index1 <= index2)
+                                    result.AddRange(airway.Points.GetRange(index1, index2 - index1));
+                                else
+                                    for (int k = index1; k > index2; k--)
+                                        result.Add(airway.Points[k]);
                             }
                         }
                     }
@@ -2329,7 +2325,8 @@ namespace ControlsAndWindows
 
             try
             {
-                _chart.InputAction = null;
+                if (!object.ReferenceEquals(null, _chart))
+                    _chart.InputAction = null;
                 // удаляем визуализатор маршрута
                 if (!object.ReferenceEquals(null, _newRouteVisualizer))
                 {
