@@ -364,7 +364,7 @@ namespace ControlsAndWindows
 
             // The result of a cancelled run is discarded. Only a GisMap, which fills the list, or
             // a string, which fills the text box, is used. Other result types are ignored.
-            if (!e.Cancelled)
+            if (!e.Cancelled && e.Error == null)
             {
                 if (e.Result is GisMap)
                 {
