@@ -129,9 +129,8 @@ namespace ControlsAndWindows
                              (ReferenceEquals(null, _note.BindingElement) ? "" : (" - " + _note.BindingElement));
 				_chooseTimeRangeControl.Enabled = _note.AllowUserEdit;
 			    _headerTextBox.ReadOnly = _contentTextBox.ReadOnly = !_note.AllowUserEdit;
-			    // This overrides the line above for the header box: it is read-only exactly when
-			    // the note has an image, whatever AllowUserEdit says.
-			    _headerTextBox.ReadOnly = _note.HasImage;
+			    // The header box is also read-only when the note has an image.
+			    _headerTextBox.ReadOnly = !_note.AllowUserEdit || _note.HasImage;
 				
                 // Severity is shown only for commentary notes.
                 HideSeverityLevel = _note.Type != NoteType.Default;
