@@ -64,6 +64,7 @@ namespace ControlsAndWindows
 			set
 			{
 				_flight = value;
+				_filesBox.Items.Clear();
 				// File sources are listed as they are. A telegram adds one entry per source file,
 				// with the file name as text and the full path in Path. Other source kinds are not
 				// listed.
