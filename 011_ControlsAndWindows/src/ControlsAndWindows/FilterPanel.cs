@@ -151,6 +151,9 @@ namespace ControlsAndWindows
             {
                 if (_invert != value)
                 {
+                    bool textInvert;
+                    string text = GetFilterTextAndInvert(_textBox.Text, out textInvert);
+                    _textBox.Text = value ? "~" + text : text;
                     _invert = value;
                     UpdateFilter();
                 }
