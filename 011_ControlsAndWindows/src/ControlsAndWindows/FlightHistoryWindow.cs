@@ -145,6 +145,8 @@ namespace ControlsAndWindows
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && !ReferenceEquals(null, _flight))
+				_flight.Changed -= OnFlightChanged;
 			if (disposing && (components != null))
 			{
 				components.Dispose();
