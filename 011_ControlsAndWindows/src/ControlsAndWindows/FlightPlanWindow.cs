@@ -74,6 +74,8 @@ namespace ControlsAndWindows
 
         bool _showFactTimes = true;
 
+        bool _factTimesShifted = false;
+
         /// <summary>
         /// Hides the actual-times column together with the actual-arrival label and combo, and
         /// shifts the panels on the right to close the gap.
@@ -105,16 +107,17 @@ namespace ControlsAndWindows
 
             // When actual times are hidden, the gap between the actual-times column and the
             // changed-times column is taken as the shift; with the designer layout that is 257 -
-            // 211 = 46 pixels. When they are shown the shift is zero and nothing moves.
-            int difference = (ShowFactTimes ? 0 : _factTimesPanel.Left - _changedTimesPanel.Left);
+            // 211 = 46 pixels. When they are shown again the panels move back by the same amount.
+            int gap = _factTimesPanel.Left - _changedTimesPanel.Left;
+            int difference = (ShowFactTimes == _factTimesShifted) ? (ShowFactTimes ? -gap : gap) : 0;
+            _factTimesShifted = !ShowFactTimes;
 
             if (difference != 0)
             {
                 // The center and right panels move left and the bottom panel narrows by the same
-                // amount, so hiding the column closes its gap. Showing the column again does not
-                // move anything back, because the shift is zero in that case; toggling
-                // ShowFactTimes off twice in a row without a true in between cannot happen since
-                // the setter ignores unchanged values.
+                // amount, so hiding the column closes its gap. Showing the column again moves
+                // them back, and the shift is applied only once per hide, whichever setter calls
+                // this method.
                 _centerPanel.Left -= difference;
                 _rightPanel.Left -= difference;
                 _bottomPanel.Width -= difference;
