@@ -431,9 +431,9 @@ namespace ControlsAndWindows
 				Encoding encoding = Encoding.UTF8;
 				try
 				{
-					// AppendAllText adds to an existing file rather than overwriting it, so
-					// repeated saves to one file pile up.
-					File.AppendAllText(filePath, sb.ToString(), encoding);
+					// WriteAllText replaces the content of an existing file, so the file holds
+					// only the telegrams of this save.
+					File.WriteAllText(filePath, sb.ToString(), encoding);
 				}
 				catch (Exception ex)
 				{
