@@ -295,7 +295,7 @@ namespace ControlsAndWindows
             }
 
             UpdateFlightRouteVisualizer();
-            UpdateFromIndex(_dgv.SelectedCells[0].RowIndex);
+            UpdateFromIndex(_dgv.SelectedCells.Count > 0 ? _dgv.SelectedCells[0].RowIndex : 0);
         }
 
         private void UpdateFlightRouteVisualizer()
