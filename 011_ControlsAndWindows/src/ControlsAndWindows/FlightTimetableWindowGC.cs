@@ -209,6 +209,11 @@ namespace ControlsAndWindows
 			// Если рассматриваемый полет остался тем же, то не надо ничего лишний раз перезагружать
 			if (object.ReferenceEquals(FlightToShow, null) == false && FlightToShow == _flight)
 				return;
+			if (!object.ReferenceEquals(_flight, null))
+			{
+				_flight.FlightPlan.AfterChanged -= OnFlightPlanAfterChanged;
+				_flight.Changed -= OnFlightChanged;
+			}
 			_flight = FlightToShow;
 
 			// Очистка свойств
@@ -222,17 +227,8 @@ namespace ControlsAndWindows
 			}
 
 			// Перед сменой полета отключаем показ маршрута и событиия об изменении маршрута
-			_flight.FlightPlan.AfterChanged -= new EventHandler(
-				delegate(object s, EventArgs e)
-				{
-					_pointsHandler.UpdateList(null);
-				});
-			_flight.Changed -= new EventHandler(
-				delegate(object s, EventArgs e)
-				{
-					// Показываем общие фиксированные свойства
-					ShowCommonProperties();
-				});
+			_flight.FlightPlan.AfterChanged -= OnFlightPlanAfterChanged;
+			_flight.Changed -= OnFlightChanged;
 
 			// После установки ссылки полета общие свойства устанавливаются автоматически,
 			// а конкретные свойства полета (плана или РПЛ) уже - в соответствующих методах
@@ -263,22 +259,23 @@ namespace ControlsAndWindows
 			}
 
 			// После установки полета после его подгрузки вновь устанавливаем события на перерисовку интерфейса
-			_flight.FlightPlan.AfterChanged += new EventHandler(
-				delegate(object s, EventArgs e)
-				{
-					_pointsHandler.UpdateList(null);
-				});
+			_flight.FlightPlan.AfterChanged += OnFlightPlanAfterChanged;
 			// Changed may arrive from a non-UI thread, so the refresh is marshalled to the window
 			// through BeginInvoke instead of touching controls directly.
-			_flight.Changed += new EventHandler(
-				delegate(object s, EventArgs e)
-				{
-					GuiUtils.BeginInvoke(this, ShowCommonProperties, false);
-				});
+			_flight.Changed += OnFlightChanged;
 
 			// Loading a flight fills the controls programmatically; the change flag is reset last
 			// so that this filling is not counted as a user edit.
 			this.IsUserChangeRPLFields = false;
+		}
+		private void OnFlightPlanAfterChanged(object s, EventArgs e)
+		{
+			_pointsHandler.UpdateList(null);
+		}
+		private void OnFlightChanged(object s, EventArgs e)
+		{
+			// Показываем общие фиксированные свойства
+			GuiUtils.BeginInvoke(this, ShowCommonProperties, false);
 		}
 		private void ShowClearRPLFlight()
 		{
@@ -522,9 +519,8 @@ namespace ControlsAndWindows
 		{
 			// Маршрут полета по РПЛ
 			this.ShowClearRPLRoute();
-			// With no route the fields stay cleared and the technical-landing list keeps its
-			// previous items.
-			if (object.ReferenceEquals(null, Route)) return;	// выход
+			// With no route the fields stay cleared and the technical-landing list is emptied.
+			if (object.ReferenceEquals(null, Route)) { _lstHandler_AirdromsOfTechLanding.SetItems(new List<Airport>(), null); return; }	// выход
 			this._txt_IDRoute.Text = Route.Id.ToString(CultureInfo.InvariantCulture);
 			HeighInpitHelper.Language = ELanguage.EN;
 			HeighInpitHelper.HeightLabel = HeighInpitHelper.HeightLabel.Parse(Route.DB_RPLRouteSource.Flylevelunitmark);
@@ -732,10 +728,10 @@ namespace ControlsAndWindows
 			this._frmChooseRouteFromStatistic.ShowDialog(this);
 
 			// Если выьрали новый маршрут, то заполняем текущий маршрут выбранным и заново показываем его
-			if (this._frmChooseRouteFromStatistic.IsRouteSelected)
+			if (this._frmChooseRouteFromStatistic.IsRouteSelected && !object.ReferenceEquals(this._CurrentShowRoute, null))
 			{
 				// Only the route text of field 15 is replaced. If no route is shown,
-				// _CurrentShowRoute is null here and this line throws.
+				// nothing is replaced.
 				this._CurrentShowRoute.DB_RPLRouteSource.RouteMsg = this._frmChooseRouteFromStatistic.SelectedRoute.Item2;
 				this.ShowRouteProperties(_CurrentShowRoute);
 			}
