@@ -342,6 +342,8 @@ namespace ControlsAndWindows
       _ID.Text = _flight.Id == 0 ? String.Empty : _flight.Id.ToString();
       _flightNumber.Text = _flight.Number;
       _reg.Text = _flight.RegNumber;
+      _fioTextBox.Text = _flight.FioKVS;
+      _minTextBox.Text = _flight.MeteoMinimum;
       _flightState.Text = EnumHandler.GetEnumDescription(_flight.TelegramState);
       _typeVS.SelectedItem = _flight.AircraftType;
       _turbulenceCat.Text = "/" + (Object.ReferenceEquals(null, _flight.AircraftType) ? String.Empty : new String(_flight.AircraftType.TurbulenceCategory, 1));
@@ -371,7 +373,7 @@ namespace ControlsAndWindows
         Utils.Log.Add(ex);
       }
       _litera.Text = _flight.Liter;
-      _flightPermission.SelectedItem = _flight.Permission;
+      _flightPermission.SelectedIndex = _flightPermission.FindStringExact(_flight.Permission);
       _company.Text = Object.ReferenceEquals(_flight.AirCompany, null) ? String.Empty : _flight.AirCompany.Code;
       _companyName.Text = Object.ReferenceEquals(_flight.AirCompany, null) ? String.Empty : _flight.AirCompany.Name;
       if (_flight is RPLFlight)
@@ -545,8 +547,8 @@ namespace ControlsAndWindows
     #region FillFlightInfo
     protected void FillFlightInfo(FlightInfo info)
     {
-      info.MIN = _flight.MeteoMinimum;
-      info.FIO = _flight.FioKVS;
+      info.MIN = _minTextBox.Text;
+      info.FIO = _fioTextBox.Text;
       info.Equipment = _flight.Equipment;
       info.FlightRule = _flight.FlightRule;
       info.RALT = _flight.RAlt;
