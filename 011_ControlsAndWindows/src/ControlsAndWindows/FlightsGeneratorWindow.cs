@@ -151,13 +151,13 @@ namespace ControlsAndWindows
 				flight.RegNumber = GenerateRandomString(5, true, false);
 
 				// генерируем время
-				var sec = (int)(_maxTime - _minTime).TotalSeconds;
+				var sec = (int)Math.Abs((_maxTime - _minTime).TotalSeconds);
 				// Picks a departure offset in whole seconds inside the window, from 0 up to one
 				// second short of its length. For example, a one-day window gives an offset
 				// between 0 and 86399 s. If both times are equal, every flight departs exactly at
-				// the minimum time. If the maximum is earlier than the minimum, Random.Next
-				// throws.
-				DateTime operationTime = _minTime.AddSeconds(rnd.Next(sec));
+				// the minimum time. If the maximum is earlier than the minimum, the window starts
+				// at the maximum time instead.
+				DateTime operationTime = (_maxTime < _minTime ? _maxTime : _minTime).AddSeconds(rnd.Next(sec));
 
 				flight.DepartureAirport = route[rnd.Next(route.Count)].Code;
 				flight.ArrivialAirport = route[rnd.Next(route.Count)].Code;
