@@ -635,7 +635,7 @@ namespace ControlsAndWindows
 
             // The subitems are painted one by one in the loop below, so the item-level colours and
             // the subitem colours are kept in step.
-            listViewItem.UseItemStyleForSubItems = true;
+            listViewItem.UseItemStyleForSubItems = false;
 
             // Literal flights are drawn in red text in every column.
             listViewItem.ForeColor = flight.IsLiteral ? Color.Red : Color.Black;
