@@ -285,7 +285,7 @@ namespace ControlsAndWindows
                     }
                     // String.Replace swaps every ".dat" in the path, not just the extension. For
                     // example, "a.dat" becomes "a-new.dat".
-                    StaticSerializer.SerializeToBinary(fileName.Replace(".dat", "-new.dat"), map);
+                    StaticSerializer.SerializeToBinary(fileName.Replace(".dat", "-new.dat"), newMap);
                 },
                 ofd.FileNames, "SelectMapObjectsByVolumeBorder");
 
@@ -428,8 +428,8 @@ namespace ControlsAndWindows
             GuiUtils.InvokeInMainThread(() => { dr = ofd.ShowDialog(); });
             if (dr != DialogResult.OK) return;
 
-            // All selected files are merged into one map returned through e.Result. Unlike
-            // LoadMap(string), Parts are not converted here.
+            // All selected files are merged into one map returned through e.Result. As in
+            // LoadMap(string), Parts are converted too.
             var gisMap = new GisMap();
             var prj = Coordinate.Projection;
             foreach (string fileName in ofd.FileNames)
@@ -450,6 +450,22 @@ namespace ControlsAndWindows
                             prj.FromGeographical(gisMapObj.List[j * 2 + 1], gisMapObj.List[j * 2], out x, out y);
                             gisMapObj.List[j * 2] = (float)x;
                             gisMapObj.List[j * 2 + 1] = (float)y;
+                        }
+
+                        //Сегменты
+                        if (gisMapObj.Parts != null)
+                        {
+                            for (int p = 0; p < gisMapObj.Parts.Count; p++)
+                            {
+                                var part = gisMapObj.Parts[p];
+                                for (int j = 0; j < part.Count / 2; j++)
+                                {
+                                    double x, y;
+                                    prj.FromGeographical(part[j * 2 + 1], part[j * 2], out x, out y);
+                                    part[j * 2] = (float)x;
+                                    part[j * 2 + 1] = (float)y;
+                                }
+                            }
                         }
 
                         //Подобъекты
@@ -691,8 +707,8 @@ namespace ControlsAndWindows
                     map.Objects.RemoveRange(0, half);
                     // TrimExcess shrinks the list to the remaining half before it is serialized.
                     map.Objects.TrimExcess();
-                    StaticSerializer.SerializeToBinary(fileName.Replace(".dat", "-01.dat"), map01);
-                    StaticSerializer.SerializeToBinary(fileName.Replace(".dat", "-02.dat"), map);
+                    StaticSerializer.SerializeToBinary(Path.ChangeExtension(fileName, null) + "-01.dat", map01);
+                    StaticSerializer.SerializeToBinary(Path.ChangeExtension(fileName, null) + "-02.dat", map);
 
                     map.Objects.Clear();
                     map = null;
@@ -728,7 +744,7 @@ namespace ControlsAndWindows
 
                 // Objects that cannot be joined are dropped first: fewer than 2 floats in List,
                 // and no sub-object with at least 2. The two-argument UnionParts indexes
-                // List[0..1] and the last pair, so it needs every object to hold at least one
+                // List[0..1] and the last pair, so it skips objects whose List holds no
                 // point.
                 map.Objects.RemoveAll(o => o.List.Count < 2 && o.SubObjects.Find(so => so.List.Count >= 2) == null);
                 totalDeleted -= map.Objects.Count;
@@ -799,6 +815,7 @@ namespace ControlsAndWindows
             for (int i = 0; i < objects.Count - 1; i++)
             {
                 var obj = objects[i];
+                if (obj.List.Count < 2) continue;
                 PointF p1 = new PointF(obj.List[0], obj.List[1]);
                 PointF p2 = new PointF(obj.List[obj.List.Count - 2], obj.List[obj.List.Count - 1]);
                 if (p1 == p2) continue;
@@ -807,6 +824,7 @@ namespace ControlsAndWindows
                 for (int j = i + 1; j < objects.Count; )
                 {
                     var objNext = objects[j];
+                    if (objNext.List.Count < 2) { j++; continue; }
                     PointF p3 = new PointF(objNext.List[0], objNext.List[1]);
                     PointF p4 = new PointF(objNext.List[objNext.List.Count - 2], objNext.List[objNext.List.Count - 1]);
                     // A candidate is joined only if it shares Name, BottomScale, TopScale and
