@@ -1188,8 +1188,8 @@ namespace ControlsAndWindows
       { SupportIconsInColumns = true };
       handlers.Add(result.Id, result);
 
-      // The group method casts to Airway, even though the rows of this handler are segments.
-      result.GetItemGroupMethod = (a) => { return EnumHandler.GetEnumDescription(((Airway)a).Type); };
+      // The rows of this handler are segments of one airway, so they all share one group.
+      result.GetItemGroupMethod = (a) => { return ""; };
       result.UpdateListViewItemMethods.Add(new Tuple<Type, UpdateListViewItem>(typeof(AirwaySegment), UpdateAirwaySegmentLVI));
       result.UpdateListViewItemMethods.Add(new Tuple<Type, UpdateListViewItem>(typeof(CompareResults<AirwaySegment>), UpdateAirwaySegmentCRFLVI));
 
