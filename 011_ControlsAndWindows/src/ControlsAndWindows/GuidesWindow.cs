@@ -1513,7 +1513,7 @@ namespace ControlsAndWindows
 			{
 				if (!_editWindow.ShowTimeRangeEditor) return;
 
-				if(timeRangesList.Count > 0)
+				if(!object.ReferenceEquals(null, timeRangesList) && timeRangesList.Count > 0)
 					_timeRangesLVH.SelectItem(timeRangesList[0]);
 			});
 
@@ -2016,6 +2016,12 @@ namespace ControlsAndWindows
 
 		private void OnImportMapWorkerRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
+			if (!object.ReferenceEquals(null, e.Error))
+			{
+				Utils.Log.Add(e.Error);
+				return;
+			}
+
 			Map map = (Map)e.Result;
 			map.SaveMap(Utils.ExtendPathToLocalData("Zentenor.dat"));
 
