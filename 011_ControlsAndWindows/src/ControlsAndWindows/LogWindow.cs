@@ -46,6 +46,7 @@ namespace ControlsAndWindows
 
             _openTSB.Image = ZENDALOR.Resources.AllImages["folder_explore.png"];
             _refreshTSB.Image = ZENDALOR.Resources.AllImages["arrow_refresh.png"];
+            _specialListView.ToolStrip.Items.Add(_openTSB);
             _specialListView.ToolStrip.Items.Add(_refreshTSB);
 
             Header = "История событий";
