@@ -155,10 +155,11 @@ namespace ControlsAndWindows
                         for (int i = 0; i < files.Count; i++)
                         {
                             long size = 0;
-                            // The size is read by opening the file. A locked or unreadable file
-                            // throws, and the catch below then ends the loop, so only the items
-                            // added before that file remain.
-                            using (var stream = new System.IO.FileStream(files[i], System.IO.FileMode.Open))
+                            // The size is read by opening the file for reading, sharing it with other
+                            // programs. A file that still cannot be opened throws, and the catch below
+                            // then ends the loop, so only the items added before that file remain.
+                            using (var stream = new System.IO.FileStream(files[i], System.IO.FileMode.Open,
+                                System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite | System.IO.FileShare.Delete))
                             {
                                 size = stream.Length;
                                 stream.Close();
