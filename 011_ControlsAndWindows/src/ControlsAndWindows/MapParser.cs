@@ -37,6 +37,7 @@ namespace ControlsAndWindows
             for (var i = 1; i <= listCount; i++)
             {
                 var map = new ZENDALOR.GisMap();
+                var lastBatch = 0;
                 for (var j = 1; j <= objectCountDictionary[i]; j++)
                 {
                     // Checked before every object. Cancelling returns at once, so the batch in
@@ -69,6 +70,7 @@ namespace ControlsAndWindows
                     {
                         fileName = string.Format("{0}list {1}object {2}.dat", mapName, i, j);
                         BaseCommonLibrary.StaticSerializer.SerializeToBinary(System.IO.Path.Combine(folder, fileName), map);
+                        lastBatch = j;
                         map = new ZENDALOR.GisMap();
                     }
                     // Reports every 1000 objects, as a percentage of the current sheet: 3000 of
@@ -81,9 +83,10 @@ namespace ControlsAndWindows
                     }
                 }
                 // The remainder is named after the sheet's total object count. It is written even
-                // when it holds no objects.
+                // when it holds no objects, unless the last batch already used that name.
                 fileName = string.Format("{0}list {1}object {2}.dat", mapName, i, objectCountDictionary[i]);
-                BaseCommonLibrary.StaticSerializer.SerializeToBinary(System.IO.Path.Combine(folder, fileName), map);
+                if (lastBatch != objectCountDictionary[i])
+                    BaseCommonLibrary.StaticSerializer.SerializeToBinary(System.IO.Path.Combine(folder, fileName), map);
             }
         }
     }
