@@ -1783,7 +1783,7 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
                 }
                 if (ModifierKeys == Keys.Shift)
                 {
-                    var visualizer = e.Visualizers.Find(v => ((v is CaptionVisualizer || v is NoteVisualizer) &&
+                    var visualizer = e.Visualizers.Find(v => ((v is CaptionVisualizer || v is NoteVisualizer) && !ReferenceEquals(null, v.Owner) &&
                         (v.Owner.TargetObject is MapPoint || v.Owner.TargetObject is Airway || v.Owner.TargetObject is AirspaceVolume)));
                     if (!ReferenceEquals(null, visualizer))
                     {
