@@ -142,10 +142,7 @@ namespace ControlsAndWindows
 				};
 
 			// общие обработчики
-			ZENDALOR.RestrictionsManager.Notams.AfterChanged += (ss, ee) =>
-				{
-					UpdateHeaderText();
-				};
+			ZENDALOR.RestrictionsManager.Notams.AfterChanged += OnNotamsAfterChanged;
 
 			_notamsHandler.UpdateWorkerCompleted += (ss, ee) =>
 				{
@@ -270,6 +267,13 @@ namespace ControlsAndWindows
 			}
 		}
 		#endregion // Flight
+
+		#region Notams
+		private void OnNotamsAfterChanged(object sender, EventArgs e)
+		{
+			UpdateHeaderText();
+		}
+		#endregion // Notams
 
 		#region NotamsListView
 		private void OnNotamsListViewSelectedIndexChanged(object sender, EventArgs e)
@@ -402,6 +406,10 @@ namespace ControlsAndWindows
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && !DesignMode)
+			{
+				ZENDALOR.RestrictionsManager.Notams.AfterChanged -= OnNotamsAfterChanged;
+			}
 			if (disposing && (components != null))
 			{
 				components.Dispose();
