@@ -165,6 +165,7 @@ namespace ControlsAndWindows
 			this._okButton.TabIndex                = 5;
 			this._okButton.Text                    = "Ok";
 			this._okButton.UseVisualStyleBackColor = true;
+			this._okButton.DialogResult            = DialogResult.OK;
 
 			this._cancelButton.Location                = new Point(148, 100);
 			this._cancelButton.Name                    = "_cancelButton";
@@ -172,6 +173,7 @@ namespace ControlsAndWindows
 			this._cancelButton.TabIndex                = 6;
 			this._cancelButton.Text                    = "Отмена";
 			this._cancelButton.UseVisualStyleBackColor = true;
+			this._cancelButton.DialogResult            = DialogResult.Cancel;
 
 			this.AutoScaleDimensions = new SizeF(6F, 13F);
 			this.AutoScaleMode       = AutoScaleMode.Font;
@@ -184,6 +186,8 @@ namespace ControlsAndWindows
 			this.Controls.Add(this.label2);
 			this.Controls.Add(this.label1);
 			this.Controls.Add(this._codeComboBox);
+			this.AcceptButton        = this._okButton;
+			this.CancelButton        = this._cancelButton;
 			this.Name                = "PelengatorEditForm";
 			this.Text                = "Пеленгатор";
 			this.ResumeLayout(false);
