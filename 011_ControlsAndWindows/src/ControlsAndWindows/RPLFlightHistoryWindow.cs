@@ -58,6 +58,11 @@ namespace ControlsAndWindows
           private void InitializeEvents()
           {
                Load += (s,e)=> VisualStyle.Apply(this);
+               Disposed += (s, e) =>
+                   {
+                        if (_flight != null)
+                             _flight.Changed -= OnFlightChanged;
+                   };
                _historyListView.ItemSelectionChanged +=(s,e)=>
                    {
                         // The selection checkbox icon is kept in the sub-item Tag, as with the
