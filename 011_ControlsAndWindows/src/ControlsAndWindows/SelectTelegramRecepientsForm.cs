@@ -368,6 +368,9 @@ namespace ControlsAndWindows
 			{
 				SetNewRecepents(newRecepients);
 				UpdateItemCheckedBySelectedAddresses();
+				_saveAsPatternButton.Enabled = _selectedAddresses.Count > 1;
+				_okButton.Enabled = _selectedAddresses.Count > 0;
+				_selectedContent = string.Join(" ", _selectedAddresses).Trim();
 			}
 		}
 
