@@ -394,7 +394,7 @@ namespace ControlsAndWindows
         public void ShowEditMailingListDialog()
         {
             // The same guard is repeated because this method is public and can be called directly.
-            if (_readOnly || !_outgoing)
+            if (_readOnly || !_outgoing || ReferenceEquals(null, _telegram))
                 return;
             {
                 List<string> addresses = new List<string>();
