@@ -110,9 +110,10 @@ namespace ControlsAndWindows
                         catch (Exception exc)
                         {
                             Log.Add(exc);
+                            return;
                         }
-                        // The selection is removed even if copying to the clipboard failed, so the
-                        // cut text can be lost.
+                        // The selection is removed only after the text was copied to the
+                        // clipboard.
                         int selStart = Math.Max(0, textBox.SelectionStart);
                         int selLength = Math.Max(0, textBox.SelectionLength);
                         textBox.Text = (selStart == 0 ? "" : textBox.Text.Substring(0, selStart)) +
