@@ -66,9 +66,18 @@ namespace ControlsAndWindows
             Load += (s, e) =>
             {
                 ZENDALOR.VisualStyle.Apply(this);
-                // The selection is reset to the first item when the form loads. UpdateView later
-                // sets it again from the model.
-                _typeComboBox.SelectedIndex = 0;
+                // The selection is reset to the first item when the form loads if no time range is
+                // set. Otherwise it is set again from the model without writing Kind back.
+                if (ReferenceEquals(null, _timeRange))
+                {
+                    _typeComboBox.SelectedIndex = 0;
+                }
+                else
+                {
+                    _typeComboBox.SelectedIndexChanged -= OnTypeComboBoxSelectedIndexChanged;
+                    SetTypeComboBox();
+                    _typeComboBox.SelectedIndexChanged += OnTypeComboBoxSelectedIndexChanged;
+                }
             };
 
             _isShortTermCheckBox.CheckedChanged += OnIsShortTermCheckBoxCheckedChanged;
@@ -258,9 +267,17 @@ namespace ControlsAndWindows
 
                     _isShortTermCheckBox.Checked = restrictionTimeRange.IsShortTerm;
                     // The up-down controls accept only 0 to 16100, as set in the constructor. A
-                    // Bottom or Top outside that range throws here, and the outer catch logs it.
-                    _bottomNUD.Value = (decimal)restrictionTimeRange.Bottom;
-                    _topNUD.Value = (decimal)restrictionTimeRange.Top;
+                    // Bottom or Top outside that range throws here; it is logged and the rest of
+                    // the view is still loaded.
+                    try
+                    {
+                        _bottomNUD.Value = (decimal)restrictionTimeRange.Bottom;
+                        _topNUD.Value = (decimal)restrictionTimeRange.Top;
+                    }
+                    catch (Exception exc)
+                    {
+                        Utils.Log.Add(exc);
+                    }
 
                     // The height band can be edited only for short-term restrictions, and the same
                     // rule is applied again when the check box changes.
