@@ -28,7 +28,7 @@ namespace ControlsAndWindows
         /// Throws when no handler was given; the result is passed through unchanged, so a null from
         /// the handler reaches the caller as null.
         /// </summary>
-        public BaseCommonLibrary.ValidateResult Validate(T o)
+        public virtual BaseCommonLibrary.ValidateResult Validate(T o)
         {
             if (null == _validatorHandler)
                 throw ( new Exception("Необходимо либо задать validatorHandler в конструкторе Validator(ValidatorHandler<T> validatorHandler), \r\nлибо переопределить метод Validate(T o) в классе наследнике.") );
@@ -483,7 +483,7 @@ namespace ControlsAndWindows
         {
             _foreColor = this._control.ForeColor;
             _backColor = this._control.BackColor;
-            control.TextChanged += delegate { Validate(); };
+            control.ValueChanged += delegate { Validate(); };
         }
 
         public TrackBarValidatorHandler(TrackBar control, Label message, BaseCommonLibrary.ValidateMethod<TrackBar> validateMethod)
@@ -491,7 +491,7 @@ namespace ControlsAndWindows
         {
             _foreColor = this._control.ForeColor;
             _backColor = this._control.BackColor;
-            control.TextChanged += delegate { Validate(); };
+            control.ValueChanged += delegate { Validate(); };
         }
 
         protected override void Customize(BaseCommonLibrary.ValidateResult result)
@@ -521,7 +521,7 @@ namespace ControlsAndWindows
         {
             _foreColor = this._control.ForeColor;
             _backColor = this._control.BackColor;
-            control.TextChanged += delegate { Validate(); };
+            control.DateChanged += delegate { Validate(); };
         }
 
         public MonthCalendarValidatorHandler(MonthCalendar control, Label message, BaseCommonLibrary.ValidateMethod<MonthCalendar> validateMethod)
@@ -529,7 +529,7 @@ namespace ControlsAndWindows
         {
             _foreColor = this._control.ForeColor;
             _backColor = this._control.BackColor;
-            control.TextChanged += delegate { Validate(); };
+            control.DateChanged += delegate { Validate(); };
         }
 
         protected override void Customize(BaseCommonLibrary.ValidateResult result)
