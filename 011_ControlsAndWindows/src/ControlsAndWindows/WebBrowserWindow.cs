@@ -117,7 +117,7 @@ namespace ControlsAndWindows
                 {
                 }
             }
-            else
+            else if (string.IsNullOrEmpty(_textBox.Text))
             {
                 _textBox.Text = "Нет данных";
             }
