@@ -144,6 +144,8 @@ namespace DraviTia
             if (radioSravnen.Checked)
             {
                 _element._ElementDateType = 3;
+                if (comboYearSrav1.SelectedIndex == -1 || comboYearSrav2.SelectedIndex == -1)
+                    return;
                 string selectedYear1 = comboYearSrav1.SelectedItem.ToString();
                 int selectedIndex1 = comboYearSrav1.FindString(selectedYear1);
                 _element._year1 = 2005 + selectedIndex1;
