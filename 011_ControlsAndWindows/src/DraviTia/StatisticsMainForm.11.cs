@@ -44,7 +44,7 @@ namespace DraviTia
             s6 = s_request1 + s1 + strand + s2 + s3 + s4 + s5 + s4 + "))";
             retrn2 = _connection.LoadAkData(s6);
 
-            s_request1 = "select count(*) as VALUE from planarch where planarch.isdelete=0 and planarch.isdomintairl=0 and planarch.isinterflight=0 and planarch.fly_date between '";
+            s_request1 = "select count(*) as VALUE from planarch where planarch.isdelete=0 and planarch.isdomintairl=0 and planarch.isinterflight=1 and planarch.fly_date between '";
             s1 = FlyDate1.Date.ToString("dd.MM.yy");
             s2 = FlyDate2.Date.ToString("dd.MM.yy");
             s3 = "' AND planarch.DEP_aprthist_id IS NOT NULL AND planarch.FACTDEST_aprthist_id IS NOT NULL AND (planarch.DEP_aprthist_id IN (select H_ID from VCSR_AIRPORTS where A_ID=";
