@@ -50,7 +50,7 @@ namespace DraviTia
 			
 			//Кол-во РАК интернац
 			sQuery = "select count(*) as VALUE from planarch where planarch.isdelete=0 and planarch.isdomintairl=0"
-				+ " and planarch.isinterflight=0"
+				+ " and planarch.isinterflight=1"
 				+ " and planarch.fly_date between '"; 
 			Date1 = FlyDate1.Date.ToString("dd.MM.yy");
 			Date2 = FlyDate2.Date.ToString("dd.MM.yy");
@@ -58,7 +58,7 @@ namespace DraviTia
 			p3 = ") AND planarch.factdest_aprthist_id IN (select H_ID from VCSR_AIRPORTS where S_STID="; p4 = _id2.ToString(); 
 			p5 = ")) or (planarch.DEP_APRTHIST_ID IN (select H_ID from VCSR_AIRPORTS where S_STID=";
 			p6 = ") AND planarch.factdest_aprthist_id IN (select H_ID from VCSR_AIRPORTS where S_STID="; 
-			// This adds isinterflight=0 to the previous block's condition, so it is a subset of
+			// This adds isinterflight=1 to the previous block's condition, so it is a subset of
 			// RAKDom. The subtraction below relies on that.
 			p = sQuery + Date1 + sr1 + Date2 +  p1 + p2 + p3 + p4 + p5 + p4 + p6 + p2 + ")))"; int RAKInternat = _connection.LoadAkData( p );
 			
@@ -79,7 +79,7 @@ namespace DraviTia
 			_form.iRAKAll = RAKDom;
 			_form.iRAKInternal = RAKInternat;
 			// The inner count is derived, not queried: flights with isdomintairl=0 minus those
-			// among them with isinterflight=0. For example, 120 - 45 = 75. The result depends on
+			// among them with isinterflight=1. For example, 120 - 45 = 75. The result depends on
 			// these two queries sharing the same route and period filter.
 			_form.iRAKInner = _form.iRAKAll - _form.iRAKInternal;
 			_form.iIAK = IAK;
