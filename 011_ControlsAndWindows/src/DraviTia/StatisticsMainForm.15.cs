@@ -347,9 +347,8 @@ namespace DraviTia
             strData = strData + sDate1 + sId10 + sDate2 + sDate0 + id_name + id_value + id_name1 + id_value1 + id_name1 + id_value2 + id_name + @")))";
             _COUNT_VPRF2_AVIA = _connection.LoadAkData(strData);
             int _COUNT_VPRF3_ALL;
-            // These three queries narrow the transit rows to iszonein=1. This first one also
-            // requires isdomintairl=1.
-            strData = @"select count(*) as VALUE from planarch where planarch.isdelete=0 and planarch.istransit=1 and planarch.iszonein=1 and planarch.isdomintairl=1 and planarch.fly_date between '";
+            // These three queries narrow the transit rows to iszonein=1.
+            strData = @"select count(*) as VALUE from planarch where planarch.isdelete=0 and planarch.istransit=1 and planarch.iszonein=1 and planarch.fly_date between '";
             sDate1 = FlyDate1.Date.ToString("dd.MM.yy");
             sDate2 = FlyDate2.Date.ToString("dd.MM.yy");
             sDate0 = @"' and ( (planarch.DEP_APRTHIST_ID IN (select H_ID from VCSR_AIRPORTS_TOWN where T_ID=";
