@@ -151,7 +151,7 @@ namespace DraviTia
             #region две стадии
             // Values 12, 13 and 14 all use the same two-element setup, and only the fetcher
             // differs.
-            if  (_element._ElementType==12 ||_element._ElementType == 13 || _element._ElementType==14)
+            else if  (_element._ElementType==12 ||_element._ElementType == 13 || _element._ElementType==14)
             {
                 // Types 12, 13 and 14 compare two stages, so the selection must hold at least
                 // two elements. With fewer, indexing element 1 throws. Any elements after the
