@@ -434,9 +434,9 @@ namespace DraviTia
 
         public string createTableParam(string str, int row=0, int col=0)
         {
-            // With the defaults, this emits COLSPAN=0 ROWSPAN=0. Every caller here relies on those
+            // With the defaults, this emits COLSPAN=1 ROWSPAN=1. Every caller here relies on those
             // defaults.
-            string str1="<TD COLSPAN=" + col.ToString() + " ROWSPAN=" + row.ToString() + ">";
+            string str1="<TD COLSPAN=" + (col > 0 ? col : 1).ToString() + " ROWSPAN=" + (row > 0 ? row : 1).ToString() + ">";
             string str2="</TD>";
             return str1+str+str2;
         }
