@@ -341,7 +341,7 @@ namespace DraviTia
             //переменные для формирования отчета 
             int _iAll;             //Количество всего
             int _iRAKAll;          //Количество полетов российских авиакомпаний
-            int _iRAKInternal;     //Количество полетов российских авиакомпаний с признаком isinterflight=0
+            int _iRAKInternal;     //Количество полетов российских авиакомпаний с признаком isinterflight=1
             int _iRAKInner;        //Разность двух предыдущих значений
             int _iIAK;             //Количество полетов иностранных авиакомпаний
 
@@ -355,11 +355,11 @@ namespace DraviTia
             _iRAKAll = _connection.LoadAkData(slast);
 
             slast = s1 + s3 + s_date1 + s5 + s_date2 + s6
-                + " and planarch.isdomintairl=0 and planarch.isinterflight=0"
+                + " and planarch.isdomintairl=0 and planarch.isinterflight=1"
                 + s8 + s7 + ")";
             _iRAKInternal = _connection.LoadAkData(slast);
-            // Russian-airline flights that are not flagged isinterflight=0, derived rather than
-            // queried. Example: 120 Russian-airline flights with 45 of them flagged 0 give 75
+            // Russian-airline flights that are not flagged isinterflight=1, derived rather than
+            // queried. Example: 120 Russian-airline flights with 45 of them flagged 1 give 75
             // here. A negative value is impossible, because both counts use the same filters apart
             // from the extra flag.
             _iRAKInner = _iRAKAll - _iRAKInternal;
