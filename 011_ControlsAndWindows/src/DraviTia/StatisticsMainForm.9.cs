@@ -605,12 +605,12 @@ _form.iChartInner = _form.iChartInner + _form_local.iChartInner;
              query6 = query1 + query2 + query3 + query4 + query5;
 
             int iAll = _connection.LoadAkData(query6);
-            // The international and transit counts match on sector_in_id, while the all count
-            // above matches on segments_id.
-            query4 = "' and not plans_arch.isdelete=1 and plans_arch.isinterflight=1 )) and (routecomp_arch.sector_in_id=" + id_segment;
+            // The international and transit counts match on segments_id, like the all count
+            // above.
+            query4 = "' and not plans_arch.isdelete=1 and plans_arch.isinterflight=1 )) and (routecomp_arch.segments_id=" + id_segment;
             query6 = query1 + query2 + query3 + query4 + query5;
             int iInternational = _connection.LoadAkData(query6);
-            query4 = "' and not plans_arch.isdelete=1 and plans_arch.istransit=1 )) and (routecomp_arch.sector_in_id=" + id_segment;
+            query4 = "' and not plans_arch.isdelete=1 and plans_arch.istransit=1 )) and (routecomp_arch.segments_id=" + id_segment;
             query6 = query1 + query2 + query3 + query4 + query5;
             int iTransit = _connection.LoadAkData(query6);
 
