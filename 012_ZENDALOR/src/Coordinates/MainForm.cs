@@ -183,6 +183,10 @@ namespace Coordinates
       {
         FormatExceptionForm.ShowException(ex);
       }
+      catch (FormatException)
+      {
+        MessageBox.Show("Неправильный ввод.");
+      }
     }
 
     private void _latitudeParseButton_Click(object sender, EventArgs e)
@@ -211,6 +215,10 @@ namespace Coordinates
       {
         FormatExceptionForm.ShowException(ex);
       }
+      catch (FormatException)
+      {
+        MessageBox.Show("Неправильный ввод.");
+      }
     }
 
     private void _longitudeParseButton_Click(object sender, EventArgs e)
@@ -236,6 +244,10 @@ namespace Coordinates
       catch (CoordinateFormatException ex)
       {
         FormatExceptionForm.ShowException(ex);
+      }
+      catch (FormatException)
+      {
+        MessageBox.Show("Неправильный ввод.");
       }
     }
   }
