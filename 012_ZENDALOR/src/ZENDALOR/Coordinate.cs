@@ -144,7 +144,7 @@ namespace ZENDALOR
 				public static double OrthodromicDistanceBetween(Coordinate first, Coordinate second)
 				{
 					//перевод заданных координат в радианы
-					double lat1 = first._latitude * Math.PI / 180, lon1 = first._longitude * Math.PI / 180, lat2 = second._latitude * Math.PI / 180, lon2 = second._longitude * Math.PI / 180;
+					double lat1 = first.Latitude * Math.PI / 180, lon1 = first.Longitude * Math.PI / 180, lat2 = second.Latitude * Math.PI / 180, lon2 = second.Longitude * Math.PI / 180;
 					//вычисления ортодромического расстояния
 					return 111.12*Math.Acos(Math.Sin(lat1) * Math.Sin(lat2) + Math.Cos(lat1) * Math.Cos(lat2) * Math.Cos(lon2 - lon1)) * 180 / Math.PI;
                 }
@@ -155,10 +155,10 @@ namespace ZENDALOR
 				public static double GetBeginAzimut(Coordinate first, Coordinate second)
 				{
 					//перевод заданных координат в радианы
-                    double lat1 = first._latitude * Math.PI / 180, lon1 = first._longitude * Math.PI / 180, lat2 = second._latitude * Math.PI / 180, lon2 = second._longitude * Math.PI / 180, dLon = (lon2 - lon1);
+                    double lat1 = first.Latitude * Math.PI / 180, lon1 = first.Longitude * Math.PI / 180, lat2 = second.Latitude * Math.PI / 180, lon2 = second.Longitude * Math.PI / 180, dLon = (lon2 - lon1);
 					//вычисления азимута начала сегмента
-					double Azimuth1 = Math.Cos(lat1) * Math.Tan(lat2) / Math.Sin(dLon) - Math.Sin(lat1) / Math.Tan(dLon);
-					double Azimuth1deg = Math.Tan(Azimuth1);
+					double Azimuth1 = Math.Cos(lat1) * Math.Tan(lat2) - Math.Sin(lat1) * Math.Cos(dLon);
+					double Azimuth1deg = Math.Atan2(Math.Sin(dLon), Azimuth1) * 180 / Math.PI;
 					if (Azimuth1deg < 0)
 					    Azimuth1deg += 360;
 					return Azimuth1deg;
@@ -170,10 +170,10 @@ namespace ZENDALOR
 				public static double GetEndAzimut(Coordinate first, Coordinate second)
 				{
 					//перевод заданных координат в радианы
-					double lat1 = first._latitude * Math.PI / 180, lon1 = first._longitude * Math.PI / 180, lat2 = second._latitude * Math.PI / 180, lon2 = second._longitude * Math.PI / 180, dLon = (lon2 - lon1);
+					double lat1 = first.Latitude * Math.PI / 180, lon1 = first.Longitude * Math.PI / 180, lat2 = second.Latitude * Math.PI / 180, lon2 = second.Longitude * Math.PI / 180, dLon = (lon2 - lon1);
 					//вычисления азимута конца сегмента
-					double Azimuth2 = Math.Sin(lat2) / Math.Tan(dLon) - Math.Cos(lat2) * Math.Tan(lat1) / Math.Sin(dLon);
-					double Azimuth2deg = Math.Tan(Azimuth2);
+					double Azimuth2 = Math.Sin(lat2) * Math.Cos(dLon) - Math.Cos(lat2) * Math.Tan(lat1);
+					double Azimuth2deg = Math.Atan2(Math.Sin(dLon), Azimuth2) * 180 / Math.PI;
 					if (Azimuth2deg < 0)
 					    Azimuth2deg += 360;
 					return Azimuth2deg;
@@ -185,7 +185,7 @@ namespace ZENDALOR
                 public static double GetLatitudeOfMiddlePoint(Coordinate first, Coordinate second, double la)
                 {
                     //перевод заданных координат в радианы
-                    double lat1 = first._latitude * Math.PI / 180, lon1 = first._longitude * Math.PI / 180, lat2 = second._latitude * Math.PI / 180, lon2 = second._longitude * Math.PI / 180;
+                    double lat1 = first.Latitude * Math.PI / 180, lon1 = first.Longitude * Math.PI / 180, lat2 = second.Latitude * Math.PI / 180, lon2 = second.Longitude * Math.PI / 180;
                     //промежуточные вычисления
                     double y = Math.Sin(lon2 - lon1);
                     // la is compared with longitudes in radians, so it must be given in radians.
@@ -504,10 +504,9 @@ namespace ZENDALOR
 				// parallel lines. It is computed in decimal so that the products keep their
 				// digits.
 				var deltaM = a1M * b2M - b1M * a2M;
-				// A non-zero cross product below the precision is treated as parallel and checked
-				// for overlap. An exactly zero one returns further down without calling any
-				// delegate.
-				if (deltaM != 0 && Math.Abs(deltaM) < Precision)
+				// A zero cross product, or one below the precision, is treated as parallel and
+				// checked for overlap.
+				if (deltaM == 0 || Math.Abs(deltaM) < Precision)
 				{
 					// Прямые, проходящие через данные точки, параллельны. Далее, если проекции этих прямых на ось OX имеют общую часть,
 					// то отрезки имеют общую часть, иначе они не пересекаются. На этом метод заканчивает работу.
@@ -1149,9 +1148,9 @@ namespace ZENDALOR
 							{
 								double k = (prev.Y - current.Y) / (prev.X - current.X);
 								double b = current.Y - k * current.X;
-								// The residual is measured along Y from the edge's line, not
-								// perpendicular to it.
-								double curLineValue = k * X - Y + b;
+								// The residual is measured along Y from the edge's line, or along X
+								// for a vertical edge, not perpendicular to it.
+								double curLineValue = prev.X == current.X ? X - current.X : k * X - Y + b;
 								if (Math.Abs(curLineValue) < precision)
 									return true;
 							}
@@ -1255,8 +1254,8 @@ namespace ZENDALOR
 				Double something = Math.Pow(py, 2) / px;
 				// This is the foot of the perpendicular from this point onto the line through
 				// First and Second, in projected units.
-				Double x = (px*X + py*Y - py*First.Y + something * First.X) / (something + px);
-				Double y = First.Y + (x - First.X) * py / px;
+				Double x = px == 0 ? First.X : (px*X + py*Y - py*First.Y + something * First.X) / (something + px);
+				Double y = px == 0 ? Y : First.Y + (x - First.X) * py / px;
 				First.Lock.ReleaseReaderLock();
 				Second.Lock.ReleaseReaderLock();
 				Lock.ReleaseReaderLock();
@@ -1308,7 +1307,7 @@ namespace ZENDALOR
 					}
 				if (!PointHit)
 					for (int i = 0; i < Points.Count - 1; i++)
-						if (LiesCloseTo(Points[i], Points[i + 1], 3))
+						if (IsOnLine(Points[i], Points[i + 1], 3))
 						{
 							ValueIndex = i;
 							break;
