@@ -145,7 +145,7 @@ namespace ZENDALOR
         /// </summary>
         [SDisplayName("Адрес АФТН")]
         [Category("Контактные данные")]
-        public string Address { get { return _address; } set { _address = value; } }
+        public string Address { get { return _address; } set { _address = value; RaiseChangedEvent(); } }
 
         private string _telephone;
         /// <summary>
@@ -153,7 +153,7 @@ namespace ZENDALOR
         /// </summary>
         [Category("Контактные данные")]
         [SDisplayName("Телефон")]
-        public string Telephone { get { return _telephone; } set { _telephone = value; } }
+        public string Telephone { get { return _telephone; } set { _telephone = value; RaiseChangedEvent(); } }
 
         private string _agencyName;
         /// <summary>
@@ -161,7 +161,7 @@ namespace ZENDALOR
         /// </summary>
         [SDisplayName("Назв.орг.(службы)")]
         [Category("Контактные данные")]
-        public string AgencyName { get { return _agencyName; } set { _agencyName = value; } }
+        public string AgencyName { get { return _agencyName; } set { _agencyName = value; RaiseChangedEvent(); } }
 
         private string _manager;
         /// <summary>
@@ -169,7 +169,7 @@ namespace ZENDALOR
         /// </summary>
         [Category("Контактные данные")]
         [SDisplayName("ФИО руководителя")]
-        public string Manager { get { return _manager; } set { _manager = value; } }
+        public string Manager { get { return _manager; } set { _manager = value; RaiseChangedEvent(); } }
  
         private string _description;
         /// <summary>
@@ -177,7 +177,7 @@ namespace ZENDALOR
         /// </summary>
         [SDisplayName("Примечание")]
         [Category("Контактные данные")]
-        public string Description { get { return _description; } set { _description = value; } }
+        public string Description { get { return _description; } set { _description = value; RaiseChangedEvent(); } }
 
         #endregion // Свойства
 
