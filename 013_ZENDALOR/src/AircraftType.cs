@@ -910,10 +910,10 @@ namespace ZENDALOR
         public override void PrepareToXmlSerialization()
         {
             base.PrepareToXmlSerialization();
-            // A new reference wraps the current category, so _category must not be null here; the
-            // following line dereferences Object at once and would throw otherwise.
+            // A new reference wraps the current category; a type without a category is written
+            // with an empty reference.
             _categoryObjRef = new ObjectReference<AircraftPerformanceCategory>(_category);
-            _categoryObjRef.Object.PrepareToXmlSerialization();
+            if (!ReferenceEquals(null, _categoryObjRef.Object)) _categoryObjRef.Object.PrepareToXmlSerialization();
             // When a map is current and the category is one of the shared Categories, ResetObject
             // is called, so the type stores only the reference to a category that is saved
             // separately in AircraftCategories.xml rather than an embedded copy of it.
