@@ -268,9 +268,8 @@ namespace ZENDALOR
                         Thread.Sleep(100);
                     }
                     // получение загрузок указанного сектора
-                    var loads = connection.GetSectorLoads(sector.Id, _loadsDate, _loadsStep);
-                    // возвращение соединения в пул
-                    Manager.AtfcmConnections.Add(connection);
+                    var loads = RequestAndReturnConnection(connection,
+                        c => c.GetSectorLoads(sector.Id, _loadsDate, _loadsStep));
                     int indexOfStep = -1;
                     DateTime indexTime = _loadsDate;
                     // обход массива по времени
@@ -310,6 +309,22 @@ namespace ZENDALOR
             // Handlers receive the sector as the sender. When the work runs in parallel, this
             // fires on a worker thread.
             RaiseSectorLoadsUpdatedEvent(sector);
+        }
+
+        /// <summary>
+        /// Выполняет запрос через соединение и возвращает соединение в пул.
+        /// </summary>
+        private static T RequestAndReturnConnection<T>(IAtfcmConnection connection, Func<IAtfcmConnection, T> request)
+        {
+            try
+            {
+                return request(connection);
+            }
+            finally
+            {
+                // возвращение соединения в пул
+                Manager.AtfcmConnections.Add(connection);
+            }
         }
 
         /// <summary>
