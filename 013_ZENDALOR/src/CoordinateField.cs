@@ -90,10 +90,16 @@ namespace ZENDALOR
 
                 try
                 {
-                    // The hemisphere codes are not used, so S and W values come out positive, same
-                    // as N and E.
+                    // S and W hemisphere codes make the value negative; N, E or a missing code
+                    // leaves it positive.
                     double latitude = GetLatLon(text, gLatDeg, gLatMin, gLatSec);
                     double longitude = GetLatLon(text, gLonDeg, gLonMin, gLonSec);
+                    string latCode = gLatCode.Success ? gLatCode.Value.Trim().ToUpperInvariant() : string.Empty;
+                    string lonCode = gLonCode.Success ? gLonCode.Value.Trim().ToUpperInvariant() : string.Empty;
+                    if (latCode == "S" || latCode == "Ю")
+                        latitude = -latitude;
+                    if (lonCode == "W" || lonCode == "З")
+                        longitude = -longitude;
                     _coordinate = Coordinate.FromGeographical(latitude, longitude);
                 }
                 catch { }
