@@ -97,7 +97,7 @@ namespace ZENDALOR
 			// The timer is re-armed only after ExecutePoll returns, with an infinite period, so
 			// polls never overlap. For example, PollPeriod 15 means 15 seconds between the end of
 			// one poll and the start of the next.
-			if (!IsWatcherMode)
+			if (!IsWatcherMode && Settings.PollPeriod != -1)
 			{
 				_timer.Change(TimeSpan.FromSeconds(Settings.PollPeriod), TimeSpan.FromMilliseconds(-1d));
 			}
