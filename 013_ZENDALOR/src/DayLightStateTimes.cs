@@ -263,11 +263,10 @@ namespace ZENDALOR
         /// <returns></returns>
         public DayLightStateTimes GetUTCTimes()
         {
-            // The UTC offset is taken from the current moment, not from Date. A date on the other
-            // side of a daylight-saving change gets today's offset. For UTC+3, diff = 3h, so a
+            // The UTC offset is taken at Date, so a date on the other side of a daylight-saving
+            // change gets its own offset. For UTC+3, diff = 3h, so a
             // Sunrise of 04:44 becomes 01:44.
-            DateTime now = DateTime.Now;
-            TimeSpan diff = now - now.ToUniversalTime();
+            TimeSpan diff = TimeZoneInfo.Local.GetUtcOffset(Date);
             return new DayLightStateTimes
                        {
                            Date = Date,
@@ -289,19 +288,35 @@ namespace ZENDALOR
             {
                 Sunrise = Sunrise + TimeSpan.FromDays(1);
             }
+            else if (time >= TimeSpan.FromDays(1))
+            {
+                Sunrise = Sunrise - TimeSpan.FromDays(1);
+            }
             time = Sunset;
             if (time.Ticks < 0)
             {
                 Sunset = Sunset + TimeSpan.FromDays(1);
+            }
+            else if (time >= TimeSpan.FromDays(1))
+            {
+                Sunset = Sunset - TimeSpan.FromDays(1);
             }
             time = Day;
             if (time.Ticks < 0)
             {
                 Day = Day + TimeSpan.FromDays(1);
             }
+            else if (time >= TimeSpan.FromDays(1))
+            {
+                Day = Day - TimeSpan.FromDays(1);
+            }
             if (Night.Ticks < 0)
             {
                 Night = Night + TimeSpan.FromDays(1);
+            }
+            else if (Night >= TimeSpan.FromDays(1))
+            {
+                Night = Night - TimeSpan.FromDays(1);
             }
             return this;
         }
