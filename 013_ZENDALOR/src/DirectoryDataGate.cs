@@ -196,8 +196,9 @@ namespace ZENDALOR
 				_watcher.Deleted += new FileSystemEventHandler(OnFileDeleted);
 				_watcher.Renamed += new RenamedEventHandler(OnFileRenamed);
 			}
-			// The existing files are read in a background poll. That poll and the watcher both
-			// raise events and do not share the cache, so a new file can be delivered twice.
+			// The existing files are read in a background poll. The watcher adds a file to the
+			// cache only after delivering it, so a new file that arrives during this poll can
+			// still be delivered twice.
 			if (RunSettings.Settings.LoadTelegrams)
 			{
 				ParallelManager.ExecuteAsync(null, () => { ExecutePoll(); }, "DirectoryDataGate.ExecutePoll");
@@ -229,7 +230,7 @@ namespace ZENDALOR
 		{
 			string text = null;
 			// Retries with no delay until the file can be read, because the writer may still hold
-			// it open. If the file stays locked or is deleted, this loops without end.
+			// it open. If the file stays locked, this loops without end; a deleted file ends it.
 			while (ReferenceEquals(null, text))
 			{
 				try
@@ -240,9 +241,14 @@ namespace ZENDALOR
 				{
 					Utils.Log.Add(ex);
 					text = null;
+					if (!File.Exists(e.FullPath))
+					{
+						return;
+					}
 				}
 			}
 			RaiseDataReceivedEvent(new TextRecievedArgs(e.FullPath, text, TelegramSource.File, true));
+			_fileNamesCache.Add(e.FullPath);
 		}
 
 		private void OnFileChanged(object sender, FileSystemEventArgs e)
