@@ -281,32 +281,39 @@ namespace ZENDALOR
             // The Distribution is put in Result first, so the completion handler gets it back.
             e.Result = d;
             //
-            d.BeginTime = Manager.CurrentUTCTime;
-            List<AirspaceVolume> zcs = d.ZCList;
-            //
-            // Получение из базы планов полетов в рассылку
-            _sendTelegramsWorker.ReportProgress(0, "Получение планов полетов");
-            // Flights are fetched once per run, on the worker thread, and reused for all volumes.
-            List<Flight> flights = _dataProvider.GetFlights(d);
-            //
-            for (int i = 0; i < zcs.Count; i++)
+            try
             {
-                // A failure for one volume is logged and the loop goes on, so one volume does not
-                // stop the rest.
-                try
+                d.BeginTime = Manager.CurrentUTCTime;
+                List<AirspaceVolume> zcs = d.ZCList;
+                //
+                // Получение из базы планов полетов в рассылку
+                _sendTelegramsWorker.ReportProgress(0, "Получение планов полетов");
+                // Flights are fetched once per run, on the worker thread, and reused for all volumes.
+                List<Flight> flights = _dataProvider.GetFlights(d);
+                //
+                for (int i = 0; i < zcs.Count; i++)
                 {
-                    AirspaceVolume zc = zcs[i];
-                    //
-                    _sendTelegramsWorker.ReportProgress(0, "Подготовка планов для " + zc);
-                    SendTelegrams(d, zc, flights);
+                    // A failure for one volume is logged and the loop goes on, so one volume does not
+                    // stop the rest.
+                    try
+                    {
+                        AirspaceVolume zc = zcs[i];
+                        //
+                        _sendTelegramsWorker.ReportProgress(0, "Подготовка планов для " + zc);
+                        SendTelegrams(d, zc, flights);
+                    }
+                    catch (Exception exc)
+                    {
+                        Utils.Log.Add(exc);
+                    }
                 }
-                catch (Exception exc)
-                {
-                    Utils.Log.Add(exc);
-                }
+                // Progress stays at 0 during the whole loop and reaches 100 only here.
+                _sendTelegramsWorker.ReportProgress(100, "Рассылка завершена");
             }
-            // Progress stays at 0 during the whole loop and reaches 100 only here.
-            _sendTelegramsWorker.ReportProgress(100, "Рассылка завершена");
+            catch (Exception exc)
+            {
+                Utils.Log.Add(exc);
+            }
         }
 
         /// <summary>
