@@ -634,6 +634,14 @@ namespace ZENDALOR
             }
             else
                 return null;
+            if (null != extraCondition)
+            {
+                for (int j = _subfields.Count - 1; j >= 0; j--)
+                    if (extraCondition(_subfields[j]))
+                        return _subfields[j];
+
+                return null;
+            }
             return _subfields[_subfields.Count - 1];
         }
 
