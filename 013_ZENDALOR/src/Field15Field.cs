@@ -250,7 +250,7 @@ namespace ZENDALOR
                         }
                     }
                     // Order: leftmost start first; at the same start a reserved word beats
-                    // everything; then the longer match wins; on equal length, SID beats trace and
+                    // everything; then the longer match wins; on equal length, trace beats SID and
                     // trace beats speed/altitude.
                     specials.Sort(delegate(Field f1, Field f2)
                     {
@@ -265,8 +265,8 @@ namespace ZENDALOR
                             {
                                 // Example: in "SIDSTARA-BVV", SIDSTAR must become a trace, not a
                                 // SID.
-                                if (f1 is TraceField && f2 is SIDField) return 1; //что бы не было путаницы SIDSTARA-BVV! SIDSTAR это след
-                                if (f1 is SIDField && f2 is TraceField) return -1;
+                                if (f1 is TraceField && f2 is SIDField) return -1; //что бы не было путаницы SIDSTARA-BVV! SIDSTAR это след
+                                if (f1 is SIDField && f2 is TraceField) return 1;
 
                                 // Example: in "NUKRA29-100", 100 must be read as a point, not as
                                 // speed and height.
