@@ -219,9 +219,8 @@ namespace ZENDALOR
         public Fleet FindEqual(List<Fleet> list)
         {
             Fleet thisParam = this;
-            // This matches only on the company code, ignoring case, and ignores the registration.
-            // It throws if this record or any record in the list has a null Company.
-            Fleet fleet = list.Find(f => String.Compare(f.Company.Code, thisParam.Company.Code, true) == 0);
+            // This matches on the registration number, ignoring case.
+            Fleet fleet = list.Find(f => String.Compare(f.RegNumber, thisParam.RegNumber, true) == 0);
             return fleet;
         }
         public CompareResults<Fleet> GetCompareResults(Fleet another)
