@@ -212,12 +212,12 @@ namespace ZENDALOR
                         Coordinate p = GetCoordinateForPointField(f15[startIndex]);
                         // When the IsOBREREN setting is on, any named point that resolves is taken as
                         // the start. Processing continues after it, because the return value is
-                        // the index plus one.
+                        // the index of the point itself.
                         if (RunSettings.Settings.IsOBREREN)
                         {
                             ok = true;
                             flight.FlightPlan.Points.Add(new FlightPoint(p, f15[startIndex]));
-                            return startIndex = startIndex + 1;
+                            return startIndex;
                         }
 
                         bool HasNear = false;
@@ -256,6 +256,7 @@ namespace ZENDALOR
                                 ok = true;
                                 flight.PointIn = ((AirspaceElement)p).Code;
                                 flight.FlightPlan.Points.Add(new FlightPoint(p, f15[startIndex - 1]));
+                                startIndex--;
                             }
                             else if (f15[startIndex] is TraceField)
                             {
