@@ -540,6 +540,16 @@ namespace ZENDALOR
 				return base.Equals(obj);
 		}
 
+		public override int GetHashCode()
+		{
+			if (Key != 0)
+				return Key.GetHashCode();
+			int hash = FlightNumber == null ? 0 : FlightNumber.GetHashCode();
+			hash = unchecked(hash * 31 + DOF.GetHashCode());
+			hash = unchecked(hash * 31 + (DepartureAirport == null ? 0 : DepartureAirport.GetHashCode()));
+			return hash;
+		}
+
 		#endregion
 
         /// <summary>
