@@ -1293,6 +1293,9 @@ namespace ZENDALOR
 						infosPart2.AddRange(MakeInfos(item));
 					flights.Clear();
 					ProcessInfos(infosPart2, flights);
+					if (flights.Count > 0)
+						lock (_flights)
+							_flights.AddRange(flights);
                 }
                 catch (Exception exc)
                 {
@@ -1435,7 +1438,8 @@ namespace ZENDALOR
 								else
 								{
 								    if (flights != null)
-								        flights.Add(flight);
+								        lock (flights)
+								            flights.Add(flight);
                                     if (telegramWasPresented)
                                     info.Telegram.ProcessState = TelegramProcessState.Processed;
 								}
