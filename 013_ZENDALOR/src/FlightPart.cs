@@ -57,6 +57,7 @@ namespace ZENDALOR{
 				_begin    = value;
 				// Zero means "not computed", so the next Length read measures the new ends.
 				_length	= 0;
+				_directTrueAzimuth = 0; _directMagneticAzimuth = 0;
 				RaiseChangedEvent();
 			}
 		}
@@ -71,6 +72,7 @@ namespace ZENDALOR{
                     lock (this) {
 				_end	= value;
 				_length	= 0;
+				_directTrueAzimuth = 0; _directMagneticAzimuth = 0;
 				RaiseChangedEvent();
 			}
 		}
@@ -136,6 +138,7 @@ namespace ZENDALOR{
 		public DateTime CalculatePartTime() {
 			// Multiplying by 2 divides by the mean of the two speeds; for example 100 distance
 			// units at speeds 400 and 600 gives 0.2 hours.
+			if (First.Speed + Second.Speed == 0) return First.Time;
 			Second.Time = First.Time + TimeSpan.FromHours((Second.Distance - First.Distance) / (First.Speed + Second.Speed) * 2);
 			return Second.Time;
 		}
