@@ -687,7 +687,7 @@ namespace ZENDALOR
                 double flyHuild = 0;
                 for (int i = prevReportedIndex + 1; i < index; i++)
                 {
-                    flyHuild = _parts[i].Length;
+                    flyHuild = _points[i].Distance - _points[prevReportedIndex].Distance;
                     _points[i].TimeActual = _points[prevReportedIndex].AccurateTime.AddSeconds(realTime * flyHuild /
                                                                                                plannedTime);
                 }
@@ -1312,14 +1312,14 @@ namespace ZENDALOR
                         break;
 
                     int nextPassPointNo = passPointNo;
-                    // The loop condition tests the Reported flag of _points[passPointNo], not of
-                    // nextPassPointNo.
+                    // The run ends at the next point whose time was set by field 15 or that was
+                    // reported.
                     for (;
                          nextPassPointNo < _points.Count
                          &&
                          ((_points[nextPassPointNo].Purpose &
                            SpecialPointPurpose.TimeSetByField15) !=
-                          SpecialPointPurpose.TimeSetByField15 || _points[passPointNo].Reported);
+                          SpecialPointPurpose.TimeSetByField15 && !_points[nextPassPointNo].Reported);
                          nextPassPointNo++)
                     {
                         ;
@@ -1336,10 +1336,10 @@ namespace ZENDALOR
                     }
                     for (int j = passPointNo; j < nextPassPointNo; j++)
                     {
-                        // Each point in the run uses the length of the run's first leg, so all of
-                        // them get the same leg duration.
+                        // Each point in the run uses the length of its own leg at the run's
+                        // speed.
                         _points[j].Time = _points[j - 1].AccurateOffTime
-                                          + TimeSpan.FromHours(_parts[passPointNo - 1].Length / speed);
+                                          + TimeSpan.FromHours(_parts[j - 1].Length / speed);
                     }
                     passPointNo++;
                 }
@@ -1592,7 +1592,7 @@ namespace ZENDALOR
                 double time = 0;
                 try
                 {
-                    time = (levelEnd - layers[k].LevelStart)/layers[k].Vy;
+                    time = (levelEnd - layers[k].LevelStart)/(layers[k].Vy == 0 ? 10 : layers[k].Vy);
                 }
                 catch (Exception exc)
                 {
@@ -1713,7 +1713,10 @@ namespace ZENDALOR
             {
                 Utils.Log.Add(exc);
             }
-            _landStartPoint.Purpose |= SpecialPointPurpose.DescendStart;
+            if (!ReferenceEquals(null, _landStartPoint))
+            {
+                _landStartPoint.Purpose |= SpecialPointPurpose.DescendStart;
+            }
             _points.EndUpdate(true);
             return _points.IndexOf(_landStartPoint);
         }
@@ -1845,7 +1848,7 @@ namespace ZENDALOR
                                   (endP.Distance - begP.Distance);
                     double altDiff = (endP.Altitude - begP.Altitude)*part;
                     _points[k].Altitude = begP.Altitude + altDiff;
-                    double time = altDiff/_type.Category.GetAscendSpeed((short) altDiff);
+                    double time = altDiff/_type.Category.GetAscendSpeed((short) (_points[k].Altitude));
                     _points[k].Time = begP.Time + TimeSpan.FromSeconds(time);
                     _points[k].Speed = begP.Speed + acceleration*time/3600;
                 }
@@ -2314,7 +2317,7 @@ namespace ZENDALOR
                     retVal += GeneratePointRecord4Route(_points[i], i == nextSpeAltChangeInd, paps) + " ";
                     i++;
                 }
-                nextSpeAltChangeInd = GetNextSpeedAltChangeIndex(i);
+                nextSpeAltChangeInd = GetNextSpeedAltChangeIndex(i - 1);
             }
             return retVal;
         }
