@@ -28,15 +28,15 @@ namespace ZENDALOR
 		protected override string MakeTextReport(object data)
 		{
 			var text = new StringBuilder();
-			// Report days begin at TimeOfDateChanging, not midnight. After the first step the loop
-			// moves to midnight.
+			// Report days begin at TimeOfDateChanging, not midnight. Each step moves the loop
+			// by one whole report day.
 			var realFromTime = _fromDate + Utils.Settings.TimeOfDateChanging;
 			var realToTime = _toDate + Utils.Settings.TimeOfDateChanging;
-			for (var date = realFromTime; date < realToTime; date = (date + TimeSpan.FromDays(1)).Date)
+			for (var date = realFromTime; date < realToTime; date = date + TimeSpan.FromDays(1))
 			{
-				var correctedTo = (date + TimeSpan.FromDays(1)).Date;
-				// Each slice ends at the next midnight or at the range end, whichever comes first.
-				var to = Utils.Min(correctedTo.Date, realToTime);
+				var correctedTo = date + TimeSpan.FromDays(1);
+				// Each slice ends at the next day-change time or at the range end, whichever comes first.
+				var to = Utils.Min(correctedTo, realToTime);
 				var flights = FlightManager.GetFlights(date, to);
 				if (flights.Count > 0)
 				{
