@@ -93,9 +93,9 @@ namespace ZENDALOR
                 field = field[FieldType.Equipment, false];
                 info.Equipment = !ReferenceEquals(null, field) ? field.Value : string.Empty;
 
-                // Reads VRLEquipment as a subfield of the Equipment field, not of field 10, so it
-                // is empty whenever Equipment is absent.
-                field = field[FieldType.VRLEquipment, false];
+                // Reads VRLEquipment as a subfield of field 10, independent of the Equipment
+                // field.
+                field = info.Field[FieldType.Field10, false][FieldType.VRLEquipment, false];
                 info.VRLEquipment = !ReferenceEquals(null, field) ? field.Value : string.Empty;
             }
 
@@ -262,13 +262,18 @@ namespace ZENDALOR
                                 {
                                     // Without a parsed sending time the day number from the header
                                     // is used, plus one when the departure time string does not
-                                    // sort after the header time; the month and year are the
-                                    // current UTC ones, so day + 1 at month end throws.
-                                    info.DOF = new DateTime(
-                                        Manager.CurrentUTCTime.Year, Manager.CurrentUTCTime.Month,
+                                    // sort after the header time; the month is the current UTC
+                                    // one, or the previous one when the day lies after today.
+                                    var dofDay = int.Parse(day.Value);
+                                    var dofMonth = new DateTime(Manager.CurrentUTCTime.Year, Manager.CurrentUTCTime.Month, 1);
+                                    if (dofDay > Manager.CurrentUTCTime.Day)
+                                    {
+                                        dofMonth = dofMonth.AddMonths(-1);
+                                    }
+                                    info.DOF = dofMonth.AddDays(
                                         string.Compare(info.DepartureTime, field.Value) == 1
-                                            ? int.Parse(day.Value)
-                                            : int.Parse(day.Value) + 1);
+                                            ? dofDay - 1
+                                            : dofDay);
                                 }
                             }
                         }
@@ -340,8 +345,8 @@ namespace ZENDALOR
                     break;
                 case TelegramType.FLI:
                     info.DateIn = info.DOF;
-                    // The Field18 lookup is not null-checked; an FLI without field 18 throws here.
-                    field = info.Field18[TagFieldType.ATO];
+                    // An FLI without field 18 has no ATO tag.
+                    field = ReferenceEquals(null, info.Field18) ? null : info.Field18[TagFieldType.ATO];
                     if (ReferenceEquals(null, field))
                     {
                         break;
