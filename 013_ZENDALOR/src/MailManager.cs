@@ -338,7 +338,7 @@ namespace ZENDALOR
 
         public static string EncodeSubject(string subject, Encoding fromEncoding)
         {
-            return "=?utf-16?B?" + Convert.ToBase64String(fromEncoding.GetBytes(subject)) + "?=";
+            return "=?utf-16le?B?" + Convert.ToBase64String(fromEncoding.GetBytes(subject)) + "?=";
         }
 
         /// <summary>
@@ -377,9 +377,9 @@ namespace ZENDALOR
             List<Message> opensMail = _outgoingMails.FindAll(m => !_sentMails.ContainsByRE(m));
             foreach (Message msg in opensMail)
             {
+                string originalSubject = msg.Subject;
                 try
                 {
-                    string originalSubject = msg.Subject;
                     msg.Subject = EncodeSubject(msg.Subject, Encoding.Unicode);
                     msg.From.Email = mailSettingsPop.Email;
 
@@ -393,6 +393,7 @@ namespace ZENDALOR
                 }
                 catch (Exception ex)
                 {
+                    msg.Subject = originalSubject;
                     _problems.Add(ex);
                 }
             }
@@ -563,6 +564,7 @@ namespace ZENDALOR
                 Manager.ScheduleHandler.RemoveTask(_lastScheduleTask);
                 _lastScheduleTask = null;
             }
+            Manager.ScheduleHandler.AddTask(_lastScheduleTask = new ScheduleTask(LoadMailAsync, nextTime));
         }
         #endregion
 
