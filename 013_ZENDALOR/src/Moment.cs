@@ -208,8 +208,9 @@ namespace ZENDALOR
                     if (!object.ReferenceEquals(value, null))
                         _zone.Changed += OnZoneChange;
                     // Assigning a zone moves the point to the zone centre at once. Setting Zone to
-                    // null reaches OnZoneChange with a null _zone.
-                    OnZoneChange(null, EventArgs.Empty);
+                    // null leaves the point where it is.
+                    if (!object.ReferenceEquals(value, null))
+                        OnZoneChange(null, EventArgs.Empty);
                     RaisePropertyChangedEvent("Zone");
                 }
             }
@@ -757,12 +758,13 @@ namespace ZENDALOR
         {
             // Both times go through their setters, so the stay is kept and departure shifts along
             // with passage.
+            DateTime offTime = OffTime;
             Time += delta;
             if (IsLandOrWorkPoint)
             {
-                // OffTime is shifted as well only for landing or work points, because the Time
-                // setter already moves ETD when a stay is stored.
-                OffTime += delta;
+                // OffTime is shifted from its value before the shift, only for landing or work
+                // points, because the Time setter already moves ETD when a stay is stored.
+                OffTime = offTime + delta;
             }
         }
 
@@ -1049,6 +1051,10 @@ namespace ZENDALOR
             Double K = (T - First.AccurateOffTime).TotalSeconds / (Second.AccurateTime - First.AccurateOffTime).TotalSeconds;
 
             _ETO = T;
+            // A moment made from a plan point shares that point's coordinate: it gets its own copy
+            // before moving, so the plan point stays where it is.
+            if (_flight.FlightPlan.Points.Exists(p => ReferenceEquals(p.Point, _point)))
+                Point = new Coordinate(_point);
             _point.X = First.Point.X + (Second.Point.X - First.Point.X) * K;
             _point.Y = First.Point.Y + (Second.Point.Y - First.Point.Y) * K;
             // Altitude is set through the property while the other values go to fields; the
