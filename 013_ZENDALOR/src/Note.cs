@@ -34,6 +34,7 @@ namespace ZENDALOR
         private NoteType _type = NoteType.Default;
         private SeverityLevel _severityLevel = SeverityLevel.None;
         private AirspaceElement _bindingElement;
+        private AirspaceElement _preparedBindingElement;
         /// <summary>
         /// The default validity runs from creation time to six months later.
         /// </summary>
@@ -669,6 +670,7 @@ namespace ZENDALOR
             base.PrepareToXmlSerialization();
             this.BindingElementObjRef = new ObjectReference<AirspaceElement>(_bindingElement);
             BindingElementObjRef.Object.PrepareToXmlSerialization();
+            _preparedBindingElement = BindingElementObjRef.Object;
             // If the element had to be added to the map's additional lists, the object in the
             // reference is reset, so the element is then written as a reference rather than
             // inline.
@@ -687,9 +689,11 @@ namespace ZENDALOR
         {
             base.RestoreAfterXmlSerialization();
 
-            if (!object.ReferenceEquals(null, BindingElementObjRef.Object))
+            AirspaceElement prepared = _preparedBindingElement ?? BindingElementObjRef.Object;
+            _preparedBindingElement = null;
+            if (!object.ReferenceEquals(null, prepared))
             {
-                BindingElementObjRef.Object.RestoreAfterXmlSerialization();
+                prepared.RestoreAfterXmlSerialization();
             }
             // Clearing the reference keeps a stale wrapper out of the next save.
             BindingElementObjRef = null;
