@@ -49,12 +49,12 @@ namespace ZENDALOR
             }
             if (FilterOptions.CraftTypeMask.Length > 0)
             {
-                wherePart.Append(" (");
+                wherePart.Append(" ((");
                 wherePart.Append(" (").Append(AcftHistPrefix).Append(".ICAOLAT4 LIKE '%").Append(FilterOptions.CraftTypeMask.Replace("'", "''")).Append("%') ");
                 // The aircraft type mask matches either the ICAO code column or the type column.
                 wherePart.Append(")").Append("OR").Append("(");
                 wherePart.Append(" (").Append(AcftHistPrefix).Append(".TACFT_TYPE LIKE '%").Append(FilterOptions.CraftTypeMask.Replace("'", "''")).Append("%') ");
-                wherePart.Append(") ");
+                wherePart.Append(")) ");
                 FiltersCount++;
             }
 
