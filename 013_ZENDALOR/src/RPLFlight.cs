@@ -60,8 +60,8 @@ namespace ZENDALOR
             if (flight is RPLFlight)
             {
                 WeekDays = (flight as RPLFlight).WeekDays;
-                // Shares the source's list instance instead of copying it.
-                _daysList = (flight as RPLFlight)._daysList;
+                // Copies the source's list into a new instance.
+                _daysList = new List<System.DayOfWeek>((flight as RPLFlight)._daysList);
             }
             else
             {
@@ -91,6 +91,7 @@ namespace ZENDALOR
         /// </summary>
         protected RPLFlight(SerializationInfo info, StreamingContext context) : base(info, context)
         {
+            Init();
             WeekDays = (string)info.GetValue("x", typeof(string));
             _daysList = (List<System.DayOfWeek>)info.GetValue("y", typeof(List<DayOfWeek>));
         }
@@ -713,6 +714,7 @@ namespace ZENDALOR
                 // Removes the same instance if it is already in the list, so it never appears
                 // twice.
                 int i = _RPLRoutes.FindIndex(0, delegate(RPLRoute R) { return object.ReferenceEquals(value, R); });
+                if (0 == i && _hasMainRoute) return;
                 if (0 <= i) _RPLRoutes.RemoveAt(i);
                 // With no previous main route, the new one is inserted at the front. Otherwise it
                 // replaces the old one at index 0.
@@ -731,10 +733,10 @@ namespace ZENDALOR
                 if (object.ReferenceEquals(value, null))
                 {
                     if (_PrevRPL != null)
-                        _PrevRPL.DB_RPLData.RplPrev = null;
+                        DB_RPLData.RplPrev = null;
                 }
                 else
-                    _PrevRPL.DB_RPLData.RplPrev = value.DB_RPLData;
+                    DB_RPLData.RplPrev = value.DB_RPLData;
                 _PrevRPL = value;
             }
         }
