@@ -99,6 +99,8 @@ namespace ZENDALOR
             DB_RPLRouteSource.TimeIn = DB_RPLRoute.TimeIn;
             DB_RPLRouteSource.PnthistOutId = DB_RPLRoute.PnthistOutId;
             DB_RPLRouteSource.TimeOut = DB_RPLRoute.TimeOut;
+            DB_RPLRouteSource.GatewayInId = DB_RPLRoute.GatewayInId;
+            DB_RPLRouteSource.GatewayOutId = DB_RPLRoute.GatewayOutId;
             DB_RPLRouteSource.ListZC = DB_RPLRoute.ListZC;
             DB_RPLRouteSource.RouteComment = DB_RPLRoute.RouteComment;
             DB_RPLRouteSource.RouteWarning = DB_RPLRoute.RouteWarning;
@@ -116,10 +118,10 @@ namespace ZENDALOR
             if (SrcRoute == null) { return; }
 
             // PointIn
-            if ((int)(SrcRoute.DB_RPLRouteSource.PnthistInId ?? 0) > 0) // PointIn must present in any case
+            if ((int)(SrcRoute.DB_RPLRouteSource.PnthistInId ?? 0) > 0 && SrcRoute.PointIn != null) // PointIn must present in any case
             {
-                // The in and out points are copied only when the source holds a positive point id,
-                // because a null or zero id means the point is unset. Only the id and the two
+                // The in and out points are copied only when the source holds a positive point id
+                // and a point object, because a null or zero id means the point is unset. Only the id and the two
                 // five-letter codes are carried over.
                 this.PointIn = new PointInOut();
                 // This chained assignment also writes the id back onto the source route's PointIn,
@@ -131,7 +133,7 @@ namespace ZENDALOR
             }
 
             // PointOut
-            if ((int)(SrcRoute.DB_RPLRouteSource.PnthistOutId ?? 0) > 0) // PointOut must present in any case
+            if ((int)(SrcRoute.DB_RPLRouteSource.PnthistOutId ?? 0) > 0 && SrcRoute.PointOut != null) // PointOut must present in any case
             {
                 this.PointOut = new PointInOut();
                 this.PointOut.DB_PntHist.PnthistId = (this.PointOut as AirspaceElement).Id = (SrcRoute.PointOut as AirspaceElement).Id =
@@ -141,7 +143,7 @@ namespace ZENDALOR
             }
 
             // GatewayIn
-            if ((int)(SrcRoute.DB_RPLRouteSource.GatewayInId ?? 0) > 0)
+            if ((int)(SrcRoute.DB_RPLRouteSource.GatewayInId ?? 0) > 0 && SrcRoute.GatewayIn != null)
             {
                 // Gateways are optional. When the source has no positive gateway id, the copy's
                 // gateway stays null.
@@ -154,7 +156,7 @@ namespace ZENDALOR
             }
 
             // GatewayOut
-            if ((int)(SrcRoute.DB_RPLRouteSource.GatewayOutId ?? 0) > 0)
+            if ((int)(SrcRoute.DB_RPLRouteSource.GatewayOutId ?? 0) > 0 && SrcRoute.GatewayOut != null)
             {
                 this.GatewayOut = new Gateway();
                 this.GatewayOut.DB_PntHist.PnthistId = (this.GatewayOut as AirspaceElement).Id = (SrcRoute.GatewayOut as AirspaceElement).Id =
