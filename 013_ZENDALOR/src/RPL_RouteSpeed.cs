@@ -111,8 +111,8 @@ namespace ZENDALOR
         {
             Language = ELanguage.RU;
             _Label = ERPLRoute_SpeedLabels.K;
-            // The result is discarded, so the default object's value stays null.
-            TryParseSpeedValue("0");        
+            // The default object's value is zero, padded to the label's width.
+            _SpeedValue = TryParseSpeedValue("0");        
         }
 
         /// <summary>
