@@ -359,8 +359,8 @@ namespace ZENDALOR
         }
 
         /// <summary>
-        /// Unlike the single-time overload, this one does not filter out cancelled restrictions, so
-        /// IsClosed over a period can still see them.
+        /// Like the single-time overload, this one filters out cancelled restrictions, so IsClosed
+        /// over a period does not see them.
         /// </summary>
         public static Pair<bool, List<Restriction>> CheckRestrictions(AirspaceElement element, System.DateTime begin, System.DateTime end)
         {
@@ -378,7 +378,7 @@ namespace ZENDALOR
             {
                 Restriction restriction = associatedRestrictions[i];
 
-                if (restriction.IsIntersect(begin, end))
+                if (!restriction.IsCancelled && restriction.IsIntersect(begin, end))
                 {
                     flag = true;
                     restrictions.Add(restriction);
