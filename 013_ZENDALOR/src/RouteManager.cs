@@ -156,6 +156,11 @@ namespace ZENDALOR
                             distances[next] = edge.Length + distance;
                             prevVertex[next] = current;
                             prevEdge[next] = edge;
+                            if (onProcess.ContainsByRE(next))
+                            {
+                                onProcess.RemoveAll(delegate(Coordinate o) { return object.ReferenceEquals(o, next); });
+                                queue.Add(next);
+                            }
                         }
                     }
                 }
