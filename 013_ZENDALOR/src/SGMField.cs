@@ -71,8 +71,11 @@ namespace ZENDALOR
                 // point is found.
                 this._airwaySegment.Begin = (Coordinate)Map.Current.FindPoint(group2.Value, (Coordinate)null);
                 this._airwaySegment.End = (Coordinate)Map.Current.FindPoint(group3.Value, (Coordinate)null);
-                // A length of "?" makes double.Parse throw a FormatException.
-                this._airwaySegment.Length = double.Parse(group4.Value);
+                // A length of "?" is unknown and leaves the length unset.
+                if (group4.Value != "?")
+                {
+                    this._airwaySegment.Length = double.Parse(group4.Value);
+                }
             }
         }
     }
