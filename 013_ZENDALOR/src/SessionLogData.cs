@@ -129,8 +129,10 @@ namespace ZENDALOR
                     StaticSerializer.SerializeToBinary(zipStream, this, true);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                BaseCommonLibrary.Logger.Log.Add(ex);
+                throw;
             }
         }
 
