@@ -1,6 +1,7 @@
 namespace ZENDALOR
 {
     using System;
+    using System.Globalization;
     using System.Runtime.CompilerServices;
     using System.Text.RegularExpressions;
 
@@ -71,11 +72,19 @@ namespace ZENDALOR
                 // Takes the first character, which is "?" when the category is not given.
                 this._aircraftType.TurbulenceCategory = group4.Value[0];
                 // The weight is parsed as a double and then truncated, e.g. "12.75" gives 12. A
-                // value of "?" throws.
-                this._aircraftType.Wmax = (int)double.Parse(group5.Value);
-                // Speed allows dots in the pattern, but short.Parse rejects them, so "8.5" throws
-                // here, and so does "?".
-                this._aircraftType.Vk = short.Parse(group6.Value);
+                // value of "?" leaves the weight unset.
+                double weight;
+                if (double.TryParse(group5.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out weight))
+                {
+                    this._aircraftType.Wmax = (int)weight;
+                }
+                // Speed allows dots in the pattern and is truncated the same way, so "8.5" gives 8;
+                // a value of "?" leaves the speed unset.
+                double speed;
+                if (double.TryParse(group6.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out speed))
+                {
+                    this._aircraftType.Vk = (short)speed;
+                }
                 this._aircraftType.Name = group7.Value;
             }
         }
