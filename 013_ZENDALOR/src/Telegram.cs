@@ -1153,12 +1153,12 @@ namespace ZENDALOR
             // A smaller day number means earlier in the same month. Example: received on the 10th,
             // day 08 gives the 8th of that month.
             if (sendDay < receiveDay) return new DateTime(receive.Year, receive.Month, sendDay) + sendTime;
-            DateTime tempReceive = receive;
+            DateTime tempReceive = receive.Date.AddDays(-receiveDay);
             // A larger day number means a previous month. Whole months are stepped back until one
             // is long enough for that day. Example: received on 1 March, day 30 skips February (28
             // days) and gives 30 January.
-            while (sendDay > DateTime.DaysInMonth(receive.Year, tempReceive.Month))
-                tempReceive = tempReceive.Subtract(TimeSpan.FromDays(DateTime.DaysInMonth(receive.Year, tempReceive.Month)));
+            while (sendDay > DateTime.DaysInMonth(tempReceive.Year, tempReceive.Month))
+                tempReceive = tempReceive.Subtract(TimeSpan.FromDays(DateTime.DaysInMonth(tempReceive.Year, tempReceive.Month)));
 
             DateTime result = new DateTime(tempReceive.Year, tempReceive.Month, sendDay) + sendTime;
             return result;
