@@ -101,6 +101,18 @@ namespace ZENDALOR
                     int month = currentTime.Month;
                     int year = currentTime.Year;
 
+                    // A day later than today's is taken from the previous month, except tomorrow's
+                    // day: a sender whose clock is a little ahead sends it just before midnight.
+                    if (day > currentTime.Day && day != currentTime.AddDays(1).Day)
+                    {
+                        month--;
+                        if (month == 0)
+                        {
+                            month = 12;
+                            year--;
+                        }
+                    }
+
                     // Steps back month by month until the day fits; for example, day 31 received
                     // in April resolves to March of the same year, and in January to December of
                     // the previous year.
