@@ -356,7 +356,7 @@ namespace ZENDALOR
             {
                 string fac = string.Empty;
 
-                new List<string>(recipients.Split(' ')).ForEach(s =>
+                new List<string>((recipients ?? string.Empty).Split(' ')).ForEach(s =>
                                                                 fac += " -FAC " + s + "\r\n");
                 body = body.Replace("-FAC ...\r\n", fac);
             }
@@ -418,11 +418,11 @@ namespace ZENDALOR
                         if (ReferenceEquals(null, t.TelegramField) && !ReferenceEquals(null, telegram.TelegramField))
                             t = null;
 
-                        if (!ReferenceEquals(null, t.TelegramField) && ReferenceEquals(null, telegram.TelegramField))
+                        if (!ReferenceEquals(null, t) && !ReferenceEquals(null, t.TelegramField) && ReferenceEquals(null, telegram.TelegramField))
                             t = null;
 
 
-                        if (!ReferenceEquals(null, t.TelegramField) && !ReferenceEquals(null, telegram.TelegramField))
+                        if (!ReferenceEquals(null, t) && !ReferenceEquals(null, t.TelegramField) && !ReferenceEquals(null, telegram.TelegramField))
                             if (t.TelegramField.Value != telegram.TelegramField.Value)
                                 t = null;
                     }
@@ -699,7 +699,7 @@ namespace ZENDALOR
                                 if (final.Contains(next))
                                 {
                                     temp.RemoveAt(t);
-                                    t++;
+                                    t--;
                                     continue;
                                 }
                                 final += next;
