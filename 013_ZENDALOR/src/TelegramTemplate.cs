@@ -61,7 +61,7 @@ namespace ZENDALOR
         {
             try
             {
-                // BeginUpdate is called with no matching end call in this method.
+                // BeginUpdate is matched by EndUpdate in the finally block below.
                 Templates.BeginUpdate();
                 // Templates generated from AFTN addresses are removed from the live list before
                 // writing, so they are never persisted and are gone from memory after a save.
@@ -73,6 +73,10 @@ namespace ZENDALOR
             {
                 Utils.Log.Add(exception);
                 return false;
+            }
+            finally
+            {
+                Templates.EndUpdate();
             }
         }
 
@@ -232,11 +236,12 @@ namespace ZENDALOR
             }
             set
             {
-                // The property setters only store the value and never raise Changed.
+                // The property setters store the value and raise Changed.
                 if (_name != value)
                 {
 
                     _name = value;
+                    RaiseChangedEvent();
 
                 }
             }
@@ -254,6 +259,7 @@ namespace ZENDALOR
             {
 
                 _value = value;
+                RaiseChangedEvent();
 
             }
         }
@@ -270,6 +276,7 @@ namespace ZENDALOR
             {
 
                 _description = value;
+                RaiseChangedEvent();
 
             }
         }
@@ -286,6 +293,7 @@ namespace ZENDALOR
             {
 
                 _group = value;
+                RaiseChangedEvent();
 
             }
         }
