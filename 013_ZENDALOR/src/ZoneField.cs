@@ -179,9 +179,9 @@ namespace ZENDALOR
 				// Получаем имя зоны
 				pos = zoneGroup.Index + zoneGroup.Length;
 				// The name runs from just after "/ЗОНА" up to the radius, or up to the first
-				// coordinate, or up to one character before end. With a closing slash that last
+				// coordinate, or up to end. With a closing slash that last
 				// limit excludes the slash.
-				int nameLen = ReferenceEquals(null, radiusField) ? (coordinates.Count > 0 ? coordinates[0].StartIndex : end - 1) : radiusField.StartIndex;
+				int nameLen = ReferenceEquals(null, radiusField) ? (coordinates.Count > 0 ? coordinates[0].StartIndex : (ReferenceEquals(null, closingSignField) ? end : end - 1)) : radiusField.StartIndex;
 				AnyNotEmptyField nameField = Create<AnyNotEmptyField>(null, text, pos, nameLen - pos);
 				
 				if (!ReferenceEquals(null, nameField))
