@@ -326,11 +326,12 @@ namespace Zentenor.Navigation
 
             DateTime date_forecast = query1.DateForcst.Value;
 
-            IQuery q4 = _session.CreateSQLQuery("select max(forecast) maxV ,min(forecast) minV from meteo_data md");
+            IQuery q4 = _session.CreateSQLQuery("select max(forecast) maxV ,min(forecast) minV from meteo_data md where md.mconf_id=:mConfId")
+                .SetParameter("mConfId", mConfIdLocal);
 
             // Aliases are in order max, min, so limits[0] is the largest forecast offset. minLimit
-            // is therefore built from the max and maxLimit from the min. This query reads all of
-            // meteo_data without filtering by mConfId.
+            // is therefore built from the max and maxLimit from the min. This query reads only the
+            // meteo_data rows of the given mConfId.
             var limits = (object[])q4.List()[0];
 
             // Forecast values are hour offsets from the base forecast date. For example, an offset
