@@ -251,9 +251,8 @@ namespace Zentenor.Navigation
             // A timeout of 0 means the command waits without limit.
             cmd.CommandTimeout = 0;
             OracleDataReader reader = cmd.ExecuteReader();
-            // An exception from the reader restarts the outer loop on the same reader, which
-            // resumes at the next row. A per-row exception is swallowed by the inner catch, so
-            // that row is simply skipped.
+            // An exception from the reader is logged and ends reading. A per-row exception is
+            // swallowed by the inner catch, so that row is simply skipped.
             while (true)
             {
                 try
@@ -284,9 +283,9 @@ namespace Zentenor.Navigation
                         }
                         catch { }
                 }
-                catch
+                catch (Exception ex)
                 {
-                    continue;
+                    Utils.Log.Add(ex);
                 }
                 break;
             }
@@ -432,8 +431,8 @@ namespace Zentenor.Navigation
             OracleCommand cmd = new OracleCommand(sql, _connection);
             OracleDataReader reader = cmd.ExecuteReader();
             bool b = false;
-            // The read loop is restarted after any exception and only ends once the reader is
-            // exhausted. b becomes true only after a full pass with no exception.
+            // The read loop ends once the reader is exhausted. An exception is logged and also
+            // ends the loop.
             while (!b)
             {
                 try
@@ -466,7 +465,7 @@ namespace Zentenor.Navigation
                     }
                     b = true;
                 }
-                catch { }
+                catch (Exception ex) { Utils.Log.Add(ex); b = true; }
             }
             reader.Close();
             reader.Dispose();
@@ -483,8 +482,8 @@ namespace Zentenor.Navigation
                     // Keeps only restricted zones that touch the control zone's geographic bounds.
                     // A polygon zone (Radius 0) is kept if any border vertex lies inside. A circle
                     // is kept if its centre lies inside. A zone whose Border was set to null
-                    // because it has several parts throws here when Radius is 0.
-                    list.RemoveAll(z => ((z.Radius == 0 && object.ReferenceEquals(null, z.Border.Find(c => db.InBounds(c.Longitude, c.Latitude)))) || (z.Radius != 0 && !db.InBounds(z.Center.Longitude, z.Center.Latitude))));
+                    // because it has several parts is kept if any part has a vertex inside.
+                    list.RemoveAll(z => ((z.Radius == 0 && (object.ReferenceEquals(null, z.Border) ? object.ReferenceEquals(null, z.Children.Find(ch => !object.ReferenceEquals(null, ch.Border) && !object.ReferenceEquals(null, ch.Border.Find(c => db.InBounds(c.Longitude, c.Latitude))))) : object.ReferenceEquals(null, z.Border.Find(c => db.InBounds(c.Longitude, c.Latitude))))) || (z.Radius != 0 && !db.InBounds(z.Center.Longitude, z.Center.Latitude))));
                 }
             }
             map.Volumes.AddRange(list);
@@ -1118,9 +1117,8 @@ namespace Zentenor.Navigation
                     n++;
                     try
                     {
-                        // Points_ID is unboxed directly as int. If the provider returns decimal,
-                        // this throws and the point is logged and skipped.
-                        int Points_ID = (int)readerpoints["Points_ID"];
+                        // Points_ID is returned by the provider as decimal and narrowed to int.
+                        int Points_ID = (int)(decimal)readerpoints["Points_ID"];
                         string Code = readerpoints["Code"] as string;
                         string Name = readerpoints["Name"] as string;
                         double lat = (double)((decimal)readerpoints["latitude"] / 3600);
