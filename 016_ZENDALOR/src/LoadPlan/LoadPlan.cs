@@ -31,7 +31,7 @@ namespace LoadPlan
         static void Main(string[] args)
         {
 
-            WhatToDo whatToDo = WhatToDo.correctTacticFlights;
+            WhatToDo whatToDo = WhatToDo.notSet;
             // A first argument that parses as a date skips this branch. Otherwise LOADPLAN or
             // TACTICCORRECT picks the mode, and any other word prints the choices and keeps the
             // default.
@@ -49,12 +49,13 @@ namespace LoadPlan
                 {
                     Console.WriteLine("LOADPLAN");
                     Console.WriteLine("TACTICCORRECT");
+                    whatToDo = WhatToDo.correctTacticFlights;
                 }
             }
             else
             {
-                // whatToDo starts as correctTacticFlights and is never notSet here, so this branch
-                // never switches to processPlanStages.
+                // whatToDo starts as notSet, so with a date or no argument this branch switches
+                // to processPlanStages.
                 if(whatToDo == WhatToDo.notSet)
                 {
                     whatToDo = WhatToDo.processPlanStages;
@@ -195,12 +196,11 @@ namespace LoadPlan
                 {
                     Console.WriteLine("Calling procedure PROCESSING_PLANS_STAGES.LOADPLANS...");
                     DateTime DBLoadingDate = DateTime.Now;
-                    // The mask is concatenated into the SQL. The "?" sits inside quotes within
+                    // The mask is concatenated into the SQL. The "?" is the argument of
                     // TO_DATE.
-                    ISQLQuery query = session.CreateSQLQuery("CALL PTAPPVD.PROCESSING_PLANS_STAGES.LOADPLANS(TO_DATE('?','dd.mm.yyyy'),'" + days + "')");
-                    // The bound value is the current time, not the Date argument, which only
-                    // appears in the log.
-                    query.SetDateTime(0, DBLoadingDate);
+                    ISQLQuery query = session.CreateSQLQuery("CALL PTAPPVD.PROCESSING_PLANS_STAGES.LOADPLANS(TO_DATE(?,'dd.mm.yyyy'),'" + days + "')");
+                    // The bound value is the Date argument.
+                    query.SetString(0, Date.ToString("dd.MM.yyyy"));
                     query.ExecuteUpdate();
                     // Elapsed is computed but not used; the log line works out the time again.
                     TimeSpan Elapsed = DateTime.Now - DBLoadingDate;
