@@ -56,6 +56,8 @@ namespace ZENDALOR.TacticFlightsCorrect
 
             ///Загрузка SidStar
             SidrSid = SidStarLoader.SidStarLoad(SidrSidIdent);
+            if (object.ReferenceEquals(SidrSid, null))
+                return TimeMove;
             ///Подгрузка типа воздушного судна
             Aircraft = AircraftType.FindType(AirCraftId);
             ///Определение длины SidStar
@@ -188,6 +190,8 @@ namespace ZENDALOR.TacticFlightsCorrect
 
             ///Загрузка SidStar
             StarSid = SidStarLoader.SidStarLoad(StarSidIdent);
+            if (object.ReferenceEquals(StarSid, null))
+                return TimeMove;
             ///Подгрузка типа воздушного судна
             Aircraft = AircraftType.FindType(AirCraftId);
             ///Определение длины SidStar
@@ -291,8 +295,9 @@ namespace ZENDALOR.TacticFlightsCorrect
             foreach (Flight item in flights)
             {
                 //вычисляем Sid для каждого полета.
-                pointName = item.FlightPlan.Points.Find(p => (p.Point is MapPoint) && (!(p.Point is Airport))).Point.ToString();
-                if(item.DepartureAirport!=null)
+                var sidPoint = item.FlightPlan.Points.Find(p => (p.Point is MapPoint) && (!(p.Point is Airport)));
+                pointName = sidPoint != null ? sidPoint.Point.ToString() : null;
+                if(item.DepartureAirport!=null && pointName != null)
                     SidIdent = SidStarLoader.FindSid(item.DepartureAirport, pointName);
                 else
                 SidIdent = "";
@@ -309,8 +314,9 @@ namespace ZENDALOR.TacticFlightsCorrect
                 SIdId = SidStarLoader.FindSidStarId(SidIdent);
 
                 //вычисляем Star для каждого полета.
-                pointName = item.FlightPlan.Points.FindLast(p => (p.Point is MapPoint) && (!(p.Point is Airport))).Point.ToString();
-                if(item.ArrivialAirport!=null)
+                var starPoint = item.FlightPlan.Points.FindLast(p => (p.Point is MapPoint) && (!(p.Point is Airport)));
+                pointName = starPoint != null ? starPoint.Point.ToString() : null;
+                if(item.ArrivialAirport!=null && pointName != null)
                     StarIdent = SidStarLoader.FindStar(item.ArrivialAirport, pointName);
                 else
                     StarIdent = "";
