@@ -40,10 +40,10 @@ namespace ZENDALOR.TacticFlightsCorrect
                 _NHManager.LoadSidStar(Maptemp, DateTime.Now);
                 _airways = Maptemp.Airways;
             }
-            // Matches on CodeLat only. When no airway matches, FindIndex gives -1 and the indexer
-            // throws.
+            // Matches on CodeLat only. When no airway matches, FindIndex gives -1 and null is
+            // returned.
             index = _airways.FindIndex(a => (a.CodeLat == Name));
-            return (_airways[index]);
+            return (index < 0 ? (Airway)null : _airways[index]);
 
 
         }
