@@ -254,16 +254,20 @@ namespace ZENDALOR {
 					break;
 				case ListOperation.Insert:
 					// Inserting at the tail is treated like an append of the last two points.
-					if (e.Index == _points.Count - 1)
-						_parts.List.Add(new AirwaySegment(this, _points[_points.Count - 2], _points[_points.Count - 1]));
+					if (e.Index == _points.Count - 1) {
+						if (_points.Count > 1)
+							_parts.List.Add(new AirwaySegment(this, _points[_points.Count - 2], _points[_points.Count - 1]));
+					}
 					else {
 						// The new segment starts at the inserted point and copies the levels of
-						// the segment it now precedes.
+						// the segment it now precedes, or of the one before it when none follows.
 						var newPart = new AirwaySegment(this, _points[e.Index], _points[e.Index + 1]);
 						_parts.List.Insert(e.Index, newPart);
 						if (e.Index > 0)
 							_parts[e.Index - 1].End = _points[e.Index];
-						newPart.Levels.AddRange(_parts[e.Index].Levels);
+						var neighbour = e.Index + 1 < _parts.Count ? _parts[e.Index + 1] : (e.Index > 0 ? _parts[e.Index - 1] : null);
+						if (neighbour != null)
+							newPart.Levels.AddRange(neighbour.Levels);
 					}
 					break;
 				case ListOperation.Remove:
