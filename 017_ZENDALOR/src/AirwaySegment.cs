@@ -99,6 +99,7 @@ namespace ZENDALOR
             _end = other._end;
             _segmentNo = other._segmentNo;
             _width = other._width;
+            _direction = other._direction;
             _special = other._special;
             _altitudeUnit = other._altitudeUnit;
             _directMagneticAzimuth = other._directMagneticAzimuth;
@@ -517,12 +518,12 @@ namespace ZENDALOR
         [Order(11)]
         public double ReturnMagneticAzimuth
         {
-            // Derived as 360 minus the direct magnetic angle, e.g. a direct angle of 30 gives 330.
+            // Derived as the magnetic angle from End back to Begin, e.g. a direct angle of 30 gives about 210.
             // The result is cached like the other angles.
             get
             {
                 if (_returnMagneticAzimuth.Equals(0.0))
-                    _returnMagneticAzimuth = 360.0 - Coordinate.ComputeMagneticAzimuth(_begin, _end);
+                    _returnMagneticAzimuth = Coordinate.ComputeMagneticAzimuth(_end, _begin);
 
                 return _returnMagneticAzimuth;
 
@@ -574,12 +575,11 @@ namespace ZENDALOR
         [Order(13)]
         public double ReturnTrueAzimuth
         {
-            // Derived as 360 minus the direct true angle, e.g. 100 gives 260. A direct angle of
-            // zero yields 360 here.
+            // Derived as the true angle from End back to Begin, e.g. 100 gives about 280.
             get
             {
                 if (_returnTrueAzimuth.Equals(0.0))
-                    _returnTrueAzimuth = 360.0 - Coordinate.ComputeAzimuth(_begin, _end);
+                    _returnTrueAzimuth = Coordinate.ComputeAzimuth(_end, _begin);
 
                 return _returnTrueAzimuth;
 
