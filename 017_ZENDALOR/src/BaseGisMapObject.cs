@@ -60,6 +60,12 @@ namespace ZENDALOR
             :base(other)
         {
             _list.AddRange(other._list);
+            if (!ReferenceEquals(null, other._parts))
+            {
+                _parts = new List<List<float>>();
+                foreach (List<float> part in other._parts)
+                    _parts.Add(new List<float>(part));
+            }
             _shapeType = other._shapeType;
             _text = other._text;
         }
