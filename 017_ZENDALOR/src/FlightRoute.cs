@@ -169,13 +169,15 @@ namespace ZENDALOR
             {
                 return _elements;
             }
-            // The new list gets no AfterChanged handler here, so changes to it do not rebuild
-            // Route.
+            // The new list takes over the AfterChanged handler from the old one, so changes to it
+            // rebuild Route.
             set
             {
                 if (_elements != value)
                 {
+                    if (!ReferenceEquals(null, _elements)) _elements.AfterChanged -= OnPointsAfterChanged;
                     _elements = value;
+                    if (!ReferenceEquals(null, _elements)) { _elements.AfterChanged += OnPointsAfterChanged; UpdateRouteString(); }
                     RaisePropertyChangedEvent("Points");
                 }
             }
