@@ -50,8 +50,7 @@ namespace ZENDALOR
 
         /// <summary>
         /// Semantics are shared by reference with the source; subobjects are copied one by one so
-        /// their coordinates can be changed on their own. Parts are not copied by the base
-        /// constructor.
+        /// their coordinates can be changed on their own.
         /// </summary>
         public GisMapObject(GisMapObject other)
             :base(other)
@@ -60,7 +59,8 @@ namespace ZENDALOR
             _topScale = other._topScale;
             _bottomScale = other._bottomScale;
             _type = other._type;
-            _semantics.AddRange(other._semantics);
+            if (other._semantics != null)
+                _semantics.AddRange(other._semantics);
             for (int i = 0; i < other._subObjects.Count; i++)
                 _subObjects.Add(new BaseGisMapObject(other._subObjects[i]));
         }
@@ -217,6 +217,7 @@ namespace ZENDALOR
         /// </summary>
         public void SetCaption(string value)
         {
+            _calcCaption = false;
             _caption = value;
         }
 
@@ -234,9 +235,9 @@ namespace ZENDALOR
         /// <returns>Точку в географических координатах</returns>
         public Coordinate GetCenterPoint()
         {
-            // A single point is its own centre and skips the general calculation. The list holds
-            // lon, lat, but the point is passed as (List[0], List[1]), while the general case
-            // builds the Coordinate from (lat, lon).
+            // A single point is its own centre and skips the general calculation. The point is
+            // passed as (List[0], List[1]), in the order of the general case, whose lat and lon
+            // receive the centres of the first and second values of each pair.
             if (List.Count == 2)
                 return new Coordinate(List[0], List[1]);
 
