@@ -51,14 +51,14 @@ namespace ZENDALOR
         Forest,
 
         /// <summary>
-        /// Low forest shares both the "Леса" group and the "Лес" label with Forest, so a list or
-        /// property editor shows the two as identical entries. Values in this enum are implicit and
+        /// Low forest shares the "Леса" group with Forest but has its own label, so a list or
+        /// property editor shows the two as separate entries. Values in this enum are implicit and
         /// follow declaration order: None is 0, Forest 7 and LowForest 8. Inserting or reordering a
         /// member shifts every later number and changes what stored or serialized values mean. New
         /// kinds belong at the end, after Captions.
         /// </summary>
         [Attachment("Леса")]
-        [Description("Лес")]
+        [Description("Мелколесье")]
         LowForest,
 
         /// <summary>Населенный пункт</summary>
