@@ -14,7 +14,7 @@ namespace ZENDALOR {
         /// Parses route blocks: a one-column row matching the route header starts a route, then
         /// each point takes two rows, a code row followed by a coordinate row with optional
         /// elevation as the last column. Rows before the first header are skipped. A header as the
-        /// very last row makes the inner loop read past the end of the array.
+        /// very last row gives a route with no points.
         /// </summary>
         public static void FillRoutesFromCsv(Map map, string contetnt) {
             var rows = contetnt.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
@@ -32,7 +32,7 @@ namespace ZENDALOR {
                     bool routeBuilding = true;
                     route.Code = tmp;
                     route.Name = columns.First().Remove(columns.First().IndexOf(tmp), tmp.Length).Trim();
-                    while (routeBuilding) {
+                    while (routeBuilding && i + 2 < rows.Length) {
                         // Each pass consumes exactly two rows, so a block with an odd number of
                         // rows pulls the next header into the point pair.
                         i++;
@@ -381,9 +381,9 @@ namespace ZENDALOR {
                 Coordinate coord = null;
                 try { coord = CoordinateFormat.Telegram11.Parse(lat + " " + lon); } catch { }
                 // Only airports inside the first volume's border are kept, so _volumes must be
-                // loaded before this method runs. A coordinate that failed to parse is null here
-                // and throws.
-                if (!coord.IsInside(_volumes[0].Border))
+                // loaded before this method runs. A row whose coordinate failed to parse is
+                // skipped.
+                if (coord == null || !coord.IsInside(_volumes[0].Border))
                     continue;
                 var newPoint = new MapPoint(coord);
                 newPoint.Type = FacilityType.Airport;
