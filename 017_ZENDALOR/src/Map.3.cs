@@ -179,7 +179,7 @@ namespace ZENDALOR
         public AirspaceVolume FindVolume(List<VolumeType> types, string code)
         {
             lock (_volumes)
-                return _volumes.Find(v => types.Contains(v.Type) && v.Code == code);
+                return _volumes.Find(v => (ReferenceEquals(null, types) || types.Contains(v.Type)) && v.Code == code);
         }
 
         /// <summary>
