@@ -400,11 +400,10 @@ namespace ZENDALOR
                         }
                     }
                     part.EndUpdate(false);
-                    // A part end that is not a MapPoint is passed through the as cast and added to
-                    // the points as null.
-                    if (!map.Points.ContainsByRE(part.Begin))
+                    // Only part ends that are MapPoints are added to the points.
+                    if (part.Begin is MapPoint && !map.Points.ContainsByRE(part.Begin))
                         map.Points.Add(part.Begin as MapPoint);
-                    if (!map.Points.ContainsByRE(part.End))
+                    if (part.End is MapPoint && !map.Points.ContainsByRE(part.End))
                         map.Points.Add(part.End as MapPoint);
                 }
                 if (changed)
