@@ -150,7 +150,7 @@ namespace ZENDALOR
 				return false;
 			if (object.ReferenceEquals(this, other))
 				return true;
-			return other._leftUpCorner.Equals(_leftUpCorner) && other._rightBottomCorner.Equals(_rightBottomCorner);
+			return object.Equals(other._leftUpCorner, _leftUpCorner) && object.Equals(other._rightBottomCorner, _rightBottomCorner);
 		}
 		public override bool Equals(object obj)
 		{
