@@ -7,6 +7,7 @@ using BaseCommonLibrary;
 using System.ComponentModel;
 using ZENDALOR;
 using System.Diagnostics;
+using System.Globalization;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 
@@ -76,8 +77,8 @@ namespace ZENDALOR
                 // The four weights sum to 1 for any d1 and d2, so the result stays within the
                 // range of the four heights.
                 return h1 * (1 - d2) * (1 - d1)
-                       + h2 * (1 - d1) * d2
-                       + h3 * d1 * (1 - d2)
+                       + h2 * d1 * (1 - d2)
+                       + h3 * (1 - d1) * d2
                        + h4 * d2 * d1;
             }
 
@@ -212,19 +213,18 @@ namespace ZENDALOR
                         res.NoData = int.Parse(split.Last());
                         break;
                     case "ULXMAP": //угол долготы для верхнего левого угла
-                        // The text is converted to comma decimals before parsing, so these values
-                        // parse as intended only under a culture whose decimal separator is a
-                        // comma.
-                        ULx = double.Parse(split.Last().Replace('.', ','));
+                        // The text is converted to dot decimals and parsed with the invariant
+                        // culture, so these values parse the same under any culture.
+                        ULx = double.Parse(split.Last().Replace(',', '.'), CultureInfo.InvariantCulture);
                         break;
                     case "ULYMAP": //угол широты для верхнего левого угла
-                        ULy = double.Parse(split.Last().Replace('.', ','));
+                        ULy = double.Parse(split.Last().Replace(',', '.'), CultureInfo.InvariantCulture);
                         break;
                     case "XDIM":
-                        res.XStep = decimal.Parse(split.Last().Replace('.', ','));
+                        res.XStep = decimal.Parse(split.Last().Replace(',', '.'), CultureInfo.InvariantCulture);
                         break;
                     case "YDIM":
-                        res.YStep = decimal.Parse(split.Last().Replace('.', ','));
+                        res.YStep = decimal.Parse(split.Last().Replace(',', '.'), CultureInfo.InvariantCulture);
                         break;
                 }
             }
@@ -347,8 +347,8 @@ namespace ZENDALOR
                 var h4 = Relief.Current.Cells[iRow + 1, iColumn + 1];
 
                 var result = h1 * (1 - d2) * (1 - d1)
-                       + h2 * (1 - d1) * d2
-                       + h3 * d1 * (1 - d2)
+                       + h2 * d1 * (1 - d2)
+                       + h3 * (1 - d1) * d2
                        + h4 * d2 * d1;
                 return result;
             }
