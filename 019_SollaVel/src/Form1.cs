@@ -93,7 +93,7 @@ namespace SollaVel
          fd.InitialDirectory = "C:\\";
          if (fd.ShowDialog() == DialogResult.OK)
          {
-           st = File.Open(fd.FileName, FileMode.Open);
+           st = File.Open(fd.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
          }
          else
          {
