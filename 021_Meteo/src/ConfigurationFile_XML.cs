@@ -23,6 +23,8 @@ namespace Meteo
                 // Attributes are matched by name alone, whatever element holds them; if a name
                 // appears twice in the file, the later one wins. Unknown names are ignored, and an
                 // absent name leaves its field null.
+                if (node.Attributes == null)
+                    continue;
                 foreach (XmlAttribute attr in node.Attributes)
                 {
                     switch (attr.Name)
