@@ -40,9 +40,9 @@ namespace DraviTia
             // isdomintairl=0 selects the airline group counted as RAK, and isdomintairl=1
             // (queryend) selects IAK.
             string querymiddle2 = "' and not planarch.isdelete=1 and planarch.isdomintairl=0 )) and routcomp.firs_id=" + _id.ToString();
-            // The RAK flights with isinterflight=0 are stored in iRAKInternal. iRAKInner is then
+            // The RAK flights with isinterflight=1 are stored in iRAKInternal. iRAKInner is then
             // derived from it by subtraction below.
-            string querymiddle3 = "' and not planarch.isdelete=1 and planarch.isdomintairl=0 and planarch.isinterflight=0 )) and routcomp.firs_id=" + _id.ToString();
+            string querymiddle3 = "' and not planarch.isdelete=1 and planarch.isdomintairl=0 and planarch.isinterflight=1 )) and routcomp.firs_id=" + _id.ToString();
             string queryend = "' and not planarch.isdelete=1 and planarch.isdomintairl=1 )) and routcomp.firs_id=" + _id.ToString();
 
             // Four separate round trips to the database. Each count is independent, so a failure
@@ -565,7 +565,7 @@ namespace DraviTia
             query2 = "' and not plans_arch.isdelete=1 and plans_arch.isdomintairl=0 )) and (routecomp_arch.sector_in_id=" + _id.ToString();
             sq = query1 + date1 + timebegin + date2 + query2 + query3;
             int iRAKAll = _connection.LoadAkData(sq);
-            query2 = "' and not plans_arch.isdelete=1 and plans_arch.isdomintairl=0 and plans_arch.isinterflight=0 )) and (routecomp_arch.sector_in_id=" + _id.ToString();
+            query2 = "' and not plans_arch.isdelete=1 and plans_arch.isdomintairl=0 and plans_arch.isinterflight=1 )) and (routecomp_arch.sector_in_id=" + _id.ToString();
             sq = query1 + date1 + timebegin + date2 + query2 + query3;
             int iRAKInternal = _connection.LoadAkData(sq);
 
