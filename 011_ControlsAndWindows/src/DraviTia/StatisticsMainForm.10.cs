@@ -16,7 +16,7 @@ namespace DraviTia
             
             int iAll = 0;			// всего полетов за период на направлении
             int iRAKAll = 0;		// в том числе РАК
-            int iRAKInternal = 0;	// в том числе внутренних РАК
+            int iRAKInternal = 0;	// в том числе международных РАК
             int iIAK = 0;			// в том числе международных авиационных компаний
             
 			// Запрос для получения количество УВД - АК для этих параметров
@@ -47,9 +47,9 @@ namespace DraviTia
             strQuery = Q1 + Q2 + Q3 + Q4 + Q5;
             iRAKAll = _connection.LoadAkData(strQuery);
             
-            // This adds isinterflight=0 to the РАК filter, so iRAKInternal is always a subset of
+            // This adds isinterflight=1 to the РАК filter, so iRAKInternal is always a subset of
             // iRAKAll.
-            Q4 = "' and not plans_arch.isdelete=1 and plans_arch.isdomintairl=0 and plans_arch.isinterflight=0 )) and (routecomp_arch.sector_in_id=" + strNAP;
+            Q4 = "' and not plans_arch.isdelete=1 and plans_arch.isdomintairl=0 and plans_arch.isinterflight=1 )) and (routecomp_arch.sector_in_id=" + strNAP;
             strQuery = Q1 + Q2 + Q3 + Q4 + Q5;
             iRAKInternal = _connection.LoadAkData(strQuery);
             
