@@ -85,9 +85,9 @@ namespace DraviTia
             _s10 = _s + _sfd + _sand + _sfd2 + _s6 + _s2 + _s3 + _s4 + _s5 + _s7 + _s5 + _s8 + _s3 + ")))";
             int _rAKall = _connection.LoadAkData(_s10);
 
-            // This adds isinterflight=0 to the isdomintairl=0 set, so the count is a subset of
+            // This adds isinterflight=1 to the isdomintairl=0 set, so the count is a subset of
             // _rAKall.
-            _s = "select count(*) as VALUE from planarch where planarch.isdelete=0 and planarch.isdomintairl=0 and planarch.isinterflight=0 and planarch.fly_date between '";
+            _s = "select count(*) as VALUE from planarch where planarch.isdelete=0 and planarch.isdomintairl=0 and planarch.isinterflight=1 and planarch.fly_date between '";
             _sfd = FlyDate1.Date.ToString("dd.MM.yy");
             _sfd2 = FlyDate2.Date.ToString("dd.MM.yy");
             _s6 = "' AND planarch.DEP_aprthist_id IS NOT NULL AND planarch.FACTDEST_aprthist_id IS NOT NULL";
@@ -120,7 +120,7 @@ namespace DraviTia
             _form.iRAKAll = _rAKall;
             _form.iRAKInternal = _rAKinternal;
             // Inner is derived, not queried. It is the isdomintairl=0 rows whose isinterflight is
-            // not 0. For example, _rAKall 120 and _rAKinternal 45 give iRAKInner 75.
+            // not 1. For example, _rAKall 120 and _rAKinternal 45 give iRAKInner 75.
             _form.iRAKInner = _form.iRAKAll - _form.iRAKInternal;
             _form.iIAK = _iak;
 
