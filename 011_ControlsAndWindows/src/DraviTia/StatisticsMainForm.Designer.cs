@@ -45,8 +45,8 @@ namespace DraviTia
 
             iRAKAll = _connection.LoadAkData(sql);
 
-            //Полёты АК РАК Внутренних
-            sql1 = "select count(*) as VALUE from planarch where planarch.isdelete=0 and planarch.isdomintairl=0 and planarch.isinterflight=0 and planarch.fly_date between '";
+            //Полёты АК РАК Международных
+            sql1 = "select count(*) as VALUE from planarch where planarch.isdelete=0 and planarch.isdomintairl=0 and planarch.isinterflight=1 and planarch.fly_date between '";
             sql2 = FlyDate1.Date.ToString("dd.MM.yy");
             sql3 = FlyDate2.Date.ToString("dd.MM.yy");
 
