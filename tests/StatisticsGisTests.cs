@@ -182,7 +182,7 @@ namespace Tests
 
 					form.MakeZapros();
 
-					string table = Page(k, page).Replace("<TD COLSPAN=0 ROWSPAN=0>", "|").Replace("</TD>", "");
+					string table = Page(k, page).Replace("<TD COLSPAN=1 ROWSPAN=1>", "|").Replace("</TD>", "");
 					Assert.Contains(march[f - 1], table);
 					Assert.Contains("|Май|2|0|", table);
 					Assert.Equal(2, table.Split(new[] { "</TABLE>" }, StringSplitOptions.None).Length);
