@@ -340,6 +340,26 @@ namespace Tests
 			finally { Close(form); }
 		}
 
+		// Job: form 4 (by airline groups) of airport A2 and of the pairs A1-A2, S1-S2, T1-T2 read from the archive
+		// table: of the two flights only K+201 is РАК, and it is international, so "Международные РАК" is 1, as in
+		// the database function of the pairs above.
+		[Fact]
+		public void AirlineGroupFormsCountInternationalRakFlights()
+		{
+			var form = StatisticsWithElements();
+			try
+			{
+				var forms = new[] { new CForm1_4(), new CForm1_4(), new CForm1_4(), new CForm1_4() };
+				form.ReadForm_4_Un(forms[0], Nov1, Nov30, 6, K + 22);
+				form.ReadForm14_4(forms[1], Nov1, Nov30, "", K + 21, "", K + 22);
+				form.ReadForm12_4(forms[2], Nov1, Nov30, "", K + 1, "", K + 2);
+				form.ReadForm13_4(forms[3], Nov1, Nov30, "", K + 11, "", K + 12);
+				foreach (var f4 in forms)
+					Assert.Equal(new[] { 2, 1, 1, 0, 1 }, new[] { f4.iAll, f4.iRAKAll, f4.iRAKInternal, f4.iRAKInner, f4.iIAK });
+			}
+			finally { Close(form); }
+		}
+
 		static readonly string TenEmptyMonths = string.Concat(Enumerable.Repeat("<TD>0</TD>", 10));
 
 		// "Показать статистику" (MakeZapros) on the elements of the fixture that elements picks, for the kind, the date kind
