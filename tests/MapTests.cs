@@ -120,6 +120,29 @@ namespace Tests
 			Assert.Equal(150, p.Elevation);
 		}
 
+		// Job: routes are imported from a CSV file whose last route header has no points yet.
+		[Fact]
+		public void CsvImportReadsRoutesEndingWithAHeader()
+		{
+			string dir = TempDir(), file = Path.Combine(dir, "routes.csv");
+			File.WriteAllText(file, "НГМ1 ПЕРВЫЙ\r\nАА1\r\n554500с0373000в\r\nНГМ2 ВТОРОЙ\r\n", Encoding.UTF8);
+			Map map = Map.LoadFromCsv(file, CsvFileType.Routes);
+			Assert.NotNull(map);
+			Assert.Equal(new[] { "НГМ1", "НГМ2" }, map.Routes.Select(r => r.Code).ToArray());
+			Assert.Equal(new[] { 1, 0 }, map.Routes.Select(r => r.Points.Count).ToArray());
+		}
+
+		// Job: an airway segment's return true track runs from its end back to its begin.
+		[Fact]
+		public void AirwaySegmentReturnTrackIsTheWayBack()
+		{
+			BuildMap();
+			MapPoint a = Point("АА1", 55, 37), b = Point("ББ2", 56, 38);
+			var segment = new AirwaySegment(new Airway { Code = "А1" }, a, b);
+			Assert.Equal(Coordinate.ComputeAzimuth(b, a), segment.ReturnTrueAzimuth, 6);
+			Assert.InRange(segment.ReturnTrueAzimuth - segment.DirectTrueAzimuth, 179.0, 181.0);
+		}
+
 		// Job: the binary map file is written with a backup of the previous one and reads back with
 		// its points, airways and volumes found by code.
 		[Fact]
