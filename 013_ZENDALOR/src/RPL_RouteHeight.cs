@@ -165,8 +165,8 @@ namespace ZENDALOR
         {
             Language = ELanguage.RU;
             _Label = ERPLRoute_HeighLabels.Undef;
-            // The result is discarded, so the default object's value stays null.
-            TryParseHeightValue("0");
+            // The default object's value is zero.
+            _HeighValue = TryParseHeightValue("0");
         }
 
         /// <summary>
