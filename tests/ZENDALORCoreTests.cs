@@ -781,6 +781,40 @@ namespace Tests
 			Assert.Equal(recipients, string.Join(" ", f.GetFields(FieldType.Recipient).Select(r => r.Value)));
 		}
 
+		// Job: an AFTN header's day group names the send date relative to the receive time; a day
+		// larger than the receive day lies in an earlier month (and year) long enough for it.
+		[Theory]
+		[InlineData("2025-03-01 08:00", 30, "2025-01-30 10:00")]
+		[InlineData("2025-01-10 08:00", 25, "2024-12-25 10:00")]
+		public void SendTimeOfAnEarlierDayIsInAnEarlierMonth(string receive, int day, string send)
+		{
+			DateTime r = DateTime.Parse(receive, System.Globalization.CultureInfo.InvariantCulture);
+			Assert.Equal(DateTime.Parse(send, System.Globalization.CultureInfo.InvariantCulture), Telegram.GetSendTimeByReceiveTime(r, day, 10, 0));
+		}
+
+		// Job: shifting a plan point with a stay (landing or work point) moves passage and
+		// departure by the same delta, so the stay keeps its length.
+		[Fact]
+		public void TimeDeltaKeepsTheStayOnAPoint()
+		{
+			Host();
+			var point = new FlightPoint(new Coordinate(0, 0));
+			point.Time = new DateTime(2025, 3, 5, 10, 0, 0);
+			point.OffTime = new DateTime(2025, 3, 5, 10, 30, 0);
+			point.ApplyTimeDelta(TimeSpan.FromMinutes(10));
+			Assert.Equal(new DateTime(2025, 3, 5, 10, 10, 0), point.Time);
+			Assert.Equal(new DateTime(2025, 3, 5, 10, 40, 0), point.OffTime);
+		}
+
+		// Job: a zone in field 15 with no closing slash keeps its whole name.
+		[Fact]
+		public void ZoneWithoutClosingSlashKeepsItsName()
+		{
+			Host();
+			ZoneField f = Field.Create<ZoneField>(null, "/ЗОНА ПОЛИГОН");
+			Assert.Equal("ПОЛИГОН", f.Name.Trim());
+		}
+
 		[Theory]
 		[InlineData("Н0450Ф330 ДЦТ ТУСОС ДЦТ", "ТУСОС")]
 		[InlineData("Н0450Ф330 ТУСОС 5548С03730В ГОГОЛ", "ТУСОС ГОГОЛ")]
