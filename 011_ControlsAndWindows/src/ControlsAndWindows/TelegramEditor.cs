@@ -1140,6 +1140,7 @@ namespace ControlsAndWindows
             catch (Exception exception)
             {
               Utils.Log.Add(exception);
+              return;
             }
             var str = _richTextBox.Text.Substring(0, selStart) + _richTextBox.Text.Substring(selStart + selLength);
             SetNewText(str, selStart);
