@@ -283,9 +283,9 @@ namespace ControlsAndWindows
                     {
                         newMap.Add(map.Objects[i]);
                     }
-                    // String.Replace swaps every ".dat" in the path, not just the extension. For
-                    // example, "a.dat" becomes "a-new.dat".
-                    StaticSerializer.SerializeToBinary(fileName.Replace(".dat", "-new.dat"), newMap);
+                    // Only the extension is swapped, whatever its case. For example, "a.dat"
+                    // becomes "a-new.dat".
+                    StaticSerializer.SerializeToBinary(Path.ChangeExtension(fileName, null) + "-new.dat", newMap);
                 },
                 ofd.FileNames, "SelectMapObjectsByVolumeBorder");
 
@@ -362,7 +362,7 @@ namespace ControlsAndWindows
                 var gisMap = StaticSerializer.DeserializeFromBinary<GisMap>(fileName);
                 // Matching is exact and case-sensitive on Name.
                 gisMap.Objects.RemoveAll(o => o.Name == "бергштрихи");
-                StaticSerializer.SerializeToBinary(fileName.Replace(".dat", "-new.dat"), gisMap);
+                StaticSerializer.SerializeToBinary(Path.ChangeExtension(fileName, null) + "-new.dat", gisMap);
             }
 
             worker.ReportProgress(0, "Обработка завершена");
@@ -410,7 +410,7 @@ namespace ControlsAndWindows
                 }
 
                 // A file with no matching objects is still written, with an empty object list.
-                StaticSerializer.SerializeToBinary(fileName.Replace(".dat", "-new.dat"), gisMap);
+                StaticSerializer.SerializeToBinary(Path.ChangeExtension(fileName, null) + "-new.dat", gisMap);
             }
 
             worker.ReportProgress(0, "Обработка завершена");
@@ -795,7 +795,7 @@ namespace ControlsAndWindows
                 while (unionCount > 0 || --threadCount >= 1);
 
                 //Сохраняем
-                StaticSerializer.SerializeToBinary(fileName.Replace(".dat", "-new.dat"), map);
+                StaticSerializer.SerializeToBinary(Path.ChangeExtension(fileName, null) + "-new.dat", map);
 
                 map.Objects.Clear();
 
@@ -941,7 +941,7 @@ namespace ControlsAndWindows
                             gisMap.Objects[i].Semantics.Clear();
                         }
                     }
-                    StaticSerializer.SerializeToBinary(fileName.Replace(".dat", "-new.dat"), gisMap);
+                    StaticSerializer.SerializeToBinary(Path.ChangeExtension(fileName, null) + "-new.dat", gisMap);
 
                     gisMap.Objects.Clear();
                     GC.Collect(); //Очистка сборщика мусора
@@ -1001,15 +1001,15 @@ namespace ControlsAndWindows
             map.Objects.AddRange(polygons);
             // All three output names come from the first selected file. For example, "a.dat" gives
             // "a-polygon.dat", "a-polyline.dat" and "a-point.dat".
-            StaticSerializer.SerializeToBinary(ofd.FileNames[0].Replace(".dat", "-polygon.dat"), map);
+            StaticSerializer.SerializeToBinary(Path.ChangeExtension(ofd.FileNames[0], null) + "-polygon.dat", map);
 
             map = new GisMap();
             map.Objects.AddRange(polylines);
-            StaticSerializer.SerializeToBinary(ofd.FileNames[0].Replace(".dat", "-polyline.dat"), map);
+            StaticSerializer.SerializeToBinary(Path.ChangeExtension(ofd.FileNames[0], null) + "-polyline.dat", map);
 
             map = new GisMap();
             map.Objects.AddRange(points);
-            StaticSerializer.SerializeToBinary(ofd.FileNames[0].Replace(".dat", "-point.dat"), map);
+            StaticSerializer.SerializeToBinary(Path.ChangeExtension(ofd.FileNames[0], null) + "-point.dat", map);
 
 
             worker.ReportProgress(0, String.Format("Обработка завершена"));
@@ -1063,7 +1063,7 @@ namespace ControlsAndWindows
                     }
                 };
                 ParallelManager.For(action, gisMap.Objects, "DischargePoints");
-                StaticSerializer.SerializeToBinary(fileName.Replace(".dat", "-new.dat"), gisMap);
+                StaticSerializer.SerializeToBinary(Path.ChangeExtension(fileName, null) + "-new.dat", gisMap);
             }
             worker.ReportProgress(0, String.Format("Обработка завершена") );
 
@@ -1272,7 +1272,7 @@ namespace ControlsAndWindows
                 while (count != 0);
                 gisMap.Objects.TrimExcess();
 
-                StaticSerializer.SerializeToBinary(fileName.Replace(".dat", "-new.dat"), gisMap);
+                StaticSerializer.SerializeToBinary(Path.ChangeExtension(fileName, null) + "-new.dat", gisMap);
             }
             worker.ReportProgress(0, String.Format("Обработка завершена"));
 
@@ -1718,7 +1718,7 @@ namespace ControlsAndWindows
 
                     // Output goes to a "-cut.dat" file next to each input. On cancel, the method
                     // returns before the current file is written.
-                    StaticSerializer.SerializeToBinary(fileName.Replace(".dat", "-cut.dat"), newGisMap);
+                    StaticSerializer.SerializeToBinary(Path.ChangeExtension(fileName, null) + "-cut.dat", newGisMap);
                 }
             }
             catch (Exception ex)
