@@ -93,6 +93,20 @@ namespace Tests
 			});
 		}
 
+		// Job: a time range given to the time range editor before it is shown keeps its kind ("Однократно") when the
+		// editor loads.
+		[Fact]
+		public void TimeRangeEditorKeepsTheKindOfItsTimeRange()
+		{
+			InArm(form =>
+			{
+				var range = new TimeRange { Kind = TimeRangeKind.Once };
+				var editor = new TimeRangeEditor { TimeRange = range };
+				Host(form, editor);
+				Assert.Equal(TimeRangeKind.Once, range.Kind);
+			});
+		}
+
 		// Job: EditObjectWindow's "Редактировать" then "Отменить" gives the object back as it was; "Сохранить" keeps the edit.
 		[Fact]
 		public void EditObjectWindowEditsObject()

@@ -450,5 +450,25 @@ namespace Tests
 			}
 			finally { Directory.Delete(dir, true); }
 		}
+
+		// Job: "Объединить сегменты" (GisMapObjectsService.UnionParts on the objects of a file) joins chained
+		// segments; an object whose own list is empty but whose sub-object holds points stays and is not joined.
+		[Fact]
+		public void UnionPartsJoinsSegmentsBesideAnObjectWithoutOwnPoints()
+		{
+			var empty = new ZENDALOR.GisMapObject();
+			var sub = new ZENDALOR.BaseGisMapObject();
+			sub.List.AddRange(new float[] { 5, 5, 6, 6 });
+			empty.SubObjects.Add(sub);
+			var first = new ZENDALOR.GisMapObject();
+			first.List.AddRange(new float[] { 0, 0, 1, 1 });
+			var second = new ZENDALOR.GisMapObject();
+			second.List.AddRange(new float[] { 1, 1, 2, 2 });
+			var objects = new System.Collections.Generic.List<ZENDALOR.GisMapObject> { empty, first, second };
+
+			Assert.Equal(1, GisMapObjectsService.UnionParts(objects));
+			Assert.Equal(2, objects.Count);
+			Assert.Equal(new float[] { 0, 0, 1, 1, 2, 2 }, objects[1].List);
+		}
 	}
 }
