@@ -55,7 +55,10 @@ namespace Visualization.OpenGL
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
             foreach (string file in files)
             {
-                using (System.IO.Stream stream = System.IO.File.Open(file, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                System.IO.Stream stream;
+                try { stream = System.IO.File.Open(file, System.IO.FileMode.Open, System.IO.FileAccess.Read); }
+                catch (Exception) { continue; }
+                using (stream)
                 {
                     try
                     {
