@@ -140,7 +140,7 @@ namespace Chart.OpenGL
 		/// Builds hit-test regions around a line: one quad per piece, offset by half the pen width
 		/// plus one to each side, with optional end circles. When zoomIndependent is set, the
 		/// margin is divided by zoom so it keeps a constant screen size. The returned bounds cover
-		/// the last piece built, or a square around start if none were built.
+		/// a square around start joined with every piece built.
 		/// </summary>
 		public static Tuple<List<BaseCommonLibrary.IRegion>, RectangleF> GetRegionForLineSegment(float penWidth, double chartZoom, bool zoomIndependent, PointF start, PointF end, bool addEllipse, double lenght = 0)
 		{
@@ -187,6 +187,7 @@ namespace Chart.OpenGL
 							segment1Points[0]
 						};
 						var pointfArray = polyline.ConvertAll(_ => _.GetPointF()).ToArray();
+						var total = bounds;
 						bounds = BaseCommonLibrary.Utils.GetBounds(pointfArray);
 						// For split lines each piece is widened to its axis-aligned bounding box,
 						// giving a simpler shape slightly larger than the band.
@@ -201,6 +202,7 @@ namespace Chart.OpenGL
 								new PointF(bounds.Left, bounds.Top)
 							};
 						}
+						bounds = RectangleF.Union(total, bounds);
 						regions.Add(new PolylineRegion(pointfArray, true));
 					}
 					catch (Exception)
