@@ -253,6 +253,20 @@ namespace Tests
 		}
 
 		[Fact]
+		public void Remove_KeepsAnAdministrator_WhenAllAreSelected()
+		{
+			List<User> users = TwoUsers();
+			users.Add(NewUser("admin2", UserKind.Administrator, "adminpass2"));
+			PasswordManagerForm manager = Manager(users, 0);
+			foreach (ListViewItem item in Find<ListView>(manager, "_usersList").Items)
+				item.Selected = item.Text.StartsWith("admin");
+			Drive(() => Click(manager, "_removeUserButton"), Answer(DialogResult.OK));
+			Assert.Equal(3, users.Count);
+			Assert.Single(_messageBoxes);
+			manager.Close();
+		}
+
+		[Fact]
 		public void ClosingTheManager_WritesTheFileThatLoadsBack()
 		{
 			List<User> users = TwoUsers();

@@ -180,6 +180,17 @@ namespace Tests
 		}
 
 		// Rule: grid cell ids count 288 cells a row from the south-west corner of the cell, from 1.
+		// A comment among the settings' elements is skipped; the settings around it are read.
+		[Fact]
+		public void SettingsWithACommentAreRead()
+		{
+			string settings = Path.Combine(_grib.Dir, "commented.xml");
+			File.WriteAllText(settings, "<GRIB_decode>\n  <!-- files -->\n  <Files GRIBsPath=\"GRIB\" FileType=\"grib\" MoveFiles=\"True\"/>\n</GRIB_decode>");
+			var config = new ConfigurationFile_XML(settings);
+			Assert.Equal("GRIB", config.GetPathToFiles());
+			Assert.True(config.MoveFiles());
+		}
+
 		[Fact]
 		public void CellIds()
 		{

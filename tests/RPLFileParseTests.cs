@@ -104,5 +104,24 @@ namespace Tests
 			Assert.All(lines, l => { Assert.True(l.Length <= 70); Assert.StartsWith("3 ", l); });
 			Assert.Equal("N0450F350 " + route, string.Join(" ", lines.Select(l => l.Substring(2))));
 		}
+
+		// A record whose last piece after splitting is one character is still split.
+		[Fact]
+		public void LongRecordEndingInOneCharacterPieceIsSplit()
+		{
+			string route = "N0450F350 " + string.Join(" ", Enumerable.Range(10, 9).Select(i => "PNT" + i)) + " DCT Z";
+			Assert.Equal(71, ("3 " + route).Length);
+			List<string> lines = RPLStdTypes.CheckLineLengthAndSplit("3 " + route);
+			Assert.Equal(new[] { "3 " + route.Substring(0, route.Length - 2), "3 Z" }, lines);
+		}
+
+		// An 8-character name with a three-letter sender code is a name error, not a crash.
+		[Fact]
+		public void ShortNameWithThreeLetterSenderIsReported()
+		{
+			var data = Read("AFL16w15.rpl", GoodRpl);
+			Assert.Single(data.FoundedErrors);
+			Assert.Empty(data.RPLSections);
+		}
 	}
 }
