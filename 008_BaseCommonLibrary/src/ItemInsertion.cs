@@ -42,7 +42,8 @@ namespace BaseCommonLibrary
                 return "Команда добавления объекта в список";
             else
             {
-                string robjType = _russianClassNames[Array.IndexOf(_englishClassNames, _target.GetType().ToString())];
+                int typeIndex = Array.IndexOf(_englishClassNames, _target.GetType().ToString());
+                string robjType = typeIndex >= 0 ? _russianClassNames[typeIndex] : _target.GetType().Name;
                 return "Добавление " + robjType + ' ' + _target.ToString() + '.';
             }
         }
