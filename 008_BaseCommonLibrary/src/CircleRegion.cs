@@ -247,7 +247,7 @@ namespace BaseCommonLibrary
         }
 
         /// <summary>
-        /// Offsets are applied after scaling the centre, but the radius is not scaled.
+        /// Offsets are applied after scaling the centre, and the radius is scaled too.
         /// </summary>
         public IList<Region> GetRegions(double dx, double dy, double scale)
         {
@@ -264,9 +264,9 @@ namespace BaseCommonLibrary
             }
             else
             {
-                locX = (float)(_x * scale + dx - _radius);
-                locY = (float)(_y * scale + dy - _radius);
-                size = (float)(2.0 * _radius);
+                locX = (float)(_x * scale + dx - _radius * scale);
+                locY = (float)(_y * scale + dy - _radius * scale);
+                size = (float)(2.0 * _radius * scale);
             }
 
             try
