@@ -309,7 +309,7 @@ namespace BaseCommonLibrary
             float x, y, w, h;
 
             // The shift and scale apply only when scale is not zero; with all three at zero the
-            // box is returned unchanged. Width and height are never scaled, only the corner.
+            // box is returned unchanged. The corner, width and height are scaled.
             bool isZoom = dx.Equals(0) && dy.Equals(0) && scale.Equals(0);
             if (isZoom)
             {
@@ -323,8 +323,8 @@ namespace BaseCommonLibrary
             {
                 x = (float)(left * scale + dx);
                 y = (float)(top * scale + dy);
-                w = right - left;
-                h = bottom - top;
+                w = (float)((right - left) * scale);
+                h = (float)((bottom - top) * scale);
             }
 
             // A failure to build the Region is logged, and the list is then returned empty.
