@@ -117,5 +117,75 @@ namespace Tests
 				System.IO.File.Delete(Utils.ExtendPathToUserData("Settings.xml"));
 			}
 		}
+		// Manager's clock is a ScalableTimer: its first tick moves the model time by one interval, not by the machine's uptime.
+		[Fact]
+		public void ScaledClockStartsAtTheCurrentTime()
+		{
+			var timer = new ScalableTimer(50);
+			DateTime first = DateTime.MinValue;
+			var ticked = new System.Threading.ManualResetEvent(false);
+			timer.TimerTick += (s, e) => { if (first == DateTime.MinValue) { first = e.Time; ticked.Set(); } };
+			timer.Timer.Start();
+			try
+			{
+				Assert.True(ticked.WaitOne(5000));
+			}
+			finally
+			{
+				timer.Timer.Stop();
+			}
+			Assert.True((first - DateTime.UtcNow).Duration() < TimeSpan.FromMinutes(1));
+		}
+
+		// A 22:00-02:00 window on Mondays is open on Tuesday from midnight to 02:00.
+		[Fact]
+		public void NightWindowCoversTheMorningOfTheNextDay()
+		{
+			var range = new TimeSpanRange { Begin = TimeSpan.FromHours(22), End = TimeSpan.FromHours(2), Days = Days.Monday };
+			Assert.True(range.IsIntersect(new DateTime(2026, 1, 6), new DateTime(2026, 1, 7)));
+			Assert.False(range.IsIntersect(new DateTime(2026, 1, 7), new DateTime(2026, 1, 8)));
+		}
+
+		private class PropertyContext : System.ComponentModel.ITypeDescriptorContext
+		{
+			public PropertyContext(object instance, string property) { Instance = instance; PropertyDescriptor = System.ComponentModel.TypeDescriptor.GetProperties(instance)[property]; }
+			public System.ComponentModel.IContainer Container { get { return null; } }
+			public object Instance { get; private set; }
+			public System.ComponentModel.PropertyDescriptor PropertyDescriptor { get; private set; }
+			public bool OnComponentChanging() { return true; }
+			public void OnComponentChanged() { }
+			public object GetService(Type serviceType) { return null; }
+		}
+
+		// Map zoom steps typed with a decimal comma under a culture whose decimal mark is the dot.
+		[Fact]
+		public void ZoomStepsWithDecimalCommaReadUnderDotCulture()
+		{
+			var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+			try
+			{
+				var context = new PropertyContext(new BaseApplicationSettings(), "ChartZoomValues");
+				var values = (List<double>)context.PropertyDescriptor.Converter.ConvertFrom(context, System.Globalization.CultureInfo.CurrentCulture, "2,5; 10");
+				Assert.Equal(new List<double> { 2.5, 10 }, values);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
+
+		[Fact]
+		public void BoxInsideAnotherIntersectsAndVerticalLineCrossesCircle()
+		{
+			Assert.True(RegionService.IsRectanglesIntersects(0, 0, 10, 10, -5, -5, 20, 20));
+			var points = RegionService.GetIntersectsPointsForLineAndCircle(new Line(null, 3), 0, 0, 5);
+			Assert.Equal(2, points.Count);
+			foreach (var p in points)
+			{
+				Assert.Equal(3, p.X, 6);
+				Assert.Equal(4, Math.Abs(p.Y), 6);
+			}
+		}
 	}
 }
