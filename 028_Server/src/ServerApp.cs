@@ -148,7 +148,9 @@ namespace Server
 
                 foreach (string config in configFiles)
                 {
-                    Manager.DataGates.Add(this.CreateDataGate(config));
+                    DataGate dataGate = this.CreateDataGate(config);
+                    if (!Object.ReferenceEquals(null, dataGate))
+                        Manager.DataGates.Add(dataGate);
                 }
 
                 // A default database gate with a 10-second poll period is created only when no
@@ -186,9 +188,9 @@ namespace Server
                     break;
             }
 
-            // A gate type other than Directory or Database leaves dataGate null when it reaches
-            // this line.
-            dataGate.Settings = settings;
+            // A gate type other than Directory or Database leaves dataGate null; no gate is made.
+            if (!Object.ReferenceEquals(null, dataGate))
+                dataGate.Settings = settings;
 
             return dataGate;
         }
