@@ -73,7 +73,9 @@ namespace Server
 
                 foreach (string config in configFiles)
                 {
-                    Manager.DataGates.Add(this.CreateDataGate(config));
+                    DataGate dataGate = this.CreateDataGate(config);
+                    if (!Object.ReferenceEquals(null, dataGate))
+                        Manager.DataGates.Add(dataGate);
                 }
 
                 if (BaseCommonLibrary.RunSettings.Settings.DBConnect && BaseCommonLibrary.RunSettings.Settings.DBTelegramSync)
@@ -113,7 +115,8 @@ namespace Server
                     break;
             }
 
-            dataGate.Settings = settings;
+            if (!Object.ReferenceEquals(null, dataGate))
+                dataGate.Settings = settings;
 
             return dataGate;
         }
