@@ -656,7 +656,7 @@ namespace ControlsAndWindows
 				                                   		}
 				                                   			try
 				                                   			{
-				                                   				File.AppendAllText(path, builder.ToString(), encoding);
+				                                   				File.WriteAllText(path, builder.ToString(), encoding);
 				                                   			}
 				                                   			catch (Exception ex)
 				                                   			{
@@ -1194,16 +1194,15 @@ namespace ControlsAndWindows
 				}
 				try
 				{
-					// The text is appended, so choosing an existing file adds to it instead of
-					// replacing it.
-					File.AppendAllText(path, builder.ToString(), encoding);
+					// WriteAllText replaces the content of an existing file, so the file holds
+					// only the telegrams of this save.
+					File.WriteAllText(path, builder.ToString(), encoding);
 					if (sendByEmail)
 					{
 						CreateEMailMessageWindow window = new CreateEMailMessageWindow();
 						
 						ActiveUp.Net.Mail.Message message = new ActiveUp.Net.Mail.Message();
-						// The e-mail attaches the whole file, including anything that was already
-						// in it before this save.
+						// The e-mail attaches the file just written.
 						message.Attachments.Add(path, true);
 
 						window.Message = message;
