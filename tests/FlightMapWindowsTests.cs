@@ -291,6 +291,28 @@ namespace Tests
 			}));
 		}
 
+		// Job: the level and speed boxes of the flight editor (011 RPL_RouteHeightInputHelper, RPL_RouteSpeedInputHelper)
+		// keep the chosen mark and value while the combo box draws its items (it asks each item for its text).
+		[Fact]
+		public void RouteLevelAndSpeedKeepChosenMarkWhenListDrawn()
+		{
+			using (var form = new Form())
+			{
+				var heightCombo = new ComboBox(); var heightBox = new TextBox(); var speedCombo = new ComboBox(); var speedBox = new TextBox();
+				form.Controls.AddRange(new Control[] { heightCombo, heightBox, speedCombo, speedBox });
+				var height = new ControlsAndWindows.ARM_RPL.RPL_RouteHeightInputHelper(heightCombo, heightBox) { Language = ELanguage.EN };
+				var speed = new ControlsAndWindows.ARM_RPL.RPL_RouteSpeedInputHelper(speedCombo, speedBox) { Language = ELanguage.EN };
+				height.HeightLabel = ERPLRoute_HeighLabels.M; height.HeightValue = "0950";
+				speed.SpeedLabel = ERPLRoute_SpeedLabels.N; speed.SpeedValue = "0450";
+				foreach (object item in heightCombo.Items) heightCombo.GetItemText(item);
+				foreach (object item in speedCombo.Items) speedCombo.GetItemText(item);
+				Assert.Equal(ERPLRoute_HeighLabels.M, height.HeightLabel);
+				Assert.Equal("M0950", height.ToString());
+				Assert.Equal(ERPLRoute_SpeedLabels.N, speed.SpeedLabel);
+				Assert.Equal("N0450", speed.ToString());
+			}
+		}
+
 			// Job: the map window makes its OpenGL chart and the map chart manager over it.
 		[Fact]
 		public void MapWindowMakesChartManager()
