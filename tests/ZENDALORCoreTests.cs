@@ -360,6 +360,27 @@ namespace Tests
 			Assert.Equal(new DateTime(2031, 1, 1, 0, 30, 0), f.DepartureTime);
 		}
 
+		// Job: with the day changing at 06:00, a flight that leaves at 02:00 stands in the АНО МДП report under the
+		// report day before, in one slice with one date heading.
+		[Fact]
+		public void FlightsTimeReportDaysRunFromTheDayChangeTime()
+		{
+			Host();
+			TimeSpan change = Utils.Settings.TimeOfDateChanging;
+			try
+			{
+				AtClock(new DateTime(2030, 12, 20, 1, 0, 0), () =>
+					Incoming("(ФПЛ-ЛБА535-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-УУЕЕ0200\n-Н0450Ф330 ДЦТ ТУСОС ДЦТ\n-УЛЛИ0120 УЛЛИ\n-ДОФ/301220)"));
+				Assert.Contains(FlightManager.Flights, x => x.Number == "ЛБА535");
+				Utils.Settings.TimeOfDateChanging = TimeSpan.FromHours(6);
+				var maker = new FlightsTimeReportMaker { FromDate = new DateTime(2030, 12, 19), ToDate = new DateTime(2030, 12, 20) };
+				string text = maker.GetTextReport(null);
+				Assert.StartsWith("АНОМДП 191230", text);
+				Assert.DoesNotContain("АНОМДП 201230", text);
+			}
+			finally { Utils.Settings.TimeOfDateChanging = change; }
+		}
+
 		// Job: an outgoing telegram made by TelegramManager.AddTelegram and sent by SendTelegram is written
 		// to the directory gate's out folder; DistributionManager writes each control zone's plans into
 		// that zone's sub-folder through the same gate.
@@ -744,6 +765,7 @@ namespace Tests
 		[InlineData("5548С03730В", false, 55.8, 37.5)]
 		[InlineData("(554830N0373015E)", false, 55.808333, 37.504167)]
 		[InlineData("5548,5N03730E", false, 55.808333, 37.5)]   // after a comma: tenths of a minute
+		[InlineData("3348S07030W", false, -33.8, -70.5)]   // south and west: negative
 		[InlineData("5548N03730", false, double.NaN, double.NaN)]   // a hemisphere letter missing: no coordinate
 		public void CoordinateFieldReadsDegreesMinutesSeconds(string text, bool allowMissingCodes, double lat, double lon)
 		{
@@ -752,6 +774,35 @@ namespace Tests
 			if (double.IsNaN(lat)) { Assert.Null(f); return; }
 			Assert.Equal(lat, f.Coordinate.Latitude, 5);
 			Assert.Equal(lon, f.Coordinate.Longitude, 5);
+		}
+
+		// Job: the records of the airport (ARD) and point (TVT) guide telegrams give their coordinates signed by the
+		// hemisphere letter; a record whose coordinates are unknown ("?") still gives its airport or point.
+		[Theory]
+		[InlineData("УУЕЕ=UUEE=SVO=ШЕРЕМЕТЬЕВО=55С=37В=?=?=?=?=/", 55.0, 37.0)]
+		[InlineData("САЕЗ=SAEZ=EZE=ЭЗЕЙСА=34Ю=58З=?=?=?=?=/", -34.0, -58.0)]
+		[InlineData("УУЕЕ=UUEE=SVO=ШЕРЕМЕТЬЕВО=?=?=?=?=?=?=/", 0.0, 0.0)]
+		public void GuideRecordsGiveSignedCoordinates(string ard, double lat, double lon)
+		{
+			Airport a = Field.Create<ARDField>(null, ard).Airport;
+			Assert.Equal(ard.Substring(0, 4), a.Code);
+			Assert.Equal(lat, a.Latitude, 6);
+			Assert.Equal(lon, a.Longitude, 6);
+			string tvt = "ТОЧКА=" + string.Join("=", ard.Split('=').Skip(3).Take(3)) + "=?=?=/";
+			MapPoint p = Field.Create<TVTField>(null, tvt).MapPoint;
+			Assert.Equal("ТОЧКА", p.Code);
+			Assert.Equal(lat, p.Latitude, 6);
+			Assert.Equal(lon, p.Longitude, 6);
+		}
+
+		// Job: in a route a word that reads both as an airway and as a SID of the same length (УЛ29) is the airway.
+		[Fact]
+		public void RouteWordOfAirwayAndSidShapeIsTheAirway()
+		{
+			Field15Field f = Field.Create<Field15Field>(null, "Н0450Ф330 ТУСОС УЛ29 ГОГОЛ");
+			var traces = new List<TraceField>();
+			f.FindAllSubFieldsByType(traces, true);
+			Assert.Equal("УЛ29", string.Join(" ", traces.Select(t => t.Value.Trim())));
 		}
 
 		[Theory]
