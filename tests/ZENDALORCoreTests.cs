@@ -777,19 +777,23 @@ namespace Tests
 		}
 
 		// Job: the records of the airport (ARD) and point (TVT) guide telegrams give their coordinates signed by the
-		// hemisphere letter; a record whose coordinates are unknown ("?") still gives its airport or point.
+		// hemisphere letter; a record whose coordinates are unknown ("?") gives its airport or point without an error.
 		[Theory]
 		[InlineData("УУЕЕ=UUEE=SVO=ШЕРЕМЕТЬЕВО=55С=37В=?=?=?=?=/", 55.0, 37.0)]
 		[InlineData("САЕЗ=SAEZ=EZE=ЭЗЕЙСА=34Ю=58З=?=?=?=?=/", -34.0, -58.0)]
 		[InlineData("УУЕЕ=UUEE=SVO=ШЕРЕМЕТЬЕВО=?=?=?=?=?=?=/", 0.0, 0.0)]
 		public void GuideRecordsGiveSignedCoordinates(string ard, double lat, double lon)
 		{
-			Airport a = Field.Create<ARDField>(null, ard).Airport;
+			ARDField f = Field.Create<ARDField>(null, ard);
+			Assert.DoesNotContain(Diagnosed(f), d => d.Type == DiagnosticType.Error);
+			Airport a = f.Airport;
 			Assert.Equal(ard.Substring(0, 4), a.Code);
 			Assert.Equal(lat, a.Latitude, 6);
 			Assert.Equal(lon, a.Longitude, 6);
 			string tvt = "ТОЧКА=" + string.Join("=", ard.Split('=').Skip(3).Take(3)) + "=?=?=/";
-			MapPoint p = Field.Create<TVTField>(null, tvt).MapPoint;
+			TVTField t = Field.Create<TVTField>(null, tvt);
+			Assert.DoesNotContain(Diagnosed(t), d => d.Type == DiagnosticType.Error);
+			MapPoint p = t.MapPoint;
 			Assert.Equal("ТОЧКА", p.Code);
 			Assert.Equal(lat, p.Latitude, 6);
 			Assert.Equal(lon, p.Longitude, 6);
