@@ -381,6 +381,25 @@ namespace Tests
 			finally { Utils.Settings.TimeOfDateChanging = change; }
 		}
 
+		// Job: the route text made from a plan writes the speed and level group at the point where they change.
+		[Fact]
+		public void PlanRouteTextWritesTheLevelChange()
+		{
+			FlightMap();
+			AddPoint("ГОГОЛ", 57.6, 33.2, FacilityType.PDZ);
+			AddPoint("ВЕДЕР", 58.2, 32.4, FacilityType.PDZ);
+			AddPoint("КОПОР", 58.9, 31.4, FacilityType.PDZ);
+			RunSettings.Settings.AutoAcceptTelegrams = true;
+			Manager.RaiseManagerStartWorking();
+			DateTime dep = Manager.CurrentUTCTime.Date.AddHours(Manager.CurrentUTCTime.Hour + 1);
+			Incoming("(ФПЛ-ЛБА536-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-УУЕЕ" + dep.ToString("HHmm") + "\n-Н0450Ф330 ДЦТ ТУСОС ДЦТ ГОГОЛ ДЦТ ВЕДЕР/Н0450Ф350 ДЦТ КОПОР ДЦТ\n-УЛЛИ0120 УЛЛИ\n-ДОФ/" + dep.ToString("yyMMdd") + ")");
+			Flight f = FlightManager.Flights.Single(x => x.Number == "ЛБА536");
+			string route = f.FlightPlan.GenerateRoute(new List<string>());
+			// ВЕДЕР/<speed and level>/<time>; ГОГОЛ before it keeps the level: no group.
+			Assert.Matches(@"ВЕДЕР/[^/ ]+/\d{4} ", route);
+			Assert.Matches(@"ГОГОЛ/\d{4} ", route);
+		}
+
 		// Job: an outgoing telegram made by TelegramManager.AddTelegram and sent by SendTelegram is written
 		// to the directory gate's out folder; DistributionManager writes each control zone's plans into
 		// that zone's sub-folder through the same gate.
