@@ -400,6 +400,34 @@ namespace Tests
 			Assert.Matches(@"ГОГОЛ/\d{4} ", route);
 		}
 
+		// Job: a plan from a foreign aerodrome enters the control area at an entry point near its border, followed
+		// at once by a point inside the area: that point stays in the plan.
+		[Fact]
+		public void PlanEnteringTheAreaKeepsThePointAfterTheEntry()
+		{
+			FlightMap();
+			AddPoint("НИАР", 55.9, 35.0, FacilityType.PDZ);
+			AddPoint("ИНСАЙ", 57.0, 35.5, FacilityType.PDZ);
+			lock (Manager.Map.Points) Manager.Map.Points.First(p => p.Code == "НИАР").IsInOut = true;
+			// The foreign aerodrome is known as a port (a GC workstation checks that), not as a map point.
+			lock (Manager.Map.Ports)
+				if (Manager.Map.FindPort("ЕВРА") == null) Manager.Map.Ports.Add(new AirspaceElement { Code = "ЕВРА" });
+			RunSettings.Settings.AutoAcceptTelegrams = true;
+			Manager.RaiseManagerStartWorking();
+			DateTime dep = Manager.CurrentUTCTime.Date.AddHours(Manager.CurrentUTCTime.Hour + 1);
+			AirspaceVolume area = Manager.Map.ControlArea;
+			Manager.Map.ControlArea = new AirspaceVolume { Code = "ЗОНА" };
+			foreach (var c in new[] { new[] { 56.0, 33.0 }, new[] { 58.0, 33.0 }, new[] { 58.0, 37.0 }, new[] { 56.0, 37.0 } })
+				Manager.Map.ControlArea.Border.Add(Coordinate.FromGeographical(c[0], c[1]));
+			try
+			{
+				Incoming("(ФПЛ-ЛБА537-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-ЕВРА" + dep.ToString("HHmm") + "\n-Н0450Ф330 НИАР ИНСАЙ ДЦТ ТУСОС ДЦТ\n-УЛЛИ0120 УЛЛИ\n-ДОФ/" + dep.ToString("yyMMdd") + ")");
+				Flight f = FlightManager.Flights.Concat(FlightManager.NotAcceptedFlights).Single(x => x.Number == "ЛБА537");
+				Assert.Equal(new[] { "НИАР", "ИНСАЙ", "ТУСОС" }, f.FlightPlan.Points.Select(p => p.Point.Code).Where(c => !string.IsNullOrEmpty(c)).Take(3));
+			}
+			finally { Manager.Map.ControlArea = area; }
+		}
+
 		// Job: an outgoing telegram made by TelegramManager.AddTelegram and sent by SendTelegram is written
 		// to the directory gate's out folder; DistributionManager writes each control zone's plans into
 		// that zone's sub-folder through the same gate.
