@@ -128,6 +128,48 @@ namespace Tests
 			});
 		}
 
+		// Job: a route typed in the coordinates editor as "POINT AIRWAY POINT" gives the airway's points in the
+		// order of travel, both ways along the airway, ending with the end point (airway Б917 ЛОРКА-ЛОРКБ-ЛОРКВ-ЛОРКГ).
+		[Fact]
+		public void CoordinatesEditorFollowsAnAirwayBothWays()
+		{
+			InArm(form =>
+			{
+				var points = new[] { "ЛОРКА", "ЛОРКБ", "ЛОРКВ", "ЛОРКГ" }.Select((code, i) =>
+					new MapPoint(Coordinate.FromGeographical(57.5, 35.0 + i)) { Code = code, Type = FacilityType.PDZ }).ToList();
+				var airway = new Airway { Code = "Б917", Name = "Б917" };
+				foreach (var p in points) airway.Points.Add(p);
+				lock (Manager.Map.Points) foreach (var p in points) Manager.Map.Points.Add(p);
+				lock (Manager.Map.Airways) Manager.Map.Airways.Add(airway);
+				string message = null;
+				var close = new Timer { Interval = 200 };
+				close.Tick += (s, e) => { foreach (MessageBoxWindow box in Application.OpenForms.OfType<MessageBoxWindow>().ToList()) { message = box.Message; box.Close(); } };
+				close.Start();
+				try
+				{
+					var control = Host(form, new EditCoordinatesListControl());
+					Field<Button>(control, "_textBoxButton").PerformClick();
+					Func<string, string[]> route = text =>
+					{
+						Field<TextBox>(control, "_textBox").Text = text;
+						Field<Button>(control, "_parseButton").PerformClick();
+						Pump();
+						return control.CoordinateList.OfType<MapPoint>().Select(p => p.Code).ToArray();
+					};
+					Assert.Equal(new[] { "ЛОРКА", "ЛОРКБ", "ЛОРКВ", "ЛОРКГ" }, route("ЛОРКА Б917 ЛОРКГ"));
+					Assert.Equal(new[] { "ЛОРКГ", "ЛОРКВ", "ЛОРКБ", "ЛОРКА" }, route("ЛОРКГ Б917 ЛОРКА"));
+					Assert.Equal(new[] { "ЛОРКВ", "ЛОРКБ", "ЛОРКА", "ТУСОС" }, route("ЛОРКВ Б917 ЛОРКА ТУСОС"));
+					Assert.Null(message);
+				}
+				finally
+				{
+					close.Dispose();
+					lock (Manager.Map.Airways) Manager.Map.Airways.Remove(airway);
+					lock (Manager.Map.Points) foreach (var p in points) Manager.Map.Points.Remove(p);
+				}
+			});
+		}
+
 		// Job: the guides window compares the map with another version: a point only in the current map shows on the
 		// first side; "Заменить" on a changed point takes the new one; the merged list keeps the equal point too.
 		[Fact]
