@@ -332,6 +332,42 @@ namespace Tests
 			Assert.Equal(new DateTime(2030, 12, 14, 0, 55, 0), f.ArrivialTime);
 		}
 
+		// Job: the clock window at 02:00 local time shows the night that began the previous evening (23:10) and ends
+		// at this morning's sunrise (04:30), not tonight's start and tomorrow's sunrise.
+		[Fact]
+		public void ClockWindowAfterMidnightShowsLastEveningsNight()
+		{
+			FlightMap();
+			var day = new DateTime(2030, 12, 14);
+			var times = new[]
+			{
+				new DayLightStateTimes { Date = day.AddDays(-1), Sunrise = new TimeSpan(4, 20, 0), Day = new TimeSpan(5, 30, 0), Sunset = new TimeSpan(22, 0, 0), Night = new TimeSpan(23, 10, 0) },
+				new DayLightStateTimes { Date = day, Sunrise = new TimeSpan(4, 30, 0), Day = new TimeSpan(5, 40, 0), Sunset = new TimeSpan(22, 10, 0), Night = new TimeSpan(23, 20, 0) },
+				new DayLightStateTimes { Date = day.AddDays(1), Sunrise = new TimeSpan(4, 40, 0), Day = new TimeSpan(5, 50, 0), Sunset = new TimeSpan(22, 20, 0), Night = new TimeSpan(23, 30, 0) },
+			};
+			DayLightStateTimes.Times.AddRange(times);
+			Manager.PlayModeStart(day.AddHours(2 - Utils.Settings.TimeZone), DateTime.MaxValue);
+			try
+			{
+				using (var window = new ControlsAndWindows.ClockWindow())
+				{
+					window.Show();
+					Func<string, object> field = name => typeof(ControlsAndWindows.ClockWindow).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(window);
+					Func<string, string> text = name => ((System.Windows.Forms.Label)field(name)).Text;
+					((System.Windows.Forms.RadioButton)field("_localRB")).Checked = true;
+					WindowHarness.Pump(1500);
+					Assert.StartsWith("02:0", text("_timeLabel"));
+					Assert.Equal("23:10", text("_beginValueLabel"));
+					Assert.Equal("04:30", text("_endValueLabel"));
+				}
+			}
+			finally
+			{
+				Manager.PlayModeStop();
+				foreach (var t in times) DayLightStateTimes.Times.Remove(t);
+			}
+		}
+
 		// Job: a telegram sent at 00:05 with the previous day's DOF (a CNL; DEP and DLA carry no field 18 here) is
 		// dated that night, not a month back nor, on the 1st with a DOF of the 31st, a month early, and finds its flight.
 		[Theory]
