@@ -149,6 +149,17 @@ namespace Chart.OpenGL
         }
 
         /// <summary>
+        /// True when the call must be marshalled, deferred or dropped: on a foreign thread, or when
+        /// the control has no handle yet and the calling thread has no WindowsFormsSynchronizationContext.
+        /// Mono installs that context on each thread that constructs a control, so the interface
+        /// thread has it before any handle exists.
+        /// </summary>
+        private static bool NeedsMarshal(Control control)
+        {
+            return control.InvokeRequired || (!control.IsHandleCreated && !(System.Threading.SynchronizationContext.Current is WindowsFormsSynchronizationContext));
+        }
+
+        /// <summary>
         /// Runs the action on the control's interface thread and waits for it to finish. Returns
         /// true when it ran, or when it was marshalled without error. Returns false when it was
         /// skipped, deferred until the handle exists, or when it failed.
@@ -161,10 +172,11 @@ namespace Chart.OpenGL
             if (object.ReferenceEquals(null, executeMethod) || object.ReferenceEquals(null, control) || control.IsDisposed || control.Disposing) return false;
             try
             {
-                // InvokeRequired is true both on a foreign thread and when no handle exists yet in
-                // the control's parent chain, so the handle check below separates "wrong thread"
-                // from "too early to marshal".
-                if (control.InvokeRequired)
+                // InvokeRequired is true on a foreign thread but false while the control has no
+                // handle (under Mono even when a parent has one), so NeedsMarshal also treats a
+                // missing handle on a thread without an interface context as foreign. The handle
+                // check below separates "wrong thread" from "too early to marshal".
+                if (NeedsMarshal(control))
                 {
                     // Without a handle, Control.Invoke would throw, so the call is either deferred
                     // to HandleCreated or dropped; either way this call returns false and the
@@ -207,8 +219,8 @@ namespace Chart.OpenGL
                 }
                 else
                 {
-                    // On the owning thread, or on a control whose handle and parents are all
-                    // created, the action runs inline at once.
+                    // On the owning thread, or before the handle exists on a thread with an
+                    // interface context, the action runs inline at once.
                     executeMethod(args1, args2, args3, args4, args5, args6, args7, args8);
                     return true;
                 }
@@ -231,7 +243,7 @@ namespace Chart.OpenGL
             if (object.ReferenceEquals(null, executeMethod) || object.ReferenceEquals(null, control) || control.IsDisposed || control.Disposing) return false;
             try
             {
-                if (control.InvokeRequired)
+                if (NeedsMarshal(control))
                 {
                     if (!control.IsHandleCreated)
                     {
@@ -275,7 +287,7 @@ namespace Chart.OpenGL
             if (object.ReferenceEquals(null, executeMethod) || object.ReferenceEquals(null, control) || control.IsDisposed || control.Disposing) return false;
             try
             {
-                if (control.InvokeRequired)
+                if (NeedsMarshal(control))
                 {
                     if (!control.IsHandleCreated)
                     {
@@ -319,7 +331,7 @@ namespace Chart.OpenGL
             if (object.ReferenceEquals(null, executeMethod) || object.ReferenceEquals(null, control) || control.IsDisposed || control.Disposing) return false;
             try
             {
-                if (control.InvokeRequired)
+                if (NeedsMarshal(control))
                 {
                     if (!control.IsHandleCreated)
                     {
@@ -363,7 +375,7 @@ namespace Chart.OpenGL
             if (object.ReferenceEquals(null, executeMethod) || object.ReferenceEquals(null, control) || control.IsDisposed || control.Disposing) return false;
             try
             {
-                if (control.InvokeRequired)
+                if (NeedsMarshal(control))
                 {
                     if (!control.IsHandleCreated)
                     {
@@ -407,7 +419,7 @@ namespace Chart.OpenGL
             if (object.ReferenceEquals(null, executeMethod) || object.ReferenceEquals(null, control) || control.IsDisposed || control.Disposing) return false;
             try
             {
-                if (control.InvokeRequired)
+                if (NeedsMarshal(control))
                 {
                     if (!control.IsHandleCreated)
                     {
@@ -451,7 +463,7 @@ namespace Chart.OpenGL
             if (object.ReferenceEquals(null, executeMethod) || object.ReferenceEquals(null, control) || control.IsDisposed || control.Disposing) return false;
             try
             {
-                if (control.InvokeRequired)
+                if (NeedsMarshal(control))
                 {
                     if (!control.IsHandleCreated)
                     {
@@ -495,7 +507,7 @@ namespace Chart.OpenGL
             if (object.ReferenceEquals(null, executeMethod) || object.ReferenceEquals(null, control) || control.IsDisposed || control.Disposing) return false;
             try
             {
-                if (control.InvokeRequired)
+                if (NeedsMarshal(control))
                 {
                     if (!control.IsHandleCreated)
                     {
@@ -543,7 +555,7 @@ namespace Chart.OpenGL
             if (object.ReferenceEquals(null, executeMethod) || object.ReferenceEquals(null, control) || control.IsDisposed || control.Disposing) return false;
             try
             {
-                if (control.InvokeRequired)
+                if (NeedsMarshal(control))
                 {
                     if (!control.IsHandleCreated)
                     {
@@ -592,7 +604,7 @@ namespace Chart.OpenGL
             if (object.ReferenceEquals(null, executeMethod) || object.ReferenceEquals(null, control) || control.IsDisposed || control.Disposing) return false;
             try
             {
-                if (control.InvokeRequired)
+                if (NeedsMarshal(control))
                 {
                     if (!control.IsHandleCreated)
                     {
@@ -638,7 +650,7 @@ namespace Chart.OpenGL
             if (object.ReferenceEquals(null, executeMethod) || object.ReferenceEquals(null, control) || control.IsDisposed || control.Disposing) return false;
             try
             {
-                if (control.InvokeRequired)
+                if (NeedsMarshal(control))
                 {
                     if (!control.IsHandleCreated)
                     {
@@ -682,7 +694,7 @@ namespace Chart.OpenGL
             if (object.ReferenceEquals(null, executeMethod) || object.ReferenceEquals(null, control) || control.IsDisposed || control.Disposing) return false;
             try
             {
-                if (control.InvokeRequired)
+                if (NeedsMarshal(control))
                 {
                     if (!control.IsHandleCreated)
                     {
@@ -726,7 +738,7 @@ namespace Chart.OpenGL
             if (object.ReferenceEquals(null, executeMethod) || object.ReferenceEquals(null, control) || control.IsDisposed || control.Disposing) return false;
             try
             {
-                if (control.InvokeRequired)
+                if (NeedsMarshal(control))
                 {
                     if (!control.IsHandleCreated)
                     {
@@ -770,7 +782,7 @@ namespace Chart.OpenGL
             if (object.ReferenceEquals(null, executeMethod) || object.ReferenceEquals(null, control) || control.IsDisposed || control.Disposing) return false;
             try
             {
-                if (control.InvokeRequired)
+                if (NeedsMarshal(control))
                 {
                     if (!control.IsHandleCreated)
                     {
@@ -814,7 +826,7 @@ namespace Chart.OpenGL
             if (object.ReferenceEquals(null, executeMethod) || object.ReferenceEquals(null, control) || control.IsDisposed || control.Disposing) return false;
             try
             {
-                if (control.InvokeRequired)
+                if (NeedsMarshal(control))
                 {
                     if (!control.IsHandleCreated)
                     {
@@ -858,7 +870,7 @@ namespace Chart.OpenGL
             if (object.ReferenceEquals(null, executeMethod) || object.ReferenceEquals(null, control) || control.IsDisposed || control.Disposing) return false;
             try
             {
-                if (control.InvokeRequired)
+                if (NeedsMarshal(control))
                 {
                     if (!control.IsHandleCreated)
                     {
@@ -902,7 +914,7 @@ namespace Chart.OpenGL
             if (object.ReferenceEquals(null, executeMethod) || object.ReferenceEquals(null, control) || control.IsDisposed || control.Disposing) return false;
             try
             {
-                if (control.InvokeRequired)
+                if (NeedsMarshal(control))
                 {
                     if (!control.IsHandleCreated)
                     {
@@ -946,7 +958,7 @@ namespace Chart.OpenGL
             if (object.ReferenceEquals(null, executeMethod) || object.ReferenceEquals(null, control) || control.IsDisposed || control.Disposing) return false;
             try
             {
-                if (control.InvokeRequired)
+                if (NeedsMarshal(control))
                 {
                     if (!control.IsHandleCreated)
                     {
