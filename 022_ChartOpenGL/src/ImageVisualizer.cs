@@ -327,6 +327,17 @@ namespace Chart.OpenGL
             }
             // Окончательное описание расположения рамки отображаемого изображения.
             RectangleF rectangle = _layout;
+            // Поворот изображения относительно его центра (точки привязки), как и у регионов.
+            bool rotate = RunSettings.Settings.SupportRotatingCaptionsOnChart == true;
+            if (rotate)
+            {
+                float cx = rectangle.X + rectangle.Width / 2f;
+                float cy = rectangle.Y + rectangle.Height / 2f;
+                GL.PushMatrix();
+                GL.Translate(cx, cy, 0f);
+                GL.Rotate(_turn, 0.0, 0.0, 1.0);
+                GL.Translate(-cx, -cy, 0f);
+            }
             // Drawn in chart units without undoing the scale, unlike the caption, because _layout
             // is already in units.
             OpenGLPainter.FillRectangle(rectangle, Style.FillBrush);
@@ -341,6 +352,10 @@ namespace Chart.OpenGL
                 }
             }
             OpenGLPainter.DrawRectangle(rectangle, Style.BorderPen);
+            if (rotate)
+            {
+                GL.PopMatrix();
+            }
         }
 
         #endregion Методы protected
