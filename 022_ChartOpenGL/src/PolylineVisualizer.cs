@@ -124,7 +124,7 @@ namespace Chart.OpenGL
         #region Base Overrides
         protected override List<IRegion> ExecuteGetRegions(bool setRegions = true)
         {
-            if (ReferenceEquals(Chart, null) || Points.Count == 0) { return this.ClearRegions(); }
+            if (ReferenceEquals(Chart, null) || Points.Count == 0) { _drawPoints.Clear(); return this.ClearRegions(); }
 
             float zoom = (float)Chart.Zoom;
 
