@@ -124,8 +124,8 @@ namespace Visualization.OpenGL
         /// <returns>Клон стиля.</returns>
         public new FlightSpotsStyle Clone()
         {
-            // This is a deep copy; it throws if any pen, brush or sub-style is null.
-            return new FlightSpotsStyle(ZIndex, BorderPen.Clone(), FillBrush.Clone(), NoteStyle.Clone(), VectorLineStyle.Clone(), MissingReportLineStyle.Clone(), MinZoom, MaxZoom);
+            // This is a deep copy; a null pen, brush or sub-style gets the constructor's default.
+            return new FlightSpotsStyle(ZIndex, GetBorderPen(), GetFillBrush(), GetNoteStyle(), GetVectorLineStyle(), GetMissingReportLineStyle(), MinZoom, MaxZoom);
         }
 
         public override List<string> GetProperties()
