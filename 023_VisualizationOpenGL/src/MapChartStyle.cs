@@ -17,10 +17,17 @@ namespace Visualization.OpenGL
         #region Список стилей
         private static List<MapChartStyle> _styles = new List<MapChartStyle>();
 
+        private static MapChartStyle _mapChart = new MapChartStyle();
+
         /// <summary>
         /// Текущий стиль отображения
         /// </summary>
-        public static MapChartStyle MapChart = new MapChartStyle();
+        public static MapChartStyle MapChart
+        {
+            get { return _mapChart; }
+            // The map highlights with the current style's pen.
+            set { _mapChart = value; PenInfo.Highlight = value.Another.HighlightBrush; }
+        }
 
         /// <summary>
         /// Список стилей
@@ -2415,7 +2422,7 @@ namespace Visualization.OpenGL
             {
                 get
                 {
-                    return _highlightBrush = PenInfo.Highlight;
+                    return _highlightBrush;
                 }
                 set
                 {
@@ -2478,7 +2485,7 @@ namespace Visualization.OpenGL
                 Pelengator.CaptionStyle.Foreground = new BrushInfo(Color.DarkBlue);
                 Pelengator.CaptionStyle.ZIndex = Pelengator.ZIndex + 1;
 
-                HighlightBrush = new PenInfo(Color.Black, 5f);
+                _highlightBrush = new PenInfo(Color.Black, 5f);
 
                 Background = new BrushInfo(Color.White);
             }
@@ -2490,7 +2497,7 @@ namespace Visualization.OpenGL
                 {
                     GeographicBoundary = this.GeographicBoundary.Clone(),
                     Vector = this.Vector.Clone(),
-                    HighlightBrush = this.HighlightBrush.Clone(),
+                    _highlightBrush = this.HighlightBrush.Clone(),
                     Background = this.Background.Clone()
                 };
                 return anotherStyles;
