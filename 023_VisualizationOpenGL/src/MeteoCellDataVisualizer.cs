@@ -126,18 +126,19 @@ namespace Visualization.OpenGL
             double bX = AxisX.ValueToChart(coord.X);
             double bY = AxisY.ValueToChart(coord.Y);
 
-            // V is mapped to the X offset and U to the Y offset, e.g. V=15 m/s gives py=35 px.
+            // U is mapped to the X offset and V to the Y offset, e.g. V=15 m/s gives py=35 px; the
+            // chart's Y axis grows downward, so a northward V is subtracted.
             double py = _maxLenght * (meteoCell.V / _maxV); 
             double px = _maxLenght * (meteoCell.U / _maxU);
             double pl = Math.Sqrt(py * py + px * px);
-            Line line = Line.LineFromTwoPoints(new PointD(bX, bY), new PointD(bX + py, bY + px));
+            Line line = Line.LineFromTwoPoints(new PointD(bX, bY), new PointD(bX + px, bY - py));
             Line pline = Line.GetPerpendicularLine(line, new PointD(bX, bY));
             // The arrowhead base is a seventh of the arrow length on each side of the origin; zero
             // wind gives a degenerate line.
             double d = pl / 7;
             var points = Line.GetPointsByDistance(pline, new PointD(bX, bY), d);            
             Points.List.Add(points[0].GetPointF());
-            Points.List.Add(new PointF((float)(bX + py), (float)(bY + px)));
+            Points.List.Add(new PointF((float)(bX + px), (float)(bY - py)));
             Points.List.Add(points[1].GetPointF());
             // The first point is repeated to close the triangle.
             Points.List.Add(points[0].GetPointF());
