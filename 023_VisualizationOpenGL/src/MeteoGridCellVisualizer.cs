@@ -150,11 +150,10 @@ namespace Visualization.OpenGL
                 return;
             }
 
+            Coordinate coord = Coordinate.FromGeographical(_meteoCell.LeftUpCorner.Latitude, _meteoCell.LeftUpCorner.Longitude);
             if (ReferenceEquals(null, _captionVisualizer))
             {
-                // The caption position is fixed when the caption is created; if the corner moves
-                // later, the caption stays where it was.
-                Coordinate coord = Coordinate.FromGeographical(_meteoCell.LeftUpCorner.Latitude, _meteoCell.LeftUpCorner.Longitude);
+                // The caption is created once; its position follows the corner on every update.
                 Childs.Add(_captionVisualizer = new CaptionVisualizer()
                 {
                     IsBackground = true,
@@ -169,6 +168,7 @@ namespace Visualization.OpenGL
                 });
             }
             _captionVisualizer.BeginUpdate();            
+            _captionVisualizer.Point = new ChartPoint(ChartUnit.Source, coord.X, coord.Y, 1, 0, 0);
             _captionVisualizer.Text = _meteoCell.GetStateString();
             // Outdated cells use a separate caption style so stale data can be told apart.
             _captionVisualizer.Style = (_meteoCell.IsActual ? Style.CaptionStyle : Style.OutdatedCaptionStyle);
