@@ -28,6 +28,7 @@ namespace Visualization.OpenGL
         
         private Image _image = null;
         private SizeF _imageSize = Size.Empty;
+        private Image _imageTextureSource = null;
         public static readonly Dictionary<String, Image> WeatherImages = null;
 
         /// <summary>
@@ -326,11 +327,12 @@ namespace Visualization.OpenGL
             else
                 SetStyle(style, false);
 
-            // A note with an image is looked up by its header in WeatherImages; the indexer throws
-            // if the header has no loaded image. Image notes show their content as a hint.
-            if (_note.HasImage)
+            // A note with an image is looked up by its header in WeatherImages; a header with no
+            // loaded image is treated as a note without an image. Image notes show their content as a hint.
+            Image image;
+            if (_note.HasImage && WeatherImages.TryGetValue(_note.Header, out image))
             {
-                _image = WeatherImages[_note.Header];
+                _image = image;
                 SetShowHint(true);
             }
             else
@@ -525,7 +527,7 @@ namespace Visualization.OpenGL
 		}
 		protected override void ExecuteOpenGLPaint(Visualizer prev = null, Visualizer next = null)
 		{
-			if (Object.ReferenceEquals(null, Chart))
+			if (Object.ReferenceEquals(null, Chart) || Object.ReferenceEquals(null, _note))
 				return;
 
             bool getRegions = false;
@@ -606,11 +608,14 @@ namespace Visualization.OpenGL
             {
                 if (!Object.ReferenceEquals(null, _image))
                 {
-                    // The texture is created on first paint and reused afterwards; it is not
+                    // The texture is created on first paint and reused afterwards; it is
                     // rebuilt when _image changes.
-                    if (!_imageTexture.HasValue)
+                    if (!_imageTexture.HasValue || !Object.ReferenceEquals(_imageTextureSource, _image))
                     {
+                        if (_imageTexture.HasValue)
+                            GL.DeleteTexture(_imageTexture.Value);
                         _imageTexture = OpenGLPainter.CreateTexture(_image, false);
+                        _imageTextureSource = _image;
                     }
 
                     RectangleF imageRec = new RectangleF(headerRec.Location.X, headerRec.Location.Y,
