@@ -40,12 +40,14 @@ namespace Protocol
 
                 if (i == 14 || i == 15)
                 {
-                    // Bits 14 and 15 mark service info only when both are set, yet they still add
-                    // to the azimuth below.
+                    // Bits 14 and 15 mark service info only when both are set; they do not add
+                    // to the azimuth.
                     if (bits[14] && bits[15])
                     {
                         peleng.IsChannelServiceInfo = true;
                     }
+                    mult *= 2;
+                    continue;
                 }
 
                 if (bits[i])

@@ -91,8 +91,8 @@ namespace Protocol
                     bits[i] = false;
                     continue;
                 }
-                // Both flag bits copy the service flag and take no azimuth weight, unlike the
-                // decoder, which adds their weight.
+                // Both flag bits copy the service flag and take no azimuth weight, as in the
+                // decoder.
                 if (i == 14 || i == 15)
                 {
                     bits[i] = peleng.IsChannelServiceInfo;
