@@ -66,7 +66,7 @@ namespace ZENDALOR.NHibernateModel
                                                                             <return-property name='Isarch' column='ISARCH' />
                                                                             <return-property name='Isdelete' column='ISDELETE' />
                                                                             <return-property name='Username' column='USERNAME' />
-                                                                            <return-property name='Updatedate' column='UPDATEDAT' /> 
+                                                                            <return-property name='Updatedate' column='UPDATEDATE' /> 
                                                                         </return> 
                                                                     exec GEN_PURP.GET_AIRLHIST_CURSOR :STR, :GDate
                                                                     </sql-query>
