@@ -34,7 +34,7 @@ namespace ZENDALOR.NHibernateModel
                 var mappingDoc = XDocument.Parse(
                     //                             cursor name
                     @"<sql-query name='GeneralPurpose.GetCertainPlansCursor_SP' callable='true'>
-                                <return alias='CertPlans' class='CertainPlans'>
+                                <return alias='CertPlans' class='GetCertainPlansCursor'>
                                     <return-property name='RoutesId'			column='ROUTES_ID'	/>
 		                            <return-property name='PlanArchId'			column='PLANARCH_ID'	/>
 		                            <return-property name='RoutesCount'				column='R_COUNT'	/>
