@@ -187,7 +187,7 @@ namespace ZENDALOR.NHibernateModel {
     <property name='Updatedate'
               column='UPDATEDATE'
               />
-    <many-to-one name='Plans' class='PlansArch' column='PLANS_ID' />
+    <many-to-one name='Plans' class='PlansArch' column='PLANS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
 				return doc;
