@@ -75,7 +75,12 @@ namespace RoutingService.Worker
                         currentId = current.Item1;
                         info = current.Item2;
                     }
-                    else break;
+                    else
+                    {
+                        // Cleared under _sync so the starter knows a new thread is needed.
+                        _worker = null;
+                        break;
+                    }
 
                     // Processing runs while _sync is held, so ProcessFlightInfo callers wait until
                     // the current flight finishes.
@@ -103,7 +108,7 @@ namespace RoutingService.Worker
                 {
                     // A thread object cannot be restarted, so a finished worker is replaced rather
                     // than started again.
-                    if (!_worker.IsAlive)
+                    if (_worker == null || !_worker.IsAlive)
                     {
                         _worker = new Thread(Dowork);
                         _worker.Start();
