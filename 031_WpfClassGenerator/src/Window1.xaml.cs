@@ -414,8 +414,14 @@ namespace WpfClassGenerator
             // Its classes are appended to any already present.
             if (System.IO.File.Exists("Classes.xml"))
             {
-                ObservableCollection<ClassInfo> classes = (ObservableCollection<ClassInfo>)StaticSerializer.DeserializeFromXml("Classes.xml", typeof(ObservableCollection<ClassInfo>));
-                classes.ToList().ForEach(c => _classes.Add(c));
+                try
+                {
+                    ObservableCollection<ClassInfo> classes = (ObservableCollection<ClassInfo>)StaticSerializer.DeserializeFromXml("Classes.xml", typeof(ObservableCollection<ClassInfo>));
+                    classes.ToList().ForEach(c => _classes.Add(c));
+                }
+                catch
+                {
+                }
             }
 
             if (System.IO.File.Exists("Tables.xml"))
