@@ -416,6 +416,13 @@ namespace Chart.OpenGL
                 GL.PushMatrix();
                 // Cancels the chart zoom so that the pixel-sized _layout is drawn at its own size.
                 GL.Scale(1d / Chart.Zoom, 1d / Chart.Zoom, 1d);
+                // Поворот относительно точки привязки, как и у регионов.
+                if (RunSettings.Settings.SupportRotatingCaptionsOnChart == true)
+                {
+                    GL.Translate(_layout.X, _layout.Y, 0f);
+                    GL.Rotate(_turn, 0.0, 0.0, 1.0);
+                    GL.Translate(-_layout.X, -_layout.Y, 0f);
+                }
             }
             catch
             {
