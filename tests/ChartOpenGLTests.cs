@@ -82,16 +82,9 @@ namespace Tests
 		{
 			using (var form = new Form { Width = 400, Height = 300 })
 			{
-				var chart = new OpenGLChart { Dock = DockStyle.Fill, BackColor = Color.White };
-				form.Controls.Add(chart);
-				chart.SetSourceAndChartBounds(new Bounds(0, 0, 100, 100), new Bounds(0, 0, 100, 100));
 				var point = new PointVisualizer { Style = new PointStyle(5, new PenInfo(Color.Red), new BrushInfo(Color.Red)), Point = new ChartPoint(ChartUnit.Source, 50, 50), Size = new SizeF(30, 30) };
 				var caption = new CaptionVisualizer { Style = new CaptionStyle(6, new FontInfo(new Font(FontFamily.GenericSansSerif, 10f)), new BrushInfo(Color.Black), new BrushInfo(Color.Yellow), new PenInfo(Color.Black)), Point = new ChartPoint(ChartUnit.Source, 50, 50), Text = "Текст", Shift = new ChartPoint(ChartUnit.Independent, 40, 40) };
-				point.SetChart(chart, false);
-				caption.SetChart(chart, false);
-				form.Show();
-				chart.Initialize();
-				chart.SetViewArea(new ChartPoint(ChartUnit.Source, 50, 50), ChangeShowBoundsReason.Manual, true);
+				var chart = ShowChart(form, point, caption);
 				for (int i = 0; i < 20; i++)
 				{
 					Application.DoEvents();
@@ -105,6 +98,40 @@ namespace Tests
 				Assert.Equal(Color.Red.ToArgb(), ScreenPixel(surface, (int)view.Width / 2, (int)view.Height / 2).ToArgb());
 				Assert.Equal(Color.White.ToArgb(), ScreenPixel(surface, 2, 2).ToArgb());
 			}
+		}
+
+		// A polyline whose points are all removed (a flight route whose plan is gone) is no longer drawn.
+		[Fact]
+		public void EmptiedPolylineIsNoLongerDrawn()
+		{
+			using (var form = new Form { Width = 400, Height = 300 })
+			{
+				var line = new PolylineVisualizer(new[] { new PointF(0, 50), new PointF(100, 50) }) { Style = new PolylineStyle(1, new PenInfo(Color.Red, 9), new BrushInfo(Color.Red)) };
+				line.SetPointsUnits(ChartUnit.Source);
+				var chart = ShowChart(form, line);
+				chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
+				WindowHarness.Pump();
+				var view = chart.GetViewArea();
+				Assert.Equal(Color.Red.ToArgb(), ScreenPixel(chart.Controls[0], (int)view.Width / 2, (int)view.Height / 2).ToArgb());
+
+				line.Points.Clear();
+				WindowHarness.Pump();
+				Assert.Equal(Color.White.ToArgb(), ScreenPixel(chart.Controls[0], (int)view.Width / 2, (int)view.Height / 2).ToArgb());
+			}
+		}
+
+		// A chart filling the shown form, source 0..100 on chart 0..100, with the visualizers on it and the view at (50, 50).
+		private static OpenGLChart ShowChart(Form form, params Visualizer[] visualizers)
+		{
+			var chart = new OpenGLChart { Dock = DockStyle.Fill, BackColor = Color.White };
+			form.Controls.Add(chart);
+			chart.SetSourceAndChartBounds(new Bounds(0, 0, 100, 100), new Bounds(0, 0, 100, 100));
+			foreach (var visualizer in visualizers)
+				visualizer.SetChart(chart, false);
+			form.Show();
+			chart.Initialize();
+			chart.SetViewArea(new ChartPoint(ChartUnit.Source, 50, 50), ChangeShowBoundsReason.Manual, true);
+			return chart;
 		}
 
 		private static Color ScreenPixel(Control control, int x, int y)
