@@ -45,10 +45,11 @@ namespace ZENDALOR
 
                 if (i == 14 || i == 15)
                 {
-                    // Bits 14 and 15 both set mark a service packet. They still add to the
-                    // azimuth, so Azimuth is not a bearing in that case.
+                    // Bits 14 and 15 both set mark a service packet. They do not add to the
+                    // azimuth.
                     if (bitArray[14] && bitArray[15])
                         peleng.IsChannelServiceInfo = true;
+                    continue;
                 }
 
                 if (bitArray[i] == true)
