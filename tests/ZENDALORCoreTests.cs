@@ -731,6 +731,11 @@ namespace Tests
 				link.Send(packet(false, 200.0));
 				Assert.True(added.WaitOne(10000));
 				Assert.Equal(123.4, Pelengator.Current.Azimuth, 6);
+				byte[] flagged = packet(true, 200.0);
+				flagged[3] |= 0x40;   // flag bit 14 alone (not a service packet) weighs nothing
+				link.Send(flagged);
+				Assert.True(added.WaitOne(10000));
+				Assert.Equal(200.0, Pelengator.Current.Azimuth, 6);
 			}
 			finally
 			{
