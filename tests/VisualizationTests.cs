@@ -68,6 +68,51 @@ namespace Tests
 			Assert.Equal(style.Airways.Airway.ZIndex + 1, loaded.Airways.Airway.CaptionStyle.ZIndex);
 		}
 
+		// Job: a highlight pen saved with the map style is the one the map highlights with after a
+		// restart (a new process: PenInfo.Highlight back at its default).
+		[Fact]
+		public void SavedHighlightPenIsUsedAfterRestart()
+		{
+			MapChartStyle current = MapChartStyle.MapChart;
+			var styles = new List<MapChartStyle>(MapChartStyle.Styles);
+			var style = new MapChartStyle { Name = "VisualizationTests_" + Guid.NewGuid().ToString("N"), IsDefault = true };
+			style.Another.HighlightBrush = new PenInfo(Color.Red, 7);
+			style.Save();
+			try
+			{
+				PenInfo.Highlight = new PenInfo(Color.Black, 4);
+				MapChartStyle.Styles.Clear();
+				MapChartStyle.LoadStyles();
+				Assert.Equal(style.Name, MapChartStyle.MapChart.Name);
+				Assert.Equal(Color.Red.ToArgb(), PenInfo.Highlight.Color.ToArgb());
+				Assert.Equal(7, PenInfo.Highlight.Width);
+			}
+			finally
+			{
+				File.Delete(Path.Combine(VisualStyle.GetStylesFolder(), style.Name + ".mapstyle"));
+				MapChartStyle.Styles.Clear();
+				MapChartStyle.Styles.AddRange(styles);
+				MapChartStyle.MapChart = current;
+			}
+		}
+
+		// Job: a wind mark (021's U and V, m/s) is an arrow the way the wind blows: U to the east, V
+		// to the north, up the screen; 30 m/s is 70 px.
+		[Fact]
+		public void WindMarkPointsDownwind()
+		{
+			using (var chart = new OpenGLChart { Size = new Size(400, 300) })
+			{
+				chart.SetSourceAndChartBounds(new Bounds(0, 0, 400, 300), new Bounds(0, 0, 400, 300));
+				var v = new MeteoCellDataVisualizer();
+				v.SetChart(chart, false);
+				v.MeteoCell = Tuple.Create(new Coordinate(100, 100), new Meteo.BaseMeteoCell(6, 15));
+				v.Refresh(false);
+				Assert.Equal(100 + 14, v.Points[1].X, 3);
+				Assert.Equal(300 - 100 - 35, v.Points[1].Y, 3);
+			}
+		}
+
 		// Job: a restricted zone is drawn with its open style, and switches to the closed style when
 		// its working time range closes it; UpdateRestriction reports the change once.
 		[Fact]
