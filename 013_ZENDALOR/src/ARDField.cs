@@ -71,26 +71,12 @@ namespace ZENDALOR
                 base._value = group.Value;
                 base._startIndex = group.Index;
                 base._length = group.Length;
-                // Strips the hemisphere letter so that only digits reach double.Parse, e.g.
-                // "5545С" becomes "5545". The letter then sets the sign, so south and west are
-                // negative.
-                string str = group6.Value.Trim(new char[] { ' ', 'С', 'Ю', 'с', 'ю' });
-                string str2 = group7.Value.Trim(new char[] { ' ', 'З', 'В', 'з', 'в' });
                 this._airport = new Airport();
                 this._airport.Code = group2.Value;
                 this._airport.CodeLat = group3.Value;
                 this._airport.Name = group5.Value;
-                // A coordinate given as "?" trims to "?" and is left unset.
-                double latitude;
-                double longitude;
-                if (double.TryParse(str, out latitude))
-                {
-                    this._airport.Latitude = (group6.Value.IndexOfAny(new char[] { 'Ю', 'ю' }) >= 0) ? -latitude : latitude;
-                }
-                if (double.TryParse(str2, out longitude))
-                {
-                    this._airport.Longitude = (group7.Value.IndexOfAny(new char[] { 'З', 'з' }) >= 0) ? -longitude : longitude;
-                }
+                // The hemisphere letter sets the sign; a coordinate given as "?" is left unset.
+                SetSignedCoordinates(this._airport, group6.Value, group7.Value);
                 this._airport.Type = FacilityType.Airport;
             }
         }

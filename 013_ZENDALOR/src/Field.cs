@@ -1148,5 +1148,24 @@ namespace ZENDALOR
             }
             return null;
         }
+
+        /// <summary>
+        /// Sets the point's latitude and longitude from texts such as "5545С" and "03730В": spaces and
+        /// the hemisphere letter, in either case, are removed before parsing, and the letter then sets
+        /// the sign, so south and west are negative. A value that does not parse, such as "?", is left unset.
+        /// </summary>
+        protected static void SetSignedCoordinates(MapPoint point, string latitudeText, string longitudeText)
+        {
+            double latitude;
+            double longitude;
+            if (double.TryParse(latitudeText.Trim(new char[] { ' ', 'С', 'Ю', 'с', 'ю' }), out latitude))
+            {
+                point.Latitude = (latitudeText.IndexOfAny(new char[] { 'Ю', 'ю' }) >= 0) ? -latitude : latitude;
+            }
+            if (double.TryParse(longitudeText.Trim(new char[] { ' ', 'З', 'В', 'з', 'в' }), out longitude))
+            {
+                point.Longitude = (longitudeText.IndexOfAny(new char[] { 'З', 'з' }) >= 0) ? -longitude : longitude;
+            }
+        }
 	}
 }

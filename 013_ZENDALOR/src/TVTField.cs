@@ -65,24 +65,11 @@ namespace ZENDALOR
                 base._value = group.Value;
                 base._startIndex = group.Index;
                 base._length = group.Length;
-                // Removes spaces and the hemisphere letter, in either case, before parsing, e.g.
-                // "3730В" becomes "3730". The letter then sets the sign, so south and west are
-                // negative; a "?" value is left unset.
-                string str = group4.Value.Trim(new char[] { ' ', 'С', 'Ю', 'с', 'ю' });
-                string str2 = group5.Value.Trim(new char[] { ' ', 'З', 'В', 'з', 'в' });
                 this._mapPoint = new MapPoint();
                 this._mapPoint.Code = group2.Value;
                 this._mapPoint.Name = group3.Value;
-                double latitude;
-                double longitude;
-                if (double.TryParse(str, out latitude))
-                {
-                    this._mapPoint.Latitude = (group4.Value.IndexOfAny(new char[] { 'Ю', 'ю' }) >= 0) ? -latitude : latitude;
-                }
-                if (double.TryParse(str2, out longitude))
-                {
-                    this._mapPoint.Longitude = (group5.Value.IndexOfAny(new char[] { 'З', 'з' }) >= 0) ? -longitude : longitude;
-                }
+                // The hemisphere letter sets the sign; a coordinate given as "?" is left unset.
+                SetSignedCoordinates(this._mapPoint, group4.Value, group5.Value);
                 this._mapPoint.Type = FacilityType.Coordinate;
             }
         }
