@@ -223,7 +223,11 @@ namespace Tests
 					Find<Button>(window, "_sendButton").PerformClick();
 					for (int i = 0; i < 100 && (MailManager.IsSending || MailManager.OutgoingMails.Contains(message)); i++) Pump(100);
 					Assert.Contains(message, MailManager.SentMails);
-					MailManager.LoadNewMails();
+					for (int i = 0; i < 20 && MailManager.IncomingMails.Find(m => m.Subject == stamp) == null; i++)   // Postfix delivers into the mailbox in a moment
+					{
+						if (i > 0) Pump(500);
+						MailManager.LoadNewMails();
+					}
 					ActiveUp.Net.Mail.Message fetched = MailManager.IncomingMails.Single(m => m.Subject == stamp);
 					Assert.Equal(1, fetched.Attachments.Count);
 					Assert.Equal(Cnl, File.ReadAllText(Path.Combine(Utils.ExtendPathToLocalData("Attachments"), fetched.MessageId, Path.GetFileName(attachment))));
