@@ -268,8 +268,16 @@ namespace ZENDALOR
                         Thread.Sleep(100);
                     }
                     // получение загрузок указанного сектора
-                    var loads = RequestAndReturnConnection(connection,
-                        c => c.GetSectorLoads(sector.Id, _loadsDate, _loadsStep));
+                    List<int> loads;
+                    try
+                    {
+                        loads = connection.GetSectorLoads(sector.Id, _loadsDate, _loadsStep);
+                    }
+                    finally
+                    {
+                        // возвращение соединения в пул
+                        Manager.AtfcmConnections.Add(connection);
+                    }
                     int indexOfStep = -1;
                     DateTime indexTime = _loadsDate;
                     // обход массива по времени
@@ -309,22 +317,6 @@ namespace ZENDALOR
             // Handlers receive the sector as the sender. When the work runs in parallel, this
             // fires on a worker thread.
             RaiseSectorLoadsUpdatedEvent(sector);
-        }
-
-        /// <summary>
-        /// Выполняет запрос через соединение и возвращает соединение в пул.
-        /// </summary>
-        private static T RequestAndReturnConnection<T>(IAtfcmConnection connection, Func<IAtfcmConnection, T> request)
-        {
-            try
-            {
-                return request(connection);
-            }
-            finally
-            {
-                // возвращение соединения в пул
-                Manager.AtfcmConnections.Add(connection);
-            }
         }
 
         /// <summary>

@@ -38,9 +38,9 @@ namespace MessageProcessingServer
 
             Log.Enabled = true;
             ITransaction tr = null;
-            // Math.Min(1, n) is 1 for any non-empty list, so flights are processed one at a time
-            // and the shared counter and transaction are not contended.
-            Parallel.ForEach(FlightManager.Flights, new ParallelOptions(){MaxDegreeOfParallelism = Math.Max(1, Math.Min(1, FlightManager.Flights.Count))}, flight =>
+            // Flights are processed one at a time, so the shared counter and transaction are not
+            // contended.
+            Parallel.ForEach(FlightManager.Flights, new ParallelOptions(){MaxDegreeOfParallelism = 1}, flight =>
             {
                 try
                 {

@@ -209,6 +209,7 @@ namespace ControlsAndWindows
 			// Если рассматриваемый полет остался тем же, то не надо ничего лишний раз перезагружать
 			if (object.ReferenceEquals(FlightToShow, null) == false && FlightToShow == _flight)
 				return;
+			// Перед сменой полета отключаем показ маршрута и событиия об изменении маршрута
 			if (!object.ReferenceEquals(_flight, null))
 			{
 				_flight.FlightPlan.AfterChanged -= OnFlightPlanAfterChanged;
@@ -225,10 +226,6 @@ namespace ControlsAndWindows
 				this.GUIState_RPLShow = GUIState_RPLShowMode.NoFlightMode;
 				return;
 			}
-
-			// Перед сменой полета отключаем показ маршрута и событиия об изменении маршрута
-			_flight.FlightPlan.AfterChanged -= OnFlightPlanAfterChanged;
-			_flight.Changed -= OnFlightChanged;
 
 			// После установки ссылки полета общие свойства устанавливаются автоматически,
 			// а конкретные свойства полета (плана или РПЛ) уже - в соответствующих методах
