@@ -104,7 +104,7 @@ namespace Tests
 			});
 		}
 
-		// Job (issue 20): ARMGC and OBREREN offer the map window ("Карта") in their windows menu.
+		// Job: ARMGC and OBREREN offer the map window ("Карта") in their windows menu.
 		[Fact]
 		public void WorkstationsOfferTheMapWindow()
 		{
@@ -112,7 +112,7 @@ namespace Tests
 				InStart(type, f => Assert.Contains(Arm.Current.WindowsMenuItems, mi => mi.Text == "Карта"));
 		}
 
-		// Job (issue 20): on the map window of ARMGC and OBREREN, started with their shipped settings, north is up and
+		// Job: on the map window of ARMGC and OBREREN, started with their shipped settings, north is up and
 		// the status line reads the place under the cursor (УУЕЕ, 55°58'N 37°24'E).
 		[Fact]
 		public void MapStatusLineReadsThePlaceUnderTheCursor()
@@ -149,7 +149,7 @@ namespace Tests
 				});
 		}
 
-		// Job (issue 10): the main menu's change-user item logs in a user of the file 007's manager writes.
+		// Job: the main menu's change-user item logs in a user of the file 007's manager writes.
 		[Fact]
 		public void ChangeUserMenuLogsTheUserIn()
 		{
@@ -217,7 +217,7 @@ namespace Tests
 			finally { Utils.Settings = settings; }
 		}
 
-		// Job (issue 8): as 004 Program.Main runs it, a value changed in AdminToolsForm's settings tab is written by
+		// Job: as 004 Program.Main runs it, a value changed in AdminToolsForm's settings tab is written by
 		// Utils.SaveSettings to the Settings.xml that the next start reads.
 		[Fact]
 		public void AdminToolsSettingsChangeIsSaved()

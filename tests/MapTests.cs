@@ -160,7 +160,7 @@ namespace Tests
 			Assert.True(map.FindVolume("ЗОНА1").Equals(loaded.FindVolume("ЗОНА1")));
 		}
 
-		// Job (issue 20): the airports of a GC workstation's map (Map.Ports, which its FPL check looks in) come back
+		// Job: the airports of a GC workstation's map (Map.Ports, which its FPL check looks in) come back
 		// from the map folder that Manager.LoadMap reads first, as from the binary file.
 		[Fact]
 		public void MapFolderKeepsTheAirports()
@@ -187,7 +187,7 @@ namespace Tests
 			}
 		}
 
-		// Job (issue 20): the shipped OBREREN settings make the map's LCP volume УХХХ (README) the workstation's
+		// Job: the shipped OBREREN settings make the map's LCP volume УХХХ (README) the workstation's
 		// control and view area.
 		[Fact]
 		public void ShippedObrerenSettingsGiveTheControlArea()
@@ -222,7 +222,7 @@ namespace Tests
 			finally { Utils.Settings.PathToLocalData = saved; RunSettings.Settings.ControlAreaLargerThenZone = larger; Map.Current = before; }
 		}
 
-		// Job (issue 28): on a new home the control area is the site's russia_bnd.txt shipped in bin/Data: the
+		// Job: on a new home the control area is the site's russia_bnd.txt shipped in bin/Data: the
 		// "Границы" report lists its ten corners, and the test network's points lie inside it.
 		[Fact]
 		public void NewHomeTakesTheShippedControlArea()
@@ -238,7 +238,7 @@ namespace Tests
 			});
 		}
 
-		// Job (issue 28): on a new home the state border is the site's Boundary.txt shipped in bin/Data, one ring,
+		// Job: on a new home the state border is the site's Boundary.txt shipped in bin/Data, one ring,
 		// and the border-strip recalculation makes its volume.
 		[Fact]
 		public void NewHomeTakesTheShippedStateBorder()

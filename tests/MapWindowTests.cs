@@ -123,7 +123,7 @@ namespace Tests
 			}
 		}
 
-		// Job (issue 28): "Погода" lists one weather mark per image of Images/WeatherImages, and a weather note made
+		// Job: "Погода" lists one weather mark per image of Images/WeatherImages, and a weather note made
 		// from one of them (as the map's click makes it) is drawn with its image.
 		[Fact]
 		public void WeatherButtonListsTheWeatherMarks()

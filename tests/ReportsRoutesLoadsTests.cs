@@ -16,7 +16,7 @@ using static Tests.WindowHarness;
 
 namespace Tests
 {
-	// Reports, route maker and sector loads windows of 011 (issue 9), hosted in a form as the workstation docks
+	// Reports, route maker and sector loads windows of 011, hosted in a form as the workstation docks
 	// them and worked through their own buttons; the data (map points and airways, plan rows in PostgreSQL) is
 	// made here.
 	public class ReportsRoutesLoadsTests

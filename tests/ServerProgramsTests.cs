@@ -97,7 +97,7 @@ namespace Tests
 			Assert.Contains("Б999", File.ReadAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Data", "Map", "Airways.xml")));
 		}
 
-		// Job (issue 34): the map MapLoader writes holds the database's airports (Map.Ports, Ports.xml), which a GC
+		// Job: the map MapLoader writes holds the database's airports (Map.Ports, Ports.xml), which a GC
 		// workstation's FPL check looks in: an FPL УУЕЕ → УЛЛИ has no "Аэропорт не найден"
 		[Fact]
 		public void MapLoader_MapKeepsTheAirportsForTheGcFplCheck()

@@ -16,7 +16,7 @@ using static Tests.WindowHarness;
 
 namespace Tests
 {
-	// Issue 9: the log window, the archives' time range and store, the visual style editor (011, 002, 014, 008).
+	// The log window, the archives' time range and store, the visual style editor (011, 002, 014, 008).
 	public class SettingsLogArchivesTests
 	{
 		internal const string AftnDb = "database=aftn_db;port=3306;server=127.0.0.1;User Id=user;Password=PASSWORD_PLACEHOLDER;Allow Zero Datetime=true;Convert Zero Datetime=true;Charset=utf8";
@@ -196,12 +196,12 @@ namespace Tests
 		}
 	}
 
-	// Issue 18: AdminTools' log and archive tabs. Its archive's filter tree stays subscribed to Manager's static
+	// AdminTools' log and archive tabs. Its archive's filter tree stays subscribed to Manager's static
 	// events, as a started workstation's windows do, so these run last with GuiStartTests (TestOrder.cs).
 	[Collection("AdminTools tabs, run last with GuiStartTests")]
 	public class AdminToolsLogArchivesTests
 	{
-		// Job (issue 18): AdminTools' log tab lists the program's own log; a settings change logged while it runs
+		// Job: AdminTools' log tab lists the program's own log; a settings change logged while it runs
 		// shows after "Обновить".
 		[Fact]
 		public void AdminToolsLogTabListsTheProgramsLog()
@@ -226,7 +226,7 @@ namespace Tests
 			finally { started.Dispose(); }
 		}
 
-		// Job (issue 21): the archive of one day (From = To, the window's "С" and "По") lists the telegrams stored
+		// Job: the archive of one day (From = To, the window's "С" and "По") lists the telegrams stored
 		// in that day.
 		[Fact]
 		public void ArchiveListsTheTelegramsOfItsLastDay()
@@ -281,7 +281,7 @@ namespace Tests
 			}
 		}
 
-		// Job (issue 28): "Записать на DVD" (the programs started in bin/, as README says) writes the monthly session
+		// Job: "Записать на DVD" (the programs started in bin/, as README says) writes the monthly session
 		// (SessionLogData.LogData) as Monthly.pts into the logs folder and hands it to ./burn-dvd.sh, which writes it on
 		// the disc (~/DVD); the window then says "Запись завершена".
 		[Fact]
@@ -324,7 +324,7 @@ namespace Tests
 			}
 		}
 
-		// Job (issue 18): AdminTools, started as its Program.Main runs it, lists in the archive the aftn_db telegrams
+		// Job: AdminTools, started as its Program.Main runs it, lists in the archive the aftn_db telegrams
 		// of the chosen days (the archive read through a data connection that nothing made).
 		[Fact]
 		public void AdminToolsArchiveListsTheTelegramsOfItsRange()

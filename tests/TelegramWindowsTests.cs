@@ -139,7 +139,7 @@ namespace Tests
 			timer.Start();
 		}
 
-		// Job (issue 28): a telegram in the list shows the icon of its check, email_<ok|warning|error>[_ignore].png
+		// Job: a telegram in the list shows the icon of its check, email_<ok|warning|error>[_ignore].png
 		// of the Images beside the programs.
 		[Fact]
 		public void TelegramListShowsTheIconOfItsCheck()

@@ -604,7 +604,7 @@ namespace Tests
 			}
 		}
 
-		// Job (issue 28): the alarm of each SoundNotificationEventType has its sound (Sounds/*.wav beside the programs)
+		// Job: the alarm of each SoundNotificationEventType has its sound (Sounds/*.wav beside the programs)
 		// loaded into a player of Manager, which PlaySound plays.
 		[Fact]
 		public void AlarmSoundsLoad()
