@@ -124,10 +124,10 @@ namespace BaseCommonLibrary
     /// <param name="context"></param>
     protected TimeRange(SerializationInfo info, StreamingContext context)
     {
-      _id = (decimal)info.GetDecimal("a");
-      _idHistory = (decimal)info.GetDecimal("b");
-      _idGC = (decimal)info.GetDecimal("c");
-      _intervalOfClosing = (bool)info.GetBoolean("d");
+      _id = info.GetDecimal("a");
+      _idHistory = info.GetDecimal("b");
+      _idGC = info.GetDecimal("c");
+      _intervalOfClosing = info.GetBoolean("d");
       _kind = (TimeRangeKind)info.GetValue("e", typeof(TimeRangeKind));
 
       // The stream holds "f", "g" and "h" only for the kinds that need them, matching
@@ -135,8 +135,8 @@ namespace BaseCommonLibrary
       // the one-month span of the public constructor.
       if (_kind != TimeRangeKind.Always)
       {
-        _begin = (DateTime)info.GetDateTime("f");
-        _end = (DateTime)info.GetDateTime("g");
+        _begin = info.GetDateTime("f");
+        _end = info.GetDateTime("g");
 
         if (_kind != TimeRangeKind.Once)
         {
@@ -153,8 +153,8 @@ namespace BaseCommonLibrary
       // catch keeps the defaults, and _localChange is never read if the comment is missing.
       try
       {
-        _comment = (string)info.GetString("co");
-        _localChange = (bool)info.GetBoolean("lc");
+        _comment = info.GetString("co");
+        _localChange = info.GetBoolean("lc");
       }
       catch { }
     }
@@ -705,16 +705,16 @@ namespace BaseCommonLibrary
     /// <param name="context"></param>
     protected RestrictionTimeRange(SerializationInfo info, StreamingContext context)
     {
-      _id = (decimal)info.GetDecimal("a");
-      _idHistory = (decimal)info.GetDecimal("b");
-      _idGC = (decimal)info.GetDecimal("c");
-      _intervalOfClosing = (bool)info.GetBoolean("d");
+      _id = info.GetDecimal("a");
+      _idHistory = info.GetDecimal("b");
+      _idGC = info.GetDecimal("c");
+      _intervalOfClosing = info.GetBoolean("d");
       _kind = (TimeRangeKind)info.GetValue("e", typeof(TimeRangeKind));
 
       if (_kind != TimeRangeKind.Always)
       {
-        _begin = (DateTime)info.GetDateTime("f");
-        _end = (DateTime)info.GetDateTime("g");
+        _begin = info.GetDateTime("f");
+        _end = info.GetDateTime("g");
 
         if (_kind != TimeRangeKind.Once)
         {
@@ -733,16 +733,16 @@ namespace BaseCommonLibrary
 
       try
       {
-        _comment = (string)info.GetString("co");
-        _localChange = (bool)info.GetBoolean("lc");
+        _comment = info.GetString("co");
+        _localChange = info.GetBoolean("lc");
       }
       catch { }
 
       // "i", "j" and "k" are read without a fallback, so a stream that lacks them throws even
       // though "co" and "lc" are optional.
-      _isShortTerm = (bool)info.GetBoolean("i");
-      _top = (double)info.GetDouble("j");
-      _bottom = (double)info.GetDouble("k");
+      _isShortTerm = info.GetBoolean("i");
+      _top = info.GetDouble("j");
+      _bottom = info.GetDouble("k");
     }
 
     /// <summary>
