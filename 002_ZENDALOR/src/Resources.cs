@@ -256,8 +256,7 @@ namespace ZENDALOR
             /// </summary>
             public static String GetStartupPath()
             {
-                String s4 = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
-                return s4;
+                return AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
             }
 
             public static Font Quartz
