@@ -820,7 +820,7 @@ namespace ControlsAndWindows
 
             // The dialog allows several files, so every selected name is passed on in one request.
             List<string> rplFileNames = new List<string>(_loadRplFilesOFD.FileNames);
-            RPLFilesLocation_ExpliсitFullFileNamesList rplSaccessor = new RPLFilesLocation_ExpliсitFullFileNamesList(rplFileNames);
+            RPLFilesLocation_ExplicitFullFileNamesList rplSaccessor = new RPLFilesLocation_ExplicitFullFileNamesList(rplFileNames);
 
             // The returned file list is not used here; any processing result is up to the
             // subscriber.

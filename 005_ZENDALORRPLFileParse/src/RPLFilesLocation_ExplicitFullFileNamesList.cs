@@ -8,13 +8,13 @@ namespace ZENDALOR.RPLFileParse
     /// Reads from an explicit list of full file names; the list entry is both the name and the path
     /// to open.
     /// </summary>
-    public class RPLFilesLocation_ExpliсitFullFileNamesList : IRPLFileAccessor
+    public class RPLFilesLocation_ExplicitFullFileNamesList : IRPLFileAccessor
     {
         /// <summary>
         /// В этом случае и абсолютное, и локальное имя файла - RPLFileName - это полное имя файла.
         /// </summary>
         List<string> _FullFileNames;
-        public RPLFilesLocation_ExpliсitFullFileNamesList(List<String> FullFileNames)
+        public RPLFilesLocation_ExplicitFullFileNamesList(List<String> FullFileNames)
         {
             // Takes a copy of the list, so later changes to the caller's list are not seen.
             _FullFileNames = new List<string>(FullFileNames);
