@@ -21,7 +21,7 @@ namespace BaseCommonLibrary
         [NonSerialized]
         private bool _enableRaisingEvents;
         [NonSerialized]
-        private EventHandler el;
+        private EventHandler _recordsChanged;
         public event EventHandler RecordsChanged
         {
             add
@@ -31,11 +31,11 @@ namespace BaseCommonLibrary
                 EventHandler handler;    // 1
                 EventHandler curHandler; // 2
                 do {
-                    handler = el;                                  // 3
+                    handler = _recordsChanged;                     // 3
                     EventHandler newHandler = (EventHandler)Delegate.Combine(handler, value); // 4
                     // CompareExchange returns the value that was in the field; if it differs from
                     // the snapshot, another subscriber won the race and the loop repeats.
-                    curHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref el, newHandler, handler); // 5
+                    curHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref _recordsChanged, newHandler, handler); // 5
                 } while (curHandler != handler);             // 6
             }
             remove
@@ -46,9 +46,9 @@ namespace BaseCommonLibrary
                 EventHandler curHandler; // 2
                 do
                 {
-                    handler = el;                                     // 3
+                    handler = _recordsChanged;                        // 3
                     EventHandler newHandler = (EventHandler)Delegate.Remove(handler, value); // 4
-                    curHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref el, newHandler, handler); // 5
+                    curHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref _recordsChanged, newHandler, handler); // 5
                 } while (curHandler != handler);             // 6
             }
         }
@@ -60,8 +60,8 @@ namespace BaseCommonLibrary
         {
             // The field is read twice, so a concurrent unsubscribe between the check and the call
             // can leave it null.
-            if (_enableRaisingEvents && !Object.ReferenceEquals(null, el))
-                el(this, EventArgs.Empty);
+            if (_enableRaisingEvents && !Object.ReferenceEquals(null, _recordsChanged))
+                _recordsChanged(this, EventArgs.Empty);
         }
         #endregion
         #endregion
