@@ -21,19 +21,19 @@ namespace Protocol
             }
             for (int i = 0; i < (bits.Length / 8); i++)
             {
-                byte example = 0;
-                byte pow = 0;
+                byte packedByte = 0;
+                byte bitIndex = 0;
                 int mult = 1;
-                while (pow < 8)
+                while (bitIndex < 8)
                 {
-                    if (bits[i * 8 + pow] == true)
+                    if (bits[i * 8 + bitIndex] == true)
                     {
-                        example += (byte)mult;
+                        packedByte += (byte)mult;
                     }
-                    ++pow;
+                    ++bitIndex;
                     mult *= 2;
                 }
-                result.Add(example);
+                result.Add(packedByte);
             }
             return result.ToArray();
         }
