@@ -80,15 +80,15 @@ namespace CodeGenerator {
 		/// <returns></returns>
 		public static List<PatternPart> GetPatternParts(string pattern) {
 			// Start of text not yet emitted. Only text gaps of non-zero length become parts.
-			int index_1 = 0;
+			int textStart = 0;
 			List<PatternPart> ret = new List<PatternPart>();
 
 			MatchCollection matches = _findParameterRegex.Matches(pattern);
 			for (int i = 0; i < matches.Count; i++) {
-				if (matches[i].Index > index_1) {
+				if (matches[i].Index > textStart) {
 					ret.Add(new PatternPart() {
 						Parameter = false,
-						Text = pattern.Substring(index_1, matches[i].Index - index_1)
+						Text = pattern.Substring(textStart, matches[i].Index - textStart)
 					});
 				}
 
@@ -99,15 +99,15 @@ namespace CodeGenerator {
 
 				// Matches never overlap, so in "$a$b$" only "$a$" is a placeholder and "b$" stays
 				// text.
-				index_1 = matches[i].Index + matches[i].Length;
+				textStart = matches[i].Index + matches[i].Length;
 			}
 
 			// Covers text after the last placeholder, or the whole string when there are none. An
 			// empty pattern yields an empty list.
-			if (pattern.Length > index_1) {
+			if (pattern.Length > textStart) {
 				ret.Add(new PatternPart() {
 					Parameter = false,
-					Text = pattern.Substring(index_1)
+					Text = pattern.Substring(textStart)
 				});
 			}
 
