@@ -350,8 +350,7 @@ namespace DraviTia
         {
             // Every occurrence of "planarch" is replaced, not only the table name. A column or
             // literal containing that text would change too.
-            String str=_zapros.Replace("planarch", _TableName);
-            return str;
+            return _zapros.Replace("planarch", _TableName);
         }
         //метод для создания Html-файла при помощи параметров
         public void CreateShowTempHtm(string htmData, string _file, WebBrowser _bro)

@@ -126,10 +126,10 @@ namespace DraviTia
                 // 90 flights before and 100 now gives 90.0, and a zero count in the current year
                 // makes the division produce Infinity or NaN rather than throw, since the operands
                 // are doubles.
-                _delta1.dAll = 100.0 * (double)((double)_formbeforeyear._formList.ElementAt(i).iAll / (double)_formcurryear._formList.ElementAt(i).iAll);
-                _delta1.dInternational = 100.0 * (double)((double)_formbeforeyear._formList.ElementAt(i).iInternational / (double)_formcurryear._formList.ElementAt(i).iInternational);
-                _delta1.dTransit = 100.0 * (double)((double)_formbeforeyear._formList.ElementAt(i).iTransit / (double)_formcurryear._formList.ElementAt(i).iTransit);
-                _delta1.dInner = 100.0 * (double)((double)_formbeforeyear._formList.ElementAt(i).iInner / (double)_formcurryear._formList.ElementAt(i).iInner);
+                _delta1.dAll = 100.0 * ((double)_formbeforeyear._formList.ElementAt(i).iAll / (double)_formcurryear._formList.ElementAt(i).iAll);
+                _delta1.dInternational = 100.0 * ((double)_formbeforeyear._formList.ElementAt(i).iInternational / (double)_formcurryear._formList.ElementAt(i).iInternational);
+                _delta1.dTransit = 100.0 * ((double)_formbeforeyear._formList.ElementAt(i).iTransit / (double)_formcurryear._formList.ElementAt(i).iTransit);
+                _delta1.dInner = 100.0 * ((double)_formbeforeyear._formList.ElementAt(i).iInner / (double)_formcurryear._formList.ElementAt(i).iInner);
                 _forms._formListDelta.Add(_delta1);
             }
             //выводим данные
@@ -261,7 +261,7 @@ namespace DraviTia
                 // Only Delta1 is computed here; the ratio is previous year over current year times
                 // 100, so 50 before and 40 now gives 125.0, and a zero current count yields
                 // Infinity or NaN instead of an exception.
-                _delta1.Delta1 = 100.0 * (double)((double)_formbeforeyear._formList.ElementAt(i).iAll / (double)_formcurryear._formList.ElementAt(i).iAll);
+                _delta1.Delta1 = 100.0 * ((double)_formbeforeyear._formList.ElementAt(i).iAll / (double)_formcurryear._formList.ElementAt(i).iAll);
                 _forms._formListDelta.Add(_delta1);
             }
             //выводим данные
@@ -379,7 +379,7 @@ namespace DraviTia
             for (i = 0; i < _formbeforeyear._months; i++)
             {
                 Delta4Form1_2 _delta1 = new Delta4Form1_2();
-                _delta1.Delta1 = 100.0 * (double)((double)_formbeforeyear._formList.ElementAt(i).iAll / (double)_formcurryear._formList.ElementAt(i).iAll);
+                _delta1.Delta1 = 100.0 * ((double)_formbeforeyear._formList.ElementAt(i).iAll / (double)_formcurryear._formList.ElementAt(i).iAll);
                 _forms._formListDelta.Add(_delta1);
             }
             //выводим данные
@@ -412,7 +412,7 @@ namespace DraviTia
             for (i = 0; i < _formbeforeyear._months; i++)
             {
                 Delta4Form1_2 _delta1 = new Delta4Form1_2();
-                _delta1.Delta1 = 100.0 * (double)((double)_formbeforeyear._formList.ElementAt(i).iAll / (double)_formcurryear._formList.ElementAt(i).iAll);
+                _delta1.Delta1 = 100.0 * ((double)_formbeforeyear._formList.ElementAt(i).iAll / (double)_formcurryear._formList.ElementAt(i).iAll);
                 _forms._formListDelta.Add(_delta1);
             }
             //выводим данные
