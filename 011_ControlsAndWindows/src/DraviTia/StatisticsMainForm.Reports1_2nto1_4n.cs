@@ -11,9 +11,9 @@ namespace DraviTia
         /// <summary>
         /// метод выводит форму 1-2н для выбранных дат или на последний месяц
         /// </summary>
-        /// <param name="form1_1n">форма 1_2н, подсчитанная за месяц</param>
+        /// <param name="form1_2n">форма 1_2н, подсчитанная за месяц</param>
         /// <param name="_bro">браузер (выводит страницы)</param>
-        public void SetWebBrowserForm1_2nText(CForm1_2n form1_1n, WebBrowser _bro)
+        public void SetWebBrowserForm1_2nText(CForm1_2n form1_2n, WebBrowser _bro)
         {
             // Renders the 1-2н table: reads the HTML template, replaces the period placeholders,
             // then every per-month and total placeholder with its value, and writes the page into
@@ -23,20 +23,20 @@ namespace DraviTia
             _strTemp = System.IO.File.ReadAllText(_strForm1_2n, _TextEncodinc);
             // Placeholders for the name and period come from the total entry (Last), so the header
             // always shows the whole range, not a single month.
-            _strTemp = _strTemp.Replace(form1_1n._formList.Last()._file._name, form1_1n._formList.Last().sName);
-            _strTemp = _strTemp.Replace(form1_1n._formList.Last()._file._time01, form1_1n._formList.Last().Date1.Date.ToString());
-            _strTemp = _strTemp.Replace(form1_1n._formList.Last()._file._time02, form1_1n._formList.Last().Date2.Date.ToString());
+            _strTemp = _strTemp.Replace(form1_2n._formList.Last()._file._name, form1_2n._formList.Last().sName);
+            _strTemp = _strTemp.Replace(form1_2n._formList.Last()._file._time01, form1_2n._formList.Last().Date1.Date.ToString());
+            _strTemp = _strTemp.Replace(form1_2n._formList.Last()._file._time02, form1_2n._formList.Last().Date2.Date.ToString());
             int i;
             int j;
             // Runs over _months + 1 entries so the trailing total is filled too. A list shorter
             // than that throws ArgumentOutOfRangeException here.
-            for (i = 0; i < (form1_1n._months + 1); i++ )
-                for (j = 0; j < form1_1n._formList[i]._file._values.Count(); j++)
+            for (i = 0; i < (form1_2n._months + 1); i++ )
+                for (j = 0; j < form1_2n._formList[i]._file._values.Count(); j++)
                 {
                     // _params and _values are read in step by index j, and j only goes up to the
                     // count of _values. A _params shorter than _values throws here.
-                    string param = form1_1n._formList[i]._file._params[j];
-                    string value = form1_1n._formList[i]._file._values[j];
+                    string param = form1_2n._formList[i]._file._params[j];
+                    string value = form1_2n._formList[i]._file._values[j];
                     // string.Replace swaps every occurrence, and the replacements run in list
                     // order. If one placeholder is a prefix of a later one (a "…1" against a
                     // "…12", say), the earlier Replace also rewrites the front of the longer one,
@@ -46,7 +46,7 @@ namespace DraviTia
             CreateShowTempHtm(_strTemp, _strForm1_2nTemp, _bro);
         }
         //выводит форму с графиками для выбранных дат (месяца)
-        public void SetGraphLineForm1_2n(CForm1_2n _form1_4n, WebBrowser _bro)
+        public void SetGraphLineForm1_2n(CForm1_2n _form1_2n, WebBrowser _bro)
         {
             // Builds the 1-2н line chart by text substitution in a chart template. Each template
             // series is written literally as 'SeriesN',data:[] and is swapped whole for the real
@@ -94,60 +94,60 @@ namespace DraviTia
             // Count() - 1 leaves out the final entry, the year total, so the chart plots only the
             // monthly points. With 12 months plus a total, i runs from 0 to 11 and each series
             // gets 12 numbers.
-            for (i = 0; i < _form1_4n._formList.Count() - 1; i++)
+            for (i = 0; i < _form1_2n._formList.Count() - 1; i++)
             {
                 // On the first point no leading comma is added. Values 5, 7, 3 come out as
                 // "5,7,3", the form the data:[...] array needs.
                 if (i == 0)
                 {
-                    _TempData1 = _form1_4n._formList[i].iAll.ToString();
-                    _TempData2 = _form1_4n._formList[i].iRegAll.ToString();
-                    _TempData3 = _form1_4n._formList[i].iRegInternalAll.ToString();
-                    _TempData4 = _form1_4n._formList[i].iRegInternalRAK.ToString();
-                    _TempData5 = _form1_4n._formList[i].iRegInternalIAK.ToString();
-                    _TempData6 = _form1_4n._formList[i].iRegInner.ToString();
-                    _TempData7 = _form1_4n._formList[i].iChartAll.ToString();
-                    _TempData8 = _form1_4n._formList[i].iChartInternalAll.ToString();
-                    _TempData9 = _form1_4n._formList[i].iChartInternalRAK.ToString();
-                    _TempData10 = _form1_4n._formList[i].iChartInternalIAK.ToString();
-                    _TempData11 = _form1_4n._formList[i].iChartInner.ToString();
+                    _TempData1 = _form1_2n._formList[i].iAll.ToString();
+                    _TempData2 = _form1_2n._formList[i].iRegAll.ToString();
+                    _TempData3 = _form1_2n._formList[i].iRegInternalAll.ToString();
+                    _TempData4 = _form1_2n._formList[i].iRegInternalRAK.ToString();
+                    _TempData5 = _form1_2n._formList[i].iRegInternalIAK.ToString();
+                    _TempData6 = _form1_2n._formList[i].iRegInner.ToString();
+                    _TempData7 = _form1_2n._formList[i].iChartAll.ToString();
+                    _TempData8 = _form1_2n._formList[i].iChartInternalAll.ToString();
+                    _TempData9 = _form1_2n._formList[i].iChartInternalRAK.ToString();
+                    _TempData10 = _form1_2n._formList[i].iChartInternalIAK.ToString();
+                    _TempData11 = _form1_2n._formList[i].iChartInner.ToString();
                 }
                 else
                 {
-                    _TempData1 = _TempData1 + ',' + _form1_4n._formList[i].iAll.ToString();
-                    _TempData2 = _TempData2 + ',' + _form1_4n._formList[i].iRegAll.ToString();
-                    _TempData3 = _TempData3 + ',' + _form1_4n._formList[i].iRegInternalAll.ToString();
-                    _TempData4 = _TempData4 + ',' + _form1_4n._formList[i].iRegInternalRAK.ToString();
-                    _TempData5 = _TempData5 + ',' + _form1_4n._formList[i].iRegInternalIAK.ToString();
-                    _TempData6 = _TempData6 + ',' + _form1_4n._formList[i].iRegInner.ToString();
-                    _TempData7 = _TempData7 + ',' + _form1_4n._formList[i].iChartAll.ToString();
-                    _TempData8 = _TempData8 + ',' + _form1_4n._formList[i].iChartInternalAll.ToString();
-                    _TempData9 = _TempData9 + ',' + _form1_4n._formList[i].iChartInternalRAK.ToString();
-                    _TempData10 = _TempData10 + ',' + _form1_4n._formList[i].iChartInternalIAK.ToString();
-                    _TempData11 = _TempData11 + ',' + _form1_4n._formList[i].iChartInner.ToString();
+                    _TempData1 = _TempData1 + ',' + _form1_2n._formList[i].iAll.ToString();
+                    _TempData2 = _TempData2 + ',' + _form1_2n._formList[i].iRegAll.ToString();
+                    _TempData3 = _TempData3 + ',' + _form1_2n._formList[i].iRegInternalAll.ToString();
+                    _TempData4 = _TempData4 + ',' + _form1_2n._formList[i].iRegInternalRAK.ToString();
+                    _TempData5 = _TempData5 + ',' + _form1_2n._formList[i].iRegInternalIAK.ToString();
+                    _TempData6 = _TempData6 + ',' + _form1_2n._formList[i].iRegInner.ToString();
+                    _TempData7 = _TempData7 + ',' + _form1_2n._formList[i].iChartAll.ToString();
+                    _TempData8 = _TempData8 + ',' + _form1_2n._formList[i].iChartInternalAll.ToString();
+                    _TempData9 = _TempData9 + ',' + _form1_2n._formList[i].iChartInternalRAK.ToString();
+                    _TempData10 = _TempData10 + ',' + _form1_2n._formList[i].iChartInternalIAK.ToString();
+                    _TempData11 = _TempData11 + ',' + _form1_2n._formList[i].iChartInner.ToString();
                 }
             }
 
             // The series label is taken from the total entry and joined in without escaping. A
             // label holding a single quote would break the quoted JavaScript string in the page.
-            sData1 = "'" + _form1_4n._formList.Last().sAll + "',data:[" + _TempData1 + "]";
-            sData2 = "'" + _form1_4n._formList.Last().sRegAll + "',data:[" + _TempData2 + "]";
-            sData3 = "'" + _form1_4n._formList.Last().sRegInternalAll + "',data:[" + _TempData3 + "]";
-            sData4 = "'" + _form1_4n._formList.Last().sRegInternalRAK + "',data:[" + _TempData4 + "]";
-            sData5 = "'" + _form1_4n._formList.Last().sRegInternalIAK + "',data:[" + _TempData5 + "]";
-            sData6 = "'" + _form1_4n._formList.Last().sRegInner + "',data:[" + _TempData6 + "]";
-            sData7 = "'" + _form1_4n._formList.Last().sChartAll + "',data:[" + _TempData7 + "]";
-            sData8 = "'" + _form1_4n._formList.Last().sChartInternalAll + "',data:[" + _TempData8 + "]";
-            sData9 = "'" + _form1_4n._formList.Last().sChartInternalRAK + "',data:[" + _TempData9 + "]";
-            sData10 = "'" + _form1_4n._formList.Last().sChartInternalIAK + "',data:[" + _TempData10 + "]";
-            sData11 = "'" + _form1_4n._formList.Last().sChartInner + "',data:[" + _TempData11 + "]";
+            sData1 = "'" + _form1_2n._formList.Last().sAll + "',data:[" + _TempData1 + "]";
+            sData2 = "'" + _form1_2n._formList.Last().sRegAll + "',data:[" + _TempData2 + "]";
+            sData3 = "'" + _form1_2n._formList.Last().sRegInternalAll + "',data:[" + _TempData3 + "]";
+            sData4 = "'" + _form1_2n._formList.Last().sRegInternalRAK + "',data:[" + _TempData4 + "]";
+            sData5 = "'" + _form1_2n._formList.Last().sRegInternalIAK + "',data:[" + _TempData5 + "]";
+            sData6 = "'" + _form1_2n._formList.Last().sRegInner + "',data:[" + _TempData6 + "]";
+            sData7 = "'" + _form1_2n._formList.Last().sChartAll + "',data:[" + _TempData7 + "]";
+            sData8 = "'" + _form1_2n._formList.Last().sChartInternalAll + "',data:[" + _TempData8 + "]";
+            sData9 = "'" + _form1_2n._formList.Last().sChartInternalRAK + "',data:[" + _TempData9 + "]";
+            sData10 = "'" + _form1_2n._formList.Last().sChartInternalIAK + "',data:[" + _TempData10 + "]";
+            sData11 = "'" + _form1_2n._formList.Last().sChartInner + "',data:[" + _TempData11 + "]";
 
             string _strTempLine;
             _strTempLine = System.IO.File.ReadAllText(_strLine1_2n, _TextEncodinc);
-            _strTempLine = _strTempLine.Replace(Maintext, _form1_4n._formList.Last().sName);
+            _strTempLine = _strTempLine.Replace(Maintext, _form1_2n._formList.Last().sName);
             // The dates under the chart are sDate1 and sDate2 of the total entry, joined by two
             // spaces.
-            _strTempLine = _strTempLine.Replace(Undertext, _form1_4n._formList.Last().sDate1 + "  " + _form1_4n._formList.Last().sDate2);
+            _strTempLine = _strTempLine.Replace(Undertext, _form1_2n._formList.Last().sDate1 + "  " + _form1_2n._formList.Last().sDate2);
             _strTempLine = _strTempLine.Replace(Lefttext, " ");
             // Series1 is replaced before Series10 and Series11. Since 'Series1', ends in a quote,
             // it cannot match inside 'Series10',, so the order here does not matter.
@@ -281,28 +281,28 @@ namespace DraviTia
             }
         }
         //функция для вывода формы 1-3н
-        public void SetWebBrowserForm1_3nText(CForm1_3n form1_1n, WebBrowser _bro)
+        public void SetWebBrowserForm1_3nText(CForm1_3n form1_3n, WebBrowser _bro)
         {
             string _strTemp;
             // This does the same as the 1-2н text renderer, but with the 1-3н template and output
             // path. The same rule holds: the list must have _months + 1 entries.
             _strTemp = System.IO.File.ReadAllText(_strForm1_3n, _TextEncodinc);
-            _strTemp = _strTemp.Replace(form1_1n._formList.Last()._file._name, form1_1n._formList.Last().sName);
-            _strTemp = _strTemp.Replace(form1_1n._formList.Last()._file._time01, form1_1n._formList.Last().Date1.Date.ToString());
-            _strTemp = _strTemp.Replace(form1_1n._formList.Last()._file._time02, form1_1n._formList.Last().Date2.Date.ToString());
+            _strTemp = _strTemp.Replace(form1_3n._formList.Last()._file._name, form1_3n._formList.Last().sName);
+            _strTemp = _strTemp.Replace(form1_3n._formList.Last()._file._time01, form1_3n._formList.Last().Date1.Date.ToString());
+            _strTemp = _strTemp.Replace(form1_3n._formList.Last()._file._time02, form1_3n._formList.Last().Date2.Date.ToString());
             int i;
             int j;
-            for (i = 0; i < (form1_1n._months + 1); i++)
-                for (j = 0; j < form1_1n._formList[i]._file._values.Count(); j++)
+            for (i = 0; i < (form1_3n._months + 1); i++)
+                for (j = 0; j < form1_3n._formList[i]._file._values.Count(); j++)
                 {
-                    string param = form1_1n._formList[i]._file._params[j];
-                    string value = form1_1n._formList[i]._file._values[j];
+                    string param = form1_3n._formList[i]._file._params[j];
+                    string value = form1_3n._formList[i]._file._values[j];
                     _strTemp = _strTemp.Replace(param, value);
                 }
             CreateShowTempHtm(_strTemp, _strForm1_3nTemp, _bro);
         }
         //функция для вывода графиков 1-3н
-        public void SetGraphLineForm1_3n(CForm1_3n _form1_4n, WebBrowser _bro)
+        public void SetGraphLineForm1_3n(CForm1_3n _form1_3n, WebBrowser _bro)
         {
             // This is the 1-3н chart, with 12 series instead of 11. Otherwise it works just like
             // the 1-2н chart.
@@ -347,55 +347,55 @@ namespace DraviTia
             int i;
             // The loop has no braces, so its body is the single if/else that follows. As before,
             // Count() - 1 leaves the total out of the plotted points.
-            for (i = 0; i < _form1_4n._formList.Count() - 1; i++)
+            for (i = 0; i < _form1_3n._formList.Count() - 1; i++)
                 if (i == 0)
                 {
-                    _TempData1 = _form1_4n._formList[i].iAll.ToString();
-                    _TempData2 = _form1_4n._formList[i].iIOVPRF.ToString();
-                    _TempData3 = _form1_4n._formList[i].iTransit.ToString();
-                    _TempData4 = _form1_4n._formList[i].iVPRFAllAll.ToString();
-                    _TempData5 = _form1_4n._formList[i].iVPRFAllInternal.ToString();
-                    _TempData6 = _form1_4n._formList[i].iVPRFAllInner.ToString();
-                    _TempData7 = _form1_4n._formList[i].iVPRFMZAll.ToString();
-                    _TempData8 = _form1_4n._formList[i].iVPRFMZInternal.ToString();
-                    _TempData9 = _form1_4n._formList[i].iVPRFMZInner.ToString();
-                    _TempData10 = _form1_4n._formList[i].iVPRFZoneAll.ToString();
-                    _TempData11 = _form1_4n._formList[i].iVPRFZoneInternal.ToString();
-                    _TempData12 = _form1_4n._formList[i].iVPRFZoneInner.ToString();
+                    _TempData1 = _form1_3n._formList[i].iAll.ToString();
+                    _TempData2 = _form1_3n._formList[i].iIOVPRF.ToString();
+                    _TempData3 = _form1_3n._formList[i].iTransit.ToString();
+                    _TempData4 = _form1_3n._formList[i].iVPRFAllAll.ToString();
+                    _TempData5 = _form1_3n._formList[i].iVPRFAllInternal.ToString();
+                    _TempData6 = _form1_3n._formList[i].iVPRFAllInner.ToString();
+                    _TempData7 = _form1_3n._formList[i].iVPRFMZAll.ToString();
+                    _TempData8 = _form1_3n._formList[i].iVPRFMZInternal.ToString();
+                    _TempData9 = _form1_3n._formList[i].iVPRFMZInner.ToString();
+                    _TempData10 = _form1_3n._formList[i].iVPRFZoneAll.ToString();
+                    _TempData11 = _form1_3n._formList[i].iVPRFZoneInternal.ToString();
+                    _TempData12 = _form1_3n._formList[i].iVPRFZoneInner.ToString();
                 }
                 else
                 {
-                    _TempData1 = _TempData1 + ',' + _form1_4n._formList[i].iAll.ToString();
-                    _TempData2 = _TempData2 + ',' + _form1_4n._formList[i].iIOVPRF.ToString();
-                    _TempData3 = _TempData3 + ',' + _form1_4n._formList[i].iTransit.ToString();
-                    _TempData4 = _TempData4 + ',' + _form1_4n._formList[i].iVPRFAllAll.ToString();
-                    _TempData5 = _TempData5 + ',' + _form1_4n._formList[i].iVPRFAllInternal.ToString();
-                    _TempData6 = _TempData6 + ',' + _form1_4n._formList[i].iVPRFAllInner.ToString();
-                    _TempData7 = _TempData7 + ',' + _form1_4n._formList[i].iVPRFMZAll.ToString();
-                    _TempData8 = _TempData8 + ',' + _form1_4n._formList[i].iVPRFMZInternal.ToString();
-                    _TempData9 = _TempData9 + ',' + _form1_4n._formList[i].iVPRFMZInner.ToString();
-                    _TempData10 = _TempData10 + ',' + _form1_4n._formList[i].iVPRFZoneAll.ToString();
-                    _TempData11 = _TempData11 + ',' + _form1_4n._formList[i].iVPRFZoneInternal.ToString();
-                    _TempData12 = _TempData12 + ',' + _form1_4n._formList[i].iVPRFZoneInner.ToString();
+                    _TempData1 = _TempData1 + ',' + _form1_3n._formList[i].iAll.ToString();
+                    _TempData2 = _TempData2 + ',' + _form1_3n._formList[i].iIOVPRF.ToString();
+                    _TempData3 = _TempData3 + ',' + _form1_3n._formList[i].iTransit.ToString();
+                    _TempData4 = _TempData4 + ',' + _form1_3n._formList[i].iVPRFAllAll.ToString();
+                    _TempData5 = _TempData5 + ',' + _form1_3n._formList[i].iVPRFAllInternal.ToString();
+                    _TempData6 = _TempData6 + ',' + _form1_3n._formList[i].iVPRFAllInner.ToString();
+                    _TempData7 = _TempData7 + ',' + _form1_3n._formList[i].iVPRFMZAll.ToString();
+                    _TempData8 = _TempData8 + ',' + _form1_3n._formList[i].iVPRFMZInternal.ToString();
+                    _TempData9 = _TempData9 + ',' + _form1_3n._formList[i].iVPRFMZInner.ToString();
+                    _TempData10 = _TempData10 + ',' + _form1_3n._formList[i].iVPRFZoneAll.ToString();
+                    _TempData11 = _TempData11 + ',' + _form1_3n._formList[i].iVPRFZoneInternal.ToString();
+                    _TempData12 = _TempData12 + ',' + _form1_3n._formList[i].iVPRFZoneInner.ToString();
                 }
 
-            sData1 = "'" + _form1_4n._formList.Last().sAll + "',data:[" + _TempData1 + "]";
-            sData2 = "'" + _form1_4n._formList.Last().sIOVPRF + "',data:[" + _TempData2 + "]";
-            sData3 = "'" + _form1_4n._formList.Last().sTransit + "',data:[" + _TempData3 + "]";
-            sData4 = "'" + _form1_4n._formList.Last().sVPRFAllAll + "',data:[" + _TempData4 + "]";
-            sData5 = "'" + _form1_4n._formList.Last().sVPRFAllInternal + "',data:[" + _TempData5 + "]";
-            sData6 = "'" + _form1_4n._formList.Last().sVPRFAllInner + "',data:[" + _TempData6 + "]";
-            sData7 = "'" + _form1_4n._formList.Last().sVPRFMZAll + "',data:[" + _TempData7 + "]";
-            sData8 = "'" + _form1_4n._formList.Last().sVPRFMZInternal + "',data:[" + _TempData8 + "]";
-            sData9 = "'" + _form1_4n._formList.Last().sVPRFMZInner + "',data:[" + _TempData9 + "]";
-            sData10 = "'" + _form1_4n._formList.Last().sVPRFZoneAll + "',data:[" + _TempData10 + "]";
-            sData11 = "'" + _form1_4n._formList.Last().sVPRFZoneInternal + "',data:[" + _TempData11 + "]";
-            string sData12 = "'" + _form1_4n._formList.Last().sVPRFZoneInner + "',data:[" + _TempData12 + "]";
+            sData1 = "'" + _form1_3n._formList.Last().sAll + "',data:[" + _TempData1 + "]";
+            sData2 = "'" + _form1_3n._formList.Last().sIOVPRF + "',data:[" + _TempData2 + "]";
+            sData3 = "'" + _form1_3n._formList.Last().sTransit + "',data:[" + _TempData3 + "]";
+            sData4 = "'" + _form1_3n._formList.Last().sVPRFAllAll + "',data:[" + _TempData4 + "]";
+            sData5 = "'" + _form1_3n._formList.Last().sVPRFAllInternal + "',data:[" + _TempData5 + "]";
+            sData6 = "'" + _form1_3n._formList.Last().sVPRFAllInner + "',data:[" + _TempData6 + "]";
+            sData7 = "'" + _form1_3n._formList.Last().sVPRFMZAll + "',data:[" + _TempData7 + "]";
+            sData8 = "'" + _form1_3n._formList.Last().sVPRFMZInternal + "',data:[" + _TempData8 + "]";
+            sData9 = "'" + _form1_3n._formList.Last().sVPRFMZInner + "',data:[" + _TempData9 + "]";
+            sData10 = "'" + _form1_3n._formList.Last().sVPRFZoneAll + "',data:[" + _TempData10 + "]";
+            sData11 = "'" + _form1_3n._formList.Last().sVPRFZoneInternal + "',data:[" + _TempData11 + "]";
+            string sData12 = "'" + _form1_3n._formList.Last().sVPRFZoneInner + "',data:[" + _TempData12 + "]";
 
             string _strTempLine;
             _strTempLine = System.IO.File.ReadAllText(_strLine1_3n, _TextEncodinc);
-            _strTempLine = _strTempLine.Replace(Maintext, _form1_4n._formList.Last().sName);
-            _strTempLine = _strTempLine.Replace(Undertext, _form1_4n._formList.Last().sDate1 + "  " + _form1_4n._formList.Last().sDate2);
+            _strTempLine = _strTempLine.Replace(Maintext, _form1_3n._formList.Last().sName);
+            _strTempLine = _strTempLine.Replace(Undertext, _form1_3n._formList.Last().sDate1 + "  " + _form1_3n._formList.Last().sDate2);
             _strTempLine = _strTempLine.Replace(Lefttext, " ");
             _strTempLine = _strTempLine.Replace(sData_1, sData1);
             _strTempLine = _strTempLine.Replace(sData_2, sData2);

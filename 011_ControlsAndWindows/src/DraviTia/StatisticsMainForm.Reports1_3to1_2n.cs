@@ -500,64 +500,64 @@ namespace DraviTia
         /// Fills the thirteen-column table for the characteristics report, one column per period
         /// and the last for the total, using ids yo1 to yo11 for the eleven counts.
         /// </summary>
-        public void SetWebBrowserForm1_2n(CForm1_2n form1_4n, WebBrowser _bro)
+        public void SetWebBrowserForm1_2n(CForm1_2n form1_2n, WebBrowser _bro)
         {
             HtmlDocument doc1_1 = _bro.Document;
             HtmlElement tag;
 
             tag = doc1_1.GetElementById("name1");
-            tag.InnerText = form1_4n._formList.Last().sName;
+            tag.InnerText = form1_2n._formList.Last().sName;
             tag = doc1_1.GetElementById("date1");
-            tag.InnerText = "Начало периода: " + form1_4n._formList.Last().Date1.Date.ToString();
+            tag.InnerText = "Начало периода: " + form1_2n._formList.Last().Date1.Date.ToString();
             tag = doc1_1.GetElementById("date2");
-            tag.InnerText = "Окончание периода: " + form1_4n._formList.Last().Date2.Date.ToString();
+            tag.InnerText = "Окончание периода: " + form1_2n._formList.Last().Date2.Date.ToString();
             string _strtempvar;
 
             for (int i = 0; i < 13; i++)
             {
                 _strtempvar = "yo1." + (i + 1).ToString();
                 tag = doc1_1.GetElementById(_strtempvar);
-                tag.InnerText = form1_4n._formList[i].iAll.ToString();
+                tag.InnerText = form1_2n._formList[i].iAll.ToString();
 
                 _strtempvar = "yo2." + (i + 1).ToString();
                 tag = doc1_1.GetElementById(_strtempvar);
-                tag.InnerText = form1_4n._formList[i].iRegAll.ToString();
+                tag.InnerText = form1_2n._formList[i].iRegAll.ToString();
 
                 _strtempvar = "yo3." + (i + 1).ToString();
                 tag = doc1_1.GetElementById(_strtempvar);
-                tag.InnerText = form1_4n._formList[i].iRegInternalAll.ToString();
+                tag.InnerText = form1_2n._formList[i].iRegInternalAll.ToString();
 
                 _strtempvar = "yo4." + (i + 1).ToString();
                 tag = doc1_1.GetElementById(_strtempvar);
-                tag.InnerText = form1_4n._formList[i].iRegInternalRAK.ToString();
+                tag.InnerText = form1_2n._formList[i].iRegInternalRAK.ToString();
 
                 _strtempvar = "yo5." + (i + 1).ToString();
                 tag = doc1_1.GetElementById(_strtempvar);
-                tag.InnerText = form1_4n._formList[i].iRegInternalIAK.ToString();
+                tag.InnerText = form1_2n._formList[i].iRegInternalIAK.ToString();
 
                 _strtempvar = "yo6." + (i + 1).ToString();
                 tag = doc1_1.GetElementById(_strtempvar);
-                tag.InnerText = form1_4n._formList[i].iRegInner.ToString();
+                tag.InnerText = form1_2n._formList[i].iRegInner.ToString();
 
                 _strtempvar = "yo7." + (i + 1).ToString();
                 tag = doc1_1.GetElementById(_strtempvar);
-                tag.InnerText = form1_4n._formList[i].iChartAll.ToString();
+                tag.InnerText = form1_2n._formList[i].iChartAll.ToString();
 
                 _strtempvar = "yo8." + (i + 1).ToString();
                 tag = doc1_1.GetElementById(_strtempvar);
-                tag.InnerText = form1_4n._formList[i].iChartInternalAll.ToString();
+                tag.InnerText = form1_2n._formList[i].iChartInternalAll.ToString();
 
                 _strtempvar = "yo9." + (i + 1).ToString();
                 tag = doc1_1.GetElementById(_strtempvar);
-                tag.InnerText = form1_4n._formList[i].iChartInternalRAK.ToString();
+                tag.InnerText = form1_2n._formList[i].iChartInternalRAK.ToString();
 
                 _strtempvar = "yo10." + (i + 1).ToString();
                 tag = doc1_1.GetElementById(_strtempvar);
-                tag.InnerText = form1_4n._formList[i].iChartInternalIAK.ToString();
+                tag.InnerText = form1_2n._formList[i].iChartInternalIAK.ToString();
 
                 _strtempvar = "yo11." + (i + 1).ToString();
                 tag = doc1_1.GetElementById(_strtempvar);
-                tag.InnerText = form1_4n._formList[i].iChartInner.ToString();
+                tag.InnerText = form1_2n._formList[i].iChartInner.ToString();
             }
         }
 	#endregion

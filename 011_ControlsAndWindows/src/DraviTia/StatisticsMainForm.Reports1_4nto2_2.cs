@@ -7,7 +7,7 @@ namespace DraviTia
 {
     public partial class StatisticsMainForm : Form
     {
-        public void SetWebBrowserForm1_4nText(CForm1_4n form1_1n, System.Windows.Forms.WebBrowser _bro)
+        public void SetWebBrowserForm1_4nText(CForm1_4n form1_4n, System.Windows.Forms.WebBrowser _bro)
         {
             //выводим отчет за месяц
             string sTemp = File.ReadAllText(_strForm1_4n, _TextEncodinc);
@@ -15,20 +15,20 @@ namespace DraviTia
             string sParam;
             string sValue;
             //заменим имя в заголовке
-            sTemp = sTemp.Replace(form1_1n._formList.Last()._file._name, form1_1n._formList.Last().sName);
+            sTemp = sTemp.Replace(form1_4n._formList.Last()._file._name, form1_4n._formList.Last().sName);
             //заменим даты
-            sTemp = sTemp.Replace(form1_1n._formList.Last()._file._time01, form1_1n._formList.Last().Date1.Date.ToString());
-            sTemp = sTemp.Replace(form1_1n._formList.Last()._file._time02, form1_1n._formList.Last().Date2.Date.ToString());
+            sTemp = sTemp.Replace(form1_4n._formList.Last()._file._time01, form1_4n._formList.Last().Date1.Date.ToString());
+            sTemp = sTemp.Replace(form1_4n._formList.Last()._file._time02, form1_4n._formList.Last().Date2.Date.ToString());
 
             //и заменяем все остальное
-            for (iValue = 0; iValue < form1_1n._months + 1; iValue++)
+            for (iValue = 0; iValue < form1_4n._months + 1; iValue++)
             {
                 // Each param is replaced in list order; if one placeholder is a prefix of another,
                 // the shorter one replaces part of the longer one first.
-                for (int i = 0; i < form1_1n._formList[iValue]._file._values.Count(); i++)
+                for (int i = 0; i < form1_4n._formList[iValue]._file._values.Count(); i++)
                 {
-                    sParam = form1_1n._formList[iValue]._file._params[i];
-                    sValue = form1_1n._formList[iValue]._file._values[i];
+                    sParam = form1_4n._formList[iValue]._file._params[i];
+                    sValue = form1_4n._formList[iValue]._file._values[i];
                     sTemp = sTemp.Replace(sParam, sValue);
                 }
             }
@@ -301,17 +301,17 @@ namespace DraviTia
             _form1_2n._formList.Add(_formintegral);
             return _form1_2n;
         }
-        public void SetWebBrowserForm1_2sText(CForm1_2s form1_1s, System.Windows.Forms.WebBrowser _bro)
+        public void SetWebBrowserForm1_2sText(CForm1_2s form1_2s, System.Windows.Forms.WebBrowser _bro)
         {
             //выводим отчет 1_2s
             string sTemp = File.ReadAllText(_strForm1_2s, _TextEncodinc);
             int i;
 
             //заменим имя в заголовке
-            sTemp = sTemp.Replace(form1_1s._formA._formList.Last()._file._name, form1_1s._formA._formList.Last().sName);
+            sTemp = sTemp.Replace(form1_2s._formA._formList.Last()._file._name, form1_2s._formA._formList.Last().sName);
             //заменим даты
-            sTemp = sTemp.Replace(form1_1s._formA._formList.Last()._file._time01, form1_1s._formA._formList.Last().Date1.Date.ToString());
-            sTemp = sTemp.Replace(form1_1s._formB._formList.Last()._file._time02, form1_1s._formB._formList.Last().Date2.Date.ToString());
+            sTemp = sTemp.Replace(form1_2s._formA._formList.Last()._file._time01, form1_2s._formA._formList.Last().Date1.Date.ToString());
+            sTemp = sTemp.Replace(form1_2s._formB._formList.Last()._file._time02, form1_2s._formB._formList.Last().Date2.Date.ToString());
 
 
             string sString1 = "<TR ALIGN=center>";
@@ -337,18 +337,18 @@ namespace DraviTia
             sTemp += sString;
 
 
-            for (i = 0; i < form1_1s._formA._months; i++)
+            for (i = 0; i < form1_2s._formA._months; i++)
             {
                 sString = sString1;
                 sString += createTableParam(_Names4srav[i], 0, 0);
-                sString += createTableParam(form1_1s._formA._formList[i].iAll.ToString(), 0, 0);
-                sString += createTableParam(form1_1s._formB._formList[i].iAll.ToString(), 0, 0);
-                sString += createTableParam(form1_1s._formListDelta[i].Delta1.ToString("00.0"), 0, 0);
-                sString += createTableParam(form1_1s._formA._formList[i].iRegAll.ToString(), 0, 0);
-                sString += createTableParam(form1_1s._formB._formList[i].iRegAll.ToString(), 0, 0);
+                sString += createTableParam(form1_2s._formA._formList[i].iAll.ToString(), 0, 0);
+                sString += createTableParam(form1_2s._formB._formList[i].iAll.ToString(), 0, 0);
+                sString += createTableParam(form1_2s._formListDelta[i].Delta1.ToString("00.0"), 0, 0);
+                sString += createTableParam(form1_2s._formA._formList[i].iRegAll.ToString(), 0, 0);
+                sString += createTableParam(form1_2s._formB._formList[i].iRegAll.ToString(), 0, 0);
                 // Delta2 is never set by the callers in this file, so this column shows its default
                 // value.
-                sString += createTableParam(form1_1s._formListDelta[i].Delta2.ToString("00.0"), 0, 0);
+                sString += createTableParam(form1_2s._formListDelta[i].Delta2.ToString("00.0"), 0, 0);
                 sString += sString2;
                 sTemp += sString;
             }
