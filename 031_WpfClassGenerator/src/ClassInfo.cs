@@ -190,54 +190,54 @@ namespace WpfClassGenerator
 			// Class-level values for the patterns generated once. Both dictionaries have a
 			// "Description" key, so the dictionary passed decides whether $Description$ becomes
 			// the class text or the property text.
-			Dictionary<string, List<string>> list1 = new Dictionary<string, List<string>>();
-			list1.Add("Name", new List<string>(new string[] { Name }));
-			list1.Add("Description", new List<string>(new string[] { Description }));
-			list1.Add("BaseClass", new List<string>(new string[] { BaseClass }));
+			Dictionary<string, List<string>> classValues = new Dictionary<string, List<string>>();
+			classValues.Add("Name", new List<string>(new string[] { Name }));
+			classValues.Add("Description", new List<string>(new string[] { Description }));
+			classValues.Add("BaseClass", new List<string>(new string[] { BaseClass }));
 
-			List<string> list2 = new List<string>();
-			List<string> list3 = new List<string>();
-			List<string> list4 = new List<string>();
-			List<string> list5 = new List<string>();
-			List<string> list6 = new List<string>();
-			List<string> list7 = new List<string>();
-			List<string> list8 = new List<string>();
-			List<string> list9 = new List<string>();
-			List<string> list10 = new List<string>();
+			List<string> names = new List<string>();
+			List<string> types = new List<string>();
+			List<string> fieldNames = new List<string>();
+			List<string> descriptions = new List<string>();
+			List<string> displayNames = new List<string>();
+			List<string> orders = new List<string>();
+			List<string> browsables = new List<string>();
+			List<string> readOnlys = new List<string>();
+			List<string> defaultValues = new List<string>();
 
 			// Keys match the $...$ placeholders of the per-property patterns. Every list gets
 			// exactly one entry per property, in collection order, so index i in each list
 			// describes the same property. propertiesCount is passed alongside.
-			Dictionary<string, List<string>> list11 = new Dictionary<string, List<string>>();
-			list11.Add("Name", list2);
-			list11.Add("Type", list3);
-			list11.Add("FieldName", list4);
-			list11.Add("Description", list5);
-			list11.Add("DisplayName", list6);
-			list11.Add("Order", list7);
-			list11.Add("Browsable", list8);
-			list11.Add("ReadOnly", list9);
-			list11.Add("DefaultValue", list10);
+			Dictionary<string, List<string>> propertyValues = new Dictionary<string, List<string>>();
+			propertyValues.Add("Name", names);
+			propertyValues.Add("Type", types);
+			propertyValues.Add("FieldName", fieldNames);
+			propertyValues.Add("Description", descriptions);
+			propertyValues.Add("DisplayName", displayNames);
+			propertyValues.Add("Order", orders);
+			propertyValues.Add("Browsable", browsables);
+			propertyValues.Add("ReadOnly", readOnlys);
+			propertyValues.Add("DefaultValue", defaultValues);
 
 			int order = 0;
 			foreach (PropertyInfo p in Properties)
 			{
-				list2.Add(p.Name);
-				list3.Add(p.Type);
-				list4.Add(p.FieldName);
-				list5.Add(p.Description);
-				list6.Add(p.DisplayName);
+				names.Add(p.Name);
+				types.Add(p.Type);
+				fieldNames.Add(p.FieldName);
+				descriptions.Add(p.Description);
+				displayNames.Add(p.DisplayName);
 				// Order comes from the position in Properties, starting at 0, so the third
 				// property gets [Order(2)]. PropertyInfo.Order is not read here.
-				list7.Add(order.ToString());
+				orders.Add(order.ToString());
 				// Written as lowercase "true" or "false" because the text becomes a C# literal in
 				// an attribute argument, and bool.ToString would give "True".
-				list8.Add(p.Browsable ? "true" : "false");
-				list9.Add(p.ReadOnly ? "true" : "false");
+				browsables.Add(p.Browsable ? "true" : "false");
+				readOnlys.Add(p.ReadOnly ? "true" : "false");
 				// A default value becomes an initializer suffix on the field. DefaultValue "5"
 				// with type int and field _count yields "protected int _count = 5;". Null or empty
 				// gives no initializer.
-				list10.Add(String.IsNullOrEmpty(p.DefaultValue) ? "" : " = " + p.DefaultValue);
+				defaultValues.Add(String.IsNullOrEmpty(p.DefaultValue) ? "" : " = " + p.DefaultValue);
 				order++;
 			}
 
@@ -249,20 +249,20 @@ namespace WpfClassGenerator
 			// open body of the deserialization constructor, and the field-reading lines go there.
 			// The GetObjectData pattern starts by closing that body. GetObjectData is likewise
 			// left open for the AddValue lines and is closed by the end pattern.
-			result += Pattern.Generate(_headerPattern, list1, 1);
-			result += Pattern.Generate(_fieldsPattern, list11, propertiesCount);
-			result += Pattern.Generate(_constructorsPattern, list1, 1);
-			result += Pattern.Generate(_constructorDeserializationFieldsPattern, list11, propertiesCount);
-			result += Pattern.Generate(_getObjectDataPattern, list1, 1);
-			result += Pattern.Generate(_getObjectDataAddFieldsPattern, list11, propertiesCount);
-			result += Pattern.Generate(_getObjectDataEndPattern, list1, 1);
+			result += Pattern.Generate(_headerPattern, classValues, 1);
+			result += Pattern.Generate(_fieldsPattern, propertyValues, propertiesCount);
+			result += Pattern.Generate(_constructorsPattern, classValues, 1);
+			result += Pattern.Generate(_constructorDeserializationFieldsPattern, propertyValues, propertiesCount);
+			result += Pattern.Generate(_getObjectDataPattern, classValues, 1);
+			result += Pattern.Generate(_getObjectDataAddFieldsPattern, propertyValues, propertiesCount);
+			result += Pattern.Generate(_getObjectDataEndPattern, classValues, 1);
 			// The OnSerializing and OnDeserialized stubs go between GetObjectData and the
 			// properties section only when requested.
 			if (_addSerializingMethods)
-				result += Pattern.Generate(_onSerializingOnDeserializedPattern, list1, 1);
-			result += Pattern.Generate(_propertiesHeaderPattern, list1, 1);
-			result += Pattern.Generate(_propertyPattern, list11, propertiesCount);
-			result += Pattern.Generate(_closeClassPattern, list1, 1);
+				result += Pattern.Generate(_onSerializingOnDeserializedPattern, classValues, 1);
+			result += Pattern.Generate(_propertiesHeaderPattern, classValues, 1);
+			result += Pattern.Generate(_propertyPattern, propertyValues, propertiesCount);
+			result += Pattern.Generate(_closeClassPattern, classValues, 1);
 
 			return result;
 		}
