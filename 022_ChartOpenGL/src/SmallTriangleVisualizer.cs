@@ -101,7 +101,7 @@ namespace Chart.OpenGL
 
             // Half the smaller of width and height is the circumradius, so the triangle always
             // fits the Size box; Size 20x10 gives radius 5.
-            float size = (float)Math.Min(Size.Width / 2, Size.Height / 2);
+            float size = Math.Min(Size.Width / 2, Size.Height / 2);
             // Dividing by zoom cancels the chart zoom, keeping a fixed on-screen size; radius 5 at
             // zoom 2 becomes 2.5 chart units.
             size /= zoom;
