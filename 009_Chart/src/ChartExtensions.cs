@@ -38,8 +38,7 @@ namespace Chart
 			ChartPoint.Convert(point.Unit, toUnit, axisX, axisY, point.X, point.Y, point.Zoom, point.DX, point.DY, out outputX, out outputY, chart.Zoom, nullPoint, bufferZero);
 			// The result carries the chart's current zoom and buffer origin, not the zoom stored
 			// in the input point.
-			var output = new ChartPoint(toUnit, outputX, outputY, chart.Zoom, nullPoint, bufferZero);
-			return output;
+			return new ChartPoint(toUnit, outputX, outputY, chart.Zoom, nullPoint, bufferZero);
 		}
 		public static ChartRectangle Convert(this IChart chart, ChartUnit unit, ChartRectangle rec)
 		{
@@ -104,8 +103,7 @@ namespace Chart
 			var minConv = unit == min.Unit ? min : Convert(chart, unit, min);
 			var maxConv = unit == max.Unit ? max : Convert(chart, unit, max);
 			// The offsets come from the converted min corner only.
-			var output = new ChartRectangle(unit, minConv.X, minConv.Y, maxConv.X, maxConv.Y, minConv.Zoom, minConv.DX, minConv.DY);
-			return output;
+			return new ChartRectangle(unit, minConv.X, minConv.Y, maxConv.X, maxConv.Y, minConv.Zoom, minConv.DX, minConv.DY);
 		}
 	}
 

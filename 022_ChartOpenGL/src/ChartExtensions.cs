@@ -104,8 +104,7 @@ namespace Chart.OpenGL {
             var emax = (unit == max.Unit ? max : chart.Convert(unit, max));
             // The rectangle takes zoom and offset from the min corner; the Zoom check above keeps
             // both corners consistent when neither needs conversion.
-            var rec = new ChartRectangle(unit, emin.X, emin.Y, emax.X, emax.Y, emin.Zoom, emin.DX, emin.DY);
-            return rec;
+            return new ChartRectangle(unit, emin.X, emin.Y, emax.X, emax.Y, emin.Zoom, emin.DX, emin.DY);
         }
     }
 }
