@@ -77,7 +77,7 @@ namespace Tests
 				scheme.Layers.Add(new Pair<string, bool>("PDZ[Caption]", false));
 				window.ApplyLayersScheme(scheme);
 				Assert.False(window.Chart.GetGroupVisible("PDZ[Caption]"));
-				var caption = window.Chart.Visualizers.OfType<MapPointVisualizer>().First(v => v.MapPoint.Code == "ТУСОС").СaptionVisualizer;
+				var caption = window.Chart.Visualizers.OfType<MapPointVisualizer>().First(v => v.MapPoint.Code == "ТУСОС").CaptionVisualizer;
 				Assert.False(caption.Visible);
 				window.ApplyLayersScheme(new MapLayersScheme { Name = "все" });
 				Assert.True(window.Chart.GetGroupVisible("PDZ[Caption]"));

@@ -306,7 +306,7 @@ namespace Tests
 
 				var pv = chart.Visualizers.OfType<MapPointVisualizer>().Single(v => ReferenceEquals(v.MapPoint, p));
 				var centre = chart.Convert(ChartUnit.Panel, new ChartPoint(ChartUnit.Source, p.X, p.Y));
-				var captionBounds = pv.СaptionVisualizer.Bounds;
+				var captionBounds = pv.CaptionVisualizer.Bounds;
 				var topLeft = chart.Convert(ChartUnit.Panel, new ChartPoint(ChartUnit.Chart100, captionBounds.Left, captionBounds.Top));
 				var size = new Size((int)(captionBounds.Width * chart.Zoom), (int)(captionBounds.Height * chart.Zoom));
 				using (var shot = new Bitmap(size.Width, size.Height))

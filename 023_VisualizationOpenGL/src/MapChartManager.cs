@@ -38,7 +38,7 @@ namespace Visualization.OpenGL
         private readonly List<AirspaceVolumeVisualizer> _acgSpaceVolumesVisualizers = new List<AirspaceVolumeVisualizer>();
         private readonly List<MapObjectVisualizer> _mapObjectVisualizers = new List<MapObjectVisualizer>();
         private readonly List<NoteVisualizer> _notesVisualizers = new List<NoteVisualizer>();
-        private readonly List<Visualizer> _сonflictsVisualizers = new List<Visualizer>();
+        private readonly List<Visualizer> _conflictsVisualizers = new List<Visualizer>();
         private readonly List<Visualizer> _grid = new List<Visualizer>();
         private readonly List<CaptionVisualizer> _longitudesCaptions = new List<CaptionVisualizer>();
         private readonly List<CaptionVisualizer> _latitudesCaptions = new List<CaptionVisualizer>();
@@ -1130,7 +1130,7 @@ namespace Visualization.OpenGL
                 case ListOperation.Add:
                     visualizer = CreateConflictVisualizer(e.Target as Conflict);
                     visualizer.SetChart(_chart, true);
-                    _сonflictsVisualizers.Add(visualizer);
+                    _conflictsVisualizers.Add(visualizer);
                     break;
                 case ListOperation.AddRange:
                     conflicts = e.Target as System.Collections.IList;
@@ -1143,7 +1143,7 @@ namespace Visualization.OpenGL
                     {
                         visualizer = CreateConflictVisualizer(conflict);
                         visualizer.SetChart(_chart, !canBeginUpdatedChart);
-                        _сonflictsVisualizers.Add(visualizer);
+                        _conflictsVisualizers.Add(visualizer);
                     }
                     if (canBeginUpdatedChart)
                     {
@@ -1153,7 +1153,7 @@ namespace Visualization.OpenGL
                 case ListOperation.Remove:
                     // A single removal has to find its visualizer; a missing one means that this
                     // list and the conflict list no longer match, and that is raised as an error.
-                    Visualizer existsVisualizer = _сonflictsVisualizers.Find(v => v.TargetObject == e.Target);
+                    Visualizer existsVisualizer = _conflictsVisualizers.Find(v => v.TargetObject == e.Target);
                     if (ReferenceEquals(null, existsVisualizer))
                     {
                         throw new InvalidOperationException("Conflict Visualizers not syncronized");
@@ -1161,7 +1161,7 @@ namespace Visualization.OpenGL
 
                     existsVisualizer.SetChart(null, !canBeginUpdatedChart);
                     existsVisualizer.ResetTargetObject();
-                    _сonflictsVisualizers.Remove(existsVisualizer);
+                    _conflictsVisualizers.Remove(existsVisualizer);
                     break;
                 case ListOperation.RemoveRange:
                     conflicts = e.Target as System.Collections.IList;
@@ -1172,14 +1172,14 @@ namespace Visualization.OpenGL
                     }
                     foreach (Conflict conflict in (e.Target as System.Collections.IList))
                     {
-                        existsVisualizer = _сonflictsVisualizers.Find(v => v.TargetObject == conflict);
+                        existsVisualizer = _conflictsVisualizers.Find(v => v.TargetObject == conflict);
                         // In range removals, conflicts that have no visualizer are skipped
                         // quietly.
                         if (ReferenceEquals(null, existsVisualizer)) continue;
 
                         existsVisualizer.SetChart(null, !canBeginUpdatedChart);
                         existsVisualizer.ResetTargetObject();
-                        _сonflictsVisualizers.Remove(existsVisualizer);
+                        _conflictsVisualizers.Remove(existsVisualizer);
                     }
                     if (canBeginUpdatedChart)
                     {
@@ -1187,17 +1187,17 @@ namespace Visualization.OpenGL
                     }
                     break;
                 case ListOperation.Clearance:
-                    canBeginUpdatedChart = _сonflictsVisualizers.Count > 2;
+                    canBeginUpdatedChart = _conflictsVisualizers.Count > 2;
                     if (canBeginUpdatedChart)
                     {
                         _chart.BeginUpdate();
                     }
-                    foreach (Visualizer v in _сonflictsVisualizers)
+                    foreach (Visualizer v in _conflictsVisualizers)
                     {
                         v.SetChart(null, !canBeginUpdatedChart);
                         v.ResetTargetObject();
                     }
-                    _сonflictsVisualizers.Clear();
+                    _conflictsVisualizers.Clear();
                     if (canBeginUpdatedChart)
                     {
                         _chart.EndUpdate();
@@ -1207,22 +1207,22 @@ namespace Visualization.OpenGL
                     // For ListOperation.SyncRequired the new contents come from the sender, not from
                     // e.Target; the initial call in the completion handler depends on this.
                     conflicts = sender as System.Collections.IList;
-                    canBeginUpdatedChart = _сonflictsVisualizers.Count + conflicts.Count > 2;
+                    canBeginUpdatedChart = _conflictsVisualizers.Count + conflicts.Count > 2;
                     if (canBeginUpdatedChart)
                     {
                         _chart.BeginUpdate();
                     }
-                    foreach (Visualizer v in _сonflictsVisualizers)
+                    foreach (Visualizer v in _conflictsVisualizers)
                     {
                         v.SetChart(null, !canBeginUpdatedChart);
                         v.ResetTargetObject();
                     }
-                    _сonflictsVisualizers.Clear();
+                    _conflictsVisualizers.Clear();
                     foreach (Conflict conflict in conflicts)
                     {
                         visualizer = CreateConflictVisualizer(conflict);
                         visualizer.SetChart(_chart, !canBeginUpdatedChart);
-                        _сonflictsVisualizers.Add(visualizer);
+                        _conflictsVisualizers.Add(visualizer);
                     }
                     if (canBeginUpdatedChart)
                     {

@@ -167,7 +167,7 @@ namespace Visualization.OpenGL
         /// <summary>
         /// Визуализатор подписи о точке карты 
         /// </summary>
-        public CaptionVisualizer СaptionVisualizer
+        public CaptionVisualizer CaptionVisualizer
         {
             get
             {
