@@ -820,7 +820,7 @@ namespace Visualization.OpenGL
             _notesVisualizers.Clear();
             for (int i = 0; i < Note.Notes.Count; i++)
             {
-                _notesVisualizers.Add(CreateNoteVisuzlizer(Note.Notes[i], false));
+                _notesVisualizers.Add(CreateNoteVisualizer(Note.Notes[i], false));
             }
             allVisualizers.AddRange(_notesVisualizers);
             Note.Notes.AfterChanged += OnNotesAfterChanged;
@@ -1426,12 +1426,12 @@ namespace Visualization.OpenGL
             switch (e.Operation)
             {
                 case ListOperation.Add:
-                    _notesVisualizers.Add(CreateNoteVisuzlizer(note));
+                    _notesVisualizers.Add(CreateNoteVisualizer(note));
                     break;
                 case ListOperation.AddRange:
                     foreach (Note n in notes)
                     {
-                        _notesVisualizers.Add(CreateNoteVisuzlizer(n));
+                        _notesVisualizers.Add(CreateNoteVisualizer(n));
                     }
                     break;
                 case ListOperation.Remove:
@@ -1464,12 +1464,12 @@ namespace Visualization.OpenGL
                     // List<Note>.
                     if (e.Count <= 0)
                     {
-                        _notesVisualizers.Add(CreateNoteVisuzlizer(note));
+                        _notesVisualizers.Add(CreateNoteVisualizer(note));
                         break;
                     }
                     foreach (Note n in notes)
                     {
-                        _notesVisualizers.Add(CreateNoteVisuzlizer(n));
+                        _notesVisualizers.Add(CreateNoteVisualizer(n));
                     }
                     break;
                 case ListOperation.Clearance:
@@ -1491,7 +1491,7 @@ namespace Visualization.OpenGL
                     _notesVisualizers.Clear();
                     for (int i = 0; i < Note.Notes.Count; i++)
                     {
-                        _notesVisualizers.Add(CreateNoteVisuzlizer(Note.Notes[i]));
+                        _notesVisualizers.Add(CreateNoteVisualizer(Note.Notes[i]));
                     }
                     break;
             }
@@ -1733,7 +1733,7 @@ namespace Visualization.OpenGL
             Note note = targetObject as Note;
             if (!ReferenceEquals(null, note))
             {
-                return CreateNoteVisuzlizer(note);
+                return CreateNoteVisualizer(note);
             }
 
             return null;
@@ -1878,7 +1878,7 @@ namespace Visualization.OpenGL
         /// for null entries. With setChartAndUpdate false, the caller attaches the chart and
         /// refreshes later.
         /// </summary>
-        public NoteVisualizer CreateNoteVisuzlizer(Note note, bool setChartAndUpdate=true)
+        public NoteVisualizer CreateNoteVisualizer(Note note, bool setChartAndUpdate=true)
         {
             if (ReferenceEquals(null, note))
             {
