@@ -1814,20 +1814,17 @@ namespace Visualization.OpenGL
 
         public FlightRouteVisualizer CreateFlightRouteVisualizer(Flight flight)
         {
-            FlightRouteVisualizer routeVisualizer = new FlightRouteVisualizer { Flight = flight };
-            return routeVisualizer;
+            return new FlightRouteVisualizer { Flight = flight };
         }
         
         public RouteVisualizer CreateRouteVisualizer(FlightRoute flightRoute)
         {
-            RouteVisualizer routeVisualizer = new RouteVisualizer { FlightRoute = flightRoute };
-            return routeVisualizer;
+            return new RouteVisualizer { FlightRoute = flightRoute };
         }
 
         public FlightSpotsVisualizer CreateFlightSpotsVisualizer(Flight flight)
         {
-            FlightSpotsVisualizer spotsVisualizer = new FlightSpotsVisualizer { Flight = flight };
-            return spotsVisualizer;
+            return new FlightSpotsVisualizer { Flight = flight };
         }
 
         /// <summary>
@@ -1850,27 +1847,22 @@ namespace Visualization.OpenGL
 
         public MeteoGridCellVisualizer CreateMeteoGridCellVisualizer(MeteoGridCell meteoCell)
         {
-            MeteoGridCellVisualizer meteoGridCellVisualizer = new MeteoGridCellVisualizer { MeteoCell = meteoCell };
-            return meteoGridCellVisualizer;
+            return new MeteoGridCellVisualizer { MeteoCell = meteoCell };
         }
 
         public VectorVisualizer CreateVectorVisualizer()
         {
-            VectorVisualizer vectorVisualizer = new VectorVisualizer();
-
-            return vectorVisualizer;
+            return new VectorVisualizer();
         }
 
         public PelengatorVisualizer CreatePelengatorVisualizer(Pelengator pelengator)
         {
-            PelengatorVisualizer pelengatorVisualizer = new PelengatorVisualizer {Pelengator = pelengator};
-            return pelengatorVisualizer;
+            return new PelengatorVisualizer {Pelengator = pelengator};
         }
 
         public MeteoCellDataVisualizer CreateMeteoCellDataVisualizer(Tuple<Coordinate, BaseMeteoCell> meteoCell)
         {
-            MeteoCellDataVisualizer meteoCellDataVisualizer = new MeteoCellDataVisualizer {MeteoCell = meteoCell};
-            return meteoCellDataVisualizer;
+            return new MeteoCellDataVisualizer {MeteoCell = meteoCell};
         }
 
         /// <summary>
