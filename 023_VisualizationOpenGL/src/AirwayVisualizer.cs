@@ -190,9 +190,9 @@ namespace Visualization.OpenGL
             for (int i = 1; i < Points.Count; i++)
             {
                 PointF p1 = new PointF((float)AxisX.ValueToChart(Points[i - 1].X), (float)AxisY.ValueToChart(Points[i - 1].Y));
-                PointF p22 = new PointF((float)AxisX.ValueToChart(Points[i].X), (float)AxisY.ValueToChart(Points[i].Y));
-                double dx = (p22.X - p1.X);
-                double dy = (p22.Y - p1.Y);
+                PointF p2 = new PointF((float)AxisX.ValueToChart(Points[i].X), (float)AxisY.ValueToChart(Points[i].Y));
+                double dx = (p2.X - p1.X);
+                double dy = (p2.Y - p1.Y);
                 // A zero dx becomes 1 so a vertical segment still has a nonzero length. A segment
                 // of zero length on both axes then measures 1.
                 if (dx == 0)
@@ -229,7 +229,7 @@ namespace Visualization.OpenGL
                 magic *= 4;
                 double coef = magic / len;
 
-                double turn = GetTurn(p1.X, p1.Y, p22.X, p22.Y);
+                double turn = GetTurn(p1.X, p1.Y, p2.X, p2.Y);
 
                 // The angle is folded into half a turn and shifted by 90 degrees, so the text
                 // never reads upside down. For example, 270 gives 270 - 180 - 90 = 0.
@@ -264,7 +264,7 @@ namespace Visualization.OpenGL
                 child.Text = caption;
                 child.Turn = turn;
                 child.Style = Style.CaptionStyle;
-                child.Point = new ChartPoint(ChartUnit.Chart100, (p22.X + p1.X) / 2, (p22.Y + p1.Y) / 2, 1, 0.0, 0.0);
+                child.Point = new ChartPoint(ChartUnit.Chart100, (p2.X + p1.X) / 2, (p2.Y + p1.Y) / 2, 1, 0.0, 0.0);
                 // The style's minimum zoom still applies when the segment is long enough to show
                 // its caption at a lower zoom.
                 child.MinimumZoom = Math.Max(child.Style.MinZoom, coef);

@@ -1761,18 +1761,18 @@ namespace Visualization.OpenGL
 
         public AirwayVisualizer CreateAirwayVisualizer(Airway airway, bool isBackground, bool refresh)
         {
-            AirwayVisualizer airwayVisualizers = new AirwayVisualizer { Airway = airway };
-            airwayVisualizers.SetIsBackground(isBackground, false);
+            AirwayVisualizer airwayVisualizer = new AirwayVisualizer { Airway = airway };
+            airwayVisualizer.SetIsBackground(isBackground, false);
             if (refresh)
             {
-                airwayVisualizers.Airway = airway;
+                airwayVisualizer.Airway = airway;
             }
             else
             {
-                airwayVisualizers.SetAirway(airway, false);
+                airwayVisualizer.SetAirway(airway, false);
             }
 
-            return airwayVisualizers;
+            return airwayVisualizer;
         }
 
         public AirspaceVolumeVisualizer CreateVolumeVisualizer(AirspaceVolume volume, bool isBackground, bool refresh)
@@ -2229,7 +2229,7 @@ namespace Visualization.OpenGL
                                                     Coordinate.FromGeographical(geoLatitude, geoLongitude + longStep),
                                                     Coordinate.FromGeographical(geoLatitude, geoLongitude)});
 
-                        PolylineVisualizer routeVisualizer = new PolylineVisualizer
+                        PolylineVisualizer cellVisualizer = new PolylineVisualizer
                         {
                             GroupName = "Метеосетка",
                             CanBePolygon = true,
@@ -2238,9 +2238,9 @@ namespace Visualization.OpenGL
                             ZIndex = 1000,
                             Tag = kabAirspace
                         };
-                        routeVisualizer.Points.List.AddRange(ZENDALOR.Map.CoordinatesToPointsF(kabAirspace.Border.List));
-                        routeVisualizer.SetChart(_chart, false, false, true, true);
-                        _cellsVisualizers.Add(routeVisualizer);
+                        cellVisualizer.Points.List.AddRange(ZENDALOR.Map.CoordinatesToPointsF(kabAirspace.Border.List));
+                        cellVisualizer.SetChart(_chart, false, false, true, true);
+                        _cellsVisualizers.Add(cellVisualizer);
                     }
                 }
 
@@ -2298,15 +2298,15 @@ namespace Visualization.OpenGL
                 return;
             }
 
-            List<Visualizer> visualizer = e.Visualizers.FindAll(v => v.GroupName == "Метеосетка");
-            if (visualizer.Count == 0)
+            List<Visualizer> cellVisualizers = e.Visualizers.FindAll(v => v.GroupName == "Метеосетка");
+            if (cellVisualizers.Count == 0)
             {
                 return;
             }
 
             MeteoGridCellStyle meteoCellStyle = MapChartStyle.MapChart.Volumes.Cell;
             PenInfo pen = meteoCellStyle.GetBorderPen(true);
-            foreach (PolylineVisualizer v in visualizer)
+            foreach (PolylineVisualizer v in cellVisualizers)
             {
                 v.Style.BorderPen.Color = v.Style.BorderPen.Color == pen.Color ? Color.Transparent : pen.Color;
             }

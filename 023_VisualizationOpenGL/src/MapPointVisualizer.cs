@@ -521,19 +521,19 @@ namespace Visualization.OpenGL
                     }
                 }
 
-                int id1 = 0;
+                int imageTexId = 0;
                 // есть ли текстура картинки в кэше?
                 if (_textures.ContainsKey(_imageKey))
                 {
-                    id1 = _textures[_imageKey];
+                    imageTexId = _textures[_imageKey];
                 }
                 else
                 {
                     // создаем текстуру
-                    _textures.Add(_imageKey, id1 = OpenGLPainter.CreateTexture(_mapPointImage));
+                    _textures.Add(_imageKey, imageTexId = OpenGLPainter.CreateTexture(_mapPointImage));
                 }
 
-                OpenGLPainter.DrawImage(position, id1);
+                OpenGLPainter.DrawImage(position, imageTexId);
                 if (sightTexId != -1)
                 {
                     // The sight is drawn over the icon, extended by half the icon's width divided
