@@ -1372,7 +1372,6 @@ namespace Chart
           ownerRegions.AddRange ( _regions );
         for ( int i = 0; i < _childs.Count; i++ )
         {
-          bool childVisible = _childs[ i ].Visible;
           try
           {
             // This reads the child's current region list directly instead of calling GetRegions,

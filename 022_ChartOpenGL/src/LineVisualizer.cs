@@ -211,8 +211,6 @@ namespace Chart.OpenGL
                 || ReferenceEquals(Style, null))
             { return this.ClearRegions(); }
 
-            float zoom = (float)Chart.Zoom;
-
             // Both ends are converted to Chart100 here and cached in _start/_end, which the paint
             // method reuses, so paint must follow a region update.
             _start = this.Chart.Convert(ChartUnit.Chart100, _point1, AxisX, AxisY).GetPointF();

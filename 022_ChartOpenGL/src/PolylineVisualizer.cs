@@ -126,8 +126,6 @@ namespace Chart.OpenGL
         {
             if (ReferenceEquals(Chart, null) || Points.Count == 0) { _drawPoints.Clear(); return this.ClearRegions(); }
 
-            float zoom = (float)Chart.Zoom;
-
             List<PointF> points = new List<PointF>(_points.Count);
             if (_points.Count > 0)
             {

@@ -1357,7 +1357,6 @@ namespace Visualization.OpenGL
             {
                 int zIndex;
                 Color selectedColor = Resources.Colors.SelectedMapObjectColor;
-                Color removingItemColor = Color.FromArgb(100, Color.Red);
 
                 NoteStyle commonNoteStyle = new NoteStyle(0, null, null, new BrushInfo(Color.LightSlateGray), null, null, new BrushInfo(Color.LightSlateGray));
                 CaptionStyle commonCaptionStyle = new CaptionStyle(0, null, new BrushInfo(Color.Blue), null, null);
@@ -1543,8 +1542,6 @@ namespace Visualization.OpenGL
                 Meteo = new AirspaceVolumeStyle(zIndex, olStyle, sectStyle, noteStyle, captionStyle);
 
                 zIndex = _cell.ZIndex;
-                PenInfo outPen = new PenInfo(Color.Blue, 1);
-                PenInfo outHghPen = new PenInfo(selectedColor, 2);
                 Cell = new MeteoGridCellStyle(zIndex, PenInfo.Empty, BrushInfo.Empty, captionStyle.Clone(), captionStyle.Clone());
 
                 FontInfo fi = new FontInfo(new Font(new FontFamily("Verdana"), 9.75f, FontStyle.Bold));

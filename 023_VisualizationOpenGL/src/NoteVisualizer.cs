@@ -564,8 +564,6 @@ namespace Visualization.OpenGL
                     pen = new Pen(Color.Black, pen.Width);
                 }
 
-                float radius = pen.Width;
-
                 OpenGLPainter.DrawRectangle(layoutRec, Style.BorderPen);
                 
                 return;
@@ -597,7 +595,6 @@ namespace Visualization.OpenGL
 			{
                 if (Object.ReferenceEquals(null, _image) || !_note.IsCollapse)
                 {
-                    float lineWidth = Style.BorderPen.Width;
                     OpenGLPainter.DrawRectangle(layoutRec, Style.BorderPen);
                 }
 			}
