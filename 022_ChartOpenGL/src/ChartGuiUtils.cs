@@ -56,9 +56,9 @@ namespace Chart.OpenGL
             // Two screens are assumed when Windows reports exactly two, or under Linux when the
             // primary working area is wider than 1920, as happens when several monitors are joined
             // into one desktop.
-            bool triple = RunSettings.Linux ? Screen.PrimaryScreen.WorkingArea.Width > 1920 : Screen.AllScreens.Length == 2;
+            bool twoScreens = RunSettings.Linux ? Screen.PrimaryScreen.WorkingArea.Width > 1920 : Screen.AllScreens.Length == 2;
 
-            if (triple)
+            if (twoScreens)
             {
                 int primLimit = 1920;
                 int secondLimit = 1920;
