@@ -146,7 +146,7 @@ namespace Chart
 		/// Pair every BeginUpdate with an EndUpdate; InUpdate reports an open batch.
 		/// </summary>
 		void BeginUpdate();
-		void EndUpdate(bool upate = true);
+		void EndUpdate(bool update = true);
 		/// <summary>
 		/// Shift and Change are separate reasons, so the redraw can differ depending on which one
 		/// is passed.
