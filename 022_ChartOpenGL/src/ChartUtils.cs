@@ -89,9 +89,7 @@ namespace Chart.OpenGL {
                 lock (chart.Visualizers) {
                     var visualizers = chart.Visualizers;
 
-                    ParallelManager.For(obj => {
-                        var v = obj;
-
+                    ParallelManager.For(v => {
                         // Only background items are synchronised here; active items keep whatever
                         // visibility they already have.
                         if (!v.IsBackground) {
