@@ -1525,13 +1525,13 @@ namespace Chart
       // Regions are copied under the lock and tested outside it, so a long intersection test does
       // not block region updates.
       List<IRegion> list = new List<IRegion> ( );
-      IRegion _region;
+      IRegion ownRegion;
       lock ( _regionSynchronizationObject )
         list.AddRange ( _regions );
       for ( int i = 0; i < list.Count; i++ )
       {
-        _region = list[ i ];
-        if ( _region.IsIntersects ( region ) )
+        ownRegion = list[ i ];
+        if ( ownRegion.IsIntersects ( region ) )
           return true;
       }
       return false;

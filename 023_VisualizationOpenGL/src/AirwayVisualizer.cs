@@ -307,9 +307,9 @@ namespace Visualization.OpenGL
 
             PenInfo pen;
 
-            PointF[] _points = _drawPoints.ToArray();
+            PointF[] points = _drawPoints.ToArray();
 
-            if (_points.Length < 2)
+            if (points.Length < 2)
             {
                 return;
             }
@@ -330,13 +330,13 @@ namespace Visualization.OpenGL
                                           0xFFFF,
                                           System.Drawing.Drawing2D.DashStyle.Solid,
                                           null);
-                        OpenGLPainter.DrawPolyline(pen, _points);
+                        OpenGLPainter.DrawPolyline(pen, points);
 
-                        OpenGLPainter.DrawPolyline(new PenInfo(Style.Pen) { Color = Color.Red }, _points);
+                        OpenGLPainter.DrawPolyline(new PenInfo(Style.Pen) { Color = Color.Red }, points);
                     }
                     else
                     {
-                        OpenGLPainter.DrawPolyline(Style.Pen, _points);
+                        OpenGLPainter.DrawPolyline(Style.Pen, points);
                     }
 
                 }
@@ -344,7 +344,7 @@ namespace Visualization.OpenGL
                 {
                     if (ShowState == VisualizerShowState.Select)
                     {
-                        for (int i = 0; i < _points.Length - 1; i++)
+                        for (int i = 0; i < points.Length - 1; i++)
                         {
                             // A segment with no entry in the pen list falls back to the style's
                             // default pen.
@@ -356,21 +356,21 @@ namespace Visualization.OpenGL
                                                                0xFFFF,
                                                                System.Drawing.Drawing2D.DashStyle.Solid,
                                                                null),
-                                                   _points[i],
-                                                   _points[i + 1]);
+                                                   points[i],
+                                                   points[i + 1]);
 
                             OpenGLPainter.DrawLine(new PenInfo(pen) { Color = Color.Red },
-                                                               _points[i],
-                                                               _points[i + 1]);
+                                                               points[i],
+                                                               points[i + 1]);
                         }
                     }
                     else
                     {
-                        for (int i = 0; i < _points.Length - 1; i++)
+                        for (int i = 0; i < points.Length - 1; i++)
                         {
                             OpenGLPainter.DrawLine(_partsPens.ContainsKey(i) ? _partsPens[i] : Style.Pen,
-                                                       _points[i],
-                                                       _points[i + 1]);
+                                                       points[i],
+                                                       points[i + 1]);
                         }
                     }
                 }
