@@ -294,7 +294,7 @@ namespace Chart.OpenGL
             // Если задать extend = 0, то точки пересечения с границей графика будут неопределены.
 
             // полилайн, служащий описанием прямоугольника изображения.
-            PointF[] polylinePoints = Utils.GetPointsFromRectangle(Utils.ExtendRectangleF((RectangleF)_layout, extend));
+            PointF[] polylinePoints = Utils.GetPointsFromRectangle(Utils.ExtendRectangleF(_layout, extend));
 
             // Теперь поворачиваем относительно точки привязки.
             if (RunSettings.Settings.SupportRotatingCaptionsOnChart == true)
