@@ -1541,7 +1541,7 @@ namespace ControlsAndWindows
     /// </summary>
     public override bool OnShutdown()
     {
-      bool resatrt = false;
+      bool restart = false;
 
       try
       {
@@ -1614,7 +1614,7 @@ namespace ControlsAndWindows
       {
         if (Manager.ReloadWithBackupMap)
         {
-          resatrt = true;
+          restart = true;
           Manager.RestoreBackupMap();
         }
       }
@@ -1627,7 +1627,7 @@ namespace ControlsAndWindows
       {
         if (!ReferenceEquals(null, Guides.MergedGuides))
         {
-          resatrt = true;
+          restart = true;
           Manager.SaveMergedGuides();
         }
       }
@@ -1664,7 +1664,7 @@ namespace ControlsAndWindows
 
       // The flag is set before the restoring and saving calls. A restart is therefore requested
       // even if those calls fail.
-      return resatrt;
+      return restart;
     }
 
 

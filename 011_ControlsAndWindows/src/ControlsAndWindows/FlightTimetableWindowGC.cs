@@ -673,9 +673,9 @@ namespace ControlsAndWindows
 		/// <param name="item">Данные для отображения в элементе</param>
 		protected void OnUpdateAirdromsOfTechLandingListViewItem(ListViewItem listViewItem, Object item)
 		{
-			Airport _SchedOrgaod = (Airport)item;
-			if (listViewItem.SubItems.ContainsKey("Code")) listViewItem.SubItems["Code"].Text = Utils.RP(_SchedOrgaod.Code);
-			if (listViewItem.SubItems.ContainsKey("Name")) listViewItem.SubItems["Name"].Text = Utils.RP(_SchedOrgaod.Name);
+			Airport airport = (Airport)item;
+			if (listViewItem.SubItems.ContainsKey("Code")) listViewItem.SubItems["Code"].Text = Utils.RP(airport.Code);
+			if (listViewItem.SubItems.ContainsKey("Name")) listViewItem.SubItems["Name"].Text = Utils.RP(airport.Name);
 		}
 		#endregion
 
