@@ -19,8 +19,7 @@ namespace ControlsAndWindows
 
 		protected override List<string> GetWindowsForWorkplaceType()
 		{
-			var result = base.GetWindowsForWorkplaceType();
-			return result;
+			return base.GetWindowsForWorkplaceType();
 		}
 	}
 }

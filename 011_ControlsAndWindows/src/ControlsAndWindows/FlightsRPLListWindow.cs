@@ -226,8 +226,7 @@ namespace ControlsAndWindows
 
                 // Every row's Tag is expected to hold an RPLFlight; another object there makes
                 // this cast throw.
-                RPLFlight flight = (RPLFlight)item.Tag;
-                return flight;
+                return (RPLFlight)item.Tag;
             }
 
             set

@@ -122,7 +122,7 @@ Thryomanes";
                     {
                         foreach (float fontSize in fontSizes)
                         {
-                            curFontSize = (float)fontSize;
+                            curFontSize = fontSize;
 
                             foreach (FontStyle enumValue in EnumHandler.GetEnumValues(typeof(FontStyle)))
                             {
