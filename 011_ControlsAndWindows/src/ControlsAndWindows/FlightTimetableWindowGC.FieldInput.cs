@@ -42,7 +42,7 @@ namespace ControlsAndWindows
                 // logged and shown, and the text fields are not refreshed.
                 if (object.ReferenceEquals(rplFlight.DB_RPLData.Airlhist, null))
                 {
-                    ErrorsLog.Add("В диалоге авиакомпаний выбрана компания, отсутсвующая в БД. КОД АВИАКОМПАНИИ " + ((AirspaceElement)_flight.AirCompany).Code);
+                    ErrorsLog.Add("В диалоге авиакомпаний выбрана компания, отсутсвующая в БД. КОД АВИАКОМПАНИИ " + _flight.AirCompany.Code);
                     MessageBoxWindow.Show("Ошибка. Выбранная авиакомпания не найдена в БД.");
                     return;
                 }
@@ -51,10 +51,10 @@ namespace ControlsAndWindows
                 // stay in step.
                 rplFlight.DB_RPLData.AirlhistId = rplFlight.DB_RPLData.Airlhist.AirlhistId;
 
-                ((AirspaceElement)rplFlight.AirCompany).Code = rplFlight.DB_RPLData.Airlhist.Icaorus3;
-                ((AirspaceElement)rplFlight.AirCompany).CodeLat = rplFlight.DB_RPLData.Airlhist.Icaolat3;
-                ((AirspaceElement)rplFlight.AirCompany).Id = (int)rplFlight.DB_RPLData.Airlhist.AirlhistId;
-                ((AirspaceElement)rplFlight.AirCompany).Name = rplFlight.DB_RPLData.Airlhist.Namerus;
+                rplFlight.AirCompany.Code = rplFlight.DB_RPLData.Airlhist.Icaorus3;
+                rplFlight.AirCompany.CodeLat = rplFlight.DB_RPLData.Airlhist.Icaolat3;
+                rplFlight.AirCompany.Id = (int)rplFlight.DB_RPLData.Airlhist.AirlhistId;
+                rplFlight.AirCompany.Name = rplFlight.DB_RPLData.Airlhist.Namerus;
                 // The combo text is taken from the flight after the overwrite, so it shows the
                 // code from the database record.
                 _cbx_Company.Text = ((RPLFlight)_flight).CompanyCode;
@@ -284,17 +284,17 @@ namespace ControlsAndWindows
                 if (object.ReferenceEquals(_cbx_PointIn, sender))
                 {
                     CurrentShowRoute.PointIn = new PointInOut(point);
-                    ((AirspaceElement)CurrentShowRoute.PointIn).Id = pointHistId;
+                    CurrentShowRoute.PointIn.Id = pointHistId;
 
-                    _cbx_PointIn.Text = ((AirspaceElement)CurrentShowRoute.PointIn).Name;
+                    _cbx_PointIn.Text = CurrentShowRoute.PointIn.Name;
                     this.OnRPLFieldInput(_cbx_PointIn);        
                 }
                 else if (object.ReferenceEquals(_cbx_PointOut, sender))
                 {
                     CurrentShowRoute.PointOut = new PointInOut(point);
-                    ((AirspaceElement)CurrentShowRoute.PointOut).Id = pointHistId;
+                    CurrentShowRoute.PointOut.Id = pointHistId;
 
-                    _cbx_PointOut.Text = ((AirspaceElement)CurrentShowRoute.PointOut).Name;
+                    _cbx_PointOut.Text = CurrentShowRoute.PointOut.Name;
                     this.OnRPLFieldInput(_cbx_PointOut);
                 }
             }
@@ -332,7 +332,7 @@ namespace ControlsAndWindows
                 if (object.ReferenceEquals(_cbx_GatwayIn, sender))
                 {
                     CurrentShowRoute.GatewayIn = new Gateway(gate);
-                    ((AirspaceElement)CurrentShowRoute.GatewayIn).Id = pointHistId;
+                    CurrentShowRoute.GatewayIn.Id = pointHistId;
 
                     // The combo shows the Icaorus5 code of the corridor's own record, not the
                     // reference item's name.
@@ -342,7 +342,7 @@ namespace ControlsAndWindows
                 else if (object.ReferenceEquals(_cbx_GatwayOut, sender))
                 {
                     CurrentShowRoute.GatewayOut = new Gateway(gate);
-                    ((AirspaceElement)CurrentShowRoute.GatewayOut).Id = pointHistId;
+                    CurrentShowRoute.GatewayOut.Id = pointHistId;
 
                     _cbx_GatwayOut.Text = CurrentShowRoute.GatewayOut.DB_PntHist.Icaorus5;
                     this.OnRPLFieldInput(_cbx_GatwayOut);
@@ -626,14 +626,14 @@ namespace ControlsAndWindows
                 if (object.ReferenceEquals(Field, _txt_SpeedValue) || object.ReferenceEquals(Field, _cbx_SpeedLabel))
                 {
                     _CurrentShowRoute.DB_RPLRouteSource.Speedunitmark = this.SpeedInpitHelper.SpeedLabelAsStr;
-                    _CurrentShowRoute.DB_RPLRouteSource.Speed = (decimal)SpeedInpitHelper.SpeedValueAsInt;
+                    _CurrentShowRoute.DB_RPLRouteSource.Speed = SpeedInpitHelper.SpeedValueAsInt;
                     return;
                 }
                 //save the 'height' field
                 if (object.ReferenceEquals(Field, _txt_HeightValue) || object.ReferenceEquals(Field, _cbx_HeightLabel))
                 {
                     _CurrentShowRoute.DB_RPLRouteSource.Flylevelunitmark = this.HeighInpitHelper.HeightLabelAsStr;
-                    _CurrentShowRoute.DB_RPLRouteSource.Flylevel = (decimal)HeighInpitHelper.HeighValueAsInt;
+                    _CurrentShowRoute.DB_RPLRouteSource.Flylevel = HeighInpitHelper.HeighValueAsInt;
                     return;
                 }
                 // Corridors and entry/exit points are set by their choosers, so nothing is copied
