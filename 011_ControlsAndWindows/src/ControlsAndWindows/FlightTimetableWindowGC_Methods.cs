@@ -275,7 +275,7 @@ namespace ControlsAndWindows
             // the type.
             if (object.ReferenceEquals(Sender, _pbxDelete_CraftType))
             {
-                ((Flight)EditingRPLFlight).AircraftType = null;
+                EditingRPLFlight.AircraftType = null;
                 EditingRPLFlight.DB_RPLData.AcfthistId = null;
                 _cbx_TypeVS.Text = string.Empty;
                 _cbx_TurbulenceCategory.SelectedIndex = -1;

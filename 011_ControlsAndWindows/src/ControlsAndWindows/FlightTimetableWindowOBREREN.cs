@@ -644,7 +644,7 @@ namespace ControlsAndWindows
         // added to the catalogue, but the dialog then opens with no preselected item.
         comp = Company.Companies.Find(delegate(Company c) { return c.Code == _flight.AirCompany.Code; });
         if (Object.ReferenceEquals(comp, null))
-          Company.Companies.Add((Company)_flight.AirCompany);
+          Company.Companies.Add(_flight.AirCompany);
       }
       GuidesWindow guide = new GuidesWindow(GuidesListEnum.Companies, null, comp);
       guide.AllowMultipleChecking = false;
