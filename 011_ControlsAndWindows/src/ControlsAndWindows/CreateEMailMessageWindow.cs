@@ -328,16 +328,12 @@ namespace ControlsAndWindows
 
         string CheckData()
         {
-            string res = "";
-
-			return res;
+            return "";
         }
 
         Message MakeMessage()
         {
-            Message message = _message;
-
-			return message;
+            return _message;
         }
 
         protected override void Dispose(bool disposing)
