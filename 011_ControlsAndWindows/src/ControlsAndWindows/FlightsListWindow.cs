@@ -225,20 +225,20 @@ namespace ControlsAndWindows
 				{
 					continue;
 				}
-				bool flag = false;
+				bool heldByHandler = false;
 				for (int j = 0; j < this._flightsHandler.Items.Count; j++)
 				{
 					try
 					{
 						if (ReferenceEquals(flight, this._flightsHandler.Items[j]))
 						{
-							flag = true;
+							heldByHandler = true;
 							break;
 						}
 					}
-					catch (Exception environment)
+					catch (Exception ex)
 					{
-						Utils.Log.Add(environment);
+						Utils.Log.Add(ex);
 						// On a failed read of the handler's items, the search for this flight
 						// stops and the flight counts as not held.
 						break;
@@ -247,7 +247,7 @@ namespace ControlsAndWindows
 				// A selected flight is unselected only when the handler still holds it but the
 				// current filters hide it. Selected flights that the handler does not hold are
 				// left alone.
-				if (flag && ReferenceEquals(null, flightsShown.Find((Flight f) => ReferenceEquals(f, flight))))
+				if (heldByHandler && ReferenceEquals(null, flightsShown.Find((Flight f) => ReferenceEquals(f, flight))))
 				{
 					flightsToUnselect.Add(flight);
 				}
@@ -255,8 +255,8 @@ namespace ControlsAndWindows
 			// Above four removals, the changes are batched between BeginUpdate and EndUpdate.
 			// Listeners then get AfterEndUpdate and rebuild the list once, instead of updating row
 			// by row.
-			bool flag2 = flightsToUnselect.Count > 4;
-			if (flag2)
+			bool batchUpdate = flightsToUnselect.Count > 4;
+			if (batchUpdate)
 			{
 				ZENDALOR.FlightManager.SelectedFlights.BeginUpdate();
 			}
@@ -267,13 +267,13 @@ namespace ControlsAndWindows
 					ZENDALOR.FlightManager.SelectedFlights.Remove(flightsToUnselect[k]);
 				}
 			}
-			catch (Exception environment2)
+			catch (Exception ex)
 			{
-				Utils.Log.Add(environment2);
+				Utils.Log.Add(ex);
 			}
 			// EndUpdate runs even after a logged failure, so a batch that was opened is always
 			// closed.
-			if (flag2)
+			if (batchUpdate)
 			{
 				ZENDALOR.FlightManager.SelectedFlights.EndUpdate();
 			}
@@ -421,8 +421,8 @@ namespace ControlsAndWindows
 					// The column compared for each time filter comes from the "ColumnHeaderName"
 					// entry in the filter's Parameters. That entry must be set elsewhere before
 					// filtering runs, or the lookup throws.
-					string text2 = item.SubItems[((SortedList<string, object>)filter.Parameters)["ColumnHeaderName"].ToString()].Text;
-					return Utils.CheckTime(text, text2);
+					string cellText = item.SubItems[((SortedList<string, object>)filter.Parameters)["ColumnHeaderName"].ToString()].Text;
+					return Utils.CheckTime(text, cellText);
 				});
 				filter.Tag = "";
 				this._flightsHandler.UserFilters.Add(filter);
@@ -649,9 +649,9 @@ namespace ControlsAndWindows
 					// Any failure while collecting or removing is logged rather than shown.
 					this._flightsListView.SelectedItems.Clear();
 				}
-				catch (Exception environment)
+				catch (Exception ex)
 				{
-					Utils.Log.Add(environment);
+					Utils.Log.Add(ex);
 				}
 			}
 		}
