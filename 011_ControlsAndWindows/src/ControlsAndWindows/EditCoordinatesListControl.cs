@@ -904,7 +904,7 @@ namespace ControlsAndWindows
                 }
 
                 string text = e.Label;
-                bool flag = !string.IsNullOrWhiteSpace(text);
+                bool accepted = !string.IsNullOrWhiteSpace(text);
                 string message;
                 bool? errorWarningSucceed;
                 List<Coordinate> coordinates = null;
@@ -912,18 +912,18 @@ namespace ControlsAndWindows
                 Coordinate coordinate = null;
                 // When the text is unchanged the edit is cancelled, so an existing point is not
                 // replaced by an identical new FlightPoint.
-                if (flag && e.Label == li.Text)
+                if (accepted && e.Label == li.Text)
                 {
                     e.CancelEdit = true;
                     return;
                 }
-                if (flag)
+                if (accepted)
                 {
                     coordinates = CompletePointsList(_editCoordinateListMode, e.Label, out message, out errorWarningSucceed);
                     // A null or false result from parsing both count as failure.
-                    flag = errorWarningSucceed.HasValue && errorWarningSucceed.Value;
+                    accepted = errorWarningSucceed.HasValue && errorWarningSucceed.Value;
                     // если не определились координаты по Map - попробует предложить добавит новую точку
-                    if (!flag)
+                    if (!accepted)
                     {
                         // When the text did not resolve to a point, the user is offered a dialog
                         // to create a map point. The text is parsed again only if that point was
@@ -937,17 +937,17 @@ namespace ControlsAndWindows
                             MapPoint coord = w.GetMapPoint();
                             ZENDALOR.Map.Current.Points.Add(coord);
                             coordinates = CompletePointsList(_editCoordinateListMode, e.Label, out message, out errorWarningSucceed);
-                            flag = errorWarningSucceed.HasValue && errorWarningSucceed.Value;
+                            accepted = errorWarningSucceed.HasValue && errorWarningSucceed.Value;
                         }
                     }
 
                 }
-                if (flag)
+                if (accepted)
                 {
                     coordinate = coordinates.Count > 0 ? coordinates[0] : null;
-                    flag = !object.ReferenceEquals(null, coordinate);
+                    accepted = !object.ReferenceEquals(null, coordinate);
                 }
-                if (!flag)
+                if (!accepted)
                 {
                     // новый элемент удаляется
                     if (object.ReferenceEquals(null, tag))
@@ -1474,12 +1474,12 @@ namespace ControlsAndWindows
             List<Field> fields = new List<Field>();
             List<Coordinate> result = new List<Coordinate>();
             int i;
-            bool flag;
+            bool addPoint;
             for (i = 0; i < field.Subfields.Count; i++)
             {
                 if (field.Subfields[i] is PointField)
                 {
-                    flag = true;
+                    addPoint = true;
                     PointField pointField = field.Subfields[i] as PointField;
                     if (object.ReferenceEquals(null, pointField.Point))
                         pointField.FindPointOnMap(null);
@@ -1488,9 +1488,9 @@ namespace ControlsAndWindows
                     {
                         PointField pointFieldPrev = field.Subfields[i - 1] as PointField;
                         if (pointFieldPrev.IsMapPoint && !pointField.IsMapPoint && pointFieldPrev.Point == pointField.Point)
-                            flag = false;
+                            addPoint = false;
                     }
-                    if (flag)
+                    if (addPoint)
                         fields.Add(pointField);
                 }
                 // как бы выделение трассы
