@@ -917,8 +917,7 @@ namespace ZENDALOR
                 return _center;
 
             Bounds b = GetGeographicBounds();
-            Coordinate ctr = Coordinate.FromGeographical(b.MinY + b.Height / 2, b.MinX + b.Width / 2);
-            return ctr;
+            return Coordinate.FromGeographical(b.MinY + b.Height / 2, b.MinX + b.Width / 2);
         }
 
         /// <summary>
@@ -1478,9 +1477,7 @@ namespace ZENDALOR
         public virtual AirspaceVolume FindEqual(List<AirspaceVolume> list)
         {
             // A match needs the same type and the same code, ignoring case.
-            AirspaceVolume v2 = list.Find(av => av.Type == Type && string.Compare(av.Code, Code, true) == 0);
-
-            return v2;
+            return list.Find(av => av.Type == Type && string.Compare(av.Code, Code, true) == 0);
         }
         #endregion
 
@@ -1504,10 +1501,10 @@ namespace ZENDALOR
                 Sector foreignSec = foreignAV as Sector;
 
                 if (!mapSec.MaxNorm.Equals(foreignSec.MaxNorm))
-                    res.Differences.Add(new CRDiff("MaxNorm", (object)mapSec.MaxNorm, (object)foreignSec.MaxNorm));
+                    res.Differences.Add(new CRDiff("MaxNorm", mapSec.MaxNorm, foreignSec.MaxNorm));
 
                 if (!mapSec.Norm.Equals(foreignSec.Norm))
-                    res.Differences.Add(new CRDiff("Norm", (object)mapSec.Norm, (object)foreignSec.Norm));
+                    res.Differences.Add(new CRDiff("Norm", mapSec.Norm, foreignSec.Norm));
             }
 
             if (mapAV.AftnAddr != foreignAV.AftnAddr) res.Differences.Add(new CRDiff("AftnAddr", mapAV.AftnAddr, foreignAV.AftnAddr));

@@ -405,8 +405,7 @@ namespace ZENDALOR {
 		#region Реализация интерфейса IMerge<Airway>
 		public virtual Airway FindEqual(List<Airway> list) {
 			// Matching uses the type and a case-insensitive code comparison.
-			var equal = list.Find(aw => aw.Type == Type && string.Compare(aw.Code, Code, true) == 0);
-			return equal;
+			return list.Find(aw => aw.Type == Type && string.Compare(aw.Code, Code, true) == 0);
 		}
 
 		public virtual CompareResults<Airway> GetCompareResults(Airway another) {

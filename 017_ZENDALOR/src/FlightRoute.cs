@@ -345,8 +345,7 @@ namespace ZENDALOR
         {
             // Matches the code case-insensitively. Returns null when no route in the list has that
             // code.
-            FlightRoute other = list.Find(fr => 0 == String.Compare(fr.Code, this.Code, true));
-            return other;
+            return list.Find(fr => 0 == String.Compare(fr.Code, this.Code, true));
         }
 
         /// <summary>
@@ -387,8 +386,7 @@ namespace ZENDALOR
         public static Coordinate GetIntesectPoint(FlightRoute fr, FlightRoute nextRoute)
         {
             // Elements that are not Coordinate are passed to SameWithPrecision as null.
-            Coordinate result = fr.Points.Find(p => nextRoute.Points.Find(np => Coordinate.SameWithPrecision(np as Coordinate, p as Coordinate, 1.0)) != null) as Coordinate;
-            return result;
+            return fr.Points.Find(p => nextRoute.Points.Find(np => Coordinate.SameWithPrecision(np as Coordinate, p as Coordinate, 1.0)) != null) as Coordinate;
         }
 
         /// <summary>

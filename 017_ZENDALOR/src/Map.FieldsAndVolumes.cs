@@ -223,11 +223,7 @@ namespace ZENDALOR
             // Volumes without geographic bounds are skipped before merging.
             volumesBounds.RemoveAll(bo => ReferenceEquals(null, bo));
 
-            Bounds newBounds = Bounds.GetCommonBounds(volumesBounds);
-            
-            Bounds result = newBounds;
-            
-            return result;
+            return Bounds.GetCommonBounds(volumesBounds);
         }
 
         /// <summary>
@@ -584,13 +580,11 @@ namespace ZENDALOR
             if (radius <= 0)
                 throw new ArgumentNullException("radius", "Радиус должен быть больше 0");
 
-            AirspaceVolume border = new AirspaceVolume()
+            return new AirspaceVolume()
             {
                 Center = center,
                 Radius = radius
             };
-
-            return border;
         }
 
         public virtual List<AirspaceElement> Ports

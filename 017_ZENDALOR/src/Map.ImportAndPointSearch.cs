@@ -94,8 +94,7 @@ namespace ZENDALOR {
         }
 
         static string[] getColumsCSV(string row) {
-            var columns = row.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-            return columns;
+            return row.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
         }
 
         static bool isRouteHeader(string header) {
@@ -246,8 +245,7 @@ namespace ZENDALOR {
             if (!double.TryParse(i[1], out rad))
                 return null;
 
-            var ret = new Tuple<string, double>(i[0], rad);
-            return ret;
+            return new Tuple<string, double>(i[0], rad);
         }
 
         /// <summary>

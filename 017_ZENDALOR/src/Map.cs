@@ -279,8 +279,7 @@ namespace ZENDALOR {
 				throw new ArgumentNullException( "secondPoint" );
 
 			List<MapGridCell> cells = GetCells( firstPoint, secondPoint );
-			List<AirspaceVolume> volumes = GetVolumesFromCells( cells );
-			return volumes;
+			return GetVolumesFromCells( cells );
 		}
 		public List<AirspaceVolume> GetVolumesFromCells( List<MapGridCell> cells ) {
 			List<AirspaceVolume> volumes = new List<AirspaceVolume>();
@@ -542,7 +541,7 @@ namespace ZENDALOR {
 						}
 					}
 					try {
-						if ( currentSegment == (AirwaySegment) null ) {
+						if ( currentSegment == null ) {
 							// Each point takes three lines. A segment is read as the begin point
 							// and then the end point, six lines in all. The next pass stores the
 							// segment, and adds three more lines only when the end point was the
@@ -614,7 +613,7 @@ namespace ZENDALOR {
 				newPoint.Y = coordinate.Y;
 			}
 			if ( dicts[ 1 ].Keys.Contains( 7 ) )
-				newPoint.Elevation = ( double ) int.Parse( dicts[ 1 ][ 7 ] );
+				newPoint.Elevation = int.Parse( dicts[ 1 ][ 7 ] );
 
 			// Points are shared through Equals, so a point already on the map is reused and every
 			// segment refers to that one instance.
@@ -623,7 +622,7 @@ namespace ZENDALOR {
 			else
 				newPoint = map.Points.Find( p => p.Equals( newPoint ) );
 
-			if ( airwaySegment == (AirwaySegment) null ) {
+			if ( airwaySegment == null ) {
 				airwaySegment = new AirwaySegment( currentSegment );
 				airwaySegment.Begin = newPoint;
 

@@ -182,8 +182,7 @@ namespace ZENDALOR
             })
                 aos.Add(typeof(Coordinate), p, new XmlAttributes { XmlIgnore = true });
 
-            XmlSerializer ser = new XmlSerializer(typeof(EventedList<MeteoGridCell>), aos);
-            return ser;
+            return new XmlSerializer(typeof(EventedList<MeteoGridCell>), aos);
         }
 
 #region Serialization

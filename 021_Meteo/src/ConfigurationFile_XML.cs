@@ -172,8 +172,7 @@ namespace Meteo
         /// </summary>
         public TimeSpan GetAddCheckInterval()
         {
-            TimeSpan timer = new TimeSpan(0, 0, Convert.ToInt32(_addfiles));
-            return timer;
+            return new TimeSpan(0, 0, Convert.ToInt32(_addfiles));
         }
 
         /// <summary>

@@ -43,8 +43,7 @@ namespace Meteo
             }
             public decimal InsertMeteoConfig(double GridStep, DateTime? AnalizDate)
             {
-                decimal MC_id = Conn.InsertMeteoConfig(GridStep, AnalizDate);
-                return MC_id;
+                return Conn.InsertMeteoConfig(GridStep, AnalizDate);
             }
             public void MeteoConfigUpdate(decimal MC_id)
             {
@@ -98,7 +97,7 @@ namespace Meteo
                                 UV.NewGrid[i].U, 
                                 UV.NewGrid[i].V, 
                                 (int)UV.NewGrid[i].CellId, 
-                                (int)UV.Height, 
+                                UV.Height, 
                                 UV.P1
                             );
                     }
@@ -154,7 +153,7 @@ namespace Meteo
                         MeteoStorage.MeteoClimStorage.SetWind(UV.NewGrid[i].U,
                             UV.NewGrid[i].V,
                             (int)(UV.NewGrid[i].CellId),
-                            (int)UV.Height,
+                            UV.Height,
                             UV.DateOfCreation);
                     }
                     GRIB_decode.Logwr.AddLog("Добавленно " + UV.p + " строк", true, false, GRIB_decode.WrCons.Insert);

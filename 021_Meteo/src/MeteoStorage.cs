@@ -490,8 +490,7 @@ namespace Meteo
 
         public override List<Tuple<Coordinate, BaseMeteoCell>> GetLayer(int height, int forecast)
         {
-            List<Tuple<Coordinate, BaseMeteoCell>> a = new List<Tuple<Coordinate, BaseMeteoCell>>();
-            return a;
+            return new List<Tuple<Coordinate, BaseMeteoCell>>();
         }
     }
 }
