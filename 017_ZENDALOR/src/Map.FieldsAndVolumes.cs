@@ -697,7 +697,7 @@ namespace ZENDALOR
 
         #region static Events and their supplying code
 
-        private static EventHandler<ElementChangedEventArgs> di;
+        private static EventHandler<ElementChangedEventArgs> _mapElementChanged;
 
         /// <summary>
         /// Вызывается, когда что-то из элементов карты изменилось.
@@ -705,8 +705,8 @@ namespace ZENDALOR
         /// </summary>
         public static event EventHandler<ElementChangedEventArgs> MapElementChanged
         {
-            add { di += value; }
-            remove { di -= value; }
+            add { _mapElementChanged += value; }
+            remove { _mapElementChanged -= value; }
         }
 
         /// <summary>
@@ -715,8 +715,8 @@ namespace ZENDALOR
         public static void RaiseMapElementChangedEvent(ElementChangedEventArgs args)
         {
             // Events are raised with a null sender because the event is static.
-            if (di != null)
-                di(null, args);
+            if (_mapElementChanged != null)
+                _mapElementChanged(null, args);
         }
 
         #endregion
