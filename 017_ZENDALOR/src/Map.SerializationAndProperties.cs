@@ -49,18 +49,9 @@ namespace ZENDALOR
                 ListHandler.RemoveEquals(_routes.List, (x, y) => x.Equals(y));
                 ListHandler.RemoveEquals(_sidstar.List, (x, y) => x.Equals(y));
 
-                bool lockTaken = false;
-                EventedList<AirspaceVolume> tempVolumes = null;
-                try
+                lock (_volumes)
                 {
-                    // The volume list object is captured in a local before locking, so the same
-                    // object is released in finally even if the field is replaced meanwhile.
-                    System.Threading.Monitor.Enter(tempVolumes = _volumes, ref lockTaken);
                     _volumes.RemoveAll(v => v.Type == VolumeType.ORG);
-                }
-                finally
-                {
-                    if (lockTaken) System.Threading.Monitor.Exit(tempVolumes);
                 }
 
                 // Points are indexed before airways, and both before elements are synchronized and
@@ -83,11 +74,8 @@ namespace ZENDALOR
 
         private void UpdateSortedAirways()
         {
-            bool lockTaken = false;
-            EventedList<Airway> tempAirways = null;
-            try
+            lock (_airways)
             {
-                System.Threading.Monitor.Enter(tempAirways = _airways, ref lockTaken);
                 // Airways whose Type value is above 7 are dropped before indexing, so they never
                 // get a code in the sorted index.
                 _airways.RemoveAll(a => (int)a.Type > 7);
@@ -102,10 +90,6 @@ namespace ZENDALOR
                 // detach, so each call of ExecuteOnDeserializedMethod adds one more subscription.
                 _airways.Changed += OnAirwaysChanged;
                 _airways.AllowRaiseEvents = true;
-            }
-            finally
-            {
-                if (lockTaken) System.Threading.Monitor.Exit(tempAirways);
             }
         }
 
@@ -528,16 +512,9 @@ namespace ZENDALOR
         {
             get
             {
-                bool lockTaken = false;
-                EventedList<AirspaceVolume> tempList = null;
-                try
+                lock (_volumes)
                 {
-                    System.Threading.Monitor.Enter(tempList = _volumes, ref lockTaken);
                     return _volumes.FindAll(v => v.Type == type);
-                }
-                finally
-                {
-                    if (lockTaken) System.Threading.Monitor.Exit(tempList);
                 }
             }
         }
@@ -733,16 +710,9 @@ namespace ZENDALOR
                     else volumes.AddRange(_controlArea.Children);
                 else
                 {
-                    bool lockTaken = false;
-                    EventedList<AirspaceVolume> tempList = null;
-                    try
+                    lock (_volumes)
                     {
-                        System.Threading.Monitor.Enter(tempList = _volumes, ref lockTaken);
                         volumes = _volumes.FindAll(v => v.Type == VolumeType.LCP);
-                    }
-                    finally
-                    {
-                        if (lockTaken) System.Threading.Monitor.Exit(tempList);
                     }
                 }
                 dim = GetGeoDimensions(volumes);
@@ -822,16 +792,9 @@ namespace ZENDALOR
                     // list lock.
                     case ListOperation.SyncRequired:
                         _sortedPoints.Clear();
-                        EventedList<MapPoint> tempList = null;
-                        bool lockTaken = false;
-                        try
+                        lock (_points)
                         {
-                            System.Threading.Monitor.Enter(tempList = _points, ref lockTaken);
                             listPoints = new List<MapPoint>(_points);
-                        }
-                        finally
-                        {
-                            if (lockTaken) System.Threading.Monitor.Exit(tempList);
                         }
                         foreach (var point in listPoints)
                             AddToSortedPoints(point.Code, point);
