@@ -75,7 +75,7 @@ namespace ZENDALOR.NHibernateModel
         internal static XDocument MappingXml
         {
             get{
-                XDocument result = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Acftgrp).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -134,7 +134,6 @@ namespace ZENDALOR.NHibernateModel
     </bag>
   </class>
 </hibernate-mapping>");
-                return result;
             }
         }
         private IList<LicAcft> _licAcfts = new List<LicAcft>();

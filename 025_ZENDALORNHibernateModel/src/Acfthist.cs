@@ -96,7 +96,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                var mappingXml = XDocument.Parse(
+                return XDocument.Parse(
 @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Acfthist).Assembly.GetName().Name + @"'
@@ -187,7 +187,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Aircraft' class='Aircraft' column='AIRCRAFT_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return mappingXml;
             }
         }
         #endregion

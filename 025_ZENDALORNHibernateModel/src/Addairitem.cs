@@ -63,7 +63,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                var mappingXml = XDocument.Parse(
+                return XDocument.Parse(
 @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Addairitem).Assembly.GetName().Name + @"'
@@ -125,7 +125,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='MainAiritem' class='Airitem' column='MAIN_AIRITEM_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return mappingXml;
             }
         }
         #endregion

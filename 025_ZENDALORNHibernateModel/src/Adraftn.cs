@@ -56,7 +56,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                var mappingXml = XDocument.Parse(
+                return XDocument.Parse(
 @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Adraftn).Assembly.GetName().Name + @"'
@@ -107,7 +107,6 @@ namespace ZENDALOR.NHibernateModel
     </bag>
   </class>
 </hibernate-mapping>");
-                return mappingXml;
             }
         }
         #endregion

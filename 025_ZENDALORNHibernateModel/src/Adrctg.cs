@@ -25,7 +25,7 @@ namespace ZENDALOR.NHibernateModel
     {
       get
       {
-        var map = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+        return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof (Adrctg).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -69,7 +69,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Eaddress' class='Eaddress' column='EADDRESS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-        return map;
       }
     }
   }

@@ -20,7 +20,7 @@ namespace ZENDALOR.NHibernateModel
     {
       get
       {
-        var map = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+        return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof (Adrelm).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -54,7 +54,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Webadres' class='Webadre' column='WEBADRES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-        return map;
       }
     }
   }

@@ -23,7 +23,7 @@ namespace ZENDALOR.NHibernateModel
     {
       get
       {
-        var map = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+        return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof (Adrgrp).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -64,7 +64,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Tlgfrmt' class='Tlgfrmt' column='TLGFRMT_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-        return map;
       }
     }
   }

@@ -26,7 +26,7 @@ namespace ZENDALOR.NHibernateModel
     {
       get
       {
-        var map = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+        return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof (Aftnsitum).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -78,7 +78,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-        return map;
       }
     }
   }

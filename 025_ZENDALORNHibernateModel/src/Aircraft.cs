@@ -75,7 +75,7 @@ namespace ZENDALOR.NHibernateModel
     {
       get
       {
-        var map = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+        return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof (Aircraft).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -275,7 +275,6 @@ namespace ZENDALOR.NHibernateModel
     </bag>
   </class>
 </hibernate-mapping>");
-        return map;
       }
     }
   }

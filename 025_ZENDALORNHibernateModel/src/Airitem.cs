@@ -61,7 +61,7 @@ namespace ZENDALOR.NHibernateModel
     {
       get
       {
-        var mappings = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+        return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Airitem).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -219,7 +219,6 @@ namespace ZENDALOR.NHibernateModel
     </bag>
   </class>
 </hibernate-mapping>");
-return mappings;
       }
 	}
   }

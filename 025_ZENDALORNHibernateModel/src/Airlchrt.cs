@@ -23,7 +23,7 @@ namespace ZENDALOR.NHibernateModel
     {
       get
       {
-        var mappings = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+        return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Airlchrt).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -71,7 +71,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Airlines' class='Airline' column='AIRLINES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-return mappings;
       }
 	}
   }

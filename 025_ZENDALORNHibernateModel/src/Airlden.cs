@@ -28,7 +28,7 @@ namespace ZENDALOR.NHibernateModel
     {
       get
       {
-        var mappings = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+        return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Airlden).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -89,7 +89,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-return mappings;
       }
 	}
   }

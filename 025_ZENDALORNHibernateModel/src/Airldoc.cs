@@ -31,7 +31,7 @@ namespace ZENDALOR.NHibernateModel
     {
       get
       {
-        var mappings = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+        return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Airldoc).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -97,7 +97,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Cestatus' class='Cestatus' column='CESTATUS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-return mappings;
       }
 	}
   }

@@ -32,7 +32,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                var xml = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(AprtV).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -99,7 +99,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return xml;
             }
         }
 	}

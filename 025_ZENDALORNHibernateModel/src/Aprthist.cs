@@ -130,7 +130,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                var xml = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Aprthist).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -288,7 +288,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return xml;
             }
         }
 	}

@@ -35,7 +35,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                var xml = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Archinq).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -94,7 +94,6 @@ namespace ZENDALOR.NHibernateModel
     </bag>
   </class>
 </hibernate-mapping>");
-                return xml;
             }
         }
 	}

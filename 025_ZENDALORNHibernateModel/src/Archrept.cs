@@ -29,7 +29,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                var xml = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Archrept).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -80,7 +80,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Archinq' class='Archinq' column='ARCHINQ_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return xml;
             }
         }
 	}

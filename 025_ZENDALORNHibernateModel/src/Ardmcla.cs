@@ -24,7 +24,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                var xml = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Ardmcla).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -62,7 +62,6 @@ namespace ZENDALOR.NHibernateModel
     </bag>
   </class>
 </hibernate-mapping>");
-                return xml;
             }
         }
 	}

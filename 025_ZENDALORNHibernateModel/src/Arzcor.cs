@@ -24,7 +24,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                var xml = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Arzcor).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -71,7 +71,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='OutPoints' class='Point' column='OUT_POINTS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return xml;
             }
         }
 	}

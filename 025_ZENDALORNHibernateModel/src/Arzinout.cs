@@ -20,7 +20,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                var xml = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Arzinout).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -57,7 +57,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Inout' class='Inout' column='INOUT_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return xml;
             }
         }
 	}

@@ -71,7 +71,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                var result = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" +
                              typeof(Avadmin).Assembly.GetName().Name + @"'
@@ -160,7 +160,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='States' class='State' column='STATES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return result;
             }
         }
 

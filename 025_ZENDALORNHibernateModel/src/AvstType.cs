@@ -29,7 +29,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                var result = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" +
                              typeof(AvstType).Assembly.GetName().Name + @"'
@@ -68,7 +68,6 @@ namespace ZENDALOR.NHibernateModel
     </bag>
   </class>
 </hibernate-mapping>");
-                return result;
             }
         }
 

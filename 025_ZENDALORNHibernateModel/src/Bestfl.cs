@@ -27,7 +27,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                var result = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" +
                              typeof(Bestfl).Assembly.GetName().Name + @"'
@@ -71,7 +71,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Fllevels' class='Fllevel' column='FLLEVELS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return result;
             }
         }
 

@@ -58,7 +58,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                var result = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" +
                              typeof(Brdparm).Assembly.GetName().Name + @"'
@@ -168,7 +168,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Brdzone' class='Brdzone' column='BRDZONE_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return result;
             }
         }
 

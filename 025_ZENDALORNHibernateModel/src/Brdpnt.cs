@@ -42,7 +42,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                var result = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" +
                              typeof(Brdpnt).Assembly.GetName().Name + @"'
@@ -118,7 +118,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Brdparms' class='Brdparm' column='BRDPARMS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return result;
             }
         }
 

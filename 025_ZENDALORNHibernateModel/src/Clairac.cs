@@ -50,7 +50,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                XDocument result = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Clairac).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -79,7 +79,6 @@ namespace ZENDALOR.NHibernateModel
               />
   </class>
 </hibernate-mapping>");
-                return result;
             }
         }
     }

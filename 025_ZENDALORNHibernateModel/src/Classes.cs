@@ -61,7 +61,7 @@ namespace ZENDALOR.NHibernateModel
 
         internal static XDocument MappingXml {
             get {
-                XDocument mapping = XDocument.Parse(
+                return XDocument.Parse(
 @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Town).Assembly.GetName().Name + @"'
@@ -128,7 +128,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='States' class='State' column='STATES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return mapping;
             }
         }
     }

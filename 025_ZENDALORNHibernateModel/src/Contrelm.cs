@@ -164,7 +164,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                XDocument result = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Contrelm).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -241,7 +241,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Datactg' class='Datactg' column='DATACTG_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return result;
             }
         }
     }

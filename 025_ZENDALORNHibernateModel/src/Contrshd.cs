@@ -83,7 +83,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                XDocument result = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Contrshd).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -125,7 +125,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Contrelm' class='Contrelm' column='CONTRELM_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return result;
             }
         }
     }

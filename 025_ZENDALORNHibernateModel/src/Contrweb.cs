@@ -107,7 +107,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                XDocument result = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Contrweb).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -156,7 +156,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Webusers' class='Webuser' column='WEBUSERS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return result;
             }
         }
     }

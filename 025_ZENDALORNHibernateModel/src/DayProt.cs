@@ -51,7 +51,7 @@ namespace ZENDALOR.NHibernateModel
 		{
 			get
 			{
-				XDocument mapping = XDocument.Parse(
+				return XDocument.Parse(
 @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(DayProt).Assembly.GetName().Name + @"'
@@ -87,7 +87,6 @@ namespace ZENDALOR.NHibernateModel
               />
   </class>
 </hibernate-mapping>");
-				return mapping;
 			}
 		}
 		#endregion Properties

@@ -52,7 +52,7 @@ namespace ZENDALOR.NHibernateModel
 		{
 			get
 			{
-				XDocument mapping = XDocument.Parse(
+				return XDocument.Parse(
 @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Dtaclsusr).Assembly.GetName().Name + @"'
@@ -86,7 +86,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Dataclas' class='Datacla' column='DATACLAS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-				return mapping;
 			}
 		}
 		#endregion Properties

@@ -92,7 +92,7 @@ namespace ZENDALOR.NHibernateModel
 		{
 			get
 			{
-				XDocument mapping = XDocument.Parse(
+				return XDocument.Parse(
 @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Eaddress).Assembly.GetName().Name + @"'
@@ -156,7 +156,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Commtech' class='Commtech' column='COMMTECH_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-				return mapping;
 			}
 		}
 		#endregion Properties

@@ -85,7 +85,7 @@ namespace ZENDALOR.NHibernateModel
 		{
 			get
 			{
-				XDocument mapping = XDocument.Parse(
+				return XDocument.Parse(
 @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Elmfmt).Assembly.GetName().Name + @"'
@@ -142,7 +142,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Tlgtypes' class='Tlgtype' column='TLGTYPES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-				return mapping;
 			}
 		}
 		#endregion Properties

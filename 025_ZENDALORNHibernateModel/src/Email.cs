@@ -76,7 +76,7 @@ namespace ZENDALOR.NHibernateModel
 		{
 			get
 			{
-				XDocument mapping = XDocument.Parse(
+				return XDocument.Parse(
 @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Email).Assembly.GetName().Name + @"'
@@ -130,7 +130,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-				return mapping;
 			}
 		}
 		#endregion Properties

@@ -98,7 +98,7 @@ namespace ZENDALOR.NHibernateModel
 		{
 			get
 			{
-				XDocument mapping = XDocument.Parse(
+				return XDocument.Parse(
 @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Emsg).Assembly.GetName().Name + @"'
@@ -170,7 +170,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Msgtypes' class='Msgtype' column='MSGTYPES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-				return mapping;
 			}
 		}
 		#endregion Properties

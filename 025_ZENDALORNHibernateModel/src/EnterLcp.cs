@@ -86,7 +86,7 @@ namespace ZENDALOR.NHibernateModel {
         {
             get
             {
-                XDocument result = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(EnterLcp).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -122,8 +122,6 @@ namespace ZENDALOR.NHibernateModel {
     <many-to-one name='Lcp' class='Lcp' column='LCP_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-
-                return result;
             }
         }
     }

@@ -96,7 +96,7 @@ namespace ZENDALOR.NHibernateModel {
         {
             get
             {
-                XDocument result = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Enterdoc).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -155,8 +155,6 @@ namespace ZENDALOR.NHibernateModel {
     <many-to-one name='WhomEnterpr' class='Enterpr' column='WHOM_ENTERPR_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-
-                return result;
             }
         }
     }

@@ -187,7 +187,7 @@ namespace ZENDALOR.NHibernateModel {
         {
             get
             {
-                XDocument result = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Enterpr).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -291,8 +291,6 @@ namespace ZENDALOR.NHibernateModel {
     <many-to-one name='States' class='State' column='STATES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-
-                return result;
             }
         }
     }

@@ -82,7 +82,7 @@ namespace ZENDALOR.NHibernateModel {
         {
             get
             {
-                XDocument result = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Facility).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -138,8 +138,6 @@ namespace ZENDALOR.NHibernateModel {
     </bag>
   </class>
 </hibernate-mapping>");
-
-                return result;
             }
         }
     }

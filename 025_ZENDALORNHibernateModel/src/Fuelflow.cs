@@ -30,8 +30,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get 
             {
-                XDocument mappingDocument =
-               XDocument.Parse("<?xml version='1.0' encoding='utf-8' ?>" + System.Environment.NewLine +
+                return XDocument.Parse("<?xml version='1.0' encoding='utf-8' ?>" + System.Environment.NewLine +
 "<hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'" + System.Environment.NewLine +
 "                   assembly='" + typeof(Fuelflow).Assembly.GetName().Name + "'" + System.Environment.NewLine +
 "                   namespace='ZENDALOR.NHibernateModel'" + System.Environment.NewLine +
@@ -77,7 +76,6 @@ namespace ZENDALOR.NHibernateModel
 "    <many-to-one name='Aircraft' class='Aircraft' column='AIRCRAFT_ID' insert='false' update='false' />" + System.Environment.NewLine +
 "  </class>" + System.Environment.NewLine +
 "</hibernate-mapping>");
-                    return mappingDocument;
             }       
         }
         

@@ -45,7 +45,7 @@ namespace ZENDALOR.NHibernateModel
                 // every column must match a result column of the procedure; otherwise NHibernate
                 // fails when it loads the mapping or reads rows. The query is executed with the
                 // named parameters STR and GDate, which callers must bind.
-                var mappingDoc = XDocument.Parse(
+                return XDocument.Parse(
                     //       cursor name                          return name   class name may coincide with parameter below
                     @"<hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                                                                 assembly='PhisycalDataModel'
@@ -71,7 +71,6 @@ namespace ZENDALOR.NHibernateModel
                                                                     exec GEN_PURP.GET_AIRLHIST_CURSOR :STR, :GDate
                                                                     </sql-query>
                                                                 </hibernate-mapping>");
-                return mappingDoc;
             }
         }
     }

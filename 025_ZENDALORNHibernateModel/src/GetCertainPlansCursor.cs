@@ -31,7 +31,7 @@ namespace ZENDALOR.NHibernateModel
                 // callable='true' with the ? = call form means the rows come from the procedure's
                 // returned cursor. All ten named parameters, from IN_GATE1 to MAX_CNT1, must be
                 // bound before execution.
-                var mappingDoc = XDocument.Parse(
+                return XDocument.Parse(
                     //                             cursor name
                     @"<sql-query name='GeneralPurpose.GetCertainPlansCursor_SP' callable='true'>
                                 <return alias='CertPlans' class='GetCertainPlansCursor'>
@@ -46,7 +46,6 @@ namespace ZENDALOR.NHibernateModel
                                 </return>
                                 { ? = call GEN_PURP.GET_CERTAIN_PLANS_CURSOR( 	  :IN_GATE1  , :OUT_GATE1  , :DEP_AIRPT1 , :DEST_AIRPT1 , :ACFTHIST_ID1, :ACFT_IDENT1 , :AIRLHIST_ID1 , :START_DATE1 , :END_DATE1 ,:MAX_CNT1 ) }
                             </sql-query>");
-                return mappingDoc;
             }
         }
     }

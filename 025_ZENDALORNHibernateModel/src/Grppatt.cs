@@ -31,8 +31,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get 
             {
-                XDocument mappingDocument =
-               XDocument.Parse("<?xml version='1.0' encoding='utf-8' ?>" + System.Environment.NewLine +
+                return XDocument.Parse("<?xml version='1.0' encoding='utf-8' ?>" + System.Environment.NewLine +
 "<hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'" + System.Environment.NewLine +
 "                   assembly='" + typeof(Grppatt).Assembly.GetName().Name + "'" + System.Environment.NewLine +
 "                   namespace='ZENDALOR.NHibernateModel'" + System.Environment.NewLine +
@@ -76,7 +75,6 @@ namespace ZENDALOR.NHibernateModel
 "    <many-to-one name='Tlgfrmt' class='Tlgfrmt' column='TLGFRMT_ID' insert='false' update='false' />" + System.Environment.NewLine +
 "  </class>" + System.Environment.NewLine +
 "</hibernate-mapping>");
-                    return mappingDocument;
             }       
         }
         

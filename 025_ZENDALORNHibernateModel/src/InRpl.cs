@@ -294,7 +294,7 @@ namespace ZENDALOR.NHibernateModel
     {  
       get  
       {  
-        XDocument doc = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+        return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(InRpl).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -457,7 +457,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Rpl' class='Rpl' column='RPL_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");  
-        return doc;  
       }  
     }  
   }  

@@ -67,7 +67,7 @@ namespace ZENDALOR.NHibernateModel
     {  
       get  
       {  
-        XDocument doc = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+        return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(InRplPm).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -108,7 +108,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='PlusInRpl' class='InRpl' column='PLUS_IN_RPL_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");  
-        return doc;  
       }  
     }  
   }  

@@ -66,8 +66,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get 
             {
-                XDocument mappingDocument =
-               XDocument.Parse("<?xml version='1.0' encoding='utf-8' ?>" + System.Environment.NewLine +
+                return XDocument.Parse("<?xml version='1.0' encoding='utf-8' ?>" + System.Environment.NewLine +
 "<hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'" + System.Environment.NewLine +
 "                   assembly='" + typeof(Inout).Assembly.GetName().Name + "'" + System.Environment.NewLine +
 "                   namespace='ZENDALOR.NHibernateModel'" + System.Environment.NewLine +
@@ -236,7 +235,6 @@ namespace ZENDALOR.NHibernateModel
 "    </bag>" + System.Environment.NewLine +
 "  </class>" + System.Environment.NewLine +
 "</hibernate-mapping>");
-                    return mappingDocument;
             }       
         }
         

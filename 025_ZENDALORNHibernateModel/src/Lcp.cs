@@ -212,7 +212,7 @@ namespace ZENDALOR.NHibernateModel
     {  
       get  
       {  
-        XDocument doc = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+        return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Lcp).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -320,7 +320,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Timezone' class='Timezone' column='TIMEZONE_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");  
-        return doc;  
       }  
     }  
   }  

@@ -60,7 +60,7 @@ namespace ZENDALOR.NHibernateModel
         { 
             get
             {
-                XDocument xmlResult = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(LicAcft).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -133,7 +133,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Licences' class='Licence' column='LICENCES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return xmlResult;
             }
         } // MappingXml
     } // LicAcft

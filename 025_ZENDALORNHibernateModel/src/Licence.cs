@@ -262,7 +262,7 @@ namespace ZENDALOR.NHibernateModel
     {  
       get  
       {  
-        XDocument doc = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+        return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Licence).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -412,7 +412,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Regctrl' class='Regctrl' column='REGCTRL_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");  
-        return doc;  
       }  
     }  
   }  

@@ -64,7 +64,7 @@ namespace ZENDALOR.NHibernateModel
         { 
             get
             {
-                XDocument xmlResult = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Licroute).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -139,7 +139,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Town' class='Town' column='TOWN_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return xmlResult;
             }
         } // MappingXml
     } // Licroute

@@ -62,7 +62,7 @@ namespace ZENDALOR.NHibernateModel
         { 
             get
             {
-                XDocument xmlResult = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Licterm).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -136,7 +136,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='EndTown' class='Town' column='END_TOWN_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return xmlResult;
             }
         } // MappingXml
     } // Licterm

@@ -40,7 +40,7 @@ namespace ZENDALOR.NHibernateModel
         { 
             get
             {
-                XDocument xmlResult = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Limcomp).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -85,7 +85,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Limdep' class='Limdep' column='LIMDEP_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return xmlResult;
             }
         } // MappingXml
     } // Limcomp

@@ -91,7 +91,7 @@ namespace ZENDALOR.NHibernateModel
         { 
             get
             {
-                XDocument xmlResult = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Limdep).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -197,7 +197,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='States' class='State' column='STATES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return xmlResult;
             }
         } // MappingXml
     } // Limdep

@@ -64,7 +64,7 @@ namespace ZENDALOR.NHibernateModel
 
 		internal static System.Xml.Linq.XDocument MappingXml {
 			get {
-				System.Xml.Linq.XDocument doc = System.Xml.Linq.XDocument.Parse(
+				return System.Xml.Linq.XDocument.Parse(
 			@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(MeteoConfig).Assembly.GetName().Name +@"'
@@ -120,7 +120,6 @@ namespace ZENDALOR.NHibernateModel
     </bag>
   </class>
 </hibernate-mapping>");
-				return doc;
 			}
 		}
 		#endregion

@@ -43,7 +43,7 @@ namespace ZENDALOR.NHibernateModel
 
 		internal static System.Xml.Linq.XDocument MappingXml {
 			get {
-				System.Xml.Linq.XDocument doc = System.Xml.Linq.XDocument.Parse(
+				return System.Xml.Linq.XDocument.Parse(
 			@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(MeteoTstData).Assembly.GetName().Name +@"'
@@ -82,7 +82,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Cells' class='Cells' column='CELL_ID'  insert='false' update='false'/>
   </class>
 </hibernate-mapping>");
-				return doc;
 			}
 		}
 		#endregion

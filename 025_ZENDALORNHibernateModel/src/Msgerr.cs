@@ -38,7 +38,7 @@ namespace ZENDALOR.NHibernateModel
         { 
             get
             {
-                XDocument xmlResult = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Msgerr).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -88,7 +88,6 @@ namespace ZENDALOR.NHibernateModel
               />
   </class>
 </hibernate-mapping>");
-                return xmlResult;
             }
         } // MappingXml
     } // Msgerr

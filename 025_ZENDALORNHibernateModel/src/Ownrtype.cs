@@ -28,7 +28,7 @@ namespace ZENDALOR.NHibernateModel {
     
     internal static XDocument MappingXml {
       get {
-        XDocument xdoc = XDocument.Parse(
+        return XDocument.Parse(
             @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Ownrtype).Assembly.GetName().Name + @"'
@@ -61,7 +61,6 @@ namespace ZENDALOR.NHibernateModel {
     </bag>
   </class>
 </hibernate-mapping>");
-        return xdoc;
       }
     }
   }

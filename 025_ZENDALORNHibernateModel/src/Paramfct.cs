@@ -41,7 +41,7 @@ namespace ZENDALOR.NHibernateModel {
     
     internal static XDocument MappingXml {
       get {
-        XDocument xdoc = XDocument.Parse(
+        return XDocument.Parse(
             @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Paramfct).Assembly.GetName().Name + @"'
@@ -90,7 +90,6 @@ namespace ZENDALOR.NHibernateModel {
     <many-to-one name='Trnsuser' class='Trnsuser' column='TRNSUSER_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-        return xdoc;
       }
     }
   }

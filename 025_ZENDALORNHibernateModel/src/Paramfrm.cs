@@ -54,7 +54,7 @@ namespace ZENDALOR.NHibernateModel {
     
     internal static XDocument MappingXml {
       get {
-        XDocument xdoc = XDocument.Parse(
+        return XDocument.Parse(
             @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Paramfrm).Assembly.GetName().Name + @"'
@@ -122,7 +122,6 @@ namespace ZENDALOR.NHibernateModel {
     <many-to-one name='Datactg' class='Datactg' column='DATACTG_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-        return xdoc;
       }
     }
   }

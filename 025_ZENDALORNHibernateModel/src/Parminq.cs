@@ -66,7 +66,7 @@ namespace ZENDALOR.NHibernateModel {
     
     internal static XDocument MappingXml {
       get {
-        XDocument xdoc = XDocument.Parse(
+        return XDocument.Parse(
             @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Parminq).Assembly.GetName().Name + @"'
@@ -154,7 +154,6 @@ namespace ZENDALOR.NHibernateModel {
     <many-to-one name='Archinq' class='Archinq' column='ARCHINQ_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-        return xdoc;
       }
     }
   }

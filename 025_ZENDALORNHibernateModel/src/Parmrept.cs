@@ -35,7 +35,7 @@ namespace ZENDALOR.NHibernateModel {
     
     internal static XDocument MappingXml {
       get {
-        XDocument xdoc = XDocument.Parse(
+        return XDocument.Parse(
             @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Parmrept).Assembly.GetName().Name + @"'
@@ -79,7 +79,6 @@ namespace ZENDALOR.NHibernateModel {
     <many-to-one name='Parminq' class='Parminq' column='PARMINQ_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-        return xdoc;
       }
     }
   }

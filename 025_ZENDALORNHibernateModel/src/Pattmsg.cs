@@ -253,7 +253,7 @@ namespace ZENDALOR.NHibernateModel {
 		{
 			get
 			{
-				XDocument mapping = XDocument.Parse(
+				return XDocument.Parse(
 					"<?xml version='1.0' encoding='utf-8' ?>\r\n" +
 					"<hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'\r\n" +
 					"                   assembly='" + typeof(Pattmsg).Assembly.GetName().Name + "'\r\n" +
@@ -345,7 +345,6 @@ namespace ZENDALOR.NHibernateModel {
 					"    <many-to-one name='Tlgtypes' class='Tlgtype' column='TLGTYPES_ID' insert='false' update='false' />\r\n" +
 					"  </class>\r\n" +
 					"</hibernate-mapping>");
-				return mapping;
 			}
 		}
 

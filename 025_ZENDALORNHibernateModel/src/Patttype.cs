@@ -102,7 +102,7 @@ namespace ZENDALOR.NHibernateModel {
 		{
 			get
 			{
-				XDocument mapping = XDocument.Parse(
+				return XDocument.Parse(
 					"<?xml version='1.0' encoding='utf-8' ?>\r\n" +
 					"<hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'\r\n" +
 					"                   assembly='" + typeof(Patttype).Assembly.GetName().Name + "'\r\n" +
@@ -144,7 +144,6 @@ namespace ZENDALOR.NHibernateModel {
 					"    </bag>\r\n" +
 					"  </class>\r\n" +
 					"</hibernate-mapping>");
-				return mapping;
 			}
 		}
 

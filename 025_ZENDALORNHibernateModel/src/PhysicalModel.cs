@@ -162,7 +162,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                 System.Xml.Linq.XDocument mapXml = XDocument.Parse(
+                 return XDocument.Parse(
     @"<?xml version='1.0' encoding='utf-8' ?>
     <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                        assembly='" + typeof(SchedRplFile).Assembly.GetName().Name + @"'
@@ -261,7 +261,6 @@ namespace ZENDALOR.NHibernateModel
         </bag>
       </class>
     </hibernate-mapping>");
-                return mapXml;
             }
         }
     

@@ -60,7 +60,7 @@ namespace ZENDALOR.NHibernateModel
       internal static XDocument MappingXml
       {
          get {
-            XDocument xmlDocument = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+            return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(PlanTlg).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -101,7 +101,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Tlgaftn' class='Tlgaftn' column='TLGAFTN_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-            return xmlDocument;
          }
       }
    }

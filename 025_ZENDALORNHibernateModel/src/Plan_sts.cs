@@ -96,7 +96,7 @@ namespace ZENDALOR.NHibernateModel {
     
     internal static XDocument MappingXml {
         get {
-            XDocument document = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+            return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Plan_sts).Assembly.GetName().Name +@"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -140,7 +140,6 @@ namespace ZENDALOR.NHibernateModel {
     </bag>
   </class>
 </hibernate-mapping>");
-            return document;
         }
     }
     

@@ -573,7 +573,7 @@ namespace ZENDALOR.NHibernateModel {
 		{
 			get
 			{
-				XDocument mapping = XDocument.Parse(
+				return XDocument.Parse(
 					"<?xml version='1.0' encoding='utf-8' ?>\r\n" +
 					"<hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'\r\n" +
 					"                   assembly='" + typeof(Planarch).Assembly.GetName().Name + "'\r\n" +
@@ -769,7 +769,6 @@ namespace ZENDALOR.NHibernateModel {
 					"    <many-to-one name='Planstatus' class='Planst' column='PLANSTATUS' insert='false' update='false' />\r\n" +
 					"  </class>\r\n" +
 					"</hibernate-mapping>");
-				return mapping;
 			}
 		}
 

@@ -691,7 +691,7 @@ namespace ZENDALOR.NHibernateModel {
         get {
             // The assembly name is inserted at run time so the mapping resolves types even if the
             // assembly is renamed. Table and column names must match schema PTAPPVD exactly.
-            XDocument document = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+            return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(PlansStrateg).Assembly.GetName().Name +@"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -941,7 +941,6 @@ namespace ZENDALOR.NHibernateModel {
 	<many-to-one name='Plansts' class='Plan_sts' column='PLANSTS_ID' insert='false' update='false'/>
   </class>
 </hibernate-mapping>");
-            return document;
         }
     }
     

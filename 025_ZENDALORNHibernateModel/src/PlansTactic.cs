@@ -285,7 +285,7 @@ namespace ZENDALOR.NHibernateModel {
 		#region Mapping
 		internal static XDocument MappingXml {
 			get {
-				var doc = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+				return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(ZENDALOR.NHibernateModel.PlansTactic).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -522,7 +522,6 @@ namespace ZENDALOR.NHibernateModel {
     </bag>
   </class>
 </hibernate-mapping>");
-				return doc;
 			}
 		}
 		#endregion

@@ -67,7 +67,7 @@ namespace ZENDALOR.NHibernateModel
       internal static XDocument MappingXml
       {
          get {
-            XDocument xmlDocument = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+            return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Plotfile).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -117,7 +117,6 @@ namespace ZENDALOR.NHibernateModel
     </bag>
   </class>
 </hibernate-mapping>");
-            return xmlDocument;
          }
       }
    }

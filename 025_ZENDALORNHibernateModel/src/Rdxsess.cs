@@ -31,7 +31,7 @@ using System.Reflection;
         {
             get
             {
-var doc = XDocument.Parse(
+return XDocument.Parse(
 @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(ZENDALOR.NHibernateModel.Rdxsess).Assembly.GetName().Name + @"'
@@ -83,7 +83,6 @@ var doc = XDocument.Parse(
     <many-to-one name='Webadres' class='Webadre' column='WEBADRES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return doc;
             }
         }
     }

@@ -74,7 +74,7 @@ using System.Reflection;
         {
             get
             {
-var doc = XDocument.Parse(
+return XDocument.Parse(
 @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(ZENDALOR.NHibernateModel.Recovery).Assembly.GetName().Name + @"'
@@ -215,7 +215,6 @@ var doc = XDocument.Parse(
     </bag>
   </class>
 </hibernate-mapping>");
-                return doc;
             }
         }
     }

@@ -41,7 +41,7 @@ using System.Reflection;
         {
             get
             {
-var doc = XDocument.Parse(
+return XDocument.Parse(
 @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(ZENDALOR.NHibernateModel.Recvitem).Assembly.GetName().Name + @"'
@@ -105,7 +105,6 @@ var doc = XDocument.Parse(
     <many-to-one name='Segmsec' class='Segmsec' column='SEGMSEC_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return doc;
             }
         }
     }

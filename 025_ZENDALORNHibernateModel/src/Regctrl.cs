@@ -63,7 +63,7 @@ using System.Reflection;
         {
             get
             {
-var doc = XDocument.Parse(
+return XDocument.Parse(
 @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(ZENDALOR.NHibernateModel.Regctrl).Assembly.GetName().Name + @"'
@@ -173,7 +173,6 @@ var doc = XDocument.Parse(
     <many-to-one name='States' class='State' column='STATES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return doc;
             }
         }
     }

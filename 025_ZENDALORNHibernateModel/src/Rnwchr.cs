@@ -38,7 +38,7 @@ using System.Reflection;
         {
             get
             {
-var doc = XDocument.Parse(
+return XDocument.Parse(
 @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(ZENDALOR.NHibernateModel.Rnwchr).Assembly.GetName().Name + @"'
@@ -111,7 +111,6 @@ var doc = XDocument.Parse(
     <many-to-one name='Airports' class='Airport' column='AIRPORTS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return doc;
             }
         }
     }

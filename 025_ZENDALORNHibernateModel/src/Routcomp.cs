@@ -161,8 +161,7 @@ namespace ZENDALOR.NHibernateModel
 </hibernate-mapping>";
 
         //Validte and return
-        var doc = XDocument.Parse(xml);
-        return doc;
+        return XDocument.Parse(xml);
       }
     }
   }

@@ -124,8 +124,7 @@ namespace ZENDALOR.NHibernateModel
 </hibernate-mapping>";
 
         //Validte and return
-        var doc = XDocument.Parse(xml);
-        return doc;
+        return XDocument.Parse(xml);
       }
     }
   }

@@ -106,7 +106,7 @@ namespace ZENDALOR.NHibernateModel {
 		#region Mapping
 		internal static XDocument MappingXml {
 			get {
-				var doc = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+				return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(ZENDALOR.NHibernateModel.RoutecompArch).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -190,7 +190,6 @@ namespace ZENDALOR.NHibernateModel {
     <many-to-one name='Plans' class='PlansArch' column='PLANS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-				return doc;
 			}
 		}
 		#endregion

@@ -218,7 +218,7 @@ namespace ZENDALOR.NHibernateModel {
         get {
             // Every column is mapped straight onto the property of the same name; changing a
             // property type must match the column's nullability.
-            XDocument document = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+            return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(RoutecompStrateg).Assembly.GetName().Name +@"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -300,7 +300,6 @@ namespace ZENDALOR.NHibernateModel {
     <many-to-one name='PlansStrateg' class='PlansStrateg' column='PLANS_ID' insert='false' update='false'/>
   </class>
 </hibernate-mapping>");
-            return document;
         }
     }
     

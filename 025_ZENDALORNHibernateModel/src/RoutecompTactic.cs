@@ -141,7 +141,7 @@ namespace ZENDALOR.NHibernateModel
 		{
 			get
 			{
-				var mappingXml = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+				return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(RoutecompTactic).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -229,7 +229,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Plans' class='PlansTactic' column='PLANS_ID' insert='false' update='false'/>
   </class>
 </hibernate-mapping>");
-				return mappingXml;
 			}
 		}
 

@@ -31,7 +31,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                var document = System.Xml.Linq.XDocument.Parse(
+                return System.Xml.Linq.XDocument.Parse(
                 @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(RsstType).Assembly.GetName().Name + @"'
@@ -73,8 +73,6 @@ namespace ZENDALOR.NHibernateModel
     </bag>
   </class>
 </hibernate-mapping>");
-
-                return document;
             }
         }
     }

@@ -27,7 +27,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                var document = System.Xml.Linq.XDocument.Parse(
+                return System.Xml.Linq.XDocument.Parse(
                 @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Rstrarea).Assembly.GetName().Name + @"'
@@ -84,8 +84,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='States' class='State' column='STATES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-
-                return document;
             }
         }
     }

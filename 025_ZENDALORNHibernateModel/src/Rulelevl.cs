@@ -44,7 +44,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                var document = System.Xml.Linq.XDocument.Parse(
+                return System.Xml.Linq.XDocument.Parse(
                 @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Rulelevl).Assembly.GetName().Name + @"'
@@ -117,8 +117,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Sectors' class='Sector' column='SECTORS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-
-                return document;
             }
         }
     }

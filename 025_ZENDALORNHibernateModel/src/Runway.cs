@@ -79,7 +79,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                var document = System.Xml.Linq.XDocument.Parse(
+                return System.Xml.Linq.XDocument.Parse(
                 @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Runway).Assembly.GetName().Name + @"'
@@ -193,8 +193,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Rnwchr' class='Rnwchr' column='RNWCHR_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-
-                return document;
             }
         }
     }

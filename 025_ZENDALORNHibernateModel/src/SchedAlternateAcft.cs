@@ -51,7 +51,7 @@ namespace ZENDALOR.NHibernateModel
 		{
 			get
 			{
-				var mappingXml = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+				return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(SchedAlternateAcft).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -89,7 +89,6 @@ namespace ZENDALOR.NHibernateModel
 
   </class>
 </hibernate-mapping>");
-				return mappingXml;
 			}
 		}
 

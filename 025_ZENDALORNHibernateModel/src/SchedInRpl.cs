@@ -236,7 +236,7 @@ namespace ZENDALOR.NHibernateModel
 		{
 			get
 			{
-				var mappingXml = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+				return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(SchedInRpl).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -380,7 +380,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='RplFiles' class='SchedRplFile' column='RPL_FILES_ID'  insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-				return mappingXml;
 			}
 		}
 

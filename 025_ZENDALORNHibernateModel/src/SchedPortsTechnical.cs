@@ -51,7 +51,7 @@ namespace ZENDALOR.NHibernateModel
 		{
 			get
 			{
-				var mappingXml = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+				return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(SchedPortsTechnical).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -86,7 +86,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='RplRoute' class='SchedRplRoute' column='RPL_ROUTE_ID'  insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-				return mappingXml;
 			}
 		}
 

@@ -151,7 +151,7 @@ namespace ZENDALOR.NHibernateModel
 		{
 			get
 			{
-				var mappingXml = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+				return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(SchedRplRoute).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -239,7 +239,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='PnthistOut' class='Pnthist' column='PNTHIST_OUT_ID'  insert='false' update='false' />
 </class>
 </hibernate-mapping>");
-				return mappingXml;
 			}
 		}
 

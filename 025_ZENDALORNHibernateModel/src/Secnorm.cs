@@ -20,7 +20,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                var document = System.Xml.Linq.XDocument.Parse(
+                return System.Xml.Linq.XDocument.Parse(
                 @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Secnorm).Assembly.GetName().Name + @"'
@@ -63,8 +63,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Brdparms' class='Brdparm' column='BRDPARMS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-
-                return document;
             }
         }
     }

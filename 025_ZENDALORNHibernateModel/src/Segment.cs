@@ -119,7 +119,7 @@ namespace ZENDALOR.NHibernateModel
     {
       get
       {
-        XDocument mapping = XDocument.Parse(
+        return XDocument.Parse(
           @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Segment).Assembly.GetName().Name + @"'
@@ -215,7 +215,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Recovery' class='Recovery' column='RECOVERY_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-        return mapping;
       }
     }
   }

@@ -65,7 +65,7 @@ namespace ZENDALOR.NHibernateModel
     {
       get
       {
-        XDocument mapping = XDocument.Parse(
+        return XDocument.Parse(
           @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Segmsec).Assembly.GetName().Name + @"'
@@ -132,7 +132,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Segments' class='Segment' column='SEGMENTS_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-        return mapping;
       }
     }
   }

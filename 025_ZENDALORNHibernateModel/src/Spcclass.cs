@@ -80,7 +80,7 @@ namespace ZENDALOR.NHibernateModel
     {
       get
       {
-        XDocument mapping = XDocument.Parse(
+        return XDocument.Parse(
           @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Spcclass).Assembly.GetName().Name + @"'
@@ -137,7 +137,6 @@ namespace ZENDALOR.NHibernateModel
     </bag>
   </class>
 </hibernate-mapping>");
-        return mapping;
       }
     }
   }

@@ -29,7 +29,7 @@ namespace ZENDALOR.NHibernateModel
     {
       get
       {
-        XDocument mapping = XDocument.Parse(
+        return XDocument.Parse(
           @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(SpeedMah).Assembly.GetName().Name + @"'
@@ -65,7 +65,6 @@ namespace ZENDALOR.NHibernateModel
               />
   </class>
 </hibernate-mapping>");
-        return mapping;
       }
     }
   }

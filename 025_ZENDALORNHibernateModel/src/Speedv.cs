@@ -31,7 +31,7 @@ namespace ZENDALOR.NHibernateModel
     {
       get
       {
-        XDocument mapping = XDocument.Parse(
+        return XDocument.Parse(
           @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Speedv).Assembly.GetName().Name + @"'
@@ -68,7 +68,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Aircraft' class='Aircraft' column='AIRCRAFT_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-        return mapping;
       }
     }
   }

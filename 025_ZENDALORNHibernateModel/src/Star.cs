@@ -67,7 +67,7 @@ namespace ZENDALOR.NHibernateModel
     {
       get
       {
-        XDocument mapping = XDocument.Parse(
+        return XDocument.Parse(
           @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Star).Assembly.GetName().Name + @"'
@@ -139,7 +139,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Runway' class='Runway' column='RUNWAY_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-        return mapping;
       }
     }
   }

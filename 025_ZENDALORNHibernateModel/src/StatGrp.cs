@@ -67,7 +67,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                XDocument mappingDocument = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(StatGrp).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -97,7 +97,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='States' class='State' column='STATES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return mappingDocument;
             }
         }
 

@@ -150,7 +150,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                XDocument mappingDocument = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(State).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -327,7 +327,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Brdzone' class='Brdzone' column='BRDZONE_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return mappingDocument;
             }
         }
 

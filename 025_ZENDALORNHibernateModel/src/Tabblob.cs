@@ -28,7 +28,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                XDocument mappingDocument = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Tabblob).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -75,7 +75,6 @@ namespace ZENDALOR.NHibernateModel
               />
   </class>
 </hibernate-mapping>");
-                return mappingDocument;
             }
         }
 

@@ -39,7 +39,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                XDocument mappingDocument = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Telfax).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -95,7 +95,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Organiz' class='Organiz' column='ORGANIZ_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return mappingDocument;
             }
         }
 

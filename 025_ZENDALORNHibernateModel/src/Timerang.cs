@@ -48,7 +48,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                XDocument mappingDocument = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Timerang).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel'
@@ -136,7 +136,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='Daterang' class='Daterang' column='DATERANG_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return mappingDocument;
             }
         }
 

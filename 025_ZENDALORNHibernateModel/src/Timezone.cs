@@ -134,7 +134,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                XDocument MappingXML = XDocument.Parse(@"<?xml version=""1.0"" encoding=""utf-8"" ?>
+                return XDocument.Parse(@"<?xml version=""1.0"" encoding=""utf-8"" ?>
 <hibernate-mapping xmlns=""urn:nhibernate-mapping-2.2""
                    assembly=""" + typeof(Timezone).Assembly.GetName().Name + @"""
                    namespace=""ZENDALOR.NHibernateModel""
@@ -190,8 +190,6 @@ namespace ZENDALOR.NHibernateModel
     </bag>
   </class>
 </hibernate-mapping>");
-
-                return MappingXML;
             }
         }
 

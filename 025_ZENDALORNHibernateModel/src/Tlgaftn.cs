@@ -331,7 +331,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                XDocument MappingXML = XDocument.Parse(@"<?xml version=""1.0"" encoding=""utf-8"" ?>
+                return XDocument.Parse(@"<?xml version=""1.0"" encoding=""utf-8"" ?>
 <hibernate-mapping xmlns=""urn:nhibernate-mapping-2.2""
                    assembly=""" + typeof(Tlgaftn).Assembly.GetName().Name + @"""
                    namespace=""ZENDALOR.NHibernateModel""
@@ -455,8 +455,6 @@ namespace ZENDALOR.NHibernateModel
                  />
   </class>
 </hibernate-mapping>");
-
-                return MappingXML;
             }
         }
 

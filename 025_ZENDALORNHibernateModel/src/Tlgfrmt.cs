@@ -269,7 +269,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                XDocument MappingXML = XDocument.Parse(@"<?xml version=""1.0"" encoding=""utf-8"" ?>
+                return XDocument.Parse(@"<?xml version=""1.0"" encoding=""utf-8"" ?>
 <hibernate-mapping xmlns=""urn:nhibernate-mapping-2.2""
                    assembly=""" + typeof(Tlgfrmt).Assembly.GetName().Name + @"""
                    namespace=""ZENDALOR.NHibernateModel""
@@ -405,8 +405,6 @@ namespace ZENDALOR.NHibernateModel
                  />
   </class>
 </hibernate-mapping>");
-
-                return MappingXML;
             }
         }
 

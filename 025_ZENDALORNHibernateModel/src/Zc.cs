@@ -97,7 +97,7 @@ namespace ZENDALOR.NHibernateModel
         {
             get
             {
-                var mappingXml = XDocument.Parse(
+                return XDocument.Parse(
 @"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(Zc).Assembly.GetName().Name + @"'
@@ -196,7 +196,6 @@ namespace ZENDALOR.NHibernateModel
     <many-to-one name='States' class='State' column='STATES_ID' insert='false' update='false' />
   </class>
 </hibernate-mapping>");
-                return mappingXml;
             }
         }
         #endregion

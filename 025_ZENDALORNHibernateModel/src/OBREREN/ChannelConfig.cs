@@ -303,7 +303,7 @@ namespace ZENDALOR.NHibernateModel.OBREREN
         internal static XDocument MappingXml
         {
             get{
-                XDocument result = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(ChannelConfig).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel.OBREREN'
@@ -424,7 +424,6 @@ namespace ZENDALOR.NHibernateModel.OBREREN
               />
   </class>
 </hibernate-mapping>");
-                return result;
             }
         }
     }

@@ -36,7 +36,7 @@ namespace ZENDALOR.NHibernateModel.OBREREN
         internal static XDocument MappingXml
         {
             get{
-                XDocument result = XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
+                return XDocument.Parse(@"<?xml version='1.0' encoding='utf-8' ?>
 <hibernate-mapping xmlns='urn:nhibernate-mapping-2.2'
                    assembly='" + typeof(TblModCheck).Assembly.GetName().Name + @"'
                    namespace='ZENDALOR.NHibernateModel.OBREREN'
@@ -58,7 +58,6 @@ namespace ZENDALOR.NHibernateModel.OBREREN
               />
   </class>
 </hibernate-mapping>");
-                return result;
             }
         }
     }
