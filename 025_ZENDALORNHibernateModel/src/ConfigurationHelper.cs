@@ -38,8 +38,8 @@ namespace ZENDALOR.NHibernateModel
 		{
 			// Each MappingXml getter parses a new XDocument on every call. The namespace attribute
 			// is cut from the type's full name, so ZENDALOR.NHibernateModel.MeteoConfig yields
-			// ZENDALOR.NHibernateModel. Every mapping is tied to the schema PTAPPVD, and moving a
-			// class to another namespace changes its mapping with it.
+			// ZENDALOR.NHibernateModel. Every mapping names its schema (RUSPPVD, PTAPPVD or NORIS),
+			// and moving a class to another namespace changes its mapping with it.
 			configuration.AddXml(Acftgrp.MappingXml.ToString());
 			configuration.AddXml(Zc.MappingXml.ToString());
 			configuration.AddXml(Acfthist.MappingXml.ToString());
