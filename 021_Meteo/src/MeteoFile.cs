@@ -98,14 +98,14 @@ namespace Meteo
 				// This sets fileU.Height from the pressure already stored in fileU, not from the
 				// value just read.
 				MeteoFile.Pressure( GRIB_decode.fileU.Pressure );
-				byte iTemp = binr.ReadByte(); //год
+				byte Year = binr.ReadByte(); //год
 				byte Months = binr.ReadByte();//месяц
 				byte Day = binr.ReadByte();//день
 				byte Hour = binr.ReadByte();//час
 				byte Min = binr.ReadByte();//мин
 				// Year is two digits, so the "yy" pattern maps it into a century picked by the
 				// current culture calendar.
-				string dateTemplate = Hour + ":" + Min +" "+Day+"-"+ Months+"-"+iTemp; //ch,mm,dd,mm,yy
+				string dateTemplate = Hour + ":" + Min +" "+Day+"-"+ Months+"-"+Year; //ch,mm,dd,mm,yy
 				DateTime date = DateTime.ParseExact( dateTemplate, "H:m' 'd-M-yy", System.Globalization.CultureInfo.CurrentCulture );
 				string DateOfCreation = date.ToString("dd")+ date.ToString("HH")+ date.ToString("mm");
 				binr.ReadByte(); //не 0 есть
@@ -512,34 +512,34 @@ namespace Meteo
 					switch (file.GridType) 
 					{
 						case 37: 
-							FileName (1250, 1250, 330000, 60000, 0, 90000, file);
+							SetGrid (1250, 1250, 330000, 60000, 0, 90000, file);
 							break;
 						case 38: 
-							FileName (1250, 1250, 60000, 150000, 0, 90000, file);
+							SetGrid (1250, 1250, 60000, 150000, 0, 90000, file);
 							break;
 						case 39:
-							FileName (1250, 1250, 150000, 240000, 0, 90000, file);
+							SetGrid (1250, 1250, 150000, 240000, 0, 90000, file);
 							break;
 						case 40: 
-							FileName (1250, 1250, 240000, 330000, 0, 90000, file);
+							SetGrid (1250, 1250, 240000, 330000, 0, 90000, file);
 							break;
 						case 41: 
-							FileName (1250, 1250, 330000, 60000, 90000, 0, file);
+							SetGrid (1250, 1250, 330000, 60000, 90000, 0, file);
 							break;
 						case 42: 
-							FileName (1250, 1250, 60000, 150000, 90000, 0, file);
+							SetGrid (1250, 1250, 60000, 150000, 90000, 0, file);
 							break;
 						case 43: 
-							FileName (1250, 1250, 150000, 240000, 90000, 0, file);
+							SetGrid (1250, 1250, 150000, 240000, 90000, 0, file);
 							break;
 						case 44: 
-							FileName (1250, 1250, 240000, 330000, 90000, 0, file);
+							SetGrid (1250, 1250, 240000, 330000, 90000, 0, file);
 							break;
 					}
 				}
 			} catch (Exception ex) {GRIB_decode.ErrorMessage.ErrorFound("MP.Error IN MeteoFile.EGRR", ex);}
 		}
-		static void FileName (uint Di, uint Dj, uint Lo1, uint Lo2, uint La1, uint La2, FileStructure file)
+		static void SetGrid (uint Di, uint Dj, uint Lo1, uint Lo2, uint La1, uint La2, FileStructure file)
 			//	Для часки функции EGRR
 		{
 			file.Di = Di;
@@ -645,7 +645,7 @@ namespace Meteo
 				return Result;
 			} catch (Exception ex) {GRIB_decode.ErrorMessage.ErrorFound("MP.Error IN MeteoFile.readBytes", ex); return 0;}
 		}
-		static string IntToDouble(int num)
+		static string IntToBinaryString(int num)
 			//Перевести число в бинарную строку
 		{
 			try {
@@ -658,30 +658,29 @@ namespace Meteo
 					{Result += '0';}
 				}
 				return Result;
-			} catch (Exception ex) {GRIB_decode.ErrorMessage.ErrorFound("MP.Error IN MeteoFile.IntToDouble", ex); return null;}
+			} catch (Exception ex) {GRIB_decode.ErrorMessage.ErrorFound("MP.Error IN MeteoFile.IntToBinaryString", ex); return null;}
 		}
-		static ulong[] ZnachRead(string bits, int GridPointsNumber )
+		static ulong[] ZnachRead(string bits, int LengthInBits )
 			// Чтение и переработка данных
 		{
 			try {
-				// Number of whole values of GridPointsNumber bits each; this parameter holds the
-				// bit width, not a point count.
-				int i = bits.Length/GridPointsNumber;
+				// Number of whole values of LengthInBits bits each.
+				int i = bits.Length/LengthInBits;
 				ulong[] result = new ulong[i];
 				int index = 0;
 				ulong temp = 0;
 				for (int j = 0; j < i; j++)
 				{
-					string fOct = bits.Substring( index, GridPointsNumber );
-					index += GridPointsNumber;
-					for (int k = 0; k < GridPointsNumber; k++)
+					string fOct = bits.Substring( index, LengthInBits );
+					index += LengthInBits;
+					for (int k = 0; k < LengthInBits; k++)
 					{
 						// Pow as uint overflows for widths over 32 bits, and the catch then
 						// returns null.
 						uint dg = Convert.ToUInt32( Math.Pow( 2, k ) );
 						// The last character in the slice is bit 0; characters '0' and '1' (codes
 						// 48 and 49) become 0 and 1.
-						uint bt = Convert.ToUInt32( fOct[GridPointsNumber-1-k] );
+						uint bt = Convert.ToUInt32( fOct[LengthInBits-1-k] );
 						if (bt == 48)
 							//Перевод '0' в 0
 						{bt = 0;}
@@ -721,16 +720,16 @@ namespace Meteo
 					integresBin[k] = binr.ReadByte();
 					// Each byte becomes 8 '0'/'1' characters, most significant first, so the
 					// string is the packed bit stream in order.
-					binBuilder.Append(IntToDouble(integresBin[k]));
+					binBuilder.Append(IntToBinaryString(integresBin[k]));
 				}
-				string binNono = binBuilder.ToString();
+				string bitString = binBuilder.ToString();
 				
 				// Leftover bits that cannot fill a whole value are dropped. LengthInBits of zero
 				// throws here and the catch leaves ArrayOfValues unset.
-				uint sizeOfReadedArray = Convert.ToUInt32(binNono.Length/file.LengthInBits);
-				ulong[] progValues = new ulong[binNono.Length/file.LengthInBits];
+				uint sizeOfReadedArray = Convert.ToUInt32(bitString.Length/file.LengthInBits);
+				ulong[] progValues = new ulong[bitString.Length/file.LengthInBits];
 
-				progValues = ZnachRead(binNono, file.LengthInBits);
+				progValues = ZnachRead(bitString, file.LengthInBits);
 				
 				float[] finalValues = new float[sizeOfReadedArray];
 				

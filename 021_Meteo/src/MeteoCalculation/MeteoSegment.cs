@@ -238,11 +238,11 @@ namespace Meteo.MeteoCalculation
             }
             else
             {
-                DateTime bandle = MeteoStorage.MeteoDataStorage.AnalizDate;
+                DateTime analysisDate = MeteoStorage.MeteoDataStorage.AnalizDate;
                 // Without the database, the range is the analysis date shifted by the smallest and
                 // largest forecast hours held in storage.
-                maxTimePeriod = bandle.AddHours(MeteoStorage.MeteoDataStorage.GetForecasts().Max());
-                minTimePeriod = bandle.AddHours(MeteoStorage.MeteoDataStorage.GetForecasts().Min());
+                maxTimePeriod = analysisDate.AddHours(MeteoStorage.MeteoDataStorage.GetForecasts().Max());
+                minTimePeriod = analysisDate.AddHours(MeteoStorage.MeteoDataStorage.GetForecasts().Min());
             }
         }
 
