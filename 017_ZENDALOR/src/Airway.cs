@@ -409,33 +409,33 @@ namespace ZENDALOR {
 		}
 
 		public virtual CompareResults<Airway> GetCompareResults(Airway another) {
-			var other = this;
-			var another1 = another;
-			var compareResult = new CompareResults<Airway>(other, another1);
+			var thisAirway = this;
+			var anotherAirway = another;
+			var compareResult = new CompareResults<Airway>(thisAirway, anotherAirway);
 			// This result is replaced once the field-by-field differences have been collected.
-			compareResult.Type = other.Equals(another1) ? CompareResultsType.ExistInBothListAndEquals : CompareResultsType.ExistInBothListButNotEquals;
-			if (other.IsCompleted != another1.IsCompleted)
-				compareResult.Differences.Add(new CRDiff("IsCompleted", other.IsCompleted, another1.IsCompleted));
-			if (other.Type != another1.Type)
-				compareResult.Differences.Add(new CRDiff("Type", other.Type, another1.Type));
-			if (other.TypeLevel != another1.TypeLevel)
-				compareResult.Differences.Add(new CRDiff("TypeLevel", other.TypeLevel, another1.TypeLevel));
-			if (other.BeginDate != another1.BeginDate)
-				compareResult.Differences.Add(new CRDiff("BeginDate", other.BeginDate, another1.BeginDate));
-			if (other.Code != another1.Code)
-				compareResult.Differences.Add(new CRDiff("Code", other.Code, another1.Code));
-			if (other.CodeLat != another1.CodeLat)
-				compareResult.Differences.Add(new CRDiff("CodeLat", other.CodeLat, another1.CodeLat));
-			if (other.EndDate != another1.EndDate)
-				compareResult.Differences.Add(new CRDiff("EndDate", other.EndDate, another1.EndDate));
-			if (other.Id != another1.Id)
-				compareResult.Differences.Add(new CRDiff("Id", other.Id, another1.Id));
-			if (other.Name != another1.Name)
-				compareResult.Differences.Add(new CRDiff("Name", other.Name, another1.Name));
+			compareResult.Type = thisAirway.Equals(anotherAirway) ? CompareResultsType.ExistInBothListAndEquals : CompareResultsType.ExistInBothListButNotEquals;
+			if (thisAirway.IsCompleted != anotherAirway.IsCompleted)
+				compareResult.Differences.Add(new CRDiff("IsCompleted", thisAirway.IsCompleted, anotherAirway.IsCompleted));
+			if (thisAirway.Type != anotherAirway.Type)
+				compareResult.Differences.Add(new CRDiff("Type", thisAirway.Type, anotherAirway.Type));
+			if (thisAirway.TypeLevel != anotherAirway.TypeLevel)
+				compareResult.Differences.Add(new CRDiff("TypeLevel", thisAirway.TypeLevel, anotherAirway.TypeLevel));
+			if (thisAirway.BeginDate != anotherAirway.BeginDate)
+				compareResult.Differences.Add(new CRDiff("BeginDate", thisAirway.BeginDate, anotherAirway.BeginDate));
+			if (thisAirway.Code != anotherAirway.Code)
+				compareResult.Differences.Add(new CRDiff("Code", thisAirway.Code, anotherAirway.Code));
+			if (thisAirway.CodeLat != anotherAirway.CodeLat)
+				compareResult.Differences.Add(new CRDiff("CodeLat", thisAirway.CodeLat, anotherAirway.CodeLat));
+			if (thisAirway.EndDate != anotherAirway.EndDate)
+				compareResult.Differences.Add(new CRDiff("EndDate", thisAirway.EndDate, anotherAirway.EndDate));
+			if (thisAirway.Id != anotherAirway.Id)
+				compareResult.Differences.Add(new CRDiff("Id", thisAirway.Id, anotherAirway.Id));
+			if (thisAirway.Name != anotherAirway.Name)
+				compareResult.Differences.Add(new CRDiff("Name", thisAirway.Name, anotherAirway.Name));
 			// The final status depends only on the listed fields, so differences in points or
 			// segments do not make a route non-equal here.
 			compareResult.Type = compareResult.Differences.Count == 0 ? CompareResultsType.ExistInBothListAndEquals : CompareResultsType.ExistInBothListButNotEquals;
-			CompareHandler.SetDisplayNamesInDifferences(compareResult, other);
+			CompareHandler.SetDisplayNamesInDifferences(compareResult, thisAirway);
 			return compareResult;
 		}
 		#endregion

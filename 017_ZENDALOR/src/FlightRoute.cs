@@ -357,25 +357,25 @@ namespace ZENDALOR
         {
             // The first value of cr.Type is replaced below, so the final Equal or NotEqual depends
             // only on the listed properties differing, not on the element lists.
-            FlightRoute add = this;
-            FlightRoute di = another;
+            FlightRoute thisRoute = this;
+            FlightRoute anotherRoute = another;
 
-            var cr = new CompareResults<FlightRoute>(add, di);
-            cr.Type = add.Equals(di) ? CompareResultsType.ExistInBothListAndEquals : CompareResultsType.ExistInBothListButNotEquals;
+            var cr = new CompareResults<FlightRoute>(thisRoute, anotherRoute);
+            cr.Type = thisRoute.Equals(anotherRoute) ? CompareResultsType.ExistInBothListAndEquals : CompareResultsType.ExistInBothListButNotEquals;
 
-            if (add.Group != di.Group) cr.Differences.Add(new CRDiff("Group", add.Group, di.Group, null, null, null, null, null));
-            if (add.Id != di.Id) cr.Differences.Add(new CRDiff("Id", add.Id, di.Id, null, null, null, null, null));
-            if (add.Route != di.Route) cr.Differences.Add(new CRDiff("Route", add.Route, di.Route, null, null, null, null, null));
-            if (add.BeginDate != di.BeginDate) cr.Differences.Add(new CRDiff("BeginDate", add.BeginDate, di.BeginDate, null, null, null, null, null));
-            if (add.Code != di.Code) cr.Differences.Add(new CRDiff("Code", add.Code, di.Code, null, null, null, null, null));
-            if (add.CodeLat != di.CodeLat) cr.Differences.Add(new CRDiff("CodeLat", add.CodeLat, di.CodeLat, null, null, null, null, null));
-            if (add.EndDate != di.EndDate) cr.Differences.Add(new CRDiff("EndDate", add.EndDate, di.EndDate, null, null, null, null, null));
-            if (add.Name != di.Name) cr.Differences.Add(new CRDiff("Name", add.Name, di.Name, null, null, null, null, null));
+            if (thisRoute.Group != anotherRoute.Group) cr.Differences.Add(new CRDiff("Group", thisRoute.Group, anotherRoute.Group, null, null, null, null, null));
+            if (thisRoute.Id != anotherRoute.Id) cr.Differences.Add(new CRDiff("Id", thisRoute.Id, anotherRoute.Id, null, null, null, null, null));
+            if (thisRoute.Route != anotherRoute.Route) cr.Differences.Add(new CRDiff("Route", thisRoute.Route, anotherRoute.Route, null, null, null, null, null));
+            if (thisRoute.BeginDate != anotherRoute.BeginDate) cr.Differences.Add(new CRDiff("BeginDate", thisRoute.BeginDate, anotherRoute.BeginDate, null, null, null, null, null));
+            if (thisRoute.Code != anotherRoute.Code) cr.Differences.Add(new CRDiff("Code", thisRoute.Code, anotherRoute.Code, null, null, null, null, null));
+            if (thisRoute.CodeLat != anotherRoute.CodeLat) cr.Differences.Add(new CRDiff("CodeLat", thisRoute.CodeLat, anotherRoute.CodeLat, null, null, null, null, null));
+            if (thisRoute.EndDate != anotherRoute.EndDate) cr.Differences.Add(new CRDiff("EndDate", thisRoute.EndDate, anotherRoute.EndDate, null, null, null, null, null));
+            if (thisRoute.Name != anotherRoute.Name) cr.Differences.Add(new CRDiff("Name", thisRoute.Name, anotherRoute.Name, null, null, null, null, null));
 
             // The result is Equal only if none of the listed properties differ. A change made only
             // to Points is reported as Equal.
             cr.Type = cr.Differences.Count == 0 ? CompareResultsType.ExistInBothListAndEquals : CompareResultsType.ExistInBothListButNotEquals;
-            CompareHandler.SetDisplayNamesInDifferences(cr, add);
+            CompareHandler.SetDisplayNamesInDifferences(cr, thisRoute);
             return cr;
         }
 
