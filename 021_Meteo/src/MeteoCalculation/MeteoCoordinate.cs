@@ -60,12 +60,12 @@ namespace Meteo.MeteoCalculation
             // Snaps the point down to the grid corner. The id counts rows of 288 cells, plus the
             // column, plus 1. Example with step 1.25, latitude 50.0, longitude 30.0: row 40,
             // column 24, id 288*40+24+1=11545.
-            double GridStepTemp = Math.Floor(Longitude / gridStep) * gridStep;
-            Dlong = (Longitude - GridStepTemp) / gridStep;
+            double CellLongitude = Math.Floor(Longitude / gridStep) * gridStep;
+            Dlong = (Longitude - CellLongitude) / gridStep;
 
-            double GridStepTemp2 = Math.Floor(Latitude / gridStep) * gridStep;
-            Dlat = (Latitude - GridStepTemp2) / gridStep;
-            CellId = (int)((288.0 * (GridStepTemp2 / gridStep)) + (GridStepTemp / gridStep) + 1);
+            double CellLatitude = Math.Floor(Latitude / gridStep) * gridStep;
+            Dlat = (Latitude - CellLatitude) / gridStep;
+            CellId = (int)((288.0 * (CellLatitude / gridStep)) + (CellLongitude / gridStep) + 1);
             return CellId;
         }
         #region Получение метеоданных (с сервера/из файла)
