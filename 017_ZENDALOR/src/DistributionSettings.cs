@@ -38,7 +38,7 @@ namespace ZENDALOR
         /// </summary>
         public static DistributionSettings CreateDefaultSettings(AirspaceVolume zc)
         {
-            DistributionSettings defaultSettings = new DistributionSettings
+            return new DistributionSettings
                                                        {
                                                            Zc = zc,
                                                            ChannelType = ChannelType.X25,
@@ -46,7 +46,6 @@ namespace ZENDALOR
                                                            FormatSettings = new DistributionFormatSettings { UseAdexp = false },
                                                            MailingList = zc.AftnAddr,
                                                        };
-            return defaultSettings;
         }
 
         private AirspaceVolume _zc;

@@ -757,9 +757,8 @@ namespace ZENDALOR
         {
             // Points match on the same type and a code compared case-insensitively. The result is
             // null when there is no match.
-            var equalPoint = list.Find(
+            return list.Find(
                 mp => mp.Type == Type && string.Compare(mp.Code, Code, true) == 0);
-            return equalPoint;
         }
 
         public virtual CompareResults<MapPoint> GetCompareResults(MapPoint another)

@@ -105,12 +105,11 @@ namespace ZENDALOR
         {
             // Bounds are inclusive, so a point on a shared edge goes to the first matching file in
             // list order. Null means no file covers the point.
-            var res = Relief.ReliefFileList.Find(hdr =>
+            return Relief.ReliefFileList.Find(hdr =>
                 calcCoord.Longitude >= hdr.UpLeftCorner.Longitude
                 && calcCoord.Longitude <= hdr.RightDownCorner.Longitude
                 && calcCoord.Latitude >= hdr.RightDownCorner.Latitude
                 && calcCoord.Latitude <= hdr.UpLeftCorner.Latitude);
-            return res;
         }
 
         private static short GetHeightCell(int YIndex, int XIndex, ReliefHeaderFile relief)
@@ -346,11 +345,10 @@ namespace ZENDALOR
                 var h3 = Relief.Current.Cells[iRow + 1, iColumn];
                 var h4 = Relief.Current.Cells[iRow + 1, iColumn + 1];
 
-                var result = h1 * (1 - d2) * (1 - d1)
+                return h1 * (1 - d2) * (1 - d1)
                        + h2 * d1 * (1 - d2)
                        + h3 * (1 - d1) * d2
                        + h4 * d2 * d1;
-                return result;
             }
 
             catch (Exception)
