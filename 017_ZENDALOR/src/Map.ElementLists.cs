@@ -45,8 +45,8 @@ namespace ZENDALOR
 					case ListOperation.Clearance:
 						_sortedAirways.Clear();
 						break;
-					// After a sort, the index is rebuilt from the whole _airways list under its
-					// lock, rather than patched item by item.
+					// On SyncRequired, the index is rebuilt from the whole _airways list under
+					// its lock, rather than patched item by item.
 					case ListOperation.SyncRequired:
 						_sortedAirways.Clear();
 						lock (_airways)

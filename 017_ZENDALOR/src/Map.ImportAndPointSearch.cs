@@ -148,7 +148,7 @@ namespace ZENDALOR {
 
         /// <summary>
         /// Round-the-clock text marks the interval as closing; NOTAM text marks it as not closing;
-        /// both use the ByNotam kind. Any other text leaves the volume unchanged and returns false.
+        /// both use the Always kind. Any other text leaves the volume unchanged and returns false.
         /// </summary>
         private static bool ParseTimeIntervals(string p, AirspaceVolume vol) {
             if (String.IsNullOrWhiteSpace(p))

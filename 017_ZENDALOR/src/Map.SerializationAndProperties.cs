@@ -774,8 +774,8 @@ namespace ZENDALOR
                             AddToSortedPoints(point.Code, point);
                         break;
                     case ListOperation.Insert:
-                        // Put only adds under the new code; an entry for a point's previous code
-                        // is not removed here.
+                        // Insert only adds under the new code; an entry for a point's previous
+                        // code is not removed here.
                         AddToSortedPoints(mapPoint.Code.ToUpper(), mapPoint);
                         break;
                     case ListOperation.Remove:
@@ -788,8 +788,8 @@ namespace ZENDALOR
                     case ListOperation.Clearance:
                         _sortedPoints.Clear();
                         break;
-                    // Load rebuilds the whole index from a snapshot of the points taken under the
-                    // list lock.
+                    // SyncRequired rebuilds the whole index from a snapshot of the points taken under
+                    // the list lock.
                     case ListOperation.SyncRequired:
                         _sortedPoints.Clear();
                         lock (_points)
