@@ -34,8 +34,8 @@ namespace MessageProcessingServer
                 ConcurrentBag<Flight> flights = null;
 
                 //загрузка и ОБРАБОТКА РПЛ
-                BaseUploader loader = null;
-                BaseLoader discharger = null;
+                BaseUploader uploader = null;
+                BaseLoader loader = null;
 
                 
 				if (args.Length > 0) 
@@ -45,33 +45,33 @@ namespace MessageProcessingServer
 					switch (args[0]) 
 					{
 						case "RPL":
-							discharger = new SchedLoader(nHManager, args);
-                            loader = new SchedUploader();
+							loader = new SchedLoader(nHManager, args);
+                            uploader = new SchedUploader();
 							break;
 						case "TACTIC":
-							discharger = new TacticLoader(nHManager, args);
-                            loader = new TacticUploader();
+							loader = new TacticLoader(nHManager, args);
+                            uploader = new TacticUploader();
 							break;
-                        // STRATEG sets no loader, so discharger stays null and LoadFlights throws;
+                        // STRATEG sets no loader, so loader stays null and LoadFlights throws;
                         // the outer catch logs it.
                         case "STRATEG":
-                            loader = new StrategUploader();
+                            uploader = new StrategUploader();
                             break;
 						default :
 							// A synthetic argument list in date mode: the formatted date is
 							// expected to contain a dot, so SchedLoader parses it as a date.
-							discharger = new SchedLoader(nHManager,new string[] {"RPL",DateTime.Now.AddDays(5).ToString()});
-                            loader = new SchedUploader();
+							loader = new SchedLoader(nHManager,new string[] {"RPL",DateTime.Now.AddDays(5).ToString()});
+                            uploader = new SchedUploader();
 							break;
 					};
 				} else
 				{
-					discharger = new SchedLoader(nHManager, new string[] { "RPL", DateTime.Now.AddDays(5).ToString() });
-                    loader = new SchedUploader();
+					loader = new SchedLoader(nHManager, new string[] { "RPL", DateTime.Now.AddDays(5).ToString() });
+                    uploader = new SchedUploader();
 				}
 
                 ShowProgressHandler.DefaultUpdate(0, "2.Загрузка планов полетов...");
-                flightsInfo = discharger.LoadFlights();
+                flightsInfo = loader.LoadFlights();
                 if (ReferenceEquals(null, flightsInfo))
                 {
                     ShowProgressHandler.DefaultUpdate(100, "3.Нет планов для загрузки");
@@ -94,7 +94,7 @@ namespace MessageProcessingServer
                 FlightManager.Flights.AddRange(flights);
                 if (uploadFlights)
                 {
-                    loader.upload(uploadFlights, commitAfterEvery, nHManager);
+                    uploader.upload(uploadFlights, commitAfterEvery, nHManager);
                 }
                 
                 Console.WriteLine("7.Finished");
