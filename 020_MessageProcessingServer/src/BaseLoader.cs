@@ -23,8 +23,7 @@ namespace MessageProcessingServer
         /// </summary>
         public List<FlightInfo> LoadFlights()
         {
-            List<FlightInfo> flights = LoadFlightsInfo();
-            return flights;
+            return LoadFlightsInfo();
         }
 
         /// <summary>
