@@ -9,7 +9,7 @@ namespace RoutingService.Core
         public static void BuildFlightInfo(this FlightInfo info, RplEntity rpl)
         {
             // RPL entries get this fixed telegram type.
-            info.TelegramType = (TelegramType)(-24);
+            info.TelegramType = TelegramType.RPL;
             info.IsRPL = true;
             info.AirCompany = rpl.airCompany;
             info.AirCompanyId = rpl.airCompanyId;
