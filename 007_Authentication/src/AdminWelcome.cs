@@ -41,7 +41,7 @@ namespace Authentication
             admin.Name = _loginBox.Text;
             _loginBox.Text = "";
             admin.Kind = UserKind.Administrator;
-            // The password is read for the identity before line 256 clears the boxes; reversing
+            // The password is read for the identity before the boxes are cleared below; reversing
             // them would derive the identity from empty text.
             admin.Identity = LoginForm.PasswordToIdentity(_passwordBox.Text);
             _passwordBox.Text = _reEnterPasswordBox.Text = "";
