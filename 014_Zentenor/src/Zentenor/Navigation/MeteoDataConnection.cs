@@ -944,8 +944,8 @@ namespace Zentenor.Navigation
             // forecast go into the storage.
             while (reader.Read())
             {
-                float u = isDevart ? (float)(double)reader["U"] : (float)(float)(decimal)reader["U"];
-                float v = isDevart ? (float)(double)reader["V"] : (float)(float)(decimal)reader["V"];
+                float u = isDevart ? (float)(double)reader["U"] : (float)(decimal)reader["U"];
+                float v = isDevart ? (float)(double)reader["V"] : (float)(decimal)reader["V"];
                 int cellId = isDevart ? (int)reader["CELL_ID"] : (int)(decimal)reader["CELL_ID"];
                 int height = isDevart ? (int)reader["HEIGHT"] : (int)(decimal)reader["HEIGHT"];
                 int forecast = isDevart ? (int)reader["FORECAST"] : (int)(decimal)reader["FORECAST"];
