@@ -27,8 +27,7 @@ namespace Zentenor.Navigation
 
 		#region Таблицы
 		/// <summary>
-		/// Property names do not always match the record types they expose; the type parameter
-		/// decides which table is queried.
+		/// The type parameter decides which table is queried.
 		/// </summary>
 		public Table<NavaidRecord> VorRecords
 		{
@@ -70,7 +69,7 @@ namespace Zentenor.Navigation
 			}
 		}
 
-		public Table<Gate> ProcedureRecords
+		public Table<Gate> GateRecords
 		{
 			get
 			{
@@ -78,7 +77,7 @@ namespace Zentenor.Navigation
 			}
 		}
 
-		public Table<ZentenorPcRecord> ProcedureLegRecords
+		public Table<ZentenorPcRecord> TerminalWaypointRecords
 		{
 			get
 			{
@@ -87,10 +86,10 @@ namespace Zentenor.Navigation
 		}
 
 		/// <summary>
-		/// This property returns ProcedureRecord rows despite its name; queries through it use the
+		/// This property returns ProcedureRecord rows; queries through it use the
 		/// ProcedureRecord mapping.
 		/// </summary>
-		public Table<ProcedureRecord> RunwayRecords
+		public Table<ProcedureRecord> SidRecords
 		{
 			get
 			{
@@ -98,7 +97,7 @@ namespace Zentenor.Navigation
 			}
 		}
 
-		public Table<ProcedureElement> ApproachRecords
+		public Table<ProcedureElement> StarRecords
 		{
 			get
 			{
@@ -106,7 +105,7 @@ namespace Zentenor.Navigation
 			}
 		}
 
-		public Table<ProcedureFix> TerminalWaypointRecords
+		public Table<ProcedureFix> ApproachRecords
 		{
 			get
 			{
@@ -114,7 +113,7 @@ namespace Zentenor.Navigation
 			}
 		}
 
-		public Table<RunwayThreshold> GatewayRecords
+		public Table<RunwayThreshold> RunwayRecords
 		{
 			get
 			{
@@ -138,7 +137,7 @@ namespace Zentenor.Navigation
 			}
 		}
 
-		public Table<NavaidRecord2> PathPointRecords
+		public Table<NavaidRecord2> TerminalNdbRecords
 		{
 			get
 			{
@@ -154,7 +153,7 @@ namespace Zentenor.Navigation
 			}
 		}
 
-		public Table<FirUirRecord> ServiceFrequencyRecords
+		public Table<FirUirRecord> FirUirRecords
 		{
 			get
 			{
