@@ -25,15 +25,11 @@ namespace DraviTia
 		public List<ElementStat> _selectedElements;
 		#endregion
 		#region Constructors
-		/// <summary>
-		/// The parameter order differs from the field names: t sets _ElementFormType and ft sets
-		/// _ElementType.
-		/// </summary>
-		public ElementClass(int t, int ft, int dt)
+		public ElementClass(int formType, int elementType, int dateType)
 		{
-		_ElementFormType		= t;
-		_ElementType			= ft;
-		_ElementDateType		= dt;
+		_ElementFormType		= formType;
+		_ElementType			= elementType;
+		_ElementDateType		= dateType;
 		// DateTime(0) is DateTime.MinValue, and here it stands for a period that has not been set.
 		FlyDate1				= new DateTime(0);
 		FlyDate2				= new DateTime(0);
