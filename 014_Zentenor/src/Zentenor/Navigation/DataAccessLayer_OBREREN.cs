@@ -337,9 +337,7 @@ namespace Zentenor.Navigation
             tmp = tmp.Replace("@dateFrom", MakeDateString(dateFrom));
             tmp = tmp.Replace("@dateTo", MakeDateString(dateTo));
 
-            var tlgs = GetTelegrams(tmp);
-
-            return tlgs;
+            return GetTelegrams(tmp);
         }
 
         /// <summary>
