@@ -18,12 +18,12 @@ namespace ZENDALOR.TacticFlightsCorrect
 
                 System.Console.WriteLine("Все данные загружены!");
             }
-            catch (Exception alll)
+            catch (Exception ex)
             {
                 Console.WriteLine("Ошибка при загрузке: ");
-                Console.WriteLine(alll.Message);
+                Console.WriteLine(ex.Message);
                 Console.WriteLine(@"---------------------------------------------------");
-                Console.WriteLine(alll);
+                Console.WriteLine(ex);
             }
         }
 
@@ -147,12 +147,12 @@ namespace ZENDALOR.TacticFlightsCorrect
                     }
                 }
             }
-            catch (Exception alll)
+            catch (Exception ex)
             {
                 Console.WriteLine("Ошибка при точном расчете времени прохода Sid!");
-                Console.WriteLine(alll.Message);
+                Console.WriteLine(ex.Message);
                 Console.WriteLine(@"---------------------------------------------------");
-                Console.WriteLine(alll);
+                Console.WriteLine(ex);
             }
 
             // The shorter of the profile time and the minimum-speed time is returned.
@@ -266,12 +266,12 @@ namespace ZENDALOR.TacticFlightsCorrect
                     }
                 }
             }
-            catch (Exception alll)
+            catch (Exception ex)
             {
                 Console.WriteLine("Ошибка при точном расчете времени прохода Star!");
-                Console.WriteLine(alll.Message);
+                Console.WriteLine(ex.Message);
                 Console.WriteLine(@"---------------------------------------------------");
-                Console.WriteLine(alll);
+                Console.WriteLine(ex);
             }
 
             if (MinDuration < TimeMove)
