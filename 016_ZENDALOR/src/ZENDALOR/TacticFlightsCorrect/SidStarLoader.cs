@@ -35,7 +35,7 @@ namespace ZENDALOR.TacticFlightsCorrect
                 Maptemp = new Map();
                 // If the session cannot be opened, null is returned and the cache stays empty, so
                 // the next call tries again.
-                if (!_NHManager.Open()) { return (Airway)null; };
+                if (!_NHManager.Open()) { return null; };
                
                 _NHManager.LoadSidStar(Maptemp, DateTime.Now);
                 _airways = Maptemp.Airways;
@@ -43,7 +43,7 @@ namespace ZENDALOR.TacticFlightsCorrect
             // Matches on CodeLat only. When no airway matches, FindIndex gives -1 and null is
             // returned.
             index = _airways.FindIndex(a => (a.CodeLat == Name));
-            return (index < 0 ? (Airway)null : _airways[index]);
+            return (index < 0 ? null : _airways[index]);
 
 
         }
