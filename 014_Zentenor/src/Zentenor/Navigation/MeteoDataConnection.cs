@@ -160,7 +160,7 @@ namespace Zentenor.Navigation
                     var test = _session.Query<ZENDALOR.NHibernateModel.MeteoClim>()
                         .Where(p => (p.CellId == ((decimal)cellId)
                             || p.CellId == ((decimal)(cellId + 1)))
-                            && p.Height == ((decimal)altitude)
+                            && p.Height == altitude
                             && p.Date == flyDate
                             && p.MConfId == ((decimal)MConfId))
                         .Select(p => new { p.U, p.V, p.CellId })
@@ -197,7 +197,7 @@ namespace Zentenor.Navigation
                     var test = _session.Query<ZENDALOR.NHibernateModel.MeteoClim>()
                         .Where(p => (p.CellId == ((decimal)cellId)
                             || p.CellId == ((decimal)(cellId + 288)))
-                            && p.Height == ((decimal)altitude)
+                            && p.Height == altitude
                             && p.Date == flyDate
                             && p.MConfId == ((decimal)MConfId))
                         .Select(p => new { p.U, p.V, p.CellId })
@@ -236,7 +236,7 @@ namespace Zentenor.Navigation
                         || p.CellId == ((decimal)(cellId + 288))
                         || p.CellId == ((decimal)(cellId + 1))
                         || p.CellId == ((decimal)(cellId + 289)))
-                        && p.Height == ((decimal)altitude)
+                        && p.Height == altitude
                         && p.Date == flyDate
                         && p.MConfId == ((decimal)MConfId))
                     .Select(p => new { p.U, p.V, p.CellId })
