@@ -157,7 +157,7 @@ namespace Zentenor.Navigation
 
                 try
                 {
-                    var test = _session.Query<ZENDALOR.NHibernateModel.MeteoClim>()
+                    var query = _session.Query<ZENDALOR.NHibernateModel.MeteoClim>()
                         .Where(p => (p.CellId == ((decimal)cellId)
                             || p.CellId == ((decimal)(cellId + 1)))
                             && p.Height == altitude
@@ -167,17 +167,17 @@ namespace Zentenor.Navigation
 
                         .OrderBy(p => p.CellId);
 
-                    var tq = test.ToList();
+                    var rows = query.ToList();
 
-                    if (tq.Count != 2)
+                    if (rows.Count != 2)
                     {
                         return null;
                     }
                     // Linear step from cellId to cellId+1. With Dlong=0.25, U0=4 and U1=8 the
                     // result is 5.
-                    cell.U = (float)((tq[0].U + (tq[1].U - tq[0].U) * Dlong));
+                    cell.U = (float)((rows[0].U + (rows[1].U - rows[0].U) * Dlong));
 
-                    cell.V = (float)((tq[0].V + (tq[1].V - tq[0].V) * Dlong));
+                    cell.V = (float)((rows[0].V + (rows[1].V - rows[0].V) * Dlong));
                 }
                 catch (Exception ex)
                 {
@@ -194,7 +194,7 @@ namespace Zentenor.Navigation
 
                 try
                 {
-                    var test = _session.Query<ZENDALOR.NHibernateModel.MeteoClim>()
+                    var query = _session.Query<ZENDALOR.NHibernateModel.MeteoClim>()
                         .Where(p => (p.CellId == ((decimal)cellId)
                             || p.CellId == ((decimal)(cellId + 288)))
                             && p.Height == altitude
@@ -204,18 +204,18 @@ namespace Zentenor.Navigation
 
                         .OrderBy(p => p.CellId);
 
-                    var tq = test.ToList();
+                    var rows = query.ToList();
 
-                    if (tq.Count != 2)
+                    if (rows.Count != 2)
                     {
                         return null;
                     }
 
                     // Linear step from cellId to cellId+288, the neighbour in the Dlat direction.
                     // With Dlat=0.5, U0=2 and U1=6 the result is 4.
-                    cell.U = (float)((tq[0].U + (tq[1].U - tq[0].U) * Dlat));
+                    cell.U = (float)((rows[0].U + (rows[1].U - rows[0].U) * Dlat));
 
-                    cell.V = (float)((tq[0].V + (tq[1].V - tq[0].V) * Dlat));
+                    cell.V = (float)((rows[0].V + (rows[1].V - rows[0].V) * Dlat));
                 }
                 catch (Exception ex)
                 {
