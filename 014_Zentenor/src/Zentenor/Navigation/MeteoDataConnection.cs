@@ -374,9 +374,7 @@ namespace Zentenor.Navigation
                 var list = q1.List();
 
                 // net_type is the step in degrees, as InsertMeteoConfig stores it (file.GridStep = Di/1000)
-                double? netType = (double)(decimal)(list[0]);
-
-                return netType;
+                return (double)(decimal)(list[0]);
             }
             catch (Exception ex)
             {
