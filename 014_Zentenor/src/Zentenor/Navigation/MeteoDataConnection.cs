@@ -275,10 +275,10 @@ namespace Zentenor.Navigation
                 open();
             }
 
-            var q4 = _session.CreateSQLQuery(@"select distinct forecast from meteo_data where mconf_id=:mConfId order by forecast")
+            var query = _session.CreateSQLQuery(@"select distinct forecast from meteo_data where mconf_id=:mConfId order by forecast")
                 .SetParameter("mConfId", mConfId);
 
-            var list = q4.List();
+            var list = query.List();
 
             var array = new List<int>();
 
@@ -295,10 +295,10 @@ namespace Zentenor.Navigation
                 open();
             }
 
-            var q4 = _session.CreateSQLQuery(@"select distinct height from meteo_" + (useClim ? "clim" : "data") + " where mconf_id=:mConfId order by height")
+            var query = _session.CreateSQLQuery(@"select distinct height from meteo_" + (useClim ? "clim" : "data") + " where mconf_id=:mConfId order by height")
                 .SetParameter("mConfId", mConfId);
 
-            var list = q4.List();
+            var list = query.List();
 
             var array = new List<int>();
 
@@ -326,13 +326,13 @@ namespace Zentenor.Navigation
 
             DateTime date_forecast = query1.DateForcst.Value;
 
-            IQuery q4 = _session.CreateSQLQuery("select max(forecast) maxV ,min(forecast) minV from meteo_data md where md.mconf_id=:mConfId")
+            IQuery limitsQuery = _session.CreateSQLQuery("select max(forecast) maxV ,min(forecast) minV from meteo_data md where md.mconf_id=:mConfId")
                 .SetParameter("mConfId", mConfIdLocal);
 
             // Aliases are in order max, min, so limits[0] is the largest forecast offset. minLimit
             // is therefore built from the max and maxLimit from the min. This query reads only the
             // meteo_data rows of the given mConfId.
-            var limits = (object[])q4.List()[0];
+            var limits = (object[])limitsQuery.List()[0];
 
             // Forecast values are hour offsets from the base forecast date. For example, an offset
             // of 12 added to a base of 00:00 gives 12:00.
