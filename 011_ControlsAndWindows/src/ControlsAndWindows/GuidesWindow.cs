@@ -2094,9 +2094,9 @@ namespace ControlsAndWindows
 
 			if (!cancel)
 			{
-				List<MapPoint> adds,
-					hames,
-					names;
+				List<MapPoint> mpds,
+					mphs,
+					mpns;
 				List<AirspaceVolume> avds,
 					avhs,
 					avns;
@@ -2117,9 +2117,9 @@ namespace ControlsAndWindows
 					tyns;
 
 				Guides merged = new Guides();
-				adds = new List<MapPoint>();
-				hames = new List<MapPoint>();
-				names = CompareHandler.GetResultList(_guidesManager.MapPointsCRList, adds, hames);
+				mpds = new List<MapPoint>();
+				mphs = new List<MapPoint>();
+				mpns = CompareHandler.GetResultList(_guidesManager.MapPointsCRList, mpds, mphs);
 				avds = new List<AirspaceVolume>();
 				avhs = new List<AirspaceVolume>();
 				avns = CompareHandler.GetResultList(_guidesManager.MapVolumesCRList, avds, avhs);
@@ -2140,14 +2140,14 @@ namespace ControlsAndWindows
 				tyns = CompareHandler.GetResultList(_guidesManager.TypesCRList, tyds, tyhs);
 				List<object> objAdds = new List<object>(),
 					objHams = new List<object>();
-				objAdds.AddRange(adds);
+				objAdds.AddRange(mpds);
 				objAdds.AddRange(avds);
 				objAdds.AddRange(awds);
 				objAdds.AddRange(rtds);
 				objAdds.AddRange(cads);
 				objAdds.AddRange(flds);
 				objAdds.AddRange(tyds);
-				objHams.AddRange(hames);
+				objHams.AddRange(mphs);
 				objHams.AddRange(avhs);
 				objHams.AddRange(awhs);
 				objHams.AddRange(rths);
@@ -2156,7 +2156,7 @@ namespace ControlsAndWindows
 				objHams.AddRange(tyhs);
 
 				Map merge = new Map();
-				merge.Points.List.AddRange(names);
+				merge.Points.List.AddRange(mpns);
 				merge.Volumes.List.AddRange(avns);
 				merge.Airways.List.AddRange(awns);
 				merge.Routes.List.AddRange(rtns);
