@@ -525,11 +525,11 @@ namespace ControlsAndWindows
 
 		private void ShowRCDiffWindow()
 		{
-			CRDiff slctdCrDiff = _differencesListView.SelectedItems.Count == 0 ? null : _differencesListView.SelectedItems[0].Tag as CRDiff;
-			if (object.ReferenceEquals(null, slctdCrDiff)) return;
+			CRDiff selectedCrDiff = _differencesListView.SelectedItems.Count == 0 ? null : _differencesListView.SelectedItems[0].Tag as CRDiff;
+			if (object.ReferenceEquals(null, selectedCrDiff)) return;
 
 			ShowCRDiffWindow window = new ShowCRDiffWindow();
-			window.CRDiff = slctdCrDiff;
+			window.CRDiff = selectedCrDiff;
 			window.ShowDialogForm(null, null, false, false, true, FormBorderStyle.SizableToolWindow, this, "ShowCRDiffWindow");
 		}
 

@@ -600,8 +600,8 @@ namespace ControlsAndWindows
 
 			_flowLayoutPanel.Controls.Clear();
 
-			int targetWdth = Width;
-			int currentWdth = 0;
+			int targetWidth = Width;
+			int currentWidth = 0;
 			int h = 0;
 
 			for (int i = 0; i < _searchFilters.Count; i++)
@@ -634,11 +634,11 @@ namespace ControlsAndWindows
 						// restarts at 300.
 						if (h == 0) h = fp.Height + fp.Margin.Top + fp.Margin.Bottom;
 
-						currentWdth += fp.Width + fp.Margin.Left + fp.Margin.Right;
-						if (currentWdth >= targetWdth)
+						currentWidth += fp.Width + fp.Margin.Left + fp.Margin.Right;
+						if (currentWidth >= targetWidth)
 						{
 							h += fp.Height + fp.Margin.Top + fp.Margin.Bottom;
-							currentWdth = fp.Width + fp.Margin.Left + fp.Margin.Right;
+							currentWidth = fp.Width + fp.Margin.Left + fp.Margin.Right;
 						}
 
 						_flowLayoutPanel.Controls.Add(fp);
