@@ -568,7 +568,7 @@ namespace ControlsAndWindows
                     {
                         #region Закрашиваем ячейку нужным цветом в зависимости от нормы
 
-                        visualizers.Add(p = new PolylineVisualizer(Utils.GetBoundsListFromPoints((double)needTime, (double)needTime + 1, (double)y, (double)(y + 1), true)));
+                        visualizers.Add(p = new PolylineVisualizer(Utils.GetBoundsListFromPoints(needTime, needTime + 1, y, y + 1, true)));
                         p.BeginUpdate();
                         {
                             p.AxisX = _axisXForTable;
@@ -880,7 +880,7 @@ namespace ControlsAndWindows
                         // count.
                         int maxValue = Math.Min(data[index + 1], currentCount);
 
-                        visualizers.Add(p = new PolylineVisualizer(Utils.GetBoundsListFromPoints((double)needTime, (double)needTime + 1, (double)minValue, (double)maxValue, true)));
+                        visualizers.Add(p = new PolylineVisualizer(Utils.GetBoundsListFromPoints(needTime, needTime + 1, minValue, maxValue, true)));
                         p.BeginUpdate();
                         {
                             p.AxisX = _axisXForDiagram;
