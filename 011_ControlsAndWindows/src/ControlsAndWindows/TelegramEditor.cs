@@ -30,7 +30,6 @@ namespace ControlsAndWindows
     private Encoding _encoding = Encoding.UTF8;
 
     private readonly TimeSpan _delay = TimeSpan.FromMilliseconds(1000);
-    private readonly TimeSpan _negativeOne = TimeSpan.FromMilliseconds(-1);
     private readonly BackgroundWorker _worker;
     private TelegramChangedEventArgs _restartWorkerArgs;
 
@@ -509,7 +508,7 @@ namespace ControlsAndWindows
     private void ForceReparse()
     {
       if (!ReferenceEquals(_telegram, null))
-        _timer.Change(TimeSpan.Zero, _negativeOne);      
+        _timer.Change(TimeSpan.Zero, Timeout.InfiniteTimeSpan);      
     }
 
     private void ShowHelp()
@@ -1545,9 +1544,9 @@ namespace ControlsAndWindows
       if (!ReferenceEquals(null, _telegramChangedEventArgs))
         _telegramChangedEventArgs.CancelObject.Canceled = true;
       // The reparse is debounced. Each keystroke pushes the one-shot timer back by _delay (1000
-      // ms), so parsing starts only after a one-second pause in typing. The -1 period keeps the
+      // ms), so parsing starts only after a one-second pause in typing. The infinite period keeps the
       // timer from repeating.
-      _timer.Change(_delay, _negativeOne);
+      _timer.Change(_delay, Timeout.InfiniteTimeSpan);
     }
 
 
