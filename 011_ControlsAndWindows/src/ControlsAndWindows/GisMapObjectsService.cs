@@ -1241,7 +1241,7 @@ namespace ControlsAndWindows
                 int count;
                 do
                 {
-                    // Each SettlementCitySign removes at most one SettlementCity with an equal
+                    // Each Captions object removes at most one Settlement with an equal
                     // caption per pass. Passes repeat until a pass removes nothing, so duplicate
                     // captions are removed one per pass.
                     var rObjs = gisMap.Objects.FindAll(o => o.Type == GisMapObjectType.Settlement);

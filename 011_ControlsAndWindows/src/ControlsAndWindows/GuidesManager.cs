@@ -136,9 +136,9 @@ namespace ControlsAndWindows
           typeof(MapPoint), type, EnumHandler.GetEnumDescription(type),
           _listViewHandlers["MapPoints2"], true, (n) =>
           {
-            // Creates an element of the class that matches the node's facility type. Both
-            // ReportingPoint and NavigationTacan give a NavigationPoint, and every other type
-            // gives a plain MapPoint.
+            // Creates an element of the class that matches the node's facility type. Airport and
+            // Obstacle get their own classes, PDZ and VORDME give a NavigationPoint, and every
+            // other type gives a plain MapPoint.
             FacilityType t = (FacilityType)n.Attachment;
             MapPoint newMapPoint = (t == FacilityType.Airport) ? new Airport() :
                 (t == FacilityType.Obstacle) ? new Obstacle() :

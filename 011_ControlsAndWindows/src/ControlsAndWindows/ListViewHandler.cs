@@ -772,7 +772,7 @@ namespace ControlsAndWindows
                     var args = action.ItemsChangedListEventArgs;
                     switch (args.Operation)
                     {
-                        // AddItem and UpdateItem return a single ListViewItem as e.Result; the
+                        // Add, Remove and UpdateItem return a single ListViewItem as e.Result; the
                         // range and sort paths return a List<ListViewItem>. The completion handler
                         // tells them apart by type.
                         case ListOperation.Add:
@@ -824,7 +824,7 @@ namespace ControlsAndWindows
                             listViewItem = FindOrCreateAndUpdateItem(args.Target);
                             e.Result = listViewItem;
                             break;
-                        // ClearItems and SyncRequired fall through to the full rebuild below
+                        // Clearance and SyncRequired fall through to the full rebuild below
                         // (bNeedFullUpdate), so e.Result becomes the complete filtered list.
                         case ListOperation.Clearance:
                             bNeedFullUpdate = true;

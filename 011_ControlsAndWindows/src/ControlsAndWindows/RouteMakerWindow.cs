@@ -282,7 +282,7 @@ namespace ControlsAndWindows
       this._maxResultsCountNUD.ValueChanged += (s, e) =>
         this._searchRouteInfo.MaxResultsCount = (int)this._maxResultsCountNUD.Value;
 
-      // If nothing is selected, the model gets FindByDots, the same item the constructor selects
+      // If nothing is selected, the model gets FromDatabase, the same item the constructor selects
       // first.
       this._searchMethodCB.SelectedIndexChanged += (s, e) =>
         this._searchRouteInfo.SearchMethod =

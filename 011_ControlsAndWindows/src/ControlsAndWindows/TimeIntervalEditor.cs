@@ -24,7 +24,7 @@ namespace ControlsAndWindows {
             ResizeRedraw = false;
             // Заполнение выпадающего списка.
             _typeComboBox.Items.Add(EnumHandler.GetEnumDescription(TimeIntervalKind.Daily));
-            // Items are added in the order of the kinds, so index 0 is DayPeriod; the Load handler
+            // Daily is added first, so index 0 is Daily; the Load handler
             // relies on this when no interval is set.
             _typeComboBox.Items.Add(EnumHandler.GetEnumDescription(TimeIntervalKind.Once));
             _typeComboBox.Items.Add(EnumHandler.GetEnumDescription(TimeIntervalKind.AlwaysClosed));
@@ -41,7 +41,7 @@ namespace ControlsAndWindows {
             // Загрузка.
             Load += (s, e) => {
                 VisualStyle.Apply(this);
-                // Without an interval, index 0 (DayPeriod) is selected. The selection handler is
+                // Without an interval, index 0 (Daily) is selected. The selection handler is
                 // not attached yet, so nothing is written back.
                 if (!ReferenceEquals(null, _timeInterval))
                     UpdateView();
@@ -121,7 +121,7 @@ namespace ControlsAndWindows {
             _typeComboBox.Enabled = !_readOnly;
             // Обновляем значения моментов наступления для переходного периода.
             try {
-                // Moments are pushed only for TransitionPeriod and Base. For DayPeriod and Day the
+                // Moments are pushed only for AlwaysClosed and AlwaysOpened. For Daily and Once the
                 // range control is disabled and keeps whatever it last showed.
                 if (_timeInterval.Kind != TimeIntervalKind.Daily && _timeInterval.Kind != TimeIntervalKind.Once) {
                     _editPeriodCTRC.From = _timeInterval.Close;
