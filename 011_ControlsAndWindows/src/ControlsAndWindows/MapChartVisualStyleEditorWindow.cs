@@ -348,8 +348,8 @@ namespace ControlsAndWindows
             // The chosen style becomes the global map style before any check below. If no manager
             // is found, it stays set even though the chart is not redrawn.
             MapChartStyle.MapChart = style;
-            MapChartManager mapChartMngr = ZENDALOR.App.Current.GetElement<MapChartManager>("MapChartManager");
-            if (object.ReferenceEquals(null, mapChartMngr))
+            MapChartManager mapChartManager = ZENDALOR.App.Current.GetElement<MapChartManager>("MapChartManager");
+            if (object.ReferenceEquals(null, mapChartManager))
                 return;
 
             MapWindow mapForm = ZENDALOR.App.Current.GetElement<MapWindow>("MapChartWindow");
@@ -361,9 +361,9 @@ namespace ControlsAndWindows
             // last.
             ParallelManager.ExecuteAsync(null, delegate
                                                {
-                                                   OpenGLChart chart = mapChartMngr.Chart;
+                                                   OpenGLChart chart = mapChartManager.Chart;
                                                    chart.BeginUpdate();
-                                                   mapChartMngr.Chart.Background = style.Another.Background;
+                                                   mapChartManager.Chart.Background = style.Another.Background;
                                                    // Обновление стиля визуализаторов может выполняться параллельно
                                                    List<Visualizer> visualizers = new List<Visualizer>(chart.Visualizers.Count);
                                                    // Copy the visualizers under a lock so the parallel
