@@ -168,9 +168,6 @@ namespace ControlsAndWindows
 
         private void OnFormShown(object sender, EventArgs e)
         {
-			var volumeSet = Manager.Map[VolumeType.Sector];
-			var uprsSet = Manager.Map[VolumeType.Subsector];
-
 			Text = "Диаграмма загрузки сектора " +
 				AirspaceLoadsManager.GetFullSectorName(_sector) +
 				" на " + AirspaceLoadsManager.LoadsDate.ToShortDateString();
