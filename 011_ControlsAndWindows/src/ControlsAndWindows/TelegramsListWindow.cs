@@ -1282,12 +1282,11 @@ namespace ControlsAndWindows
 		{
 			if (ReferenceEquals(null, telegram))
 				return;
-			// Times are rounded to whole minutes. The date argument passes the same value, and the
+			// Times are rounded to whole minutes. Sending and receipt get the same time, and the
 			// last argument is that day's midnight.
 			var time = Utils.RoundToMinutes(Manager.CurrentUTCTime);
-			var date = time;
 			var newTelegram = telegram.CreateNewTelegramBaseOnTelegram(incoming);
-			newTelegram = Telegram.GetTelegramWithTimes(newTelegram, date, time, time.Date, incoming);
+			newTelegram = Telegram.GetTelegramWithTimes(newTelegram, time, time, time.Date, incoming);
 			_specialListView.ClearFilters(true);
 			// The recipients dialog is shown only when the source telegram is a template.
 			AddNewTelegram(newTelegram, telegram.IsTemplate);
@@ -1298,9 +1297,8 @@ namespace ControlsAndWindows
 			if (ReferenceEquals(null, template))
 				return;
 			var time = Utils.RoundToMinutes(Manager.CurrentUTCTime);
-			var date = time;
 			var newTelegram = Telegram.CreateTelegramFromTemplate(template, incoming);
-			newTelegram = Telegram.GetTelegramWithTimes(newTelegram, date, time, time.Date, incoming);
+			newTelegram = Telegram.GetTelegramWithTimes(newTelegram, time, time, time.Date, incoming);
 			_specialListView.ClearFilters(true);
 			AddNewTelegram(newTelegram);
 
