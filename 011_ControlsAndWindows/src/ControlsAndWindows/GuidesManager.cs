@@ -677,14 +677,13 @@ namespace ControlsAndWindows
     /// </summary>
     public static List<ColumnHeaderInfo> GetImageColumns()
     {
-      List<ColumnHeaderInfo> result = new List<ColumnHeaderInfo>()
+      return new List<ColumnHeaderInfo>()
       {
         new ColumnHeaderInfo("CheckBoxes", "", 25, true, true, true) { Visible = false },
         new ColumnHeaderInfo("SelectionImage", "", 25, true, true, true),
         new ColumnHeaderInfo("MergeDecisionImage", "", 25, true, true, true){ Visible = false },
         new ColumnHeaderInfo("ValidateImage", "", 25, true, true, true)
       };
-      return result;
     }
 
     /// <summary>
