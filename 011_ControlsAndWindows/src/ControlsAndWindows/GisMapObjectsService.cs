@@ -148,7 +148,7 @@ namespace ControlsAndWindows
             {
                 return;
             }
-            string mapFileName = ofd.FileName;
+            string sxfFileName = ofd.FileName;
             GuiUtils.InvokeInMainThread(() =>
             {
                 ofd.Title = "Выберите файл классификатора .rsc";
@@ -173,11 +173,11 @@ namespace ControlsAndWindows
             {
                 return;
             }
-            string datFileName = sfd.FileName;
+            string mapFileName = sfd.FileName;
 
-            int result = MapAccess.mapCheckFile(mapFileName);
+            int result = MapAccess.mapCheckFile(sxfFileName);
             // The trailing 0 is passed through unchanged to LoadSxfToMap.
-            MapExports.LoadSxfToMap(mapFileName, datFileName, classifierFileName, 0);
+            MapExports.LoadSxfToMap(sxfFileName, mapFileName, classifierFileName, 0);
         }
 
         /// <summary>
@@ -837,30 +837,29 @@ namespace ControlsAndWindows
 
                     //Каждая семантика объекта ищется среди семантик следующего объекта
                     //Если хотя бы одна не найдена - объекты не объединяются
-                    bool comparisonSuccessful = false;
+                    bool semanticMissing = false;
                     for (int semCount = 0; semCount < obj.Semantics.Count; semCount++)
                     {
-                        bool comparisonObj = false;
+                        bool semanticFound = false;
                         for (int semNextCount = 0; semNextCount < objNext.Semantics.Count; semNextCount++)
                         {
                             if (obj.Semantics[semCount].Equals(objNext.Semantics[semNextCount]))
                             {
-                                comparisonObj = true;
+                                semanticFound = true;
                                 break;
                             }
                         }
 
-                        if (!comparisonObj)
+                        if (!semanticFound)
                         {
-                            // Despite its name, comparisonSuccessful is set to true when a
-                            // semantic of obj has no match, and that rejects the candidate.
-                            comparisonSuccessful = true;
+                            // A semantic of obj with no match rejects the candidate.
+                            semanticMissing = true;
                             break;
                         }
 
                     }
 
-                    if (comparisonSuccessful) { j++; continue; }//Объекты с одинаковыми семантиками
+                    if (semanticMissing) { j++; continue; }//Объекты с одинаковыми семантиками
 
 
                     if (p2 == p3) //конец первого равен началу второго
