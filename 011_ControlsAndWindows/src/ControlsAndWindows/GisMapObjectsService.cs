@@ -1337,7 +1337,7 @@ namespace ControlsAndWindows
                             v.Type = VolumeType.LCP;
                             // The tick count is appended so that the generated zone codes differ
                             // from one another.
-                            v.Code = "MergedVolume-" + DateTime.Now.Ticks; ;
+                            v.Code = "MergedVolume-" + DateTime.Now.Ticks;
                             v.Border.AddRange(list[i]);
                             Manager.Map.Volumes.Add(v);
                         }
@@ -1525,7 +1525,7 @@ namespace ControlsAndWindows
                             }
                             else if (isPolygon)
                             {
-                                var solution = new List<ExPolygon>(); ;
+                                var solution = new List<ExPolygon>();
                                 Clipper c = new Clipper();
                                 c.Clear();
                                 // Sub-objects are added as subject polygons alongside the main
