@@ -818,7 +818,7 @@ public class MapWindow : Form, ZENDALOR.IVisualStyle
                 _searchToolStripTextBox.Select(_searchToolStripTextBox.TextLength, 0);
                 _searchToolStripTextBox.Focus();
             }
-            else if (e.KeyChar == (char)8)
+            else if (e.KeyChar == (char)Keys.Back)
             {
                 _searchToolStripTextBox.Text = "";
             }

@@ -131,7 +131,7 @@ namespace ControlsAndWindows
 											_searchTSTB.Select(_searchTSTB.TextLength, 0);
 											_searchTSTB.Focus();
 										}
-										else if (e.KeyChar == 8)
+										else if (e.KeyChar == (char)Keys.Back)
 										{
 											if (!string.IsNullOrEmpty(_searchTSTB.Text))
 											{
