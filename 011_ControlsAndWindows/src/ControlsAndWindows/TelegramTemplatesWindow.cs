@@ -257,17 +257,17 @@ namespace ControlsAndWindows
         void ExecuteUpdateTemplatesTree()
         {
             List<TreeNode> nodes = new List<TreeNode>();
-            List<ZENDALOR.TelegramTemplate> _templates;
+            List<ZENDALOR.TelegramTemplate> templates;
             // The collection is copied under its own lock so the tree is built from a stable
             // snapshot without holding the lock during UI work.
             lock (ZENDALOR.TelegramTemplate.Templates)
             {
-                _templates = new List<ZENDALOR.TelegramTemplate>(ZENDALOR.TelegramTemplate.Templates);
+                templates = new List<ZENDALOR.TelegramTemplate>(ZENDALOR.TelegramTemplate.Templates);
             }
             TreeNode selectThisTemplateTreeNode = null;
-            for (int k = 0; k < _templates.Count; k++)
+            for (int k = 0; k < templates.Count; k++)
             {
-                var template = _templates[k];
+                var template = templates[k];
                 TreeNode templateNode = new TreeNode(template.Name) { Tag = template, ToolTipText = template.ToStringForTreeNodeToolTipText() };
                 if (object.ReferenceEquals(template, _selectTemplateAfterTreeUpdate)) selectThisTemplateTreeNode = templateNode;
 

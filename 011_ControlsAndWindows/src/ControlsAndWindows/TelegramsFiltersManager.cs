@@ -345,20 +345,20 @@ namespace ControlsAndWindows
                 return t.IsTemplate;
             });
 
-            IFilter _priorityRankFilter = new Filter<Telegram>("Срочные", (t, f) =>
+            IFilter priorityRankFilter = new Filter<Telegram>("Срочные", (t, f) =>
                 {
                     return t.Incoming && !t.IsTemplate && t.PriorityRank == PriorityRank.DD;
                 });
-            IFilter _literFilter = new Filter<Telegram>("Литерные", (t, f) => { return t.IsLiter; });
-            IFilter _isFaulty = new Filter<Telegram>("Сбойные", (t, f) =>
+            IFilter literFilter = new Filter<Telegram>("Литерные", (t, f) => { return t.IsLiter; });
+            IFilter faultyFilter = new Filter<Telegram>("Сбойные", (t, f) =>
             {
                 return t.Faulty && t.Incoming && t.ProcessState == TelegramProcessState.None;
             });
 
             _noneProcessingFilters.Clear();
-            _noneProcessingFilters.Add(_priorityRankFilter);
-            _noneProcessingFilters.Add(_literFilter);
-            _noneProcessingFilters.Add(_isFaulty);
+            _noneProcessingFilters.Add(priorityRankFilter);
+            _noneProcessingFilters.Add(literFilter);
+            _noneProcessingFilters.Add(faultyFilter);
             _noneProcessingFilters.Add(new Filter<Telegram>("Текстовые", (t, f) =>
                 {
                     return !t.Faulty && !t.IsMeteo && t.Type == TelegramType.Undefined;
@@ -434,18 +434,18 @@ namespace ControlsAndWindows
                 // These wrappers limit the urgent and liter root nodes to telegrams received
                 // within the last 5 calendar days. Day 5 itself is still included, since the
                 // comparison is <=.
-                _treeView.Nodes.Add(CreateNode(new Filter<Telegram>(_priorityRankFilter.Name, (t, f) =>
+                _treeView.Nodes.Add(CreateNode(new Filter<Telegram>(priorityRankFilter.Name, (t, f) =>
                 {
-                    if (_priorityRankFilter.Match(t) && !t.IsTemplate)
+                    if (priorityRankFilter.Match(t) && !t.IsTemplate)
                     {
                         DateTime currentTime = ZENDALOR.Manager.CurrentUTCTime;
                         return (currentTime.Date - t.TelegramReceivingDateTime.Date).TotalDays <= 5;
                     }
                     return false;
                 })));
-                _treeView.Nodes.Add(CreateNode(new Filter<Telegram>(_literFilter.Name, (t, f) =>
+                _treeView.Nodes.Add(CreateNode(new Filter<Telegram>(literFilter.Name, (t, f) =>
                 {
-                    if (_literFilter.Match(t) && !t.IsTemplate)
+                    if (literFilter.Match(t) && !t.IsTemplate)
                     {
                         DateTime currentTime = ZENDALOR.Manager.CurrentUTCTime;
                         return (currentTime.Date - t.TelegramReceivingDateTime.Date).TotalDays <= 5;
@@ -456,7 +456,7 @@ namespace ControlsAndWindows
                 _treeView.Nodes.Add(_isTemplateTreeNode = CreateNode(_isTemplateFilter));
                 _incomingTreeNodes.Add(_isTemplateTreeNode);
             }
-            _treeView.Nodes.Add(CreateNode(_isFaulty));
+            _treeView.Nodes.Add(CreateNode(faultyFilter));
             foreach (IFilter timeFilter in timeFilters)
             {
                 TreeNode timeNode;
@@ -532,12 +532,12 @@ namespace ControlsAndWindows
         /// </summary>
         public virtual void CompleteIncomingTreeNode(TreeNode baseNode)
         {
-            IFilter _filter = GetFilterForNode(baseNode);
+            IFilter baseFilter = GetFilterForNode(baseNode);
             List<object> telegrams = object.ReferenceEquals(null, _telegrams) ? new List<object>() :
                 _telegrams.ConvertAll<object>(t => { return t; });
-            if (!object.ReferenceEquals(null, _filter))
+            if (!object.ReferenceEquals(null, baseFilter))
             {
-                telegrams = _filter.GetSubList(telegrams);
+                telegrams = baseFilter.GetSubList(telegrams);
             }
             if (telegrams.Count == 0)
             {
@@ -885,10 +885,10 @@ namespace ControlsAndWindows
             {
                 CompleteIncomingTreeNode(node);
             }
-            IFilter _filter = (IFilter)node.Tag;
-            List<object> filteredList = _filter.GetSubList(items);
+            IFilter filter = (IFilter)node.Tag;
+            List<object> filteredList = filter.GetSubList(items);
             // With zero matches the plain name is shown, without "(0)".
-            node.Text = (filteredList.Count == 0) ? _filter.Name : string.Format("{0} ({1})", _filter.Name, filteredList.Count);
+            node.Text = (filteredList.Count == 0) ? filter.Name : string.Format("{0} ({1})", filter.Name, filteredList.Count);
             if (filteredList.Count == 0)
             {
                 foreach (TreeNode subNode in node.Nodes)
