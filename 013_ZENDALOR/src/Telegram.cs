@@ -2259,7 +2259,7 @@ namespace ZENDALOR
                     else
                     {
                         if (fieldsNames["Поле 8"]) throw new ParseException("Не найдено поле: 8", "8", (Field)null);
-                        subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, (object)null, "Не найдено поле: 8", new Nullable<DateTime>()));
+                        subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, null, "Не найдено поле: 8", new Nullable<DateTime>()));
                     }
                 }
                 #endregion //Field08
@@ -2301,7 +2301,7 @@ namespace ZENDALOR
                     else
                     {
                         if (fieldsNames["Поле 10"]) throw new ParseException("Не найдено поле: 10", "10", (Field)null);
-                        subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, (object)null, "Не найдено поле: 10", new Nullable<DateTime>()));
+                        subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, null, "Не найдено поле: 10", new Nullable<DateTime>()));
                     }
                 }
                 #endregion //Field10
@@ -2324,7 +2324,7 @@ namespace ZENDALOR
                     else
                     {
                         if (fieldsNames["Поле 13"]) throw new ParseException("Не найдено поле: 13", "13", (Field)null);
-                        subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, (object)null, "Не найдено поле: 13", new Nullable<DateTime>()));
+                        subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, null, "Не найдено поле: 13", new Nullable<DateTime>()));
                     }
                 }
                 #endregion //Field13
@@ -2428,12 +2428,12 @@ namespace ZENDALOR
                             field16 = Field.Create<Field16Field>(new Field13_16ParseSettings { DashRequired = false, FromNewLine = false, HasTime = true, AllowDashBetweenAirportNameAndTime = true }, _text, field13.StartIndex, field13.Length);
                             subTelegramField.Subfields.Remove(field13);
                             subTelegramField.Subfields.Add(field16);
-                            subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, (object)null, "Не найдено поле: 13", new Nullable<DateTime>()));
+                            subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, null, "Не найдено поле: 13", new Nullable<DateTime>()));
                         }
                         else
                         {
                             if (fieldsNames["Поле 16"]) throw new ParseException("Не найдено поле: 16", "16", (Field)null);
-                            subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, (object)null, "Не найдено поле: 16", new Nullable<DateTime>()));
+                            subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, null, "Не найдено поле: 16", new Nullable<DateTime>()));
                         }
 
                     }

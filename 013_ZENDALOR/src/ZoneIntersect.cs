@@ -25,7 +25,7 @@ namespace ZENDALOR
         public ZoneIntersect(FlightMoment entrance, FlightMoment exit, AirspaceVolume zone)
         {
             // With a null entry or exit the object stays empty and reports no conflict.
-            if (ReferenceEquals(null, (object)entrance) || ReferenceEquals(null, (object)exit))
+            if (ReferenceEquals(null, entrance) || ReferenceEquals(null, exit))
                 return;
 
             // The moments are reordered so entry is always the earlier one.
