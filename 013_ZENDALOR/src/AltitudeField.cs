@@ -89,13 +89,13 @@ namespace ZENDALOR
             Match match = parseRegex.Match(text, startIndex, length);
             if (match.Success)
             {
-                Group gintAltitude = match.Groups["altitude"];
+                Group gAltitude = match.Groups["altitude"];
                 Group gAltitudeCode = match.Groups["altitudeCode"];
                 Group gAltitudeValue = match.Groups["altitudeValue"];
 
-                _value = gintAltitude.Value;
-                _startIndex = gintAltitude.Index;
-                _length = gintAltitude.Length;
+                _value = gAltitude.Value;
+                _startIndex = gAltitude.Index;
+                _length = gAltitude.Length;
 
                 // For VFR/IFR marks the value is not numeric, so the altitude stays 0 but the
                 // field text and position are still recorded.

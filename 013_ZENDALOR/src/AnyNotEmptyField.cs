@@ -34,10 +34,10 @@ namespace ZENDALOR
             Match match = parseRegex.Match(text, startIndex, length);
             if (match.Success)
             {
-                Group gintField = match.Groups["field"];
-                _value = gintField.Value;
-                _startIndex = gintField.Index;
-                _length = gintField.Length;
+                Group gField = match.Groups["field"];
+                _value = gField.Value;
+                _startIndex = gField.Index;
+                _length = gField.Length;
             }
         }
     }

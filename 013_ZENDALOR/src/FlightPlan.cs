@@ -684,11 +684,11 @@ namespace ZENDALOR
                 double plannedTime = thisPoint.Distance - _points[prevReportedIndex].Distance;
 
                 // сдвигаем время между репортнутой и текущей точкой
-                double flyHuild = 0;
+                double flownDistance = 0;
                 for (int i = prevReportedIndex + 1; i < index; i++)
                 {
-                    flyHuild = _points[i].Distance - _points[prevReportedIndex].Distance;
-                    _points[i].TimeActual = _points[prevReportedIndex].AccurateTime.AddSeconds(realTime * flyHuild /
+                    flownDistance = _points[i].Distance - _points[prevReportedIndex].Distance;
+                    _points[i].TimeActual = _points[prevReportedIndex].AccurateTime.AddSeconds(realTime * flownDistance /
                                                                                                plannedTime);
                 }
 

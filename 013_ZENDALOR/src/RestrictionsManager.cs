@@ -451,14 +451,14 @@ namespace ZENDALOR
 
             // Set only when a NOTAM was parsed, so the generic telegram path below is skipped for
             // it.
-            bool citsu = false;
+            bool notamParsed = false;
 
             if (telegram.Type == TelegramType.NOTAM)
             {
                 Notam notam = Notam.CreateNotamFromTelegram(telegram);
                 if (!object.ReferenceEquals(null, notam))
                 {
-                    citsu = true;
+                    notamParsed = true;
                     result = new Restriction();
 
                     result.Id = notam.Id;
@@ -478,7 +478,7 @@ namespace ZENDALOR
                 }
             }
 
-            if (!citsu)
+            if (!notamParsed)
             {
                 // Id stays unset when there is no regime field. The source text falls back to the
                 // raw telegram text when the parsed fields are absent.
