@@ -17,7 +17,7 @@ namespace ZENDALOR
         /// <summary>
         /// Внешний ключ
         /// </summary>
-        protected decimal gm;
+        protected decimal _pointId;
         protected Coordinate _point;
         protected double _speed; //Заявленная путевая скорость
         protected double _speedActual; //Фактическая путевая скорость
@@ -161,11 +161,11 @@ namespace ZENDALOR
         {
             get
             {
-                return gm;
+                return _pointId;
             }
             set
             {
-                gm = value;
+                _pointId = value;
                 RaisePropertyChangedEvent("Id");
             }
         }
