@@ -916,7 +916,7 @@ namespace ZENDALOR
 			}
 
 			int count = rpFileInfos.Count;
-            // 013's own conversion makes each plan with its RPL record (airports, ETD, flight time,
+            // ConvertRPLFileToRPLFlight makes each plan with its RPL record (airports, ETD, flight time,
             // route), which the RPL list and timetable read; UpdateFlight routes it over the map
             // from the info, as ProcessInfo does for a new plan, and it is kept in RPLFlights.
             Parallel.ForEach(rpFileInfos, (item) =>
