@@ -646,8 +646,7 @@ namespace ZENDALOR
         /// <returns>true if the specified Object is equal to the current Object; otherwise, false.</returns>
         public override bool Equals(object obj)
         {
-            var result = Equals(obj as AircraftType);
-            return result;
+            return Equals(obj as AircraftType);
         }
 
         /// <summary>
@@ -803,8 +802,7 @@ namespace ZENDALOR
         {
             // The match is by code alone, ignoring case, and not by full equality; it returns null
             // when none is found.
-            var result = list.Find(at => String.Compare(at.Code, Code, true) == 0);
-            return result;
+            return list.Find(at => String.Compare(at.Code, Code, true) == 0);
         }
 
         /// <summary>

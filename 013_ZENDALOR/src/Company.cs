@@ -455,8 +455,7 @@ namespace ZENDALOR
         {
             // Entries are matched on Code alone and without regard to case, so companies with
             // other fields that differ still count as the same entry.
-            Company comp = list.Find(c => string.Compare(c.Code, this.Code, true) == 0);
-            return comp;
+            return list.Find(c => string.Compare(c.Code, this.Code, true) == 0);
         }
 
         public CompareResults<Company> GetCompareResults(Company another)

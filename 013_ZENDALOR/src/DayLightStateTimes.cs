@@ -384,8 +384,7 @@ namespace ZENDALOR
 
         public object Clone()
         {
-            DayLightStateTimes instance = new DayLightStateTimes(this);
-            return instance;
+            return new DayLightStateTimes(this);
         }
 
         #endregion

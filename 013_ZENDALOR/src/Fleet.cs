@@ -218,10 +218,8 @@ namespace ZENDALOR
 
         public Fleet FindEqual(List<Fleet> list)
         {
-            Fleet thisParam = this;
             // This matches on the registration number, ignoring case.
-            Fleet fleet = list.Find(f => String.Compare(f.RegNumber, thisParam.RegNumber, true) == 0);
-            return fleet;
+            return list.Find(f => String.Compare(f.RegNumber, RegNumber, true) == 0);
         }
         public CompareResults<Fleet> GetCompareResults(Fleet another)
         {

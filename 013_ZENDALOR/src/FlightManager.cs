@@ -841,8 +841,7 @@ namespace ZENDALOR
 				bytes.AddRange(BitConverter.GetBytes(p.Longitude));
 			}
 
-			var crcCode = CRC32.Compute(bytes.ToArray());
-			return crcCode;
+			return CRC32.Compute(bytes.ToArray());
 		}
 
 		public static void SaveCache()
@@ -1200,8 +1199,7 @@ namespace ZENDALOR
 
         public static List<AftnAddress> GetMailingList(Telegram telegram)
         {   
-            var result = new List<AftnAddress>();            
-            return result;
+            return new List<AftnAddress>();
         }
 
 		/// <summary>
@@ -1746,8 +1744,7 @@ namespace ZENDALOR
 		    tmp.RemoveAll(f => f[FieldType.Coordinate, false] == null || f[FieldType.PointName, false] == null || FlightPlan.IsPointReference(f[FieldType.PointName, false].Value));
 			ListHandler.RemoveEquals(tmp, (Field f1, Field f2) => f1[FieldType.PointName, false].Value.Equals(f2[FieldType.PointName, false].Value));
 
-            var diag = FieldsToPoints(tmp, out resultPoints);
-			return diag;
+            return FieldsToPoints(tmp, out resultPoints);
 		}
 
         private static DiagnosticRecord FieldsToPoints(List<Field> points, out List<MapPoint> resultPoints)

@@ -232,8 +232,7 @@ namespace ZENDALOR{
 			if(Math.Abs(k) < 0.1){
 				k = (Location.Y - this._begin.Point.Y) / (this._end.Point.Y - this._begin.Point.Y);
 			}
-			FlightMoment r = new FlightMoment(this, k);
-			return r;
+			return new FlightMoment(this, k);
 		}
         
 		public FlightMoment ExtrapolateMoment(DateTime Time){
@@ -286,18 +285,15 @@ namespace ZENDALOR{
         }
 
         protected FlightPart Trim(Coordinate NewFirst, Coordinate NewSecond){
-            FlightPart part = new FlightPart(this._owner, ExtrapolatePoint(NewFirst), ExtrapolatePoint(NewSecond));
-            return part;
+            return new FlightPart(this._owner, ExtrapolatePoint(NewFirst), ExtrapolatePoint(NewSecond));
         }
 
         protected FlightPart TrimBegin(Coordinate NewFirst){            
-            FlightPart part = new FlightPart(this._owner, ExtrapolatePoint(NewFirst), Second);
-            return part;
+            return new FlightPart(this._owner, ExtrapolatePoint(NewFirst), Second);
         }
 
         protected FlightPart TrimEnd(Coordinate NewSecond){
-            FlightPart part = new FlightPart(this._owner, First, ExtrapolatePoint(NewSecond));
-            return part;
+            return new FlightPart(this._owner, First, ExtrapolatePoint(NewSecond));
         }
 
 		public override bool Equals(object Other){

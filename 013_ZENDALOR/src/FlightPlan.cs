@@ -586,8 +586,7 @@ namespace ZENDALOR
             {
                 secondPoint = ExtrapolateMoment(Second);
             }
-            FlightPart part= new FlightPart(this, firstPoint, secondPoint);
-            return part;
+            return new FlightPart(this, firstPoint, secondPoint);
         }
 
         public FlightPart GetFlightPart(DateTime Time)

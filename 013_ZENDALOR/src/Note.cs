@@ -646,8 +646,7 @@ namespace ZENDALOR
         /// </summary>
         public static SeverityLevel GetSeverityLevelByWeatherImageName(string value)
         {
-            SeverityLevel res = SeverityLevel.None;
-            return res;
+            return SeverityLevel.None;
         }
 
         #endregion

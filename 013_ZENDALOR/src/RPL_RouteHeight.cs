@@ -280,8 +280,7 @@ namespace ZENDALOR
 
             // Left-pads to the field width: 95 under A becomes 095, and 950 under M becomes 0950.
             int ExtraCharsCount = MinCharsCount - NumCharsCount;
-            string HeightValueFinal = new string('0', ExtraCharsCount) + System.Convert.ToString(HeightValue);
-            return HeightValueFinal;
+            return new string('0', ExtraCharsCount) + System.Convert.ToString(HeightValue);
         }
            
 

@@ -203,8 +203,7 @@ namespace ZENDALOR
             }
 
             int ExtraCharsCount = MinCharsCount - NumCharsCount;
-            string SpeedValueFinal = new string('0', ExtraCharsCount) + System.Convert.ToString(HeightValue);
-            return SpeedValueFinal;
+            return new string('0', ExtraCharsCount) + System.Convert.ToString(HeightValue);
         }
            
 

@@ -41,8 +41,7 @@ namespace ZENDALOR
 
         public bool CheckPossibility()
         {
-            bool result = true;
-            return result;
+            return true;
         }
 
         /// <summary>
@@ -89,8 +88,7 @@ namespace ZENDALOR
 
         public static double GetLevel(double altitude, int correct)
         {
-            double result = altitude;
-            return result;
+            return altitude;
         }
 
         public void CalcRoute()

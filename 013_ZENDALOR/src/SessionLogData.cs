@@ -148,8 +148,7 @@ namespace ZENDALOR
             }
             while (entry != null && entry.Name != "SessionData");
             if (entry == null) throw new Exception("Не найдена запись SessionData");
-            SessionLogData data=StaticSerializer.DeserializeFromBinary<SessionLogData>(zipStream, true);
-            return data;
+            return StaticSerializer.DeserializeFromBinary<SessionLogData>(zipStream, true);
         }
 
         public static void Export(DateTime start, DateTime end, string exportFileName)

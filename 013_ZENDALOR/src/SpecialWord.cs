@@ -218,8 +218,7 @@ namespace ZENDALOR
         /// </summary>
         public object Clone()
         {
-            SpecialWord instance = new SpecialWord(this);
-            return instance;
+            return new SpecialWord(this);
         }
 
         #endregion

@@ -1102,8 +1102,7 @@ namespace ZENDALOR
                 for (int j = 0; j < currentList.Count; j++)
                     newPart += " " + currentList[j];
             }
-            string result = oldPart + newPart + endPart;
-            return result;
+            return oldPart + newPart + endPart;
         }
 
         public Telegram CreateNewTelegramBaseOnTelegram(bool incoming)
@@ -1160,8 +1159,7 @@ namespace ZENDALOR
             while (sendDay > DateTime.DaysInMonth(tempReceive.Year, tempReceive.Month))
                 tempReceive = tempReceive.Subtract(TimeSpan.FromDays(DateTime.DaysInMonth(tempReceive.Year, tempReceive.Month)));
 
-            DateTime result = new DateTime(tempReceive.Year, tempReceive.Month, sendDay) + sendTime;
-            return result;
+            return new DateTime(tempReceive.Year, tempReceive.Month, sendDay) + sendTime;
         }
 
         public static string GetRtfTextForField(Field field, string text)
@@ -1686,8 +1684,7 @@ namespace ZENDALOR
             if (!ReferenceEquals(null, temp.TelegramHeaderField))
                 textHeader += temp.TelegramHeaderField.Value + "\r\n";
 
-            string text = textHeader + bodyText;
-            return text;
+            return textHeader + bodyText;
         }
 
         public void ClearFields()
