@@ -1365,7 +1365,7 @@ namespace ZENDALOR
                                                                (landPointNo == -1 ||
                                                                 _parts.IndexOf(p) + 1 < landPointNo)
                                                                &&
-                                                               (((int) p.First.Purpose) == 0 ||
+                                                               (p.First.Purpose == SpecialPointPurpose.None ||
                                                                 p.First.Purpose ==
                                                                 SpecialPointPurpose.CoordinateRoutePoint);
                                                     });

@@ -1341,7 +1341,7 @@ namespace ZENDALOR
 
         public static bool IsOperativeType(TelegramType type)
         {
-            return !((int)type < 25 || (int)type > 32);
+            return !(type < TelegramType.DEP || type > TelegramType.FLA);
         }
 
         /// <summary>
