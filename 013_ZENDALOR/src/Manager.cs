@@ -78,8 +78,7 @@ namespace ZENDALOR
             }
 
             _timer.Time = _startTime;
-            // The timer starts at scale 10 here, the same value as _defaultPlaySpeed.
-            _timer.Scale = 10;
+            _timer.Scale = _defaultPlaySpeed;
 
             try
             {
