@@ -1211,10 +1211,9 @@ namespace ZENDALOR
             if (incoming)
             {
                 DateTime current = Utils.RoundToMinutes(Manager.CurrentUTCTime);
-                DateTime current3 = current;
                 text = string.Format("ЗЦЗЦ {0} {1}\r\n{2} {3}\r\n{4} {5}\r\n", "ААА000",
                     current.ToString("HHmm"), "ГГ", Utils.Settings.AftnAddress,
-                    current3.ToString("ddHHmm"), Utils.Settings.AftnAddress);
+                    current.ToString("ddHHmm"), Utils.Settings.AftnAddress);
             }
             Telegram result = CreateTelegram(text, true, TelegramSource.Unknown);
             result._sourceText = "";
