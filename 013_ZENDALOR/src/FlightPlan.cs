@@ -2653,10 +2653,10 @@ namespace ZENDALOR
             List<Tuple<FlightPart, List<Obstacle>>> retVal =
                 new List<Tuple<FlightPart, List<Obstacle>>>();
             List<Tuple<FlightPart, List<AirspaceVolume>>> vols = GetVolumes();
-            foreach(var xx in vols)
+            foreach(var partVolumes in vols)
             {
                 List<Obstacle> obstacles = new List<Obstacle>();
-                foreach (AirspaceVolume vol in xx.Item2)
+                foreach (AirspaceVolume vol in partVolumes.Item2)
                 {
                     foreach (Obstacle obs in Manager.Map.GetObstaclesForAirspaceVolume(vol))
                     {
@@ -2667,7 +2667,7 @@ namespace ZENDALOR
                     }
                 }
 
-                retVal.Add(new Tuple<FlightPart, List<Obstacle>>(xx.Item1, obstacles));
+                retVal.Add(new Tuple<FlightPart, List<Obstacle>>(partVolumes.Item1, obstacles));
             }
             return retVal;
         }
