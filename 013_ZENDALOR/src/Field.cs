@@ -749,9 +749,7 @@ namespace ZENDALOR
 			this.WriteText(text, sb, false, Field.Gray);
 			string t = sb.ToString();
 			t = t.Replace("\n", "<br/>");
-			string html = "<p><b>" + t + "</b></p>";
-
-			return html;
+			return "<p><b>" + t + "</b></p>";
 		}
 		#endregion
 

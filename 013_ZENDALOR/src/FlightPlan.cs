@@ -2724,18 +2724,14 @@ namespace ZENDALOR
 
         public List<Restriction> GetAffectRestrcitions( )
         {
-                List<Restriction> retVal = RestrictionsManager.GetRestrictionsForAirspaceElements(
+                return RestrictionsManager.GetRestrictionsForAirspaceElements(
                         GetAirspaceElementsForSearchingAffectNotams()
                                                                                                      );
-                                                  
-                return retVal;
         }
 
         public List<Notam> GetAffectNotams()
         {
-            List<Notam> retVal = new List<Notam>();
-
-            return retVal;
+            return new List<Notam>();
         }
         /// <summary>
         /// Возвращает признак того, является ли точка первой в маршруте

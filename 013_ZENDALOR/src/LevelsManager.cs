@@ -45,9 +45,7 @@ namespace ZENDALOR
 
         public static List<MapGridCell> GetMapGridCells(Coordinate first, Coordinate second)
         {
-            List<MapGridCell> cells = new List<MapGridCell>();
-            //
-            return cells;
+            return new List<MapGridCell>();
         }
     }
 }

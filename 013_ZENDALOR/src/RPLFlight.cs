@@ -98,7 +98,7 @@ namespace ZENDALOR
 
         public RPLFlight Clone()
         {
-            RPLFlight res = new RPLFlight(this); return res;
+            return new RPLFlight(this);
         }
 
         /// <summary>
