@@ -240,7 +240,7 @@ namespace ZENDALOR
                                 if (PointOut != null)
                                 {
                                     ok = true;
-                                    flight.PointIn = ((AirspaceElement)p).Code;
+                                    flight.PointIn = p.Code;
                                     flight.FlightPlan.Points.Add(new FlightPoint(p, f15[startIndex - 1]));
                                 }
                             }
@@ -254,7 +254,7 @@ namespace ZENDALOR
                                     break;
                                 }
                                 ok = true;
-                                flight.PointIn = ((AirspaceElement)p).Code;
+                                flight.PointIn = p.Code;
                                 flight.FlightPlan.Points.Add(new FlightPoint(p, f15[startIndex - 1]));
                                 startIndex--;
                             }
@@ -264,7 +264,7 @@ namespace ZENDALOR
                                 if (trace != null && trace.ContainsCoordinate(p))
                                 {
                                     ok = true;
-                                    flight.PointIn = ((AirspaceElement)p).Code;
+                                    flight.PointIn = p.Code;
                                     flight.FlightPlan.Points.Add(BuildPoint(f15[startIndex - 1], flight));
                                     // The index is moved back to the point itself so the caller
                                     // continues from it, and the airway subfield that follows is
@@ -350,7 +350,7 @@ namespace ZENDALOR
                         point = GetCoordinateForPointField(f15[j + 1]);
                         if (point != null && !trace.ContainsCoordinate(point))
                         {
-                            return flight.Diagnostics.Add(FlightManager.GetRouteDiagnosticsType(), DiagnosticRecordContent.AirwayNotContaisPoint, f15[j + 1], "Трасса " + ((AirspaceElement)trace).Code + " не проходит через точку " + ((AirspaceElement)point).Code);
+                            return flight.Diagnostics.Add(FlightManager.GetRouteDiagnosticsType(), DiagnosticRecordContent.AirwayNotContaisPoint, f15[j + 1], "Трасса " + trace.Code + " не проходит через точку " + point.Code);
                         }
                     }
                     else
@@ -377,7 +377,7 @@ namespace ZENDALOR
                     }
                     if (!Manager.Map.ControlArea.HasNear(pnt))
                     {
-                        return flight.Diagnostics.Add(FlightManager.GetRouteDiagnosticsType(), DiagnosticRecordContent.PointInNotFound, f15[j], "Невозможно найти точку входа по трассе " + ((AirspaceElement)trace).Code + ". Точка выхода " + ((AirspaceElement)point).Code + ".");
+                        return flight.Diagnostics.Add(FlightManager.GetRouteDiagnosticsType(), DiagnosticRecordContent.PointInNotFound, f15[j], "Невозможно найти точку входа по трассе " + trace.Code + ". Точка выхода " + point.Code + ".");
                     }
 
                     // If the final point is outside the area, there is no exit point, and both
@@ -388,7 +388,7 @@ namespace ZENDALOR
                         && Manager.Map.ControlArea.HasNear(trace.Points[0])
                         && Manager.Map.ControlArea.HasNear(trace.Points[trace.Points.Count - 1]))
                     {
-                        return flight.Diagnostics.Add(FlightManager.GetRouteDiagnosticsType(), DiagnosticRecordContent.PointInNotFound, f15[j], "Трасса " + ((AirspaceElement)trace).Code + " имеет две точки входа в район. Невозможно определить точку входа");
+                        return flight.Diagnostics.Add(FlightManager.GetRouteDiagnosticsType(), DiagnosticRecordContent.PointInNotFound, f15[j], "Трасса " + trace.Code + " имеет две точки входа в район. Невозможно определить точку входа");
                     }
                 }
                 else
@@ -418,7 +418,7 @@ namespace ZENDALOR
                         }
                         if (pnt is MapPoint && !(pnt as MapPoint).IsInOut)
                         {
-                            return flight.Diagnostics.Add(FlightManager.GetRouteDiagnosticsType(), DiagnosticRecordContent.PointInNotFound, f15[j], "Невозможно найти точку входа по трассе " + ((AirspaceElement)trace).Code + ".");
+                            return flight.Diagnostics.Add(FlightManager.GetRouteDiagnosticsType(), DiagnosticRecordContent.PointInNotFound, f15[j], "Невозможно найти точку входа по трассе " + trace.Code + ".");
                         }
                     }
                     else if (!Manager.Map.ControlArea.HasNear(pnt))
@@ -426,7 +426,7 @@ namespace ZENDALOR
                         pnt = (MapPoint)trace.Points[trace.Points.Count - 1];
                         if (!Manager.Map.ControlArea.HasNear(pnt))
                         {
-                            return flight.Diagnostics.Add(FlightManager.GetRouteDiagnosticsType(), DiagnosticRecordContent.PointInNotFound, f15[j], "Невозможно найти точку входа по трассе " + ((AirspaceElement)trace).Code + ".");
+                            return flight.Diagnostics.Add(FlightManager.GetRouteDiagnosticsType(), DiagnosticRecordContent.PointInNotFound, f15[j], "Невозможно найти точку входа по трассе " + trace.Code + ".");
                         }
                     }
                 }
@@ -729,7 +729,7 @@ namespace ZENDALOR
                                 // When the exit point falls between the airway's points, the list
                                 // is cut there and the exit point becomes the final point. Points
                                 // are matched by comparing ToString with the exit point's Code.
-                                FlightPoint fp2 = list.Find(p => p.Point.ToString() == ((AirspaceElement)PointOut).Code);
+                                FlightPoint fp2 = list.Find(p => p.Point.ToString() == PointOut.Code);
                                 if (fp2 != null)
                                 {
                                     list.RemoveRange(list.IndexOf(fp2), list.Count - list.IndexOf(fp2));
@@ -861,7 +861,7 @@ namespace ZENDALOR
             zone.Bottom = 0;
             // Zones reach from the ground to 100 above the point's altitude.
             zone.Top = (int)p.Altitude + 100;
-            ((AirspaceElement)zone).Code = "ЗОНА R=" + rf.Radius.ToString() + " " + fp;
+            zone.Code = "ЗОНА R=" + rf.Radius.ToString() + " " + fp;
             zone.WorkingTimeRange = tr;
             p.Zone = zone;
             // Manager.Map.Volumes is locked for every change, because it is shared.
@@ -981,7 +981,7 @@ namespace ZENDALOR
                 volume = Manager.Map.Volumes.Find(
                     delegate(AirspaceVolume av)
                     {
-                        return (av.Type == VolumeType.ArmZone || av.Type == VolumeType.Entry) && ((AirspaceElement)av).Code == zoneField.Name;
+                        return (av.Type == VolumeType.ArmZone || av.Type == VolumeType.Entry) && av.Code == zoneField.Name;
                     }
                  );
 
@@ -999,7 +999,7 @@ namespace ZENDALOR
                 volume.Bottom = 0;
                 volume.Top = (int)flight.FlightPlan.Altitude + 100;
                 volume.Tag = flight;
-                ((AirspaceElement)volume).Code = ((ZoneField)f15[i]).Name;
+                volume.Code = ((ZoneField)f15[i]).Name;
 
                 if (((ZoneField)f15[i]).Radius == 0)
                 {
@@ -1279,7 +1279,7 @@ namespace ZENDALOR
             }
             if (firstTracePointIndex == -1)
             {
-                throw new Exception("Невозможно начать маршрут рейса " + flight.NumberWithReg + " по трассе " + ((AirspaceElement)trace).Code);
+                throw new Exception("Невозможно начать маршрут рейса " + flight.NumberWithReg + " по трассе " + trace.Code);
             }
             if (firstTracePointIndex > routeContinuationPointIndex)
             {
@@ -1348,7 +1348,7 @@ namespace ZENDALOR
             }
             if (lastTracePointIndex == -1)
             {
-                return flight.Diagnostics.Add(FlightManager.GetRouteDiagnosticsType(), DiagnosticRecordContent.CantBuildRouteEnd, null, "Невозможно продолжить маршрут рейса " + flight.NumberWithReg + " по трассе " + ((AirspaceElement)trace).Code);
+                return flight.Diagnostics.Add(FlightManager.GetRouteDiagnosticsType(), DiagnosticRecordContent.CantBuildRouteEnd, null, "Невозможно продолжить маршрут рейса " + flight.NumberWithReg + " по трассе " + trace.Code);
             }
 
             if (routeContinuationPointIndex > lastTracePointIndex)
@@ -1396,7 +1396,7 @@ namespace ZENDALOR
                 }
                 if (ind1 == -1)
                 {
-                    return flight.Diagnostics.Add(FlightManager.GetRouteDiagnosticsType(), DiagnosticRecordContent.AirwayNotContaisPoint, field, "Трасса " + ((AirspaceElement)trace).Code + " не проходит через точку " + from.ToString());
+                    return flight.Diagnostics.Add(FlightManager.GetRouteDiagnosticsType(), DiagnosticRecordContent.AirwayNotContaisPoint, field, "Трасса " + trace.Code + " не проходит через точку " + from.ToString());
                 }
                 if (ind2 == -1)
                 {
@@ -1407,7 +1407,7 @@ namespace ZENDALOR
                         points.Add(p);
                         return DiagnosticType.Ok;
                     }
-                    return flight.Diagnostics.Add(FlightManager.GetRouteDiagnosticsType(), DiagnosticRecordContent.AirwayNotContaisPoint, field, "Трасса " + ((AirspaceElement)trace).Code + " не проходит через точку " + to.ToString());
+                    return flight.Diagnostics.Add(FlightManager.GetRouteDiagnosticsType(), DiagnosticRecordContent.AirwayNotContaisPoint, field, "Трасса " + trace.Code + " не проходит через точку " + to.ToString());
                 }
                 if (ind1 > ind2)
                 {
@@ -1498,7 +1498,7 @@ namespace ZENDALOR
                 }
                 else if (name != null)
                 {
-                    ((AirspaceElement)point).Code = name.Value;
+                    point.Code = name.Value;
                 }
             }
             if (point != null)

@@ -88,7 +88,7 @@ namespace ZENDALOR
                             // without notice.
                             string id = string.Format("{0}[{1}]", i.ToString("00000"), str[index]);
                             MeteoGridCell item = MeteoGridCell.Cells.Find(delegate (MeteoGridCell c) {
-                                return ((AirspaceElement)c).Code == id;
+                                return c.Code == id;
                             });
                             if (!object.ReferenceEquals(null, item))
                             {
