@@ -462,7 +462,7 @@ namespace ZENDALOR
         {
             Company om = this;
             // This argument must not be null: the comparisons below dereference it.
-            Company ot = another as Company;
+            Company ot = another;
             CompareResults<Company> cr = new CompareResults<Company>(om, ot);
 
             // This value is overwritten further down, based on the list of differences.

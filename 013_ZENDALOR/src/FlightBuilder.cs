@@ -1416,7 +1416,7 @@ namespace ZENDALOR
                         p = new FlightPoint(trace.Points[i], field);
                         // When travelling backward, point i arrives on part i-1. When travelling
                         // forward, it arrives on part i.
-                        p.Segment = trace.Parts[i - 1] as AirwaySegment;
+                        p.Segment = trace.Parts[i - 1];
                         points.Add(p);
                     }
                 }
@@ -1425,7 +1425,7 @@ namespace ZENDALOR
                     for (int i = ind1 + 1; i < ind2; i++)
                     {
                         p = new FlightPoint(trace.Points[i], field);
-                        p.Segment = trace.Parts[i] as AirwaySegment;
+                        p.Segment = trace.Parts[i];
                         points.Add(p);
                     }
                 }

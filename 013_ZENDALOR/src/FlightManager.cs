@@ -1377,7 +1377,7 @@ namespace ZENDALOR
             else
                 if (info.Telegram != null)
                 {
-                    info.Telegram.Diagnostics.Add(DiagnosticType.Error, DiagnosticRecordContent.MultipleFlightsFound, (Field)null);
+                    info.Telegram.Diagnostics.Add(DiagnosticType.Error, DiagnosticRecordContent.MultipleFlightsFound, null);
                     return DiagnosticType.Error;
                 }
                 else throw new Exception("Несколько записей плана " + info.FlightNumber);
@@ -2019,7 +2019,7 @@ namespace ZENDALOR
                     if (flight.AircraftType == null || flight.AircraftType.Vk == 0 && RunSettings.Settings.CheckAircraftSpeed)
                     {
                         var diagContent = string.IsNullOrWhiteSpace(info.AircraftTypeCode) ? DiagnosticRecordContent.MissingAircraftType : DiagnosticRecordContent.UnknownAircraftType;
-                        flight.Diagnostics.Add(DiagnosticType.Warning, diagContent, (Field)info.Telegram?.TelegramField[FieldType.Field09, false]);
+                        flight.Diagnostics.Add(DiagnosticType.Warning, diagContent, info.Telegram?.TelegramField[FieldType.Field09, false]);
                         flight.AircraftType = new AircraftType { Code = info.AircraftTypeCode, Vk = (short)flight.FlightPlan.Speed };
                     }
 
@@ -2287,7 +2287,7 @@ namespace ZENDALOR
 			// duplicated. An airport start also gets an off time equal to the departure time.
 			if (firstPoint != null && flight.FlightPlan.Points.Count == 0)
 			{
-				var frp = new FlightPoint((Coordinate)firstPoint);
+				var frp = new FlightPoint(firstPoint);
 				frp.Time = flight.DepartureTime;
 				if (firstPoint.CanLand)
 					frp.OffTime = flight.DepartureTime;
@@ -2390,7 +2390,7 @@ namespace ZENDALOR
 				if (p.Point is Airport)
 					if (p.IsLandPoint || flight.FlightPlan.IsFirst(p) || flight.FlightPlan.IsLast(p))
 						if (RestrictionsManager.IsClosed(p, p.AccurateTime, p.AccurateOffTime))
-							flight.Diagnostics.Add(DiagnosticType.Warning, DiagnosticRecordContent.PortIsClosed, (Field)p.Field, "Аэропорт " + p.Point.Code + " закрыт");
+							flight.Diagnostics.Add(DiagnosticType.Warning, DiagnosticRecordContent.PortIsClosed, p.Field, "Аэропорт " + p.Point.Code + " закрыт");
 		}
 
 		public static void CheckFlightNotes(Flight flight)

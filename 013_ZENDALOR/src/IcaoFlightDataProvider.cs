@@ -170,7 +170,7 @@ namespace ZENDALOR
                         info.TYP = field.Value;
                         if (field.Subfields.Count > 0)
                         {
-                            field = field[0] as Field;
+                            field = field[0];
                         }
                         else
                         {
@@ -458,7 +458,7 @@ namespace ZENDALOR
                                         info.TYP = field.Value;
                                         if (field.Subfields.Count > 0)
                                         {
-                                            field = field[0] as Field;
+                                            field = field[0];
                                         }
                                         else
                                         {

@@ -69,7 +69,7 @@ namespace ZENDALOR
 				// value whose attachment contains that letter.
 				string key = chKey.ToString();
 				// ИЩЕМ ТАКУЮ КОМБИНАЦИЮ В ENUM
-				foreach (PriorityRank priorityRank in (List<object>)EnumHandler.GetEnumValues(typeof(PriorityRank)))
+				foreach (PriorityRank priorityRank in EnumHandler.GetEnumValues(typeof(PriorityRank)))
 				{
 					// ПРОВЕРКА НА ВХОЖДЕНИЕ БУКВЫ В НАЗВАНИЕ РАНГА
 					if (((String)EnumHandler.GetEnumAttachment(priorityRank)).Contains(key))

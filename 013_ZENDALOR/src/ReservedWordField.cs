@@ -64,7 +64,7 @@ namespace ZENDALOR
 			{
 				Group groupWord;
 
-				foreach (ReservedWordType resWord in (List<object>)EnumHandler.GetEnumValues(typeof(ReservedWordType)))
+				foreach (ReservedWordType resWord in EnumHandler.GetEnumValues(typeof(ReservedWordType)))
 				{
 					// The first enum member whose named group succeeded decides the type and span.
 					if ((groupWord = match.Groups[resWord.ToString()]).Success)

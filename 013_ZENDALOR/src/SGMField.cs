@@ -69,8 +69,8 @@ namespace ZENDALOR
                 this._airwaySegment = new AirwaySegment();
                 // The point code is looked up in the current map. The result is stored even if no
                 // point is found.
-                this._airwaySegment.Begin = (Coordinate)Map.Current.FindPoint(group2.Value, (Coordinate)null);
-                this._airwaySegment.End = (Coordinate)Map.Current.FindPoint(group3.Value, (Coordinate)null);
+                this._airwaySegment.Begin = Map.Current.FindPoint(group2.Value, null);
+                this._airwaySegment.End = Map.Current.FindPoint(group3.Value, null);
                 // A length of "?" is unknown and leaves the length unset.
                 if (group4.Value != "?")
                 {

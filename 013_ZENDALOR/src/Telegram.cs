@@ -1363,7 +1363,7 @@ namespace ZENDALOR
                 #region Header
 
                 NotamHeaderField notamHeaderField = Field.Create<NotamHeaderField>(null, _text, startIndex, length);
-                if (ReferenceEquals(null, notamHeaderField)) throw new ParseException("Не найдено поле: Заголовок НОТАМ", "\"Заголовок НОТАМ\"", (Field)null);
+                if (ReferenceEquals(null, notamHeaderField)) throw new ParseException("Не найдено поле: Заголовок НОТАМ", "\"Заголовок НОТАМ\"", null);
                 subTelegramField.Subfields.Add(notamHeaderField);
                 startIndex = notamHeaderField.End;
                 length = closeBracketIndex - startIndex;
@@ -1375,7 +1375,7 @@ namespace ZENDALOR
                 // NOTAM fields are found in the order Q, A, B, then C to G. Each field runs from
                 // its letter to the start of the next field found, or to the closing bracket.
                 Match matchQ = _searchNotamQField.Match(_text, startIndex, length);
-                if (!matchQ.Success || matchQ.Length == 0) throw new ParseException("Не найдено поле: Q(Щ)", "\"Q(Щ)\"", (Field)null);
+                if (!matchQ.Success || matchQ.Length == 0) throw new ParseException("Не найдено поле: Q(Щ)", "\"Q(Щ)\"", null);
 
                 #endregion //Q
 
@@ -1388,7 +1388,7 @@ namespace ZENDALOR
                     ParseNotamFieldQ(result[FieldType.NotamFieldValue, false]);
                     // When A is missing, Q is still built up to the closing bracket before the
                     // error, so its value and subfields stay visible.
-                    throw new ParseException("Не найдено поле: A(А)", "\"A(А)\"", (Field)null);
+                    throw new ParseException("Не найдено поле: A(А)", "\"A(А)\"", null);
                 }
 
                 result = CreateNotamField(FieldType.NotamFieldQ, matchQ, matchA, closeBracketIndex, subTelegramField, ref startIndex, ref length);
@@ -1407,7 +1407,7 @@ namespace ZENDALOR
                 if (!matchB.Success || matchB.Length == 0)
                 {
                     CreateNotamField(FieldType.NotamFieldA, matchPreviousField, null, closeBracketIndex, subTelegramField, ref startIndex, ref length);
-                    throw new ParseException("Не найдено поле: B(Б)", "\"B(Б)\"", (Field)null);
+                    throw new ParseException("Не найдено поле: B(Б)", "\"B(Б)\"", null);
                 }
 
                 CreateNotamField(FieldType.NotamFieldA, matchPreviousField, matchB, closeBracketIndex, subTelegramField, ref startIndex, ref length);
@@ -1439,7 +1439,7 @@ namespace ZENDALOR
                     if (notamHeaderField.NotamType != NotamType.C)
                     {
                         CreateNotamField(FieldType.NotamFieldB, matchPreviousField, null, closeBracketIndex, subTelegramField, ref startIndex, ref length);
-                        throw new ParseException("Не найдено поле: C(Ц)", "\"C(Ц)\"", (Field)null);
+                        throw new ParseException("Не найдено поле: C(Ц)", "\"C(Ц)\"", null);
                     }
 
                     matchC = _searchNotamDField.Match(_text, startIndex, length);
@@ -2184,7 +2184,7 @@ namespace ZENDALOR
                 if (fieldsNames.ContainsKey("Поле \"Дата начала навигации\""))
                 {
                     DateField startDateField = Field.Create<DateField>(DateFieldSettings.DateFormatForRPL, _text, startIndex, length);
-                    if (ReferenceEquals(null, startDateField)) throw new ParseException("Не найдено поле: \"Дата начала навигации\"", "\"Дата начала навигации\"", (Field)null);
+                    if (ReferenceEquals(null, startDateField)) throw new ParseException("Не найдено поле: \"Дата начала навигации\"", "\"Дата начала навигации\"", null);
                     subTelegramField.Subfields.Add(startDateField);
                     subTelegramField.SearchUnidentifiedFields(_text, subTelegramField.Subfields.Count - 2, subTelegramField.Subfields.Count - 1, true, false, false, false);
                     startIndex = startDateField.End;
@@ -2196,7 +2196,7 @@ namespace ZENDALOR
                 if (fieldsNames.ContainsKey("Поле \"Дата окончания навигации\""))
                 {
                     DateField endDateField = Field.Create<DateField>(DateFieldSettings.DateFormatForRPL, _text, startIndex, length);
-                    if (ReferenceEquals(null, endDateField)) throw new ParseException("Не найдено поле: \"Дата окончания навигации\"", "\"Дата окончания навигации\"", (Field)null);
+                    if (ReferenceEquals(null, endDateField)) throw new ParseException("Не найдено поле: \"Дата окончания навигации\"", "\"Дата окончания навигации\"", null);
                     subTelegramField.Subfields.Add(endDateField);
                     subTelegramField.SearchUnidentifiedFields(_text, subTelegramField.Subfields.Count - 2, subTelegramField.Subfields.Count - 1, true, false, false, false);
                     startIndex = endDateField.End;
@@ -2208,7 +2208,7 @@ namespace ZENDALOR
                 if (fieldsNames.ContainsKey("Поле \"Дни выполнения рейса\""))
                 {
                     FlightDaysField execFlightDaysField = Field.Create<FlightDaysField>(null, _text, startIndex, length);
-                    if (ReferenceEquals(null, execFlightDaysField)) throw new ParseException("Не найдено поле: \"Дни выполнения рейса\"", "\"Дни выполнения рейса\"", (Field)null);
+                    if (ReferenceEquals(null, execFlightDaysField)) throw new ParseException("Не найдено поле: \"Дни выполнения рейса\"", "\"Дни выполнения рейса\"", null);
                     subTelegramField.Subfields.Add(execFlightDaysField);
                     subTelegramField.SearchUnidentifiedFields(_text, subTelegramField.Subfields.Count - 2, subTelegramField.Subfields.Count - 1, true, false, false, false);
                     startIndex = execFlightDaysField.End;
@@ -2220,7 +2220,7 @@ namespace ZENDALOR
                 if (fieldsNames.ContainsKey("Поле 7"))
                 {
                     Field07Field field07 = Field.Create<Field07Field>(null, _text, startIndex, length);
-                    if (ReferenceEquals(null, field07)) throw new ParseException("Не найдено поле: 7", "7", (Field)null);
+                    if (ReferenceEquals(null, field07)) throw new ParseException("Не найдено поле: 7", "7", null);
                     if (ReferenceEquals(null, _searchFlightInfo)) _searchFlightInfo = new SearchFlightInfo();
                     _searchFlightInfo.Number = field07.FlightNumber.Value;
                     subTelegramField.Subfields.Add(field07);
@@ -2254,7 +2254,7 @@ namespace ZENDALOR
                     }
                     else
                     {
-                        if (fieldsNames["Поле 8"]) throw new ParseException("Не найдено поле: 8", "8", (Field)null);
+                        if (fieldsNames["Поле 8"]) throw new ParseException("Не найдено поле: 8", "8", null);
                         subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, null, "Не найдено поле: 8", new Nullable<DateTime>()));
                     }
                 }
@@ -2264,7 +2264,7 @@ namespace ZENDALOR
                 if (fieldsNames.ContainsKey("Поле 9"))
                 {
                     Field09Field field09 = Field.Create<Field09Field>(field09Settings, _text, startIndex, length);
-                    if (ReferenceEquals(null, field09)) throw new ParseException("Не найдено поле: 9", "9", (Field)null);
+                    if (ReferenceEquals(null, field09)) throw new ParseException("Не найдено поле: 9", "9", null);
                     if (ReferenceEquals(null, _searchFlightInfo)) _searchFlightInfo = new SearchFlightInfo();
                     _searchFlightInfo.AircraftType = field09.AircraftType.Value;
                     subTelegramField.Subfields.Add(field09);
@@ -2296,7 +2296,7 @@ namespace ZENDALOR
                     }
                     else
                     {
-                        if (fieldsNames["Поле 10"]) throw new ParseException("Не найдено поле: 10", "10", (Field)null);
+                        if (fieldsNames["Поле 10"]) throw new ParseException("Не найдено поле: 10", "10", null);
                         subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, null, "Не найдено поле: 10", new Nullable<DateTime>()));
                     }
                 }
@@ -2319,7 +2319,7 @@ namespace ZENDALOR
                     }
                     else
                     {
-                        if (fieldsNames["Поле 13"]) throw new ParseException("Не найдено поле: 13", "13", (Field)null);
+                        if (fieldsNames["Поле 13"]) throw new ParseException("Не найдено поле: 13", "13", null);
                         subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, null, "Не найдено поле: 13", new Nullable<DateTime>()));
                     }
                 }
@@ -2342,20 +2342,20 @@ namespace ZENDALOR
                 if (fieldsNames.ContainsKey("Поле 15"))
                 {
                     nextField = Field.Find<Field15Field>(field15Settings, _text, startIndex, closeBracketIndex - startIndex);
-                    if (nextField == -1) throw new ParseException("Не найдено поле: 15", "15", (Field)null);
+                    if (nextField == -1) throw new ParseException("Не найдено поле: 15", "15", null);
 
                 }
                 if (fieldsNames.ContainsKey("Поле 18"))
                 {
                     countPoints_1516 = Field.Find<Field18Field>(field18Settings, _text, nextField, closeBracketIndex - nextField);
                     if (foundLeftToRight = countPoints_1516 != -1) closeLeftToRight = countPoints_1516;
-                    else if (fieldsNames["Поле 18"]) throw new ParseException("Не найдено поле: 18", "18", (Field)null);
+                    else if (fieldsNames["Поле 18"]) throw new ParseException("Не найдено поле: 18", "18", null);
                 }
                 else if (fieldsNames.ContainsKey("Поле 22"))
                 {
                     countPoints_1516 = Field.Find<Field22Field>(null, _text, nextField, closeBracketIndex - nextField);
                     if (countPoints_1516 != -1) closeLeftToRight = countPoints_1516;
-                    else if (fieldsNames["Поле 22"]) throw new ParseException("Не найдено поле: 22", "22", (Field)null);
+                    else if (fieldsNames["Поле 22"]) throw new ParseException("Не найдено поле: 22", "22", null);
                 }
                 if (fieldsNames.ContainsKey("Поле 16"))
                 {
@@ -2376,7 +2376,7 @@ namespace ZENDALOR
                     if (length > 0)
                     {
                         Field15Field field15 = Field.Create<Field15Field>(null, _text, startIndex, length);
-                        if (ReferenceEquals(null, field15)) throw new ParseException("Не найдено поле: 15", "15", (Field)null);
+                        if (ReferenceEquals(null, field15)) throw new ParseException("Не найдено поле: 15", "15", null);
                         field15.SearchUnidentifiedFields(_text, -1, -1, false, false, false, false);
                         subTelegramField.Subfields.Add(field15);
                         subTelegramField.SearchUnidentifiedFields(_text, subTelegramField.Subfields.Count - 2, subTelegramField.Subfields.Count - 1, true, false, false, false);
@@ -2428,7 +2428,7 @@ namespace ZENDALOR
                         }
                         else
                         {
-                            if (fieldsNames["Поле 16"]) throw new ParseException("Не найдено поле: 16", "16", (Field)null);
+                            if (fieldsNames["Поле 16"]) throw new ParseException("Не найдено поле: 16", "16", null);
                             subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, null, "Не найдено поле: 16", new Nullable<DateTime>()));
                         }
 
@@ -2459,7 +2459,7 @@ namespace ZENDALOR
                             if (length > 0)
                             {
                                 field18 = Field.Create<Field18Field>(null, _text, startIndex, length);
-                                if (ReferenceEquals(null, field18)) throw new ParseException("Не найдено поле: 18", "18", (Field)null);
+                                if (ReferenceEquals(null, field18)) throw new ParseException("Не найдено поле: 18", "18", null);
                                 //fill regime
                                 Field regimeField = null;
                                 // For RVM and RVI, the text between the last field and field 18 is
@@ -2552,7 +2552,7 @@ namespace ZENDALOR
                     if (fieldsNames.ContainsKey("Поле 22"))
                     {
                         Field22Field field22 = Field.Create<Field22Field>(null, _text, startIndex, length);
-                        if (ReferenceEquals(null, field22)) throw new ParseException("Не найдено поле: 22", "22", (Field)null);
+                        if (ReferenceEquals(null, field22)) throw new ParseException("Не найдено поле: 22", "22", null);
                         subTelegramField.Subfields.Add(field22);
                         subTelegramField.SearchUnidentifiedFields(_text, subTelegramField.Subfields.Count - 2, subTelegramField.Subfields.Count - 1, true, false, false, false);
                         startIndex = field22.End;
