@@ -339,7 +339,7 @@ namespace ZENDALOR
                 return new Pair<bool, List<Restriction>>(false, new List<Restriction>(), null);
             }
 
-            bool flag = false;
+            bool restricted = false;
             List<Restriction> restrictions = new List<Restriction>();
 
             List<Restriction> associatedRestrictions = GetRestrictionsForAirspaceElement(element);
@@ -350,12 +350,12 @@ namespace ZENDALOR
 
                 if (!restriction.IsCancelled && restriction.IsIntersect(time))
                 {
-                    flag = true;
+                    restricted = true;
                     restrictions.Add(restriction);
                 }
             }
 
-            return new Pair<bool, List<Restriction>>(flag, restrictions, null);
+            return new Pair<bool, List<Restriction>>(restricted, restrictions, null);
         }
 
         /// <summary>
@@ -369,7 +369,7 @@ namespace ZENDALOR
                 return new Pair<bool, List<Restriction>>(false, new List<Restriction>(), null);
             }
 
-            bool flag = false;
+            bool restricted = false;
             List<Restriction> restrictions = new List<Restriction>();
 
             List<Restriction> associatedRestrictions = GetRestrictionsForAirspaceElement(element);
@@ -380,12 +380,12 @@ namespace ZENDALOR
 
                 if (!restriction.IsCancelled && restriction.IsIntersect(begin, end))
                 {
-                    flag = true;
+                    restricted = true;
                     restrictions.Add(restriction);
                 }
             }
 
-            return new Pair<bool, List<Restriction>>(flag, restrictions, null);
+            return new Pair<bool, List<Restriction>>(restricted, restrictions, null);
 
         }
 

@@ -702,9 +702,9 @@ namespace ZENDALOR
         public static Telegram CreateTelegram(string sourceText, string bodyText)
         {
             Telegram telegram = new Telegram();
-            string text1 = GetTextWithHeader(sourceText, bodyText);
+            string textWithHeader = GetTextWithHeader(sourceText, bodyText);
             telegram._sourceText = sourceText;
-            telegram._text = Preprocess(text1);
+            telegram._text = Preprocess(textWithHeader);
             telegram._changesHistory.String = telegram._text;
             // New telegrams parse with send and receive times taken from the text. The overload
             // with explicit times parses with notChangeSendReceiveTimes so that the given times
@@ -735,9 +735,9 @@ namespace ZENDALOR
         public static Telegram CreateTelegram(string sourceText, string bodyText, long id, bool incoming, bool readed, TelegramProcessState processState, DateTime lastUpdate, DateTime recieveTime, DateTime sendTime, TelegramSource source = TelegramSource.AFTN)
         {
             Telegram telegram = new Telegram();
-            string text1 = GetTextWithHeader(sourceText, bodyText);
+            string textWithHeader = GetTextWithHeader(sourceText, bodyText);
             telegram._sourceText = sourceText;
-            telegram._text = Preprocess(text1);
+            telegram._text = Preprocess(textWithHeader);
             telegram._changesHistory.String = telegram._text;
             telegram._id = id;
             telegram._incoming = incoming;
@@ -2147,11 +2147,11 @@ namespace ZENDALOR
                 // On Linux, field 16 always needs a dash and is parsed left to right.
                 if (RunSettings.Linux)
                 {
-                    var flag = true;
+                    var fromNewLine = true;
                     if (ReferenceEquals(field13Settings2, null)) field13Settings2 = new Field13_16ParseSettings();
-                    else if (!field13Settings2.RightToLeft) flag = false;
+                    else if (!field13Settings2.RightToLeft) fromNewLine = false;
                     field13Settings2.RightToLeft = false;
-                    field13Settings2.FromNewLine = flag;
+                    field13Settings2.FromNewLine = fromNewLine;
                     field13Settings2.DashRequired = true;
                 }
 
