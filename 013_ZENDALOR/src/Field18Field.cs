@@ -21,10 +21,10 @@ namespace ZENDALOR
         {
             get
             {
-                var so = _subfields.Find(f => f is TagField && (f as TagField).TagType == tagType);
-                if (!object.ReferenceEquals(null, so))
+                var tagField = _subfields.Find(f => f is TagField && (f as TagField).TagType == tagType);
+                if (!object.ReferenceEquals(null, tagField))
                 {
-                    return (so as TagField).TagValue;
+                    return (tagField as TagField).TagValue;
                 }
                 return null;
             }
