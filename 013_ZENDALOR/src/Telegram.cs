@@ -2255,7 +2255,7 @@ namespace ZENDALOR
                     else
                     {
                         if (fieldsNames["Поле 8"]) throw new ParseException("Не найдено поле: 8", "8", null);
-                        subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, null, "Не найдено поле: 8", new Nullable<DateTime>()));
+                        subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, null, "Не найдено поле: 8", null));
                     }
                 }
                 #endregion //Field08
@@ -2297,7 +2297,7 @@ namespace ZENDALOR
                     else
                     {
                         if (fieldsNames["Поле 10"]) throw new ParseException("Не найдено поле: 10", "10", null);
-                        subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, null, "Не найдено поле: 10", new Nullable<DateTime>()));
+                        subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, null, "Не найдено поле: 10", null));
                     }
                 }
                 #endregion //Field10
@@ -2320,7 +2320,7 @@ namespace ZENDALOR
                     else
                     {
                         if (fieldsNames["Поле 13"]) throw new ParseException("Не найдено поле: 13", "13", null);
-                        subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, null, "Не найдено поле: 13", new Nullable<DateTime>()));
+                        subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, null, "Не найдено поле: 13", null));
                     }
                 }
                 #endregion //Field13
@@ -2424,12 +2424,12 @@ namespace ZENDALOR
                             field16 = Field.Create<Field16Field>(new Field13_16ParseSettings { DashRequired = false, FromNewLine = false, HasTime = true, AllowDashBetweenAirportNameAndTime = true }, _text, field13.StartIndex, field13.Length);
                             subTelegramField.Subfields.Remove(field13);
                             subTelegramField.Subfields.Add(field16);
-                            subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, null, "Не найдено поле: 13", new Nullable<DateTime>()));
+                            subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, null, "Не найдено поле: 13", null));
                         }
                         else
                         {
                             if (fieldsNames["Поле 16"]) throw new ParseException("Не найдено поле: 16", "16", null);
-                            subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, null, "Не найдено поле: 16", new Nullable<DateTime>()));
+                            subTelegramField.AddDiagnostic(new DiagnosticRecord(DiagnosticType.Warning, DiagnosticRecordContent.UnexpectedError, null, "Не найдено поле: 16", null));
                         }
 
                     }
