@@ -43,7 +43,7 @@ namespace ZENDALOR
         /// <summary>
         /// Коэффициент загрузки сектора, относительно нормы.
         /// </summary>
-        private static double _someNormCoefficient = 0.8;
+        private static double _normalLoadCoefficient = 0.8;
 
         #endregion
 
@@ -150,14 +150,14 @@ namespace ZENDALOR
         /// <summary>
         /// Коэффициент загрузки сектора, относительно нормы.
         /// </summary>
-        public static double SomeNormCoefficient
+        public static double NormalLoadCoefficient
         {
-            get { return _someNormCoefficient; }
+            get { return _normalLoadCoefficient; }
             set
             {
-                if (_someNormCoefficient != value)
+                if (_normalLoadCoefficient != value)
                 {
-                    _someNormCoefficient = value;
+                    _normalLoadCoefficient = value;
                 }
             }
         }
@@ -380,7 +380,7 @@ namespace ZENDALOR
             {
                 return SectorLoadState.NoLoad;
             }
-            else if (load <= s.Norm * _someNormCoefficient)
+            else if (load <= s.Norm * _normalLoadCoefficient)
             {
                 return SectorLoadState.NormalLoad;
             }

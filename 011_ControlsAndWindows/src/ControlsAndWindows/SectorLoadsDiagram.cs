@@ -444,7 +444,7 @@ namespace ControlsAndWindows
             #region Окрашивание ячеек и вывод текста в ячейки
             
             //Определяем нормы
-            int minLoad = (int)(_sector.Norm * AirspaceLoadsManager.SomeNormCoefficient);
+            int minLoad = (int)(_sector.Norm * AirspaceLoadsManager.NormalLoadCoefficient);
             int norm = _sector.Norm;
             int maxNorm = _sector.MaxNorm;
 
@@ -687,7 +687,7 @@ namespace ControlsAndWindows
             LineVisualizer lv;
             CaptionVisualizer cp;
 
-            int minLoad = (int)(_sector.Norm * AirspaceLoadsManager.SomeNormCoefficient);
+            int minLoad = (int)(_sector.Norm * AirspaceLoadsManager.NormalLoadCoefficient);
             int norm = _sector.Norm;
             int maxNorm = _sector.MaxNorm;
 
@@ -847,7 +847,7 @@ namespace ControlsAndWindows
             var visualizers = new List<Visualizer>();
             PolylineVisualizer p;
 
-            int minLoad = (int)(_sector.Norm * AirspaceLoadsManager.SomeNormCoefficient);
+            int minLoad = (int)(_sector.Norm * AirspaceLoadsManager.NormalLoadCoefficient);
             int norm = _sector.Norm;
             int maxNorm = _sector.MaxNorm;
 
