@@ -2870,7 +2870,7 @@ namespace ZENDALOR
             return retVal;
         }
 
-        public List<Pair<FlightPoint, FlightPoint>> GetReportings2(DateTime timeFrom, DateTime timeTo, out string message, 
+        public List<Pair<FlightPoint, FlightPoint>> GetEntryExitReportings(DateTime timeFrom, DateTime timeTo, out string message, 
             bool clipByTimeFromTo=true)
         {
             List<Pair<FlightPoint, FlightPoint>> retVal =

@@ -47,7 +47,7 @@ namespace ZENDALOR
 					try
 					{
 						string error;
-                        var reports = flight.FlightPlan.GetReportings2(date, to, out error, true);
+                        var reports = flight.FlightPlan.GetEntryExitReportings(date, to, out error, true);
 						// A flight with a plan error prints the error in place of its rows.
 						if (!string.IsNullOrEmpty(error))
 						{
