@@ -2079,7 +2079,7 @@ namespace ZENDALOR
                 #region Field13_16Settings
                 Field13_16ParseSettings field13Settings = null;
                 ParseField15Settings field15Settings = null;
-                Field13_16ParseSettings field13Settings2 = null;
+                Field13_16ParseSettings field16Settings = null;
                 SearchFieldBaseSettings field18Settings = null;
                 bool rightToLeft = false;
                 // For these types, field 18 is searched only at the start of a line.
@@ -2097,19 +2097,19 @@ namespace ZENDALOR
                     case TelegramType.ARR:
                     case TelegramType.FLI:
                         field13Settings = new Field13_16ParseSettings { HasTime = false };
-                        field13Settings2 = new Field13_16ParseSettings { HasTime = false };
+                        field16Settings = new Field13_16ParseSettings { HasTime = false };
                         if (telegramType.TelegramType == TelegramType.DEP || telegramType.TelegramType == TelegramType.DLA || telegramType.TelegramType == TelegramType.ARR)
                         {
                             field13Settings.SearchAirportNameForZZZZ = true;
-                            field13Settings2.SearchAirportNameForZZZZ = true;
+                            field16Settings.SearchAirportNameForZZZZ = true;
                             field13Settings.AllowDashBetweenAirportNameAndTime = true;
-                            field13Settings2.AllowDashBetweenAirportNameAndTime = true;
+                            field16Settings.AllowDashBetweenAirportNameAndTime = true;
                         }
                         // Types that do not list field 18 have field 16 parsed left to right, and
                         // their alternate airfields are later removed.
                         if (!fieldsNames.ContainsKey("Поле 18"))
                         {
-                            field13Settings2.RightToLeft = rightToLeft = false;
+                            field16Settings.RightToLeft = rightToLeft = false;
                             rightToLeft = true;
                         }
                         break;
@@ -2120,11 +2120,11 @@ namespace ZENDALOR
                     case TelegramType.UTP:
                         field09Settings = new Field09ParseSettings { AllowMultipleTypes = true };
                         field13Settings = new Field13_16ParseSettings { HasSecondTime = true, AllowAdditionalTimes = true };
-                        field13Settings2 = new Field13_16ParseSettings { HasTime = false, DashRequired = true };
+                        field16Settings = new Field13_16ParseSettings { HasTime = false, DashRequired = true };
                         field15Settings = new ParseField15Settings { NotSearchAirways = true };
                         break;
                     case TelegramType.PLN:
-                        field13Settings2 = new Field13_16ParseSettings { FromNewLine = false, RightToLeft = false, DashRequired = true, HasTime = false };
+                        field16Settings = new Field13_16ParseSettings { FromNewLine = false, RightToLeft = false, DashRequired = true, HasTime = false };
                         field13Settings = new Field13_16ParseSettings { FromNewLine = false, DashRequired = false, HasTime = false, HasSecondTime = true, AllowAdditionalTimes = false };
                         break;
                     case TelegramType.PLR:
@@ -2148,23 +2148,23 @@ namespace ZENDALOR
                 if (RunSettings.Linux)
                 {
                     var fromNewLine = true;
-                    if (ReferenceEquals(field13Settings2, null)) field13Settings2 = new Field13_16ParseSettings();
-                    else if (!field13Settings2.RightToLeft) fromNewLine = false;
-                    field13Settings2.RightToLeft = false;
-                    field13Settings2.FromNewLine = fromNewLine;
-                    field13Settings2.DashRequired = true;
+                    if (ReferenceEquals(field16Settings, null)) field16Settings = new Field13_16ParseSettings();
+                    else if (!field16Settings.RightToLeft) fromNewLine = false;
+                    field16Settings.RightToLeft = false;
+                    field16Settings.FromNewLine = fromNewLine;
+                    field16Settings.DashRequired = true;
                 }
 
                 if (telegramType.TelegramType == TelegramType.CNL || telegramType.TelegramType == TelegramType.CHG)
                 {
-                    if (!ReferenceEquals(field13Settings2, null)) field13Settings2.FromNewLine = false;
+                    if (!ReferenceEquals(field16Settings, null)) field16Settings.FromNewLine = false;
                 }
                 if (telegramType.TelegramType == TelegramType.CNL) field13Settings.HasSecondTime = true;
-                if (!ReferenceEquals(field13Settings2, null)) field13Settings2.FromNewLine = false;
+                if (!ReferenceEquals(field16Settings, null)) field16Settings.FromNewLine = false;
                 if (telegramType.TelegramType == TelegramType.FPL)
                 {
                     field13Settings = new Field13_16ParseSettings { FromNewLine = false, DashRequired = false, HasTime = true, HasSecondTime = true, AllowAdditionalTimes = true };
-                    field13Settings2 = new Field13_16ParseSettings { FromNewLine = false, DashRequired = true, HasTime = false };
+                    field16Settings = new Field13_16ParseSettings { FromNewLine = false, DashRequired = true, HasTime = false };
                 }
                 if (telegramType.TelegramType == TelegramType.PLN) field18Settings = new SearchFieldBaseSettings { FromNewLine = false, DashRequired = true };
 
@@ -2360,7 +2360,7 @@ namespace ZENDALOR
                 if (fieldsNames.ContainsKey("Поле 16"))
                 {
                     if (nextField == closeLeftToRight) field16Start = closeLeftToRight;
-                    else field16Start = Field.Find<Field16Field>(field13Settings2, _text, nextField, closeLeftToRight - nextField);
+                    else field16Start = Field.Find<Field16Field>(field16Settings, _text, nextField, closeLeftToRight - nextField);
                     // When field 16 is not found, field 15 runs to the end of that part.
                     if (field16Start == -1) field16Start = closeLeftToRight;
                 }
@@ -2392,7 +2392,7 @@ namespace ZENDALOR
                 {
                     startIndex = field16Start;
                     length = closeLeftToRight - startIndex;
-                    Field16Field field16 = length <= 0 ? null : Field.Create<Field16Field>(field13Settings2, _text, startIndex, length);
+                    Field16Field field16 = length <= 0 ? null : Field.Create<Field16Field>(field16Settings, _text, startIndex, length);
                     bool found = !ReferenceEquals(null, field16);
                     if (found)
                     {
@@ -2402,7 +2402,7 @@ namespace ZENDALOR
                         subTelegramField.Subfields.Add(field16);
                         subTelegramField.SearchUnidentifiedFields(_text, subTelegramField.Subfields.Count - 2, subTelegramField.Subfields.Count - 1, true, false, false, false);
                         #region ProccessingAlternateAirfield
-                        if (!ReferenceEquals(null, field13Settings2) && !field13Settings2.RightToLeft)
+                        if (!ReferenceEquals(null, field16Settings) && !field16Settings.RightToLeft)
                         {
                             if (rightToLeft)
                             {
