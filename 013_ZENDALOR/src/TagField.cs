@@ -308,34 +308,34 @@ namespace ZENDALOR
                             // merged into the first element.
                             if ( field15Subfield.GetFields(ZENDALOR.FieldType.Point).Count > 1)
                             {
-                                Field su = null;
-                                Field su2 = field15Subfield[0];                                
+                                Field runFirstName = null;
+                                Field firstSubfield = field15Subfield[0];                                
 
                                 for (int i = 1; i < field15Subfield.Subfields.Count; i++)
                                 {                                    
-                                    su2.Subfields.AddRange(field15Subfield.Subfields[i].Subfields);
+                                    firstSubfield.Subfields.AddRange(field15Subfield.Subfields[i].Subfields);
                                 } 
                                 
                                 field15Subfield.Subfields.Clear();
-                                field15Subfield.Subfields.Add(su2);
+                                field15Subfield.Subfields.Add(firstSubfield);
 
                                 // Runs of adjacent point names merge into the first of the run;
                                 // its span is widened to the later name's end and the later name
                                 // is removed, so i steps back to stay on the next item.
-                                for (int i = 0; i < su2.Subfields.Count; i++)
+                                for (int i = 0; i < firstSubfield.Subfields.Count; i++)
                                 {
-                                    if (su2[i] is PointNameField )
+                                    if (firstSubfield[i] is PointNameField )
                                     {
-                                        if (object.ReferenceEquals(null, su))
+                                        if (object.ReferenceEquals(null, runFirstName))
                                         {
-                                            su = su2[i];
+                                            runFirstName = firstSubfield[i];
                                             continue;
                                         }
                                         else
                                         {
-                                            int newLength = su2[i].End - su.StartIndex;
-                                            su.Custom(su.StartIndex, newLength, text.Substring(su.StartIndex, newLength));
-                                            su2.Subfields.RemoveAt(i);
+                                            int newLength = firstSubfield[i].End - runFirstName.StartIndex;
+                                            runFirstName.Custom(runFirstName.StartIndex, newLength, text.Substring(runFirstName.StartIndex, newLength));
+                                            firstSubfield.Subfields.RemoveAt(i);
                                             i--;
                                         }
                                     }
@@ -343,10 +343,10 @@ namespace ZENDALOR
                                     {
                                         // Any other item ends the run, so names separated by it
                                         // stay apart.
-                                        su = null;
+                                        runFirstName = null;
                                     }
                                 }
-                                su2.SetBySubfields(true, false, text);
+                                firstSubfield.SetBySubfields(true, false, text);
                             }
                         }
 
