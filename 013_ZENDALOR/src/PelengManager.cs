@@ -184,7 +184,7 @@ namespace ZENDALOR
 				try
 				{
                     // A 10 s receive timeout makes Receive throw on a silent link; this shows up
-                    // as Loading, not as a drop.
+                    // as Warning, not as a drop.
                     _listenSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp) { ReceiveTimeout = 10000 };
 					_listenSocket.Connect(_ep);
 					
@@ -198,7 +198,7 @@ namespace ZENDALOR
 						    bool isReceived = false;
 						    try
 						    {
-						        // Ready means a byte arrived; Okay is raised only after it has
+						        // Active is raised when a byte arrives and again after it has
 						        // been handled.
 						        // 0 bytes: the device closed the link; the session ends and is rebuilt.
 						        if (_listenSocket.Receive(buffer) == 0)
@@ -246,7 +246,7 @@ namespace ZENDALOR
 						            
 						            AddToLog("Принят пеленг " + packet_byte[0].ToString("X2") + packet_byte[1].ToString("X2") + packet_byte[2].ToString("X2") + packet_byte[3].ToString("X2"));
 						            
-						            // A fault flag in the packet marks the device Loading. Packets
+						            // A fault flag in the packet marks the device Warning. Packets
 						            // from channels not in the filter still raise PelengAdded.
 						            if (!pel.ArpState || !pel.ChannelState)
 						            {
@@ -282,7 +282,7 @@ namespace ZENDALOR
 					}
 					finally
 					{
-                        // Fault is raised on any end of a session, clean or not.
+                        // Error is raised on any end of a session, clean or not.
                         RaiseEquipmentStateChanged(EquipmentState.Error);
 						_listenSocket.Shutdown(SocketShutdown.Both);
 						_listenSocket.Close();
