@@ -1563,7 +1563,7 @@ namespace ZENDALOR {
 		/// at the end.
 		/// </summary>
 		public string GenerateSendAddress() {
-			// Any configured control area type other than LocalCenter is treated as TransferPoint.
+			// Any configured control area type other than LCP is treated as Sector.
 			VolumeType controlAreaType =
 				App.Current.ControlAreaType == (int)VolumeType.LCP ? VolumeType.LCP : VolumeType.Sector;
 			List<string> addresses = new List<string>();

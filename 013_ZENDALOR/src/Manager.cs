@@ -664,8 +664,8 @@ namespace ZENDALOR
         }
 
         /// <summary>
-        /// For single-item operations the target is one gate; for AddRange and RemoveMany it is a
-        /// list of gates. Fill detaches the handler before attaching it again, so no gate ends up
+        /// For single-item operations the target is one gate; for AddRange and RemoveRange it is a
+        /// list of gates. SyncRequired detaches the handler before attaching it again, so no gate ends up
         /// subscribed twice.
         /// </summary>
         private static void OnDataGatesChanged(object sender, ListEventArgs e)

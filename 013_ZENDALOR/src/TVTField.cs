@@ -5,7 +5,7 @@ namespace ZENDALOR
     using System.Text.RegularExpressions;
 
     /// <summary>
-    /// Parses a waypoint record into a MapPoint whose Type is always FreeWaypoint.
+    /// Parses a waypoint record into a MapPoint whose Type is always Coordinate.
     /// </summary>
     [Serializable]
     public class TVTField : Field
