@@ -187,5 +187,14 @@ namespace Tests
 				Assert.Equal(4, Math.Abs(p.Y), 6);
 			}
 		}
+
+		// The text of the mail settings, shown in the settings grid, leaves the password out.
+		[Fact]
+		public void MailSettingsTextLeavesThePasswordOut()
+		{
+			var mail = new MailSettings { MailUserName = "zmail", MailPassword = "secret", MailServerPort = 25 };
+			Assert.DoesNotContain("secret", mail.ToString());
+			Assert.Contains("Port: 25", mail.ToString());
+		}
 	}
 }

@@ -199,8 +199,8 @@ namespace BaseCommonLibrary
         {
             // The fields are read directly, so the text reflects current values without going
             // through the property getters.
-            return string.Format("UserName: {0}, Email: {1}, ServerAdress: {2}, Port: {3}, Password: {4}",
-            _userName, _email, _serverAdress, _port, _password);
+            return string.Format("UserName: {0}, Email: {1}, ServerAdress: {2}, Port: {3}",
+            _userName, _email, _serverAdress, _port);
         }
         #endregion
 
