@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using BaseCommonLibrary;
+using BaseCommonLibrary.Authenticaton;
 using Xunit;
 
 namespace Tests
@@ -195,6 +196,51 @@ namespace Tests
 			var mail = new MailSettings { MailUserName = "zmail", MailPassword = "secret", MailServerPort = 25 };
 			Assert.DoesNotContain("secret", mail.ToString());
 			Assert.Contains("Port: 25", mail.ToString());
+		}
+
+		private static object Authentication(string type, params object[] args)
+		{
+			return Activator.CreateInstance(typeof(Utils).Assembly.GetType("BaseCommonLibrary.Authenticaton." + type), args);
+		}
+
+		private static object Call(object target, string method, params object[] args)
+		{
+			return target.GetType().GetMethod(method).Invoke(target, args);
+		}
+
+		// A user file and a role file as the user and role stores write them, one role and one user "ivanov".
+		private static string[] SaveUsersAndRoles(string password)
+		{
+			string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "auth-" + Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(dir);
+			string users = System.IO.Path.Combine(dir, "users.dat"), roles = System.IO.Path.Combine(dir, "roles.dat");
+			object user = Authentication("User");
+			user.GetType().GetProperty("Login").SetValue(user, "ivanov");
+			user.GetType().GetProperty("Password").SetValue(user, password);
+			var list = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(user.GetType().GetInterfaces()[0]));
+			list.Add(user);
+			Call(Authentication("UserStorer", users), "SaveUsers", list);
+			Call(Authentication("RoleStorer", roles), "SaveRoles", new List<IRole> { new Role { Id = 1 } });
+			return new[] { users, roles };
+		}
+
+		// A user made through the authentication manager logs in with the password given, which is not kept as typed.
+		[Fact]
+		public void CreatedUserLogsInAndItsPasswordIsNotKeptAsTyped()
+		{
+			string[] files = SaveUsersAndRoles("old");
+			object manager = Authentication("AuthenticationManager", Authentication("UserStorer", files[0]), Authentication("RoleStorer", files[1]));
+			object user = Authentication("User");
+			user.GetType().GetProperty("Login").SetValue(user, "petrov");
+			user.GetType().GetProperty("Password").SetValue(user, "secret");
+			user.GetType().GetProperty("RoleId").SetValue(user, 1L);
+			user.GetType().GetProperty("Role").SetValue(user, new Role { Id = 1 });
+			Assert.Same(user, Call(manager, "CtreateUser", user));
+			Assert.NotEqual("secret", user.GetType().GetProperty("Password").GetValue(user));
+			Assert.Same(user, Call(manager, "Authenticate", "petrov", "secret"));
+			Assert.Null(Call(manager, "Authenticate", "petrov", "other"));
+			// a user of the file, whose password is kept as typed, still logs in
+			Assert.NotNull(Call(manager, "Authenticate", "ivanov", "old"));
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Security.Cryptography;
 
 namespace BaseCommonLibrary.Authenticaton
 {
@@ -53,6 +54,15 @@ namespace BaseCommonLibrary.Authenticaton
       }
       return _users;
     }
+
+    /// <summary>
+    /// Salted PBKDF2 (HMAC-SHA1, 10000 rounds) of a password: "salt:hash" in Base64.
+    /// </summary>
+    private static string EncriptPassword(string password, byte[] salt)
+    {
+      using (var generator = new Rfc2898DeriveBytes(password ?? string.Empty, salt, 10000))
+        return Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(generator.GetBytes(20));
+    }
     #endregion
 
     #region Authentication
@@ -62,7 +72,9 @@ namespace BaseCommonLibrary.Authenticaton
 
       if (string.IsNullOrWhiteSpace(login)) return null;
       if (_users == null) LoadUserInfo();
-      if (_users != null) return _users.Find(u => u.Login == login && u.Password == password);
+      if (_users != null) return _users.Find(u => u.Login == login && (u.IsPasswordEncripted
+        ? u.Password == EncriptPassword(password, Convert.FromBase64String(u.Password.Split(':')[0]))
+        : u.Password == password));
       return null;
     }
     #endregion
@@ -79,6 +91,13 @@ namespace BaseCommonLibrary.Authenticaton
       if (user.Role == null) return null;
       if (_roles.Find(r => r.Id == user.RoleId) == null) return null;
       user.Id = ++_maxUserId;
+      if (!user.IsPasswordEncripted)
+      {
+        var salt = new byte[16];
+        using (var random = RandomNumberGenerator.Create()) random.GetBytes(salt);
+        user.Password = EncriptPassword(user.Password, salt);
+        user.IsPasswordEncripted = true;
+      }
       _users.Add(user);
   
       return user;
