@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using BaseCommonLibrary;
 using BaseCommonLibrary.Authenticaton;
 using Xunit;
@@ -241,6 +242,17 @@ namespace Tests
 			Assert.Null(Call(manager, "Authenticate", "petrov", "other"));
 			// a user of the file, whose password is kept as typed, still logs in
 			Assert.NotNull(Call(manager, "Authenticate", "ivanov", "old"));
+		}
+
+		// The role store reads back the roles it saved; a user file given as the role file is refused.
+		[Fact]
+		public void RoleStoreReadsItsRolesAndRefusesAUserFile()
+		{
+			string[] files = SaveUsersAndRoles("old");
+			var roles = (List<IRole>)Call(Authentication("RoleStorer", files[1]), "LoadRoles");
+			Assert.Equal(1, roles.Single().Id);
+			var error = Assert.Throws<System.Reflection.TargetInvocationException>(() => Call(Authentication("RoleStorer", files[0]), "LoadRoles"));
+			Assert.IsType<System.Runtime.Serialization.SerializationException>(error.InnerException);
 		}
 	}
 }
