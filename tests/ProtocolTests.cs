@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -72,6 +73,31 @@ namespace Tests
 			Assert.False(first.ArpState);
 			Assert.Equal(25.3, first.Azimuth, 6);   // 25.34 in steps of 0.1
 			Assert.Equal(26.0, manager.Pelengs[1].Azimuth, 6);   // + 0.74
+		}
+
+		// A packet with a wrong check byte ends the receiving of the connection quietly: an error left on
+		// the receiving thread would end the program.
+		[Fact]
+		public void WrongCheckByteEndsReceivingQuietly()
+		{
+			TcpListener device = new TcpListener(IPAddress.Loopback, 0);
+			device.Start();
+			PelengManager manager = new PelengManager(((IPEndPoint)device.LocalEndpoint).Port, 10, "127.0.0.1");
+			manager.StopWatch = true;
+			// The device hangs up on the receiver the constructor starts, which ends it; the test then
+			// receives on its own thread.
+			device.AcceptSocket().Close();
+			var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			Assert.True(((Thread)typeof(PelengManager).GetField("_ressiver", flags).GetValue(manager)).Join(10000));
+			var receiving = System.Threading.Tasks.Task.Run(() => typeof(PelengManager).GetMethod("ResiveData", flags).Invoke(manager, null));
+			using (Socket toManager = device.AcceptSocket())
+			{
+				toManager.Send(new byte[] { 0xFF, 0x87, 0xED, 0x01 });
+				toManager.Send(new byte[] { 0x00, 0x87, 0xED, 0x01 });
+				Assert.True(receiving.Wait(10000));
+			}
+			device.Stop();
+			Assert.Equal(25.3, manager.Pelengs.Single().Azimuth, 6);
 		}
 	}
 }

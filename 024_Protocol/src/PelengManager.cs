@@ -96,9 +96,7 @@ namespace Protocol
 
                 catch (Exception e)
                 {
-                    var exc = new Exception("Проблемы с подключением", e);
                     Console.WriteLine($"Проблемы с подключением: {e.Message}");
-                    throw exc;
                 }
                 finally
                 {
@@ -113,7 +111,7 @@ namespace Protocol
                 // swallowed here.
                 if (socketExc.ErrorCode == 10061 /*No connection*/)
                 {
-                    throw new Exception("Порт подключения закрыт!");
+                    Console.WriteLine("Порт подключения закрыт!");
                 }
             }
             finally
@@ -145,9 +143,7 @@ namespace Protocol
             }
             catch (Exception e)
             {
-                var exc = new Exception("Проблемы с подключением", e);
                 Console.WriteLine($"Проблемы с подключением: {e.Message}");
-                throw exc;
             }
             finally
             {
