@@ -169,6 +169,21 @@ namespace Tests
 			Assert.DoesNotContain(AircraftType.Types, x => x.Id == k + 1);
 		}
 
+		// Open with an empty string connects to the database that hibernate.cfg.xml names.
+		[Fact]
+		public void OpenWithEmptyStringUsesTheConfiguredDatabase()
+		{
+			string configured = Zentenor.Navigation.NHibernateModel.SessionHelper.Configuration.GetProperty(NHibernate.Cfg.Environment.ConnectionString);
+			using (var dba = new OracleDBAConnection())
+			using (var stat = new DraviTia.OracleDBAConnection())
+			{
+				Assert.True(dba.Open(string.Empty));
+				Assert.Equal(configured, dba.Connection.ConnectionString);
+				Assert.True(stat.Open(string.Empty));
+				Assert.Equal(configured, stat.Connection.ConnectionString);
+			}
+		}
+
 		// Job: GetSectorLoads asks PKG_OPVD_ALL_STAGES.GETSECTORLOADS_TBL (db/oracle_pg_014.sql) through
 		// 014's NHibernate session and gives one load per step over the day, 0 where no flight is in.
 		[Fact]

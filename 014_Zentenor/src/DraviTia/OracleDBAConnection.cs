@@ -80,7 +80,8 @@ namespace DraviTia
         {
             if (connStr == string.Empty)
             {
-                _connection.ConnectionString = "User ID=ptappvd; Password=<password>; Data Source=127.0.0.1:1521/rusppvd";
+                // the database of hibernate.cfg.xml, which the NHibernate sessions use too
+                _connection.ConnectionString = Zentenor.Navigation.NHibernateModel.SessionHelper.Configuration.GetProperty(NHibernate.Cfg.Environment.ConnectionString);
             }
             else
                 _connection.ConnectionString = connStr;
@@ -90,11 +91,11 @@ namespace DraviTia
             }
             catch (Exception e)
             {
-                // On any failure of the first open, the second data source is tried; only an
+                // On any failure of the first open, the configured data source is tried; only an
                 // exception from this second attempt is logged, the first one is dropped.
                 try
                 {
-                    _connection.ConnectionString = "User ID=ptappvd; Password=<password>; Data Source=127.0.0.1:1521/rusppvd";
+                    _connection.ConnectionString = Zentenor.Navigation.NHibernateModel.SessionHelper.Configuration.GetProperty(NHibernate.Cfg.Environment.ConnectionString);
                     _connection.Open();
                 }
                 catch (Exception exc)

@@ -41,14 +41,15 @@ namespace Zentenor.Navigation
             if (!object.ReferenceEquals(null, StateChanged)) StateChanged(this, EventArgs.Empty);
         }
         /// <summary>
-        /// An empty string selects a built-in connection string. Any failure to open is logged and
-        /// followed by one retry with the built-in user on the host of the string just tried. An exception from that retry is not
+        /// An empty string selects the connection string of hibernate.cfg.xml, the database the
+        /// NHibernate sessions use. Any failure to open is logged and
+        /// followed by one retry with that configured user on the host of the string just tried. An exception from that retry is not
         /// caught. The method returns true only if the connection ends up open.
         /// </summary>
         public bool Open(string connStr)
         {
             if (string.Empty == connStr)
-            _connection.ConnectionString = "User ID=ptappvd; Password=<password>; Data Source=127.0.0.1:1521/rusppvd";
+            _connection.ConnectionString = NHibernateModel.SessionHelper.Configuration.GetProperty(NHibernate.Cfg.Environment.ConnectionString);
             else
                 _connection.ConnectionString = connStr;
             try
@@ -60,8 +61,10 @@ namespace Zentenor.Navigation
                 Utils.Log.Add(ex);
                 // the retry asks the host of the string just tried, never a fixed address
                 object host; var given = new System.Data.Common.DbConnectionStringBuilder { ConnectionString = _connection.ConnectionString };
-                if (!given.TryGetValue("Data Source", out host)) given.TryGetValue("Host", out host);
-                _connection.ConnectionString = "User ID=ptappvd; Password=<password>; Data Source=" + Convert.ToString(host).Split(':', '/')[0] + ":1521/rusppvd";
+                if (!given.TryGetValue("Data Source", out host) && !given.TryGetValue("Host", out host)) given.TryGetValue("Server", out host);
+                object user, password; var configured = new System.Data.Common.DbConnectionStringBuilder { ConnectionString = NHibernateModel.SessionHelper.Configuration.GetProperty(NHibernate.Cfg.Environment.ConnectionString) };
+                configured.TryGetValue("User ID", out user); configured.TryGetValue("Password", out password);
+                _connection.ConnectionString = "User ID=" + user + "; Password=" + password + "; Data Source=" + Convert.ToString(host).Split(':', '/')[0] + ":1521/rusppvd";
                 _connection.Open();
             }
             return (ConnectionState.Open == _connection.State);
