@@ -184,6 +184,21 @@ namespace Tests
 			}
 		}
 
+		// A window that began ten days ago is read from the archived plans (PLANARCH), not the tactical ones.
+		[Fact]
+		public void FlightsOfAPastWindowComeFromTheArchive()
+		{
+			long k = 900000000 + DateTime.UtcNow.Ticks % 100000000;
+			DateTime t = DateTime.Now.AddDays(-10);
+			Pg_($@"INSERT INTO PTAPPVD.PLANS_TACTIC (PLANS_ID, ACFT_IDENT, ISDELETE) VALUES ({k}, 'AFL9', false);
+				INSERT INTO PTAPPVD.ROUTECOMP_TACTIC (ROUTECOMP_ID, PLANS_ID, SECTOR_IN_ID, POINTTIME) VALUES ({k}, {k}, {k}, '{t:yyyy-MM-dd HH:mm}');
+				INSERT INTO RUSPPVD.PLANARCH (PLANARCH_ID, PLANSID, ACFT_IDENT, ISDELETE) VALUES ({k + 1}, {k}, 'AFL9', false);");
+
+			var flights = new AtfcmConnection().GetFlightsInSectorWithInterval(k, t.AddHours(-1), t.AddHours(1));
+
+			Assert.Equal(k + 1, Assert.Single(flights).Id);
+		}
+
 		// Job: GetSectorLoads asks PKG_OPVD_ALL_STAGES.GETSECTORLOADS_TBL (db/oracle_pg_014.sql) through
 		// 014's NHibernate session and gives one load per step over the day, 0 where no flight is in.
 		[Fact]

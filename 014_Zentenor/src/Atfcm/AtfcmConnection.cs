@@ -44,9 +44,9 @@ namespace Atfcm {
             // start of the window; intervalEnd plays no part in this choice.
             TimeSpan intervalFrom_now = intervalBegin - DateTime.Now;
 
-            // A window that starts within five days from now, or anywhere in the past, is read
-            // from tactical data. Because of this, the archive branch below is never reached.
-            if ((intervalFrom_now <= TimeSpan.FromDays(5))) {
+            // A window that starts within five days from now is read from tactical data; one that
+            // starts in the past goes on to the archive branch below.
+            if ((intervalFrom_now >= TimeSpan.Zero) && (intervalFrom_now <= TimeSpan.FromDays(5))) {
                 result = selectFromTactic(SectorId,intervalBegin, intervalEnd, ref result);
                 return result;
             }
