@@ -57,12 +57,11 @@ namespace Tests
 		}
 
 		// One GRIB-1 message: sections 0, 1 (28 bytes), 2 (32 bytes, regular lat/lon, +i +j), 4 and 5.
-		internal byte[] Grib(byte parameter, int pressure, int forecast, Func<int, int, float> value)
+		internal byte[] Grib(byte parameter, int pressure, int forecast, Func<int, int, float> value, byte centre = 4, byte grid = 255, int ni = 5, int nj = 4, int count = 0)
 		{
-			const int ni = 5, nj = 4;
 			var pds = new List<byte>();
 			pds.AddRange(Int(28, 3));
-			pds.AddRange(new byte[] { 2, 4, 0, 255, 0x80, parameter, 100 });
+			pds.AddRange(new byte[] { 2, centre, 0, grid, 0x80, parameter, 100 });
 			pds.AddRange(Int(pressure, 2));
 			pds.AddRange(new byte[] { (byte)(Analysis.Year % 100), (byte)Analysis.Month, (byte)Analysis.Day, (byte)Analysis.Hour, 0, 1, (byte)forecast, 0, 0, 0, 0, 0, 21, 0, 0, 0 });
 			var gds = new List<byte>();
@@ -75,15 +74,14 @@ namespace Tests
 			gds.AddRange(new byte[4]);
 			// Simple packing, 8 bits a value, E = 0, D = 0, reference R = -20: value = -20 + X.
 			var bds = new List<byte>();
-			int dataLength = ni * nj, length = 11 + dataLength + (dataLength + 11) % 2;
+			int dataLength = count > 0 ? count : ni * nj, length = 11 + dataLength + (dataLength + 11) % 2;
 			bds.AddRange(Int(length, 3));
 			bds.Add(0);
 			bds.AddRange(Int(0, 2));
 			bds.AddRange(new byte[] { 0xC2, 0x14, 0x00, 0x00 }); // -20 as an IBM float
 			bds.Add(8);
-			for (int j = 0; j < nj; j++)
-				for (int i = 0; i < ni; i++)
-					bds.Add((byte)(value(i, j) + 20));
+			for (int k = 0; k < dataLength; k++)
+				bds.Add((byte)(value(k % ni, k / ni) + 20));
 			while (bds.Count < length) bds.Add(0);
 			var all = new List<byte>();
 			all.AddRange(new byte[] { (byte)'G', (byte)'R', (byte)'I', (byte)'B' });
@@ -177,6 +175,38 @@ namespace Tests
 			Assert.Equal(expected, correction, 6);
 			// Flying west the same wind is a headwind.
 			Assert.Equal(-expected, segment.CalcCorrection(Coordinate.FromGeographical(51, 34.5), Coordinate.FromGeographical(51, 31.5), 7000, _grib.Analysis.AddHours(2)), 6);
+		}
+
+		// EGRR pairs (centre 74, grid 37: 73 thinned rows from the equator up, 330E to 60E, 3447
+		// values in row order) at 500 and 300 hPa, decoded into a new MeteoStorage. U is the value's
+		// index mod 100, plus 100 at 300 hPa; V is 5.
+		MeteoDataManager DecodeEgrr(string name)
+		{
+			string dir = Path.Combine(_grib.Dir, name);
+			Directory.CreateDirectory(Path.Combine(dir, "grib"));
+			foreach (int pressure in new[] { 500, 300 })
+			{
+				File.WriteAllBytes(Path.Combine(dir, "grib", "u" + pressure + ".bin1"), _grib.Grib(33, pressure, 0, (i, j) => i % 100 + (pressure == 300 ? 100 : 0), 74, 37, 65535, 73, 3447));
+				File.WriteAllBytes(Path.Combine(dir, "grib", "v" + pressure + ".bin1"), _grib.Grib(34, pressure, 0, (i, j) => 5, 74, 37, 65535, 73, 3447));
+			}
+			GribFolderFixture.Decode(dir);
+			return MeteoStorage.MeteoDataStorage;
+		}
+
+		// Job: an EGRR pair is spread onto the regular 1.25 degree grid; the equator row has a node
+		// every 1.25 degrees, so 0N 335E takes the fifth node's wind.
+		[Fact]
+		public void EgrrPairFillsRegularGrid()
+		{
+			MeteoDataManager kept = MeteoStorage.MeteoDataStorage;
+			try
+			{
+				MeteoDataManager storage = DecodeEgrr("egrr");
+				Assert.Equal(4, storage.GetWind(268 + 1, 5500, 0).U);
+				Assert.Equal(104, storage.GetWind(268 + 1, 9000, 0).U);
+				Assert.Equal(5, storage.GetWind(268 + 1, 9000, 0).V);
+			}
+			finally { MeteoStorage.MeteoDataStorage = kept; }
 		}
 
 		// Rule: grid cell ids count 288 cells a row from the south-west corner of the cell, from 1.

@@ -108,7 +108,9 @@ namespace Meteo
 
             grid grid2 = new grid();
             // Interpolation reads the thinned points stored in UV.NewGrid above, so it has to run
-            // after this loop has filled them.
+            // after this loop has filled them. The array is cut to those points: entries past them
+            // are empty or left from an earlier pair.
+            Array.Resize(ref GRIB_decode.UV.NewGrid, (int)ii2);
             grid2.egrr(FileUName, FileVName);
         }
 
@@ -347,6 +349,8 @@ namespace Meteo
             Int64 dLong = GRIB_decode.fileU.Lo2 - GRIB_decode.fileU.Lo1; //Разница (Конечная долгота -  Начальная долгота)
             if ((GRIB_decode.fileU.Lo2 - GRIB_decode.fileU.Lo1) < 0)
                 dLong = (GRIB_decode.fileU.Lo2 + 360000 - GRIB_decode.fileU.Lo1);
+            // Regular points go to an array of their own, one slot a point of the loops below.
+            grid[] regular = new grid[73 * (dLong / GRIB_decode.fileU.Dj + 1)];
 
             // 73 rows cover latitudes 0 to 90000 in steps of 1250.
             for (uint i2 = 0; i2 < 73; i2++)
@@ -442,9 +446,9 @@ namespace Meteo
 
                     if ((newgrid.Lat <= GRIB_decode.Config.TrimNorth) & (newgrid.Lat >= GRIB_decode.Config.TrimSouth) && (newgrid.Long <= GRIB_decode.Config.TrimEast) & (newgrid.Long >= GRIB_decode.Config.TrimWest))
                     {
-                        // Regular points are written from index 0 into the same array that
-                        // ClosePrev and CloseNext search.
-                        GRIB_decode.UV.NewGrid[GRIB_decode.UV.p] = newgrid;
+                        // Regular points are written from index 0 into their own array, so the
+                        // thinned nodes that ClosePrev and CloseNext search stay as read.
+                        regular[GRIB_decode.UV.p] = newgrid;
                         GRIB_decode.UV.p++;
                     }
                 }
@@ -453,6 +457,7 @@ namespace Meteo
                 if (Lat > 90000)
                     Lat = Lat - 90000;
             }
+            GRIB_decode.UV.NewGrid = regular;
 
             if (GRIB_decode.Config.GetInsBD())
             {
