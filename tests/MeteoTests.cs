@@ -209,6 +209,21 @@ namespace Tests
 			finally { MeteoStorage.MeteoDataStorage = kept; }
 		}
 
+		// Rule: between two thinned nodes the nearer one weighs more, at either level. At 87.5N five
+		// nodes lie 22.5 degrees apart from 330E (U 37 to 41); 335E is 5 degrees past the first.
+		[Fact]
+		public void EgrrNearerNodeWeighsMore()
+		{
+			MeteoDataManager kept = MeteoStorage.MeteoDataStorage;
+			try
+			{
+				MeteoDataManager storage = DecodeEgrr("egrr2");
+				Assert.Equal(37 + 5 / 22.5, storage.GetWind(288 * 70 + 268 + 1, 5500, 0).U, 4);
+				Assert.Equal(137 + 5 / 22.5, storage.GetWind(288 * 70 + 268 + 1, 9000, 0).U, 4);
+			}
+			finally { MeteoStorage.MeteoDataStorage = kept; }
+		}
+
 		// Rule: grid cell ids count 288 cells a row from the south-west corner of the cell, from 1.
 		// A comment among the settings' elements is skipped; the settings around it are read.
 		[Fact]

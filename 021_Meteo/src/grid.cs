@@ -420,24 +420,25 @@ namespace Meteo
                     }
 
                     // A node at exactly the same longitude is copied without interpolating. This
-                    // also avoids dividing by a zero sum of distances.
-                    if ((LongSverhuPrevious == 0) & (flagPrevious != 1))
+                    // also avoids dividing by a zero sum of distances. With a node on one side only,
+                    // that node is copied.
+                    if (((LongSverhuPrevious == 0) | (flagNext == 1)) & (flagPrevious != 1))
                     {
                         newgrid.U = GRIB_decode.UV.NewGrid[iPrevious].U;
                         newgrid.V = GRIB_decode.UV.NewGrid[iPrevious].V;
                     }
-                    else if ((LongSverhuNext == 0) & (flagNext != 1))
+                    else if (((LongSverhuNext == 0) | (flagPrevious == 1)) & (flagNext != 1))
                     {
                         newgrid.U = GRIB_decode.UV.NewGrid[iNext].U;
                         newgrid.V = GRIB_decode.UV.NewGrid[iNext].V;
                     }
                     else
                     {
-                        // Each side's value is weighted by its own distance over the sum of both
-                        // distances. With a previous distance of 1000 and a next distance of 3000,
-                        // the previous node gets 0.25 and the next node gets 0.75.
-                        newgrid.U = GRIB_decode.UV.NewGrid[iPrevious].U * LongSverhuPrevious / (LongSverhuPrevious + LongSverhuNext) + GRIB_decode.UV.NewGrid[iNext].U * LongSverhuNext / (LongSverhuPrevious + LongSverhuNext);
-                        newgrid.V = GRIB_decode.UV.NewGrid[iPrevious].V * LongSverhuPrevious / (LongSverhuPrevious + LongSverhuNext) + GRIB_decode.UV.NewGrid[iNext].V * LongSverhuNext / (LongSverhuPrevious + LongSverhuNext);
+                        // Each side's value is weighted by the other side's distance over the sum of
+                        // both distances. With a previous distance of 1000 and a next distance of
+                        // 3000, the previous node gets 0.75 and the next node gets 0.25.
+                        newgrid.U = GRIB_decode.UV.NewGrid[iPrevious].U * LongSverhuNext / (LongSverhuPrevious + LongSverhuNext) + GRIB_decode.UV.NewGrid[iNext].U * LongSverhuPrevious / (LongSverhuPrevious + LongSverhuNext);
+                        newgrid.V = GRIB_decode.UV.NewGrid[iPrevious].V * LongSverhuNext / (LongSverhuPrevious + LongSverhuNext) + GRIB_decode.UV.NewGrid[iNext].V * LongSverhuPrevious / (LongSverhuPrevious + LongSverhuNext);
                     }
 
                     // The longitude is advanced before the trim test, but the test reads
