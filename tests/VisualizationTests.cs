@@ -277,6 +277,26 @@ namespace Tests
 			}
 		}
 
+		// A route whose flight is taken away takes its arrows and point captions off the chart.
+		[Fact]
+		public void RouteWithoutFlightLeavesNoArrowsOrCaptions()
+		{
+			var flight = new Flight { Number = "АФЛ102" };
+			foreach (var c in new[] { Coordinate.FromGeographical(55, 37), Coordinate.FromGeographical(56, 38) })
+				flight.FlightPlan.Points.Add(new FlightPoint(c) { Time = DateTime.UtcNow, OffTime = DateTime.UtcNow, Altitude = 9100 });
+			using (var chart = new OpenGLChart { Size = new Size(400, 300) })
+			{
+				chart.SetSourceAndChartBounds(new Bounds(-1e4, -1e4, 1e4, 1e4), new Bounds(0, 0, 1e5, 1e5));
+				var route = new FlightRouteVisualizer { Flight = flight };
+				route.SetChart(chart, false);
+				Assert.Contains(chart.Visualizers, v => v is SmallTriangleVisualizer && ReferenceEquals(v.Owner, route));
+				Assert.Contains(chart.Visualizers, v => v is CaptionVisualizer && ReferenceEquals(v.Owner, route));
+
+				route.Flight = null;
+				Assert.DoesNotContain(chart.Visualizers, v => ReferenceEquals(v.Owner, route));
+			}
+		}
+
 		// Job: a map point drawn through MapChartManager shows its icon (Images/MapPoints, loaded by
 		// type name) and, at a zoom above its caption's minimum, its caption beside it on the screen.
 		[Fact]

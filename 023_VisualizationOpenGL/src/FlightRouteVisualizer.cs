@@ -134,7 +134,7 @@ namespace Visualization.OpenGL
         /// </summary>
         protected override void UpdateChilds()
         {
-            if (ReferenceEquals(null, Chart) || ReferenceEquals(null, _flight) || ReferenceEquals(null, _flight.FlightPlan) || ReferenceEquals(null, _flight.FlightPlan.Points)) return;
+            if (ReferenceEquals(null, Chart)) return;
 
             #region Delete
 
@@ -146,6 +146,8 @@ namespace Visualization.OpenGL
             }
             Childs.Clear();
             #endregion
+            // With no flight or plan the old arrows and captions are only taken away.
+            if (ReferenceEquals(null, _flight) || ReferenceEquals(null, _flight.FlightPlan) || ReferenceEquals(null, _flight.FlightPlan.Points)) return;
             #region Create
 
             // Arrows and captions share the route colour.
