@@ -297,6 +297,30 @@ namespace Tests
 			}
 		}
 
+		// Removing a zone from the map drops the zone's own visualizer; the border-strip volume
+		// drawn in the same list keeps its one.
+		[Fact]
+		public void RemovedZoneTakesOnlyItsOwnVisualizer()
+		{
+			Utils.Settings.ControlArea = "ДД8";
+			var map = new Map();
+			Map.Current = map;
+			Manager.Map = map;
+			map.Points.Add(new MapPoint(Coordinate.FromGeographical(55.5, 38.5)) { Code = "ДД8", Type = FacilityType.PDZ });
+			var kept = Volume("ЗОНА8", VolumeType.Sector, 55, 38, 56, 38, 56, 39, 55, 39);
+			var strip = Volume("ПОЛОСА8", VolumeType.Sector, 55, 36, 56, 36, 56, 37, 55, 37);
+			map.Volumes.Add(kept);
+			map.BorderSpacesVolumes.Add(strip);
+			using (var form = new System.Windows.Forms.Form { Width = 600, Height = 500 })
+			{
+				var mgr = ChartIn(form, map, new GisMap());
+				var zone = Volume("ЗОНА9", VolumeType.Sector, 55, 40, 56, 40, 56, 41, 55, 41);
+				map.Volumes.Add(zone);
+				map.Volumes.Remove(zone);
+				Assert.Equal(new[] { kept, strip }, mgr.VolumesVisualizer.Select(v => v.AirspaceVolume));
+			}
+		}
+
 		// Job: a map point drawn through MapChartManager shows its icon (Images/MapPoints, loaded by
 		// type name) and, at a zoom above its caption's minimum, its caption beside it on the screen.
 		[Fact]

@@ -1295,7 +1295,7 @@ namespace Visualization.OpenGL
                             {
                                 v.SetChart(null, true);
                                 v.ResetTargetObject();
-                                visualizers.RemoveAt(e.Index);
+                                visualizers.RemoveAt(i);
                                 break;
                             }
                         }
@@ -1310,7 +1310,7 @@ namespace Visualization.OpenGL
                                 {
                                     v.SetChart(null, true);
                                     v.ResetTargetObject();
-                                    visualizers.RemoveAt(e.Index);
+                                    visualizers.RemoveAt(i);
                                     break;
                                 }
                             }
