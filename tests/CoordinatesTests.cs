@@ -118,5 +118,22 @@ namespace Tests
 			Assert.Equal(48.5, point.Latitude, 6);
 			Assert.False(Coordinate.TryParse("48X0С13530В", out point));
 		}
+
+		// Gauss-Krüger with a zero point: the zero projects to (0, 0) and later points are measured from it.
+		[Fact]
+		public void GaussKrugerZeroMovesOriginToZero()
+		{
+			var plain = new GaussKrugerProjection { Zone = 7 };
+			double zx, zy, px, py, x, y;
+			plain.FromGeographical(56, 37, out zx, out zy);
+			plain.FromGeographical(57, 38, out px, out py);
+			var shifted = new GaussKrugerProjection { Zone = 7, Zero = Coordinate.FromGeographical(56, 37) };
+			shifted.FromGeographical(56, 37, out x, out y);
+			Assert.Equal(0, x, 9);
+			Assert.Equal(0, y, 9);
+			shifted.FromGeographical(57, 38, out x, out y);
+			Assert.Equal(px - zx, x, 9);
+			Assert.Equal(py - zy, y, 9);
+		}
 	}
 }

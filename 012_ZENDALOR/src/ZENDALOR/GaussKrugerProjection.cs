@@ -79,9 +79,9 @@ namespace ZENDALOR
             // Results are in kilometres.
             x = xb / 1000;
             y = yb / 1000;
-            // Projecting the origin object itself stores its position as the shift, so this call
-            // must run on Zero before other points are projected with it.
-            if (object.ReferenceEquals(this, Zero))
+            // Projecting the origin's own latitude and longitude stores its position as the shift,
+            // so this call must run on Zero before other points are projected with it.
+            if (Zero != null && latitude == Zero.Latitude * 0.017453292519943295 && longitude == Zero.Longitude * 0.017453292519943295)
             {
                 _zeroXShift = x;
                 _zeroYShift = y;
