@@ -70,6 +70,28 @@ namespace Tests
 			Assert.Equal("URRV/0105 URFF/0150", info.EET);
 		}
 
+		// A message with no EET entries gives the entry time 0000 counted from departure (relative).
+		[Fact]
+		public void MessageWithoutEetGivesRelativeEntryTime()
+		{
+			ZENDALOR.FlightInfo info;
+			new ZENDALOR.AdexpXmlFlightDataProvider().GetFlightData("<ADEXP_XML rule=\"IDEP\"><IDEP><ARCID>AFL1234</ARCID><ADEP>UUEE</ADEP><ADES>URSS</ADES></IDEP></ADEXP_XML>", out info);
+			Assert.Equal("0000", info.TimeIn);
+			Assert.True(info.RelativeTimeIn);
+		}
+
+		// An EET entry naming a map point gives that point as the entry point.
+		[Fact]
+		public void EetEntryOnTheMapGivesTheEntryPoint()
+		{
+			ZENDALORCoreTests.Host();
+			lock (ZENDALOR.Manager.Map.Points) ZENDALOR.Manager.Map.Points.Add(new ZENDALOR.MapPoint { Code = "URRV", Latitude = 47, Longitude = 39 });
+			ZENDALOR.FlightInfo info;
+			new ZENDALOR.AdexpXmlFlightDataProvider().GetFlightData("<ADEXP_XML rule=\"IDEP\"><IDEP><ARCID>AFL1234</ARCID><EETFIR>URRV 0105</EETFIR></IDEP></ADEXP_XML>", out info);
+			Assert.Equal("0105", info.TimeIn);
+			Assert.Equal("URRV", info.PointIn);
+		}
+
 		// A text the converter refuses (no ADEXP fields) comes back as an empty string, which 013's
 		// Telegram.Parse takes for "not ADEXP".
 		[Fact]

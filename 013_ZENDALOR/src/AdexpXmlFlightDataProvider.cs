@@ -1104,9 +1104,7 @@ namespace ZENDALOR
 		}
 		private void FillPointIn(FlightInfo flightData, XmlElement baseNode)
 		{
-			//ADEXP кладет свои данные, не интересующие UPR
-			string str = "";
-			flightData.PointIn = str;
+			// FillEET has set PointIn from the EET list; it is kept.
 		}
 		private void FillPointOut(FlightInfo flightData, XmlElement baseNode)
 		{
@@ -1128,8 +1126,7 @@ namespace ZENDALOR
 		}
 		private void FillRelativeTimeIn(FlightInfo flightData, XmlElement baseNode)
 		{
-			//ADEXP кладет свои данные, не интересующие UPR
-			flightData.RelativeTimeIn = false;
+			// FillEET has set RelativeTimeIn together with TimeIn; it is kept.
 		}
 		private void FillRTF(FlightInfo flightData, XmlElement baseNode)
 		{
