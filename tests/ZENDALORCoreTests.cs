@@ -604,6 +604,18 @@ namespace Tests
 			}
 		}
 
+		// The flight card's XML text holds the whole document, down to its closing root element.
+		[Fact]
+		public void FlightToXmlGivesTheWholeDocument()
+		{
+			Host();
+			var flight = new Flight { Number = "АФЛ101", FlightType = FlightType.Common };
+			flight.FlightPlan.AircraftType = new AircraftType { Code = "А320", TurbulenceCategory = 'М' };
+			string xml = flight.ToXML();
+			Assert.Contains("<Number>АФЛ101</Number>", xml);
+			Assert.EndsWith("</FlightPlans>", xml);
+		}
+
 		// Job: the alarm of each SoundNotificationEventType has its sound (Sounds/*.wav beside the programs)
 		// loaded into a player of Manager, which PlaySound plays.
 		[Fact]

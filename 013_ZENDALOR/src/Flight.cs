@@ -2398,7 +2398,8 @@ namespace ZENDALOR {
 			settings.IndentChars = "\t";
 			settings.Encoding = System.Text.Encoding.Unicode;
 			StringBuilder sb = new StringBuilder();
-			xmlDoc.WriteTo(System.Xml.XmlWriter.Create(sb, settings));
+			using (System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(sb, settings))
+				xmlDoc.WriteTo(writer);
 			return sb.ToString();
 		}
 
