@@ -709,6 +709,35 @@ namespace Tests
 			}
 		}
 
+		// An archive's session list is read as sessions only: a list holding another type is refused.
+		[Fact]
+		public void ArchiveSessionListHoldingAnotherTypeIsRefused()
+		{
+			Host();
+			string logs = Utils.Settings.PathToLogs, dir = Path.Combine(Path.GetTempPath(), "logs-" + Guid.NewGuid().ToString("N")), zip = dir + ".zendalor-archive";
+			Directory.CreateDirectory(dir);
+			Utils.Settings.PathToLogs = dir;
+			try
+			{
+				var list = new Logger();
+				list.Add(new Version(1, 0));
+				using (var z = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(File.Create(zip)))
+				{
+					z.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry("SessionLogs"));
+					StaticSerializer.SerializeToBinary(z, list, false);
+				}
+				Assert.Throws<System.Runtime.Serialization.SerializationException>(() => SessionLogData.Import(zip));
+			}
+			finally
+			{
+				Session.SessionLog.Records.Clear();
+				Session.SessionLog.LogPath = Logger.LogsPath;
+				Utils.Settings.PathToLogs = logs;
+				Directory.Delete(dir, true);
+				File.Delete(zip);
+			}
+		}
+
 		// Job: PelengManagerInit connects to the direction finder the settings name (here a peer on
 		// 127.0.0.1 sending packets coded by 024's PelengRawBuilder, as 027's SenderApp codes them);
 		// a bearing updates Pelengator.Current, a packet with the ARP fault flag leaves it as it was.
