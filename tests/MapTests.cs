@@ -292,6 +292,23 @@ namespace Tests
 			Assert.False(parent.HasInside(Coordinate.FromGeographical(50, 38)));
 		}
 
+		// Rule: in the offset-line mode every sharp corner is cut off, the second corner's too, so no
+		// outline point of the strip lies farther than 1.5 widths from the line.
+		[Fact]
+		public void OffsetStripCutsEverySharpCorner()
+		{
+			var line = new List<Coordinate> { new Coordinate(1000, -200), new Coordinate(0, 0), new Coordinate(100, 0), new Coordinate(20, 40) };
+			AirspaceVolume strip = AirspaceVolume.MakeVolume(line, 10, 2);
+			Func<Coordinate, Coordinate, Coordinate, double> toSegment = (c, a, b) =>
+			{
+				double dx = b.X - a.X, dy = b.Y - a.Y, t = Math.Max(0, Math.Min(1, ((c.X - a.X) * dx + (c.Y - a.Y) * dy) / (dx * dx + dy * dy)));
+				return Math.Sqrt(Math.Pow(c.X - a.X - t * dx, 2) + Math.Pow(c.Y - a.Y - t * dy, 2));
+			};
+			Assert.True(strip.Border.Count > line.Count + 2);
+			foreach (Coordinate c in strip.Border)
+				Assert.InRange(Enumerable.Range(0, line.Count - 1).Min(k => toSegment(c, line[k], line[k + 1])), 0, 15.001);
+		}
+
 		// Rule: flight levels and metres convert through the standard table, off-table values by
 		// the foot factor.
 		[Fact]

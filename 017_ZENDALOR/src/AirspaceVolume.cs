@@ -1703,6 +1703,7 @@ namespace ZENDALOR
                             // The three vertices of the current corner are collected as a polygon.
                             // AddCornerPoint uses them to test whether a far corner point lies
                             // inside the corner triangle.
+                            intersectionPointsFloat.Clear();
                             intersectionPointsFloat.Add(new PointD(tmp1.X, tmp1.Y));
                             intersectionPointsFloat.Add(new PointD(tmp2.X, tmp2.Y));
                             intersectionPointsFloat.Add(new PointD(tmp3.X, tmp3.Y));
