@@ -309,6 +309,14 @@ namespace Tests
 				Assert.InRange(Enumerable.Range(0, line.Count - 1).Min(k => toSegment(c, line[k], line[k + 1])), 0, 15.001);
 		}
 
+		// Rule: a facility type's numeric code maps back to that type alone; the heliport keeps its own.
+		[Fact]
+		public void FacilityCodesMapBackToTheirType()
+		{
+			foreach (FacilityType t in EnumHandler.GetEnumValues(typeof(FacilityType)))
+				Assert.Equal(t, Assert.Single(EnumHandler.GetEnumValues(typeof(FacilityType)), v => EnumHandler.GetEnumAttachment(v).Equals(EnumHandler.GetEnumAttachment(t))));
+		}
+
 		// Rule: flight levels and metres convert through the standard table, off-table values by
 		// the foot factor.
 		[Fact]

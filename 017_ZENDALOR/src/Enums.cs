@@ -17,8 +17,7 @@ namespace ZENDALOR
     }
 
     /// <summary>
-    /// Attachment holds a numeric code and Attachment2 holds a short name. Obstacle and Heliport
-    /// share code 7, so a lookup by that code cannot tell them apart.
+    /// Attachment holds a numeric code and Attachment2 holds a short name.
     /// </summary>
     [Serializable, TypeConverter(typeof(EnumTypeConverter))]
     public enum FacilityType
@@ -90,7 +89,7 @@ namespace ZENDALOR
         /// <summary>
         /// Вертодромы
         /// </summary>
-        [AttachmentAttribute(7)]
+        [AttachmentAttribute(8)]
         [Attachment2Attribute("Вертодром")]
         [Description("Вертодромы")]
         Heliport = 8,
