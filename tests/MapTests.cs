@@ -250,6 +250,18 @@ namespace Tests
 			});
 		}
 
+		// Job: the border-strip recalculation makes one volume for each ring of the map's state border.
+		[Fact]
+		public void StateBorderStripIsOneVolumePerRing()
+		{
+			Map map = BuildMap();
+			map.StateBorder.Add(new[] { 50.0, 51.0, 52.0 }.Select(lat => Coordinate.FromGeographical(lat, 30)).ToList());
+			map.StateBorder.Add(new[] { 50.0, 51.0, 52.0 }.Select(lat => Coordinate.FromGeographical(lat, 45)).ToList());
+			List<AirspaceVolume> volumes = map.CalculateStateBorderSpaceVolumes();
+			Assert.Equal(2, volumes.Count);
+			Assert.Equal(new[] { 30.0, 45.0 }, volumes.Select(v => Math.Round(v.Border[0].Longitude, 3)));
+		}
+
 		// Job: cropping to a volume keeps the points and volumes inside it, trims the airways to the
 		// kept points, makes the volume the control area and writes map-cut.dat.
 		[Fact]

@@ -489,10 +489,9 @@ namespace ZENDALOR
 
             VolumeType volumeType = VolumeType.StateBorderSpace;
 
-            // The loop walks every ring of Map.Current.StateBorder and ignores the border
-            // argument, so each call returns volumes for all rings. Calling it once per ring, as
-            // CalculateStateBorderSpaceVolumes does, repeats the full set once for each ring.
-            foreach (List<Coordinate> one_state_border in Map.Current.StateBorder)
+            // Only the given ring is made into a volume; CalculateStateBorderSpaceVolumes calls
+            // this once per ring of its own map.
+            foreach (List<Coordinate> one_state_border in new[] { border })
             {
                 // The width of 50 gives a half-width of 25 on each side of the border line.
                 AirspaceVolume v = AirspaceVolume.MakeVolume1994(one_state_border, width / 2, 1);
