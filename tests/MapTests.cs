@@ -287,6 +287,22 @@ namespace Tests
 			}
 		}
 
+		// Rule: a point and its copy, an airport and its copy too, are equal and find each other in a
+		// hash set.
+		[Fact]
+		public void CopiedPointsAreFoundInHashSets()
+		{
+			MapPoint point = Point("АА1", 55, 37);
+			point.Names.Add("ПЕРВЫЙ");
+			var airport = new Airport(Coordinate.FromGeographical(56, 38)) { Code = "УУЕЕ", Type = FacilityType.Airport };
+			foreach (MapPoint copy in new[] { new MapPoint(point), new Airport(airport) })
+			{
+				MapPoint original = copy is Airport ? airport : point;
+				Assert.True(original.Equals(copy));
+				Assert.True(new HashSet<MapPoint> { original }.Contains(copy), original.Code);
+			}
+		}
+
 		// Rule: volume hit tests - inside, on the border, outside; a border-less volume is hit
 		// through its children.
 		[Fact]

@@ -433,9 +433,7 @@ namespace ZENDALOR
         {
             int hashCode = base.GetHashCode();
             hashCode = hashCode * 397;
-            // Hashes the list reference rather than its contents, so two equal airports with
-            // different list instances can hash differently.
-            hashCode = hashCode ^ (_runways != null ? _runways.GetHashCode() : 0);
+            // The runways are left out as in Equals, so equal airports get equal hash codes.
             return hashCode;
         }
 

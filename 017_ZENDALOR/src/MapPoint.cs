@@ -710,12 +710,10 @@ namespace ZENDALOR
         {
             unchecked
             {
-                // Names is hashed but not used in Equals, so two points that are equal can get
-                // different hash codes. For the same reason, a point used as a dictionary key must
-                // not have its fields changed.
+                // Names is left out as in Equals, so equal points get equal hash codes. A point
+                // used as a dictionary key must not have its fields changed.
                 var result = base.GetHashCode();
                 result = (result*397) ^ _type.GetHashCode();
-                result = (result*397) ^ (_names != null ? _names.GetHashCode() : 0);
                 result = (result*397) ^ (_signalCode != null ? _signalCode.GetHashCode() : 0);
                 result = (result*397) ^ _isACP.GetHashCode();
                 result = (result*397) ^ _isInOut.GetHashCode();
