@@ -262,6 +262,34 @@ namespace Tests
 			}));
 		}
 
+		// Job: in the GC timetable the operator opens the technical landings chooser (right button on its list) and
+		// closes it with nothing chosen: the route keeps its technical landing airports.
+		[Fact]
+		public void TechnicalLandingsKeptWhenChooserClosedEmpty()
+		{
+			InArm(form => WithRplFile(file =>
+			{
+				FlightManager.ParseRplFiles(new[] { file });
+				RPLFlight rpl = FlightManager.RPLFlights.Single(f => f.Number == "LBA951");
+				var dal = Manager.DAL_RPL;
+				Manager.DAL_RPL = new NHModelManager();
+				var close = new Timer { Interval = 200 };
+				close.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Controls.OfType<GuidesWindow>().Any()).ToList()) f.Close(); };
+				try
+				{
+					var table = Host(form, new FlightTimetableWindowGC { Flight = rpl });
+					Airport ulli;
+					lock (Manager.Map.Points) ulli = Manager.Map.Points.OfType<Airport>().First(p => p.Code == "УЛЛИ");
+					table.CurrentShowRoute.AirportsOfTechLanding.Add(ulli);
+					close.Start();
+					typeof(FlightTimetableWindowGC).GetMethod("OnHelpChoose_AirportOfTechnicalLandings", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+						.Invoke(table, new object[] { null, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
+					Assert.Equal(new[] { ulli }, table.CurrentShowRoute.AirportsOfTechLanding);
+				}
+				finally { close.Dispose(); Manager.DAL_RPL = dal; }
+			}));
+		}
+
 		// Job: the RPL file processing results window lists the analysed files and, for the chosen file, its RPLs.
 		[Fact]
 		public void RplResultsWindowListsFileAndFlights()

@@ -228,11 +228,11 @@ namespace ControlsAndWindows
                                                     departure);
             guides.ShowDialog(null, true, true, true, FormBorderStyle.Sizable, this, "GuidesWindow.MapPoint", new Size(700, 350), true);
 
-            // The technical stop list is cleared before the selection is checked. Closing the
-            // guide with nothing chosen therefore empties the list for the current route.
-            _CurrentShowRoute.AirportsOfTechLanding.Clear();
+            // The technical stop list is replaced only when something is chosen. Closing the
+            // guide with nothing chosen keeps the list of the current route.
             if (guides.SelectedItems.Count > 0)
             {
+                _CurrentShowRoute.AirportsOfTechLanding.Clear();
                 // Every selected item is cast to Airport. An item of another type would throw
                 // here.
                 foreach (Airport p in guides.SelectedItems)
