@@ -290,6 +290,42 @@ namespace Tests
 			}));
 		}
 
+		// Job: with a landing ground on the map (a plain map point), the technical landings chooser of the GC timetable
+		// offers only airports, the points the route's list holds.
+		[Fact]
+		public void TechnicalLandingsChooserOffersAirports()
+		{
+			var ground = new MapPoint(Coordinate.FromGeographical(57.0, 35.0)) { Code = "РРЛП", Type = FacilityType.LandingGround };
+			InArm(form => WithRplFile(file =>
+			{
+				FlightManager.ParseRplFiles(new[] { file });
+				RPLFlight rpl = FlightManager.RPLFlights.Single(f => f.Number == "LBA951");
+				var dal = Manager.DAL_RPL;
+				Manager.DAL_RPL = new NHModelManager();
+				lock (Manager.Map.Points) Manager.Map.Points.Add(ground);
+				List<object> offered = null;
+				var close = new Timer { Interval = 200 };
+				close.Tick += (s, e) =>
+				{
+					GuidesWindow guides = Application.OpenForms.Cast<Form>().SelectMany(f => f.Controls.OfType<GuidesWindow>()).FirstOrDefault();
+					var items = guides == null ? null : (ListView)typeof(GuidesWindow).GetField("_itemsListView", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(guides);
+					if (items == null || items.Items.Count == 0) return;
+					offered = items.Items.Cast<ListViewItem>().Select(it => it.Tag).ToList();
+					guides.FindForm().Close();
+				};
+				try
+				{
+					var table = Host(form, new FlightTimetableWindowGC { Flight = rpl });
+					close.Start();
+					typeof(FlightTimetableWindowGC).GetMethod("OnHelpChoose_AirportOfTechnicalLandings", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+						.Invoke(table, new object[] { null, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
+					Assert.NotEmpty(offered);
+					Assert.All(offered, p => Assert.IsType<Airport>(p));
+				}
+				finally { close.Dispose(); Manager.DAL_RPL = dal; lock (Manager.Map.Points) Manager.Map.Points.Remove(ground); }
+			}));
+		}
+
 		// Job: the RPL file processing results window lists the analysed files and, for the chosen file, its RPLs.
 		[Fact]
 		public void RplResultsWindowListsFileAndFlights()

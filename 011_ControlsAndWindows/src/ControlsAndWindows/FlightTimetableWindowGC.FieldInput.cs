@@ -215,7 +215,7 @@ namespace ControlsAndWindows
         }
 
         /// <summary>
-        /// Only points that can be landed on are offered.
+        /// Only airports that can be landed on are offered: the route's list holds airports.
         /// </summary>
         protected void OnHelpChoose_AirportOfTechnicalLandings(object sender, MouseEventArgs e)
         {
@@ -224,7 +224,7 @@ namespace ControlsAndWindows
 
             Airport departure = null;
             GuidesWindow guides = new GuidesWindow(GuidesListEnum.MapPoint, 
-                                                    new Filter<object>("", delegate(object p, Filter<object> f) { return (p as MapPoint).CanLand; }),
+                                                    new Filter<object>("", delegate(object p, Filter<object> f) { return p is Airport && (p as MapPoint).CanLand; }),
                                                     departure);
             guides.ShowDialog(null, true, true, true, FormBorderStyle.Sizable, this, "GuidesWindow.MapPoint", new Size(700, 350), true);
 
@@ -233,8 +233,7 @@ namespace ControlsAndWindows
             if (guides.SelectedItems.Count > 0)
             {
                 _CurrentShowRoute.AirportsOfTechLanding.Clear();
-                // Every selected item is cast to Airport. An item of another type would throw
-                // here.
+                // Every selected item is cast to Airport; the guide offers no other type.
                 foreach (Airport p in guides.SelectedItems)
                     _CurrentShowRoute.AirportsOfTechLanding.Add(p);
 
