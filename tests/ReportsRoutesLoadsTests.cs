@@ -237,6 +237,37 @@ namespace Tests
 			});
 		}
 
+		// Job: a double click inside the day of a sector's load diagram opens the sector's flights list for that time.
+		[Fact]
+		public void LoadDiagramDoubleClickOpensSectorFlights()
+		{
+			var sector = new Sector { Code = "РРЛД", Name = "РРЛД", Type = VolumeType.Sector, Norm = 1, MaxNorm = 2 };
+			InArm(form =>
+			{
+				lock (Manager.Map.Volumes) Manager.Map.Volumes.Add(sector);
+				try
+				{
+					// the day's empty slots of the sector, as the loads window's refresh makes them
+					AirspaceLoadsManager.LoadsDate = new DateTime(2024, 6, 4);
+					for (DateTime t = AirspaceLoadsManager.LoadsDate; t <= AirspaceLoadsManager.LoadsMaxDate; t += AirspaceLoadsManager.LoadsStep)
+						AirspaceLoadsManager.SectorLoads.Add(sector, t, new List<Flight>());
+					using (var diagram = new SectorLoadDetailsWindow { Sector = sector })
+					{
+						diagram.Show();
+						Pump();
+						Control surface = diagram.SectorLoadsDiagram.Chart.Controls[0];
+						surface.GetType().GetMethod("OnMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(surface,
+							new object[] { new MouseEventArgs(MouseButtons.Left, 2, surface.Width / 2, surface.Height / 2, 0) });
+						Pump();
+						Form list = Application.OpenForms.Cast<Form>().FirstOrDefault(f => All(f).OfType<FlightsListWindowBySector>().Any());
+						Assert.NotNull(list);
+						list.Dispose();
+					}
+				}
+				finally { lock (Manager.Map.Volumes) Manager.Map.Volumes.Remove(sector); }
+			});
+		}
+
 		// A load is in the norm up to Norm * 0.8, higher up to Norm, over the norm up to MaxNorm, beyond it over
 		// the maximum; the table and the diagram colour the cells by this.
 		[Fact]

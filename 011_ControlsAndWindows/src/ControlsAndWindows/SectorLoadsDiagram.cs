@@ -156,16 +156,16 @@ namespace ControlsAndWindows
 
         protected override void SubscribeOnChartEvents()
         {
-            _chart.ChartMouseMove -= new EventHandler<ChartMouseEventArgs>(OnChartMouseMove);
-            _chart.ChartMouseClick -= new EventHandler<ChartMouseEventArgs>(OnCharMouseClick);
-            _chart.ChartMouseDoubleClick -= new EventHandler<ChartMouseEventArgs>(OnChartMouseDoubleClick);
+            _chart.ChartMouseMove += new EventHandler<ChartMouseEventArgs>(OnChartMouseMove);
+            _chart.ChartMouseClick += new EventHandler<ChartMouseEventArgs>(OnCharMouseClick);
+            _chart.ChartMouseDoubleClick += new EventHandler<ChartMouseEventArgs>(OnChartMouseDoubleClick);
         }
 
         protected override void UnsubscribeOnChartEvents()
         {
-            _chart.ChartMouseMove += new EventHandler<ChartMouseEventArgs>(OnChartMouseMove);
-            _chart.ChartMouseClick += new EventHandler<ChartMouseEventArgs>(OnCharMouseClick);
-            _chart.ChartMouseDoubleClick += new EventHandler<ChartMouseEventArgs>(OnChartMouseDoubleClick);
+            _chart.ChartMouseMove -= new EventHandler<ChartMouseEventArgs>(OnChartMouseMove);
+            _chart.ChartMouseClick -= new EventHandler<ChartMouseEventArgs>(OnCharMouseClick);
+            _chart.ChartMouseDoubleClick -= new EventHandler<ChartMouseEventArgs>(OnChartMouseDoubleClick);
         }
 
         protected override void InitializeChart()
