@@ -149,6 +149,25 @@ namespace Tests
 				});
 		}
 
+		// Job: OBREREN started, a message template added: the telegram list's "Создать" drop-down offers it.
+		[Fact]
+		public void CreateDropDownOffersTemplates()
+		{
+			var template = new TelegramTemplate("Отмена АФЛ908", "Тест", "ГГ УУУУЗРЗЬ\r\n(ЦНЛ-АФЛ908-УУЕЕ1430-УЛЛИ-0)");
+			InStart("OBREREN", f =>
+			{
+				TelegramTemplate.Templates.Add(template);
+				try
+				{
+					Pump(100);
+					var list = Arm.Current.ToolWindows.OfType<TelegramsListWindow>().First(w => w.IsMainTelegramsList);
+					var menu = (ContextMenuStrip)typeof(TelegramsListWindow).GetField("_createTelegramCMS", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
+					Assert.Contains(menu.Items.Cast<ToolStripItem>(), item => item.Tag == template);
+				}
+				finally { TelegramTemplate.Templates.Remove(template); }
+			});
+		}
+
 		// Job: the main menu's change-user item logs in a user of the file 007's manager writes.
 		[Fact]
 		public void ChangeUserMenuLogsTheUserIn()

@@ -1339,6 +1339,15 @@ namespace ControlsAndWindows
 			controls.Add(new ToolStripSeparator());
 			controls.Add(_createIncomingBaseOnTelegram);
 			controls.Add(_createOutgoingBaseOnTelegram);
+			// One item per template, tagged with it: the drop-down's ItemClicked creates the
+			// telegram from the tagged template.
+			lock (TelegramTemplate.Templates)
+			{
+				if (TelegramTemplate.Templates.Count > 0)
+					controls.Add(new ToolStripSeparator());
+				foreach (TelegramTemplate template in TelegramTemplate.Templates)
+					controls.Add(new ToolStripMenuItem(template.Name) { Tag = template });
+			}
 			_createTelegramCMS.Items.Clear();
 			_createTelegramCMS.Items.AddRange(controls.ToArray());
 		}
