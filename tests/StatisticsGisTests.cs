@@ -191,6 +191,26 @@ namespace Tests
 			finally { CloseStatistics(form, k); }
 		}
 
+		// Job: a year's data of the comparison (by kinds, GetDataFor1_1s; by types, GetDataFor1_2s): each month is laid
+		// out for its own column of the form (param<row>.<month>), the year's total for the column after the twelfth.
+		[Fact]
+		public void ComparisonYearDataLaysOutMonthsAndTotal()
+		{
+			long k = InsertYears();
+			var form = OpenStatistics(k);
+			try
+			{
+				form.MakeDateList(2005);
+				CForm1_1n kinds = form.GetDataFor1_1s();
+				CForm1_2n types = form.GetDataFor1_2s();
+				Assert.Equal(Enumerable.Range(1, 6).Select(r => $"param{r}.3<"), kinds._formList[2]._file._params);
+				Assert.Equal(Enumerable.Range(1, 6).Select(r => $"param{r}.13<"), kinds._formList.Last()._file._params);
+				Assert.Equal("param1.3<", types._formList[2]._file._params.First());
+				Assert.All(types._formList.Last()._file._params, p => Assert.EndsWith(".13<", p));
+			}
+			finally { CloseStatistics(form, k); }
+		}
+
 		// Elements of every kind with archive flights of their own (ids from K): states S1, S2 with towns T1, T2 and
 		// airports A1, A2; an airline; a ЗЦ of the lists' fixed state 94 with its РЦ K+71, and a ЗЦ K+71 (the РЦ's id)
 		// with its РЦ K+72; a corridor point P1 and a ПОД point P2; a sector and an airway segment. Plans of November

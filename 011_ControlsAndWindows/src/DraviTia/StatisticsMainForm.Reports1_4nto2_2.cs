@@ -160,7 +160,7 @@ namespace DraviTia
             {
                 CForm1_1 _form1_1 = new CForm1_1();
                 //выбираем тип отчета
-                _formintegral._file.SetBNS("param", 6, i + 1);
+                _form1_1._file.SetBNS("param", 6, i + 1);
                 _form1_1.sName = "КОЛИЧЕСТВО ПОЛЕТОВ ВОЗДУШНЫХ СУДОВ через ВП РФ  ПО ВИДАМ ПОЛЕТОВ";
                 ReadForm1_1_New(_form1_1, FlyDate1List[i], FlyDate2List[i]);
                 _formintegral.iAll = _formintegral.iAll + _form1_1.iAll;
@@ -286,8 +286,8 @@ namespace DraviTia
             for (int i = 0; i < _form1_2n._months; i++)
             {
                 CForm1_2 _form1_2 = new CForm1_2();
-                // As in the 1_1 reader, SetBNS targets the integral entry inside the loop.
-                _formintegral._file.SetBNS("param", 12, i + 1);
+                // As in the 1_1 reader, each month's entry gets the layout of its own column.
+                _form1_2._file.SetBNS("param", 12, i + 1);
                 _form1_2.sName = "КОЛИЧЕСТВО ПОЛЕТОВ ВОЗДУШНЫХ СУДОВ через ВП РФ  ПО ВИДАМ ПОЛЕТОВ";
                 // Both readers run on the same form for the same month; the second one's values
                 // overwrite any fields both of them set.
