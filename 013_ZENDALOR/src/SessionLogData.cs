@@ -100,22 +100,6 @@ namespace ZENDALOR
         protected void OnDeserializedMethod(StreamingContext context)
         {
         }
-
-        /// <summary>
-        /// Admits only the types of the session list that Export writes into an archive.
-        /// </summary>
-        class SessionLogsBinder : SerializationBinder
-        {
-            static readonly Type[] AllowedTypes = { typeof(Logger), typeof(EventedList<LogRecord>), typeof(List<LogRecord>), typeof(LogRecord), typeof(LogRecordType), typeof(BaseCommonLibrary.Session) };
-
-            public override Type BindToType(string assemblyName, string typeName)
-            {
-                Type type = Array.Find(AllowedTypes, t => t.FullName == typeName && t.Assembly.GetName().Name == new System.Reflection.AssemblyName(assemblyName).Name);
-                if (type == null)
-                    throw new SerializationException("Недопустимый тип в списке сессий: " + typeName);
-                return type;
-            }
-        }
         #endregion
 
         #region Methods
@@ -224,7 +208,8 @@ namespace ZENDALOR
                             if (entry.Name == "SessionLogs")
                             {
                                 Logger importLogRecords = new Logger();
-                                importLogRecords.Records.AddRange(StaticSerializer.DeserializeFromBinary<Logger>(new BinaryFormatter { Binder = new SessionLogsBinder() }, s, false).Records);
+                                // only the types of the session list that Export writes are admitted
+                                importLogRecords.Records.AddRange(StaticSerializer.DeserializeFromBinary<Logger>(new BinaryFormatter { Binder = new TypeListBinder(typeof(Logger), typeof(EventedList<LogRecord>), typeof(List<LogRecord>), typeof(LogRecord), typeof(LogRecordType), typeof(Session)) }, s, false).Records);
                                 Session.SessionLog.LogPath = Path.Combine(Utils.Settings.PathToLogs, "SessionLogs.xml");
                                 // SessionLogs.xml is written only here and in the .pts import below, so the first import finds none.
                                 if (File.Exists(Session.SessionLog.LogPath))

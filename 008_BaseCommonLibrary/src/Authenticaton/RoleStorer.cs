@@ -28,7 +28,7 @@ namespace BaseCommonLibrary.Authenticaton
       var s = new FileStream(_path, FileMode.Open);
       try
       {
-        var f = new BinaryFormatter { Binder = new StorerBinder(typeof(List<IRole>), typeof(IRole), typeof(Role)) };
+        var f = new BinaryFormatter { Binder = new TypeListBinder(typeof(List<IRole>), typeof(IRole), typeof(Role)) };
         list = (List<IRole>)f.Deserialize(s);
       }
       catch (SerializationException ex)

@@ -26,7 +26,7 @@ namespace BaseCommonLibrary.Authenticaton
       var s = new FileStream(_path, FileMode.Open);
       try
       {
-        var f = new BinaryFormatter { Binder = new StorerBinder(typeof(List<IUser>), typeof(IUser), typeof(User)) };
+        var f = new BinaryFormatter { Binder = new TypeListBinder(typeof(List<IUser>), typeof(IUser), typeof(User)) };
         list = (List<IUser>)f.Deserialize(s);
       }
       catch (SerializationException ex)

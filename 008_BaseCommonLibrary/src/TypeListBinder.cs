@@ -1,17 +1,18 @@
 using System;
 using System.Runtime.Serialization;
 
-namespace BaseCommonLibrary.Authenticaton
+namespace BaseCommonLibrary
 {
   /// <summary>
-  /// Admits, when a user or role file is read, only the types such a file holds; any other type
-  /// raises SerializationException before it is made.
+  /// Admits, when a binary file is read, only the types given (those such a file holds: the user
+  /// and role stores, an archive's session list); any other type raises SerializationException
+  /// before it is made.
   /// </summary>
-  internal sealed class StorerBinder : SerializationBinder
+  public sealed class TypeListBinder : SerializationBinder
   {
     private readonly Type[] _types;
 
-    public StorerBinder(params Type[] types)
+    public TypeListBinder(params Type[] types)
     {
       _types = types;
     }
