@@ -190,6 +190,13 @@ namespace Tests
 			}
 		}
 
+		// An ellipse with semi-axes 5 (along Y) and 3 around (10, 20) is bounded by the box 7..13 by 15..25.
+		[Fact]
+		public void EllipseBoundsSpanItsAxes()
+		{
+			Assert.Equal(System.Drawing.RectangleF.FromLTRB(7, 15, 13, 25), new EllipseRegion(5, 3, 10, 20, 0).GetBounds(null));
+		}
+
 		// The text of the mail settings, shown in the settings grid, leaves the password out.
 		[Fact]
 		public void MailSettingsTextLeavesThePasswordOut()

@@ -348,8 +348,7 @@ namespace BaseCommonLibrary
             float top = (float)Math.Min(Math.Min(_A.Y, _B.Y), Math.Min(_C.Y, _D.Y));
             float right = (float)Math.Max(Math.Max(_A.X, _B.X), Math.Max(_C.X, _D.X));
             float bottom = (float)Math.Max(Math.Max(_A.Y, _B.Y), Math.Max(_C.Y, _D.Y));
-            // Top and bottom are passed in swapped order to FromLTRB.
-            return RectangleF.FromLTRB(left, bottom, right, top);                
+            return RectangleF.FromLTRB(left, top, right, bottom);                
         }
         #endregion
 
