@@ -268,6 +268,38 @@ namespace Tests
 			});
 		}
 
+		// Job: the load diagram of a sector whose norm equals its max norm is drawn, with no error box.
+		[Fact]
+		public void LoadDiagramDrawsWhenNormEqualsMaxNorm()
+		{
+			var sector = new Sector { Code = "РРЛЕ", Name = "РРЛЕ", Type = VolumeType.Sector, Norm = 2, MaxNorm = 2 };
+			InArm(form =>
+			{
+				lock (Manager.Map.Volumes) Manager.Map.Volumes.Add(sector);
+				string message = null;
+				var close = new Timer { Interval = 200 };
+				close.Tick += (s, e) => { foreach (MessageBoxWindow box in Application.OpenForms.OfType<MessageBoxWindow>().ToList()) { message = box.Message; box.Close(); } };
+				close.Start();
+				try
+				{
+					AirspaceLoadsManager.LoadsDate = new DateTime(2024, 6, 5);
+					for (DateTime t = AirspaceLoadsManager.LoadsDate; t <= AirspaceLoadsManager.LoadsMaxDate; t += AirspaceLoadsManager.LoadsStep)
+						AirspaceLoadsManager.SectorLoads.Add(sector, t, new List<Flight>());
+					using (var diagram = new SectorLoadDetailsWindow { Sector = sector })
+					{
+						diagram.Show();
+						Pump();
+						Assert.Null(message);
+					}
+				}
+				finally
+				{
+					close.Dispose();
+					lock (Manager.Map.Volumes) Manager.Map.Volumes.Remove(sector);
+				}
+			});
+		}
+
 		// A load is in the norm up to Norm * 0.8, higher up to Norm, over the norm up to MaxNorm, beyond it over
 		// the maximum; the table and the diagram colour the cells by this.
 		[Fact]

@@ -814,11 +814,11 @@ namespace ControlsAndWindows
             #region Горизонтальные линии норм
 
             // The norm lines are added after the grid, so they are drawn over it in their own
-            // colours.
+            // colours. Norms that share a value get one line, in the colour of the later of them.
             Dictionary<int, LineStyle> normsLineDictionary = new Dictionary<int, LineStyle>();
-            normsLineDictionary.Add(minLoad, _minNormLineStyle);
-            normsLineDictionary.Add(norm, _normLineStyle);
-            normsLineDictionary.Add(maxNorm, _maxNormLineStyle);
+            normsLineDictionary[minLoad] = _minNormLineStyle;
+            normsLineDictionary[norm] = _normLineStyle;
+            normsLineDictionary[maxNorm] = _maxNormLineStyle;
 
             foreach (var kvp in normsLineDictionary)
             {
