@@ -288,7 +288,7 @@ namespace Tests
 		}
 
 		// Rule: a point and its copy, an airport and its copy too, are equal and find each other in a
-		// hash set.
+		// hash set; so do two volumes built alike, each with its own lists.
 		[Fact]
 		public void CopiedPointsAreFoundInHashSets()
 		{
@@ -301,6 +301,10 @@ namespace Tests
 				Assert.True(original.Equals(copy));
 				Assert.True(new HashSet<MapPoint> { original }.Contains(copy), original.Code);
 			}
+			AirspaceVolume zone = Volume(new AirspaceVolume(), "З", VolumeType.RestrictedZone, 54, 36, 58, 36, 58, 40);
+			AirspaceVolume same = Volume(new AirspaceVolume(), "З", VolumeType.RestrictedZone, 54, 36, 58, 36, 58, 40);
+			Assert.True(zone.Equals(same));
+			Assert.True(new HashSet<AirspaceVolume> { zone }.Contains(same));
 		}
 
 		// Rule: volume hit tests - inside, on the border, outside; a border-less volume is hit

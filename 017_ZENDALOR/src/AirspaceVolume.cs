@@ -1439,10 +1439,9 @@ namespace ZENDALOR
             {
                 int result = base.GetHashCode();
                 // The hash mixes fields with the factor 397 in an unchecked context, so overflow
-                // wraps instead of throwing.
+                // wraps instead of throwing. Children and border are left out as in Equals, so
+                // equal volumes get equal hash codes.
                 result = (result * 397) ^ _type.GetHashCode();
-                result = (result * 397) ^ (_children != null ? _children.GetHashCode() : 0);
-                result = (result * 397) ^ (_border != null ? _border.GetHashCode() : 0);
                 result = (result * 397) ^ _top;
                 result = (result * 397) ^ _bottom;
                 result = (result * 397) ^ (_frequencies != null ? _frequencies.GetHashCode() : 0);
