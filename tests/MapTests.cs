@@ -374,6 +374,10 @@ namespace Tests
 			Assert.True(interval.IsClosed(new DateTime(2024, 3, 5, 3, 0, 0)));
 			Assert.False(interval.IsClosed(new DateTime(2024, 3, 5, 12, 0, 0)));
 			Assert.False(new TimeInterval(true).IsClosed(new DateTime(2024, 3, 5, 3, 0, 0)));
+			// Open dated the next day, as the Kind setter's defaults are after 18:00: only the times of day count.
+			interval.Open = new DateTime(2024, 1, 2, 6, 0, 0);
+			Assert.True(interval.IsClosed(new DateTime(2024, 3, 5, 23, 0, 0)));
+			Assert.True(interval.IsClosed(new DateTime(2024, 3, 5, 23, 0, 0), new DateTime(2024, 3, 5, 23, 30, 0)));
 		}
 	}
 }

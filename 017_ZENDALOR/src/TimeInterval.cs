@@ -203,7 +203,7 @@ namespace ZENDALOR
                 var open = _open.TimeOfDay;
                 // When the window crosses midnight, Open is moved to the next day. For example,
                 // closing at 22:00 and opening at 06:00 gives a window from 22:00 to 30:00.
-                if (_open < _close) open = open.Add(TimeSpan.FromDays(1));
+                if (open < close) open = open.Add(TimeSpan.FromDays(1));
                 // A time before today's closing moment belongs to the window that began the day
                 // before, so the reference date moves back one day (03:00 falls in 22:00-06:00).
                 if (time < time.Date + close) time = time.AddDays(-1);
@@ -233,7 +233,7 @@ namespace ZENDALOR
             {
                 var close = _close.TimeOfDay;
                 var open = _open.TimeOfDay;
-                if (_open < _close) open = open.Add(TimeSpan.FromDays(1));
+                if (open < close) open = open.Add(TimeSpan.FromDays(1));
                 var from_date = from.Date;
                 // Both ends of the query are shifted like the single-instant check, but the window
                 // below is always built from the original date of from.
