@@ -38,5 +38,22 @@ namespace Tests
 			Assert.Empty(results.Errors.Cast<CompilerError>().Where(e => !e.IsWarning).Select(e => e.ToString()));
 			Assert.NotNull(results.CompiledAssembly.GetType("Generated.FlightNote").GetProperty("Count"));
 		}
+
+		// A table goes through the binary formatter, as BaseBeginEndUpdateClass's ISerializable offers it,
+		// and comes back with its name, comment, sequence, trigger and fields.
+		[Fact]
+		public void TableSurvivesBinarySerialization()
+		{
+			TableInfo table = new TableInfo { Name = "ORDERS", Comment = "Заказы" };
+			table.TriggerName = "ORDERS_BI";
+			table.TableFields.Add(new TableField { Name = "CLIENT_ID", Type = "VARCHAR2(10)" });
+			var stream = new MemoryStream();
+			StaticSerializer.SerializeToBinary(stream, table, false);
+			stream.Position = 0;
+			TableInfo loaded = StaticSerializer.DeserializeFromBinary<TableInfo>(stream);
+
+			Assert.Equal(new[] { "ORDERS", "Заказы", "ORDERS_SEQUENCE", "ORDERS_BI" }, new[] { loaded.Name, loaded.Comment, loaded.SequenceName, loaded.TriggerName });
+			Assert.Equal("VARCHAR2(10)", Assert.Single(loaded.TableFields).Type);
+		}
 	}
 }

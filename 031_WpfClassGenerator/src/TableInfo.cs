@@ -1,5 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Runtime.Serialization;
+using System.Security.Permissions;
 using BaseCommonLibrary;
 
 namespace WpfClassGenerator
@@ -47,6 +49,35 @@ namespace WpfClassGenerator
 			// The field initializer for _name does not go through the setter. A new table named
 			// "NewTable" therefore has null sequence and trigger names until Name is assigned.
 			AllowRaiseEvents = true;
+		}
+
+		/// <summary>
+		/// Конструктор десериализации.
+		/// </summary>
+		protected TableInfo(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+			AllowRaiseEvents = true;
+			_name = (string)info.GetValue("_name", typeof(string));
+			_comment = (string)info.GetValue("_comment", typeof(string));
+			_sequenceName = (string)info.GetValue("_sequenceName", typeof(string));
+			_triggerName = (string)info.GetValue("_triggerName", typeof(string));
+			_tableFields = (ObservableCollection<TableField>)info.GetValue("_tableFields", typeof(ObservableCollection<TableField>));
+		}
+
+		#endregion
+
+		#region ISerializable Members -------------------------------------------------
+
+		[SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.SerializationFormatter)]
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			info.AddValue("_name", _name);
+			info.AddValue("_comment", _comment);
+			info.AddValue("_sequenceName", _sequenceName);
+			info.AddValue("_triggerName", _triggerName);
+			info.AddValue("_tableFields", _tableFields);
 		}
 
 		#endregion
