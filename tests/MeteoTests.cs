@@ -236,6 +236,22 @@ namespace Tests
 			Assert.True(config.MoveFiles());
 		}
 
+		// A file opened with OpenReadOne is the one that CloseOne closes.
+		[Fact]
+		public void CloseOneClosesTheFileOfOpenReadOne()
+		{
+			string dir = Path.Combine(_grib.Dir, "one") + Path.DirectorySeparatorChar;
+			Directory.CreateDirectory(dir);
+			File.WriteAllBytes(dir + "one.grib", new byte[] { 1 });
+			Type type = typeof(GRIB_decode).Assembly.GetType("Meteo.MeteoFile");
+			object file = Activator.CreateInstance(type, dir, "one.grib");
+			object[] opened = new object[1];
+			type.GetMethod("OpenReadOne").Invoke(file, opened);
+			Stream stream = ((BinaryReader)opened[0]).BaseStream;
+			type.GetMethod("CloseOne").Invoke(file, null);
+			Assert.False(stream.CanRead);
+		}
+
 		[Fact]
 		public void CellIds()
 		{

@@ -186,7 +186,7 @@ namespace Meteo
 			// Открытие одного файла для чтения
 		{
 			try {
-				binrFile = new BinaryReader(File.OpenRead( _path + _name ), Encoding.Default );
+				_binrfile = binrFile = new BinaryReader(File.OpenRead( _path + _name ), Encoding.Default );
 			} catch (Exception ex) {GRIB_decode.ErrorMessage.ErrorFound("MP.Error IN MeteoFile.OpenReadOne", ex); binrFile = null;}
 		}
 		public void Close()
