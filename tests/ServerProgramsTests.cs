@@ -169,6 +169,28 @@ namespace Tests
 			Assert.InRange(Convert.ToDouble(Scalar("SELECT totaldistance FROM ptappvd.sched_rpl_routecomp WHERE rpl_id = 1001 AND icaorus6 = 'УЛЛИ'")), 603.6, 609.7);
 		}
 
+		// Without writing (uploadFlights false) the uploader keeps each flight of FlightManager.Flights there once.
+		[Fact]
+		public void MessageProcessingServer_UploadWithoutWritingKeepsEachFlightOnce()
+		{
+			var flights = ZENDALOR.FlightManager.Flights;
+			var kept = flights.ToList();
+			flights.Clear();
+			try
+			{
+				flights.Add(new ZENDALOR.Flight());
+				flights.Add(new ZENDALOR.Flight());
+				object uploader = Activator.CreateInstance(typeof(MessageProcessingServer.Program).Assembly.GetType("MessageProcessingServer.SchedUploader"), true);
+				uploader.GetType().GetMethod("upload").Invoke(uploader, new object[] { false, false, null, null, null });
+				Assert.Equal(2, flights.Count);
+			}
+			finally
+			{
+				flights.Clear();
+				flights.AddRange(kept);
+			}
+		}
+
 		[Fact]
 		public void Server_StartsWithItsSettingsAndShutsDown()
 		{

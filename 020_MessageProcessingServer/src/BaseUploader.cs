@@ -64,7 +64,9 @@ namespace MessageProcessingServer
                     {
                         flight.ZoneIntersects.Clear();
                         flight.Detach();
-                        FlightManager.Flights.Add(flight);
+                        // A flight read from FlightManager.Flights is there already and is not added again.
+                        if (!FlightManager.Flights.ContainsByRE(flight))
+                            FlightManager.Flights.Add(flight);
                     }
                     Interlocked.Increment(ref i);
                     // Invalid flights also increment i, so count is raised to keep i <= count and
