@@ -120,6 +120,23 @@ namespace Tests
 			}
 		}
 
+		// A polyline given a line style is drawn with the style's pen.
+		[Fact]
+		public void PolylineWithLineStyleIsDrawn()
+		{
+			using (var form = new Form { Width = 400, Height = 300 })
+			{
+				var line = new PolylineVisualizer(new[] { new PointF(0, 50), new PointF(100, 50) });
+				line.SetStyle(new LineStyle(1, new PenInfo(Color.Red, 9)));
+				line.SetPointsUnits(ChartUnit.Source);
+				var chart = ShowChart(form, line);
+				chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
+				WindowHarness.Pump();
+				var view = chart.GetViewArea();
+				Assert.Equal(Color.Red.ToArgb(), ScreenPixel(chart.Controls[0], (int)view.Width / 2, (int)view.Height / 2).ToArgb());
+			}
+		}
+
 		// A chart filling the shown form, source 0..100 on chart 0..100, with the visualizers on it and the view at (50, 50).
 		private static OpenGLChart ShowChart(Form form, params Visualizer[] visualizers)
 		{

@@ -179,11 +179,13 @@ namespace Chart.OpenGL
             if (ReferenceEquals(Chart, null)) { return; }
 
             PointF[] points = _drawPoints.ToArray();
+            // A LineStyle draws with its pen, as the hit area above takes it.
+            PenInfo borderPen = (this._style is LineStyle) ? (this._style as LineStyle).Pen : Style.BorderPen;
             
             if (points.Length >= 2)
             {
                 // Fill poly
-                if (_canBePolygon
+                if (_canBePolygon && !(this._style is LineStyle)
                     && points[0] == points[points.Length - 1])
                 {
                     if (OpenGLPainter.ActivateBrushInfo(this.Style.FillBrush))
@@ -203,10 +205,10 @@ namespace Chart.OpenGL
                     if (this.ShowState == VisualizerShowState.Select)
                     {
                         PenInfo selectPen = new PenInfo(PenInfo.Highlight.Color, 
-                            Style.BorderPen.Width + PenInfo.Highlight.Width, 1, 0xFFFF, System.Drawing.Drawing2D.DashStyle.Solid);
+                            borderPen.Width + PenInfo.Highlight.Width, 1, 0xFFFF, System.Drawing.Drawing2D.DashStyle.Solid);
                         OpenGLPainter.DrawPolylineSafe(selectPen, points);
                     }
-                    OpenGLPainter.DrawPolylineSafe(Style.BorderPen, points);
+                    OpenGLPainter.DrawPolylineSafe(borderPen, points);
                 }
                 else
                 {
@@ -216,7 +218,7 @@ namespace Chart.OpenGL
                         // is never used, and a missing key falls back to the border pen.
                         for (int i = 0; i < points.Length - 1; i++)
                         {
-                            PenInfo pen = ((_partsPens.ContainsKey(i)) ? _partsPens[i] : Style.BorderPen);
+                            PenInfo pen = ((_partsPens.ContainsKey(i)) ? _partsPens[i] : borderPen);
                             pen = new PenInfo(PenInfo.Highlight.Color,
                                 pen.Width + PenInfo.Highlight.Width, 1, 0xFFFF, System.Drawing.Drawing2D.DashStyle.Solid);
                             OpenGLPainter.DrawLine(pen, points[i], points[i + 1]);
@@ -224,12 +226,12 @@ namespace Chart.OpenGL
                     }
 
                     // Always false in this branch, so the per-segment loop below always runs.
-                    if (_partsPens.Count == 0) { OpenGLPainter.DrawPolylineSafe(Style.BorderPen, points); }
+                    if (_partsPens.Count == 0) { OpenGLPainter.DrawPolylineSafe(borderPen, points); }
                     else
                     {
                         for (int i = 0; i < points.Length - 1; i++)
                         {
-                            OpenGLPainter.DrawLine((_partsPens.ContainsKey(i)) ? _partsPens[i] : Style.BorderPen, points[i], points[i + 1]);
+                            OpenGLPainter.DrawLine((_partsPens.ContainsKey(i)) ? _partsPens[i] : borderPen, points[i], points[i + 1]);
                         }
                     }
                 }
@@ -241,7 +243,7 @@ namespace Chart.OpenGL
             {
                 for (int i = 0; i < points.Length; i++)
                 {
-                    OpenGLPainter.FillCircle(points[i], _pointsRadius, Style.BorderPen.Color, Chart.Zoom);
+                    OpenGLPainter.FillCircle(points[i], _pointsRadius, borderPen.Color, Chart.Zoom);
                 }
             }
         }
