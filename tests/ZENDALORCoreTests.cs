@@ -232,6 +232,41 @@ namespace Tests
 			Assert.Contains(from("3.txt").Diagnostics.Records, d => d.Type == DiagnosticType.Error && d.Comment.Contains("13"));
 		}
 
+		// A watching directory gate (PollPeriod 0) reads a telegram file once its writer lets it go,
+		// without a record logged for every try while the writer holds it.
+		[Fact]
+		public void WatchingGateReadsAFileOnceItsWriterLetsItGo()
+		{
+			Host();
+			string dir = Path.Combine(Path.GetTempPath(), "watch-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			string file = Path.Combine(dir, "1.txt");
+			var gate = new DirectoryDataGate { Settings = new DataGateSettings { GateType = DataGateType.Directory, DirectoryIn = dir, PollPeriod = 0 } };
+			string text = null;
+			gate.DataReceived += (o, e) => text = e.Text;
+			Func<int> tries = () => { lock (Utils.Log.Records) return Utils.Log.Records.Count(r => r.Attachment is IOException && ((IOException)r.Attachment).Message.Contains(file)); };
+			Logger errors = Utils.ErrorsLog;
+			Utils.ErrorsLog = null;   // errors stay in Utils.Log, which is not saved and cleared at 1000
+			gate.Start();
+			try
+			{
+				using (var writer = new StreamWriter(File.Create(file)))   // shares the file with no reader
+				{
+					writer.Write("(ЦНЛ-АФЛ901-УУЕЕ1200-УЛЛИ-ДОФ/201213)");
+					Thread.Sleep(2000);
+				}
+				for (int i = 0; i < 50 && text == null; i++) Thread.Sleep(100);
+				Assert.Equal("(ЦНЛ-АФЛ901-УУЕЕ1200-УЛЛИ-ДОФ/201213)", text);
+				Assert.InRange(tries(), 1, 10);
+			}
+			finally
+			{
+				gate.Stop();
+				Utils.ErrorsLog = errors;
+				Directory.Delete(dir, true);
+			}
+		}
+
 		// Map points and an aircraft type the flight tests route over; added once, whichever test runs first.
 		internal static void AddPoint(string code, double lat, double lon, FacilityType type)
 		{

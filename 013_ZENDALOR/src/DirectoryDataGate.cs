@@ -229,8 +229,10 @@ namespace ZENDALOR
 		private void OnFileCreated(object sender, FileSystemEventArgs e)
 		{
 			string text = null;
-			// Retries with no delay until the file can be read, because the writer may still hold
-			// it open. If the file stays locked, this loops without end; a deleted file ends it.
+			int tries = 0;
+			// Retries every half second until the file can be read, because the writer may still
+			// hold it open. A deleted file ends it, and so does a file still unreadable after ten
+			// tries: it is left in the folder, not delivered.
 			while (ReferenceEquals(null, text))
 			{
 				try
@@ -241,10 +243,11 @@ namespace ZENDALOR
 				{
 					Utils.Log.Add(ex);
 					text = null;
-					if (!File.Exists(e.FullPath))
+					if (!File.Exists(e.FullPath) || ++tries == 10)
 					{
 						return;
 					}
+					System.Threading.Thread.Sleep(500);
 				}
 			}
 			RaiseDataReceivedEvent(new TextRecievedArgs(e.FullPath, text, TelegramSource.File, true));
