@@ -92,6 +92,17 @@ namespace Tests
 			Assert.Equal("URRV", info.PointIn);
 		}
 
+		// A departure message's actual date and time are the flight's departure; its off-block ones stay in EobtTime.
+		[Fact]
+		public void DepartureMessageGivesTheActualDepartureTime()
+		{
+			ZENDALOR.FlightInfo info;
+			new ZENDALOR.AdexpXmlFlightDataProvider().GetFlightData("<ADEXP_XML rule=\"IDEP\"><IDEP><ARCID>AFL1234</ARCID><EOBD>240101</EOBD><EOBT>0800</EOBT><ADD>240101</ADD><ATD>0805</ATD></IDEP></ADEXP_XML>", out info);
+			Assert.Equal(new DateTime(2024, 1, 1, 8, 5, 0), info.GetDepartureTime());
+			Assert.Equal("0805", info.DepartureTime);
+			Assert.Equal(new DateTime(2024, 1, 1, 8, 0, 0), info.EobtTime);
+		}
+
 		// A text the converter refuses (no ADEXP fields) comes back as an empty string, which 013's
 		// Telegram.Parse takes for "not ADEXP".
 		[Fact]

@@ -53,7 +53,7 @@ namespace ZENDALOR
 			XmlElement baseNode = el[rule];
 
 			// Order matters where two methods write the same field. FillEobtTime runs after
-			// FillDepTime, so its DOF value replaces the one FillDepTime set.
+			// FillDepTime and keeps the departure date and time that FillDepTime set.
 			this.FillADfrom(flightData, baseNode);
 			this.FillADto(flightData, baseNode);
 			this.FillAltitude(flightData, baseNode);
@@ -62,8 +62,8 @@ namespace ZENDALOR
 			this.FillAircompany(flightData, baseNode);
 			this.FillDateIn(flightData, baseNode);
 			this.FillDepTime(flightData, baseNode);
-			// Besides IobtTime and EobtTime, this also writes DOF, overwriting the value from
-			// FillDepTime.
+			// Besides IobtTime and EobtTime, this also writes DOF, filling in the off-block date or
+			// time where FillDepTime found none.
 			this.FillEobtTime(flightData, baseNode);
 			this.FillDOF(flightData, baseNode);
 			// Sets TimeIn and RelativeTimeIn from the EET list before the later Fill methods run.
@@ -473,16 +473,19 @@ namespace ZENDALOR
 
 			bool dateExists = (date != DateTime.MinValue);
 
-			// The result is written to DOF, not to a departure-time field.
+			// The actual or slot departure goes into DOF, and its time also into DepartureTime.
 			date = date.Date.Add(time.TimeOfDay);
 			flightData.DOF = date;
+			if (time != DateTime.MinValue)
+				flightData.DepartureTime = time.ToString("HHmm");
 		}
 
 		/// <summary>
 		/// Builds two values. The first is IOBD plus IOBT into IobtTime. The second takes the date
 		/// from the last present tag among EOBD, AOBD, EOBDK, EOBDOLD, COBD, SOBD, NEWOBD, and the
 		/// time from the last present tag among EOBT, AOBT, EOBTK, EOBTOLD, COBT, SOBT, NEWOBT.
-		/// That value goes into both EobtTime and DOF.
+		/// That value goes into EobtTime, and into DOF in place of the date or time that
+		/// FillDepTime did not find.
 		/// </summary>
 		private void FillEobtTime(FlightInfo flightData, XmlElement baseNode)
 		{
@@ -490,6 +493,8 @@ namespace ZENDALOR
 			string str = "";
 			DateTime date = DateTime.MinValue;
 			DateTime time = DateTime.MinValue;
+			DateTime departure = flightData.DOF;
+			bool departureTimeExists = (flightData.DepartureTime != string.Empty);
 
 			if (!object.ReferenceEquals(null, el = baseNode["iobd".ToUpper()]))
 			{
@@ -567,8 +572,10 @@ namespace ZENDALOR
 			if (!object.ReferenceEquals(null, el = baseNode["eobt".ToUpper()]))
 			{
 				str = el.InnerText;
-				// DepartureTime keeps the raw EOBT text even when it fails to parse as HHmm.
-				flightData.DepartureTime = str;
+				// DepartureTime keeps the raw EOBT text even when it fails to parse as HHmm, unless
+				// it holds the time FillDepTime found.
+				if (!departureTimeExists)
+					flightData.DepartureTime = str;
 				DateTime.TryParseExact(str, "HHmm", CultureInfo.CurrentCulture,
 					DateTimeStyles.None, out time);
 			}
@@ -618,7 +625,9 @@ namespace ZENDALOR
 			dateExists = (date != DateTime.MinValue);
 
 			date = date.Date.Add(time.TimeOfDay);
-			flightData.DOF = flightData.EobtTime = date;
+			flightData.EobtTime = date;
+			flightData.DOF = (departure.Date != DateTime.MinValue.Date ? departure.Date : date.Date)
+				.Add(departureTimeExists ? departure.TimeOfDay : date.TimeOfDay);
 		}
 
 		private void FillFlyTime(FlightInfo flightData, XmlElement baseNode)
