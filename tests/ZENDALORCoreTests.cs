@@ -337,6 +337,20 @@ namespace Tests
 			Assert.Contains(bad.Diagnostics.Records, d => d.Content == DiagnosticRecordContent.PointNotFound);
 		}
 
+		// Job: the flight menu's "АЛР" makes the alerting message from the flight.
+		[Fact]
+		public void AlrMessageIsMadeFromTheFlight()
+		{
+			FlightMap();
+			RunSettings.Settings.AutoAcceptTelegrams = true;
+			Manager.RaiseManagerStartWorking();
+			DateTime dep = Manager.CurrentUTCTime.Date.AddHours(Manager.CurrentUTCTime.Hour + 1);
+			Incoming("(ФПЛ-ЛБА521-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-УУЕЕ" + dep.ToString("HHmm") + "\n-Н0450Ф330 ДЦТ ТУСОС ДЦТ\n-УЛЛИ0120 УЛЛИ\n-ДОФ/" + dep.ToString("yyMMdd") + ")");
+			string alr = FlightManager.Flights.Single(x => x.Number == "ЛБА521").GenerateMessage(TelegramType.ALR);
+			Assert.StartsWith("(АЛР-ЛБА521-", alr);
+			Assert.Contains("ДАТА/" + dep.ToString("ddMM") + " УТЦ/", alr);
+		}
+
 		// Runs the telegrams with Manager's playing-mode clock started at now.
 		private static void AtClock(DateTime now, Action telegrams)
 		{

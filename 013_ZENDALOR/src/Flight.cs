@@ -1968,7 +1968,7 @@ namespace ZENDALOR {
 						result = string.Format("(РЦФ-{0}-{1}ДАТА/{2} УТЦ/{3})", Number, reg, date, utc);
 						break;
                     case TelegramType.ALR:
-                        result = string.Format("(АЛР-{0}-{1}-{2}ДАТА/{3} УТЦ/{4} ТЧК/  ВИД/  МУ/  РМК/ )", Number, f9, date, utc);
+                        result = string.Format("(АЛР-{0}-{1}-{2}ДАТА/{3} УТЦ/{4} ТЧК/  ВИД/  МУ/  РМК/ )", Number, f9, reg, date, utc);
 						break;
 					case TelegramType.ANP:
 						result = string.Format("(АНП-{0}-{1}-{2}ДАТА/{3} УТЦ/{4} РМК/)", Number, f9, reg, date, utc);
