@@ -789,7 +789,8 @@ namespace Tests
 
 		// Job: PelengManagerInit connects to the direction finder the settings name (here a peer on
 		// 127.0.0.1 sending packets coded by 024's PelengRawBuilder, as 027's SenderApp codes them);
-		// a bearing updates Pelengator.Current, a packet with the ARP fault flag leaves it as it was.
+		// a bearing updates Pelengator.Current, a packet with the ARP fault flag leaves it as it was and
+		// sets the device's state to Warning.
 		[Fact]
 		public void DirectionFinderPacketsUpdateThePelengator()
 		{
@@ -821,6 +822,8 @@ namespace Tests
 				link.Send(packet(false, 200.0));
 				Assert.True(added.WaitOne(10000));
 				Assert.Equal(123.4, Pelengator.Current.Azimuth, 6);
+				Thread.Sleep(200);
+				Assert.Equal(EquipmentState.Warning, PelengManager.Manager.EquipmentState);
 				byte[] flagged = packet(true, 200.0);
 				flagged[3] |= 0x40;   // flag bit 14 alone (not a service packet) weighs nothing
 				link.Send(flagged);

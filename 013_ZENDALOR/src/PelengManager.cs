@@ -199,7 +199,7 @@ namespace ZENDALOR
 						    try
 						    {
 						        // Active is raised when a byte arrives and again after it has
-						        // been handled.
+						        // been handled, unless its packet carried a fault flag.
 						        // 0 bytes: the device closed the link; the session ends and is rebuilt.
 						        if (_listenSocket.Receive(buffer) == 0)
 						            break;
@@ -271,7 +271,8 @@ namespace ZENDALOR
 						            RaisePelengAdded();
 						        }
 						        
-						        RaiseEquipmentStateChanged(EquipmentState.Active);
+						        if (EquipmentState != EquipmentState.Warning)
+						            RaiseEquipmentStateChanged(EquipmentState.Active);
 						    }
 						}
 					}
