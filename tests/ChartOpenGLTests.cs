@@ -107,16 +107,12 @@ namespace Tests
 			using (var form = new Form { Width = 400, Height = 300 })
 			{
 				var line = new PolylineVisualizer(new[] { new PointF(0, 50), new PointF(100, 50) }) { Style = new PolylineStyle(1, new PenInfo(Color.Red, 9), new BrushInfo(Color.Red)) };
-				line.SetPointsUnits(ChartUnit.Source);
-				var chart = ShowChart(form, line);
-				chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
-				WindowHarness.Pump();
-				var view = chart.GetViewArea();
-				Assert.Equal(Color.Red.ToArgb(), ScreenPixel(chart.Controls[0], (int)view.Width / 2, (int)view.Height / 2).ToArgb());
+				var chart = ShowLine(form, line);
+				Assert.Equal(Color.Red.ToArgb(), CentrePixel(chart));
 
 				line.Points.Clear();
 				WindowHarness.Pump();
-				Assert.Equal(Color.White.ToArgb(), ScreenPixel(chart.Controls[0], (int)view.Width / 2, (int)view.Height / 2).ToArgb());
+				Assert.Equal(Color.White.ToArgb(), CentrePixel(chart));
 			}
 		}
 
@@ -128,13 +124,25 @@ namespace Tests
 			{
 				var line = new PolylineVisualizer(new[] { new PointF(0, 50), new PointF(100, 50) });
 				line.SetStyle(new LineStyle(1, new PenInfo(Color.Red, 9)));
-				line.SetPointsUnits(ChartUnit.Source);
-				var chart = ShowChart(form, line);
-				chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
-				WindowHarness.Pump();
-				var view = chart.GetViewArea();
-				Assert.Equal(Color.Red.ToArgb(), ScreenPixel(chart.Controls[0], (int)view.Width / 2, (int)view.Height / 2).ToArgb());
+				Assert.Equal(Color.Red.ToArgb(), CentrePixel(ShowLine(form, line)));
 			}
+		}
+
+		// The chart with the line across its centre (source units) shown and painted.
+		private static OpenGLChart ShowLine(Form form, PolylineVisualizer line)
+		{
+			line.SetPointsUnits(ChartUnit.Source);
+			var chart = ShowChart(form, line);
+			chart.StartBackgroundUpdate(UpdateBackgroundReason.Change);
+			WindowHarness.Pump();
+			return chart;
+		}
+
+		// The colour on screen at the centre of the chart's view.
+		private static int CentrePixel(OpenGLChart chart)
+		{
+			var view = chart.GetViewArea();
+			return ScreenPixel(chart.Controls[0], (int)view.Width / 2, (int)view.Height / 2).ToArgb();
 		}
 
 		// A chart filling the shown form, source 0..100 on chart 0..100, with the visualizers on it and the view at (50, 50).

@@ -237,6 +237,19 @@ namespace Tests
 			});
 		}
 
+		// The sector's load diagram window for the day, shown, with the day's empty slots of the sector as the
+		// loads window's refresh makes them.
+		static SectorLoadDetailsWindow ShowLoadDiagram(Sector sector, DateTime day)
+		{
+			AirspaceLoadsManager.LoadsDate = day;
+			for (DateTime t = AirspaceLoadsManager.LoadsDate; t <= AirspaceLoadsManager.LoadsMaxDate; t += AirspaceLoadsManager.LoadsStep)
+				AirspaceLoadsManager.SectorLoads.Add(sector, t, new List<Flight>());
+			var diagram = new SectorLoadDetailsWindow { Sector = sector };
+			diagram.Show();
+			Pump();
+			return diagram;
+		}
+
 		// Job: a double click inside the day of a sector's load diagram opens the sector's flights list for that time.
 		[Fact]
 		public void LoadDiagramDoubleClickOpensSectorFlights()
@@ -247,14 +260,8 @@ namespace Tests
 				lock (Manager.Map.Volumes) Manager.Map.Volumes.Add(sector);
 				try
 				{
-					// the day's empty slots of the sector, as the loads window's refresh makes them
-					AirspaceLoadsManager.LoadsDate = new DateTime(2024, 6, 4);
-					for (DateTime t = AirspaceLoadsManager.LoadsDate; t <= AirspaceLoadsManager.LoadsMaxDate; t += AirspaceLoadsManager.LoadsStep)
-						AirspaceLoadsManager.SectorLoads.Add(sector, t, new List<Flight>());
-					using (var diagram = new SectorLoadDetailsWindow { Sector = sector })
+					using (var diagram = ShowLoadDiagram(sector, new DateTime(2024, 6, 4)))
 					{
-						diagram.Show();
-						Pump();
 						Control surface = diagram.SectorLoadsDiagram.Chart.Controls[0];
 						surface.GetType().GetMethod("OnMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(surface,
 							new object[] { new MouseEventArgs(MouseButtons.Left, 2, surface.Width / 2, surface.Height / 2, 0) });
@@ -282,15 +289,8 @@ namespace Tests
 				close.Start();
 				try
 				{
-					AirspaceLoadsManager.LoadsDate = new DateTime(2024, 6, 5);
-					for (DateTime t = AirspaceLoadsManager.LoadsDate; t <= AirspaceLoadsManager.LoadsMaxDate; t += AirspaceLoadsManager.LoadsStep)
-						AirspaceLoadsManager.SectorLoads.Add(sector, t, new List<Flight>());
-					using (var diagram = new SectorLoadDetailsWindow { Sector = sector })
-					{
-						diagram.Show();
-						Pump();
+					using (ShowLoadDiagram(sector, new DateTime(2024, 6, 5)))
 						Assert.Null(message);
-					}
 				}
 				finally
 				{
