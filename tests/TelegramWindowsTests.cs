@@ -241,6 +241,36 @@ namespace Tests
 			}
 		}
 
+		// Job: in the add-contacts window (the new mail window's "Добавить в контакты") an address the check rejects is
+		// not written into its contact when the next contact is chosen, nor saved with it into the address book.
+		[Fact]
+		public void RejectedContactAddressIsNotSaved()
+		{
+			InArm(form =>
+			{
+				var known = EMailContact.Contacts.ToList();
+				var window = Host(form, new AddContactsWindow { EmailsToAdd = new List<string> { "one@mail.ru", "two@mail.ru" } });
+				ListView list = Find<ListView>(window, "_contactsListView");
+				TextBox email = Find<TextBox>(window, "_emailField");
+				try
+				{
+					list.Items[0].Selected = true;
+					Pump();
+					email.Focus();
+					email.Text = "one at mail";
+					list.Focus(); // leaving the box checks the address
+					Pump();
+					list.Items[0].Selected = false;
+					list.Items[1].Selected = true;
+					Pump();
+					Assert.Equal("one@mail.ru", ((EMailContact)list.Items[0].Tag).EMail);
+					Find<Button>(window, "_saveButton").PerformClick();
+					Assert.DoesNotContain(EMailContact.Contacts, c => c.EMail == "one at mail");
+				}
+				finally { foreach (EMailContact c in EMailContact.Contacts.Where(c => !known.Any(k => ReferenceEquals(k, c))).ToList()) EMailContact.Contacts.Remove(c); }
+			});
+		}
+
 		// Rule: an outgoing telegram has no originator line; parsing it must not put an empty address into the
 		// address book the recipients picker lists.
 		[Fact]

@@ -130,10 +130,11 @@ namespace ControlsAndWindows
     private void ContactsListViewSelectedIndexChanged(object sender, System.EventArgs e)
     {
       // значения обновятся, если выбрать другой элемент
-      if(_current != null)
+      if(_current != null && string.IsNullOrWhiteSpace(_errorProvider.GetError(_emailField)))
       {
         // The edits made to the previous contact are written back before switching, so they are
-        // kept even when the selection is cleared.
+        // kept even when the selection is cleared. While the address shows an error nothing is
+        // written, and the contact stays on screen until it is corrected.
         _current.EMail = _emailField.Text.ToLower();
         _current.Name = _nameField.Text;
         _current.Organization = _organizationField.Text;
