@@ -271,6 +271,26 @@ namespace Tests
 			});
 		}
 
+		// Job: in the add-contacts window the name typed for the contact on screen is saved with it when Save is pressed.
+		[Fact]
+		public void ContactNameTypedBeforeSaveIsSaved()
+		{
+			InArm(form =>
+			{
+				var known = EMailContact.Contacts.ToList();
+				var window = Host(form, new AddContactsWindow { EmailsToAdd = new List<string> { "three@mail.ru" } });
+				try
+				{
+					Find<ListView>(window, "_contactsListView").Items[0].Selected = true;
+					Pump();
+					Find<TextBox>(window, "_nameField").Text = "Третий";
+					Find<Button>(window, "_saveButton").PerformClick();
+					Assert.Equal("Третий", EMailContact.Contacts.Single(c => c.EMail == "three@mail.ru").Name);
+				}
+				finally { foreach (EMailContact c in EMailContact.Contacts.Where(c => !known.Any(k => ReferenceEquals(k, c))).ToList()) EMailContact.Contacts.Remove(c); }
+			});
+		}
+
 		// Rule: an outgoing telegram has no originator line; parsing it must not put an empty address into the
 		// address book the recipients picker lists.
 		[Fact]

@@ -202,6 +202,14 @@ namespace ControlsAndWindows
     /// </summary>
     private void SaveButtonClick(object sender, System.EventArgs e)
     {
+      // The contact on screen keeps its edits, as on a change of selection. While its address
+      // shows an error nothing is saved and the window stays open.
+      ContactsListViewSelectedIndexChanged(sender, e);
+      if (!string.IsNullOrWhiteSpace(_errorProvider.GetError(_emailField)))
+      {
+        return;
+      }
+
       // Contacts is rebuilt from the list items, so removed rows are dropped and only what the
       // list shows is saved.
       _contacts.Clear();
