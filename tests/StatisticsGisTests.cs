@@ -490,5 +490,41 @@ namespace Tests
 			Assert.Equal(2, objects.Count);
 			Assert.Equal(new float[] { 0, 0, 1, 1, 2, 2 }, objects[1].List);
 		}
+
+		// Job: the GIS objects window's Ctrl+S saves its listed objects with longitude and latitude (the file dialog
+		// answered); saved twice, both files hold the same coordinates and the listed object keeps its map ones.
+		[Fact]
+		public void GisObjectsSavedTwiceHoldTheSameCoordinates()
+		{
+			ZENDALORCoreTests.Host();
+			GuiStartTests.GiveImages();
+			var started = TestArm.Start();
+			var form = new System.Windows.Forms.Form { Width = 900, Height = 600 };
+			string dir = Path.Combine(Path.GetTempPath(), "gis-save-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			try
+			{
+				double x, y;
+				ZENDALOR.Coordinate.Projection.FromGeographical(56.0, 37.5, out x, out y);
+				var obj = new ZENDALOR.GisMapObject();
+				obj.List.AddRange(new[] { (float)x, (float)y });
+				var window = WindowHarness.Host(form, new EditGisMapObjectsWindow());
+				window.ListViewHandler.SetItems(new System.Collections.Generic.List<ZENDALOR.GisMapObject> { obj }, null);
+				var keyDown = typeof(System.Windows.Forms.Control).GetMethod("OnPreviewKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+				foreach (string file in new[] { "first.dat", "second.dat" })
+				{
+					TelegramWindowsTests.AnswerFileDialog(Path.Combine(dir, file));
+					keyDown.Invoke(window.ListViewHandler.ListView, new object[] { new System.Windows.Forms.PreviewKeyDownEventArgs(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S) });
+				}
+				Assert.Equal(File.ReadAllBytes(Path.Combine(dir, "first.dat")), File.ReadAllBytes(Path.Combine(dir, "second.dat")));
+				Assert.Equal(new[] { (float)x, (float)y }, obj.List);
+			}
+			finally
+			{
+				form.Dispose();
+				started.Dispose();
+				Directory.Delete(dir, true);
+			}
+		}
 	}
 }

@@ -120,7 +120,7 @@ namespace Tests
 		}
 
 		// Types a file name into the next file dialog that opens and presses its Save/Open button.
-		private static void AnswerFileDialog(string path)
+		internal static void AnswerFileDialog(string path)
 		{
 			var timer = new Timer { Interval = 200 };
 			timer.Tick += (s, e) =>

@@ -203,13 +203,14 @@ namespace ControlsAndWindows
 
                                                     // The projection is cloned once and used for every
                                                     // object. The conversion changes the objects in
-                                                    // place, so the items in the list are altered as
-                                                    // well, not only the saved copy.
+                                                    // place, so copies of the items are converted and
+                                                    // saved; the items in the list keep their own
+                                                    // coordinates for the next save.
                                                     var projection = Coordinate.Projection.Clone();
                                                     var objects = new List<GisMapObject>();
                                                     for (int i = 0; i < _listViewHandler.Items.Count; i++)
                                                     {
-                                                        objects.Add(_listViewHandler.Items[i] as GisMapObject);
+                                                        objects.Add(new GisMapObject(_listViewHandler.Items[i] as GisMapObject));
                                                     }
 
                                                     for (int i = 0; i < objects.Count; i++)
