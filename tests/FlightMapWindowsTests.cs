@@ -326,6 +326,57 @@ namespace Tests
 			}));
 		}
 
+		// Job: in the GC timetable of an RPL with no route the operator opens the entry corridor chooser (right button on
+		// its box): with no route to set it on, nothing is chosen and nothing fails.
+		[Fact]
+		public void GatewayChooserWithoutRouteDoesNotFail()
+		{
+			long k = 830000000 + DateTime.UtcNow.Ticks % 100000000;
+			var gate = new MapPoint(Coordinate.FromGeographical(57.5, 35.5)) { Code = "РРЛК", CodeLat = "RRLK", Type = FacilityType.PDZ, IsGateWay = true };
+			Action<string> sql = text =>
+			{
+				using (var c = new Npgsql.NpgsqlConnection("Host=127.0.0.1;Port=5432;Database=rusppvd;Username=ptappvd;Password=<password>"))
+				{
+					c.Open();
+					using (var cmd = new Npgsql.NpgsqlCommand(text, c)) cmd.ExecuteNonQuery();
+				}
+			};
+			sql($"INSERT INTO RUSPPVD.PNTHIST (PNTHIST_ID, ICAOLAT5, ICAORUS5, ISDELETE) VALUES ({k}, 'RRLK', 'РРЛК', false)");
+			try
+			{
+				InArm(form => WithRplFile(file =>
+				{
+					FlightManager.ParseRplFiles(new[] { file });
+					RPLFlight rpl = FlightManager.RPLFlights.Single(f => f.Number == "LBA951");
+					rpl.ClearRoutes();
+					var dal = Manager.DAL_RPL;
+					Manager.DAL_RPL = new NHModelManager();
+					lock (Manager.Map.Points) Manager.Map.Points.Add(gate);
+					var choose = new Timer { Interval = 200 };
+					choose.Tick += (s, e) =>
+					{
+						GuidesWindow guides = Application.OpenForms.Cast<Form>().SelectMany(f => f.Controls.OfType<GuidesWindow>()).FirstOrDefault();
+						var items = guides == null ? null : (ListView)typeof(GuidesWindow).GetField("_itemsListView", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(guides);
+						ListViewItem item = items == null ? null : items.Items.Cast<ListViewItem>().FirstOrDefault(it => it.Tag == gate);
+						if (item == null) return;
+						item.Checked = true;
+						guides.FindForm().Close();
+					};
+					try
+					{
+						var table = Host(form, new FlightTimetableWindowGC { Flight = rpl });
+						Assert.Null(table.CurrentShowRoute);
+						choose.Start();
+						typeof(FlightTimetableWindowGC).GetMethod("OnHelpChoose_GatewayInOut", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+							.Invoke(table, new object[] { All(table).Single(c => c.Name == "_cbx_GatwayIn"), new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
+						Assert.Null(table.CurrentShowRoute);
+					}
+					finally { choose.Dispose(); Manager.DAL_RPL = dal; lock (Manager.Map.Points) Manager.Map.Points.Remove(gate); }
+				}));
+			}
+			finally { sql($"DELETE FROM RUSPPVD.PNTHIST WHERE PNTHIST_ID = {k}"); }
+		}
+
 		// Job: the RPL file processing results window lists the analysed files and, for the chosen file, its RPLs.
 		[Fact]
 		public void RplResultsWindowListsFileAndFlights()

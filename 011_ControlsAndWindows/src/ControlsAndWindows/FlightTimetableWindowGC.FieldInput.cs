@@ -301,11 +301,14 @@ namespace ControlsAndWindows
 
         /// <summary>
         /// Sets the entry or exit corridor. Only gateway points are offered, and they are looked up
-        /// the same way as entry/exit points.
+        /// the same way as entry/exit points; without a current route the handler returns as well.
         /// </summary>
         protected void OnHelpChoose_GatewayInOut(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left || object.ReferenceEquals(null, _flight))
+                return;
+
+            if (object.ReferenceEquals(CurrentShowRoute, null))
                 return;
 
             MapPoint gate = null;
