@@ -92,7 +92,7 @@ namespace Tests
 		}
 		// The crew report window (what the flight context menu's ДЕП/ДЛА/Доклад items open), filled and confirmed
 		// through its own boxes and Ok button.
-		private static void Report(Flight flight, FlightChangedItem type, DateTime ato)
+		private static void Report(Flight flight, FlightChangedItem type, DateTime ato, string landTime = null)
 		{
 			var window = new CrewReportWindow();
 			window.Flight = flight;
@@ -100,6 +100,7 @@ namespace Tests
 			window.Show();
 			Pump();
 			All(window).OfType<TextBox>().Single(b => b.Name == "_atoBox").Text = ato.ToString("HHmm");
+			if (landTime != null) All(window).OfType<TextBox>().Single(b => b.Name == "_landTimeBox").Text = landTime;
 			All(window).OfType<TextBox>().Single(b => b.Name == "_aAltBox").Text = "900"; // the plan's М0090
 			All(window).OfType<Button>().Single(b => b.Name == "_okButton").PerformClick();
 			Pump();
@@ -117,6 +118,29 @@ namespace Tests
 				Report(flight, FlightChangedItem.CrewReport, ato);
 				Assert.Equal(ato, point.TimeActual);
 				Assert.Contains(flight.Diagnostics.Records, d => d.Content == DiagnosticRecordContent.FlightReporting);
+			});
+		}
+
+		// Job: the context menu's arrival report with a land time that is no hhmm time is refused with the time error
+		// box, and the flight is left as it was.
+		[Fact]
+		public void ArrivalReportRefusesMalformedLandTime()
+		{
+			InArm(form =>
+			{
+				Flight flight = MakeFlight("ЛБА909");
+				FlightExecuteState state = flight.ExecuteState;
+				string message = null;
+				var close = new Timer { Interval = 200 };
+				close.Tick += (s, e) => { foreach (MessageBoxWindow box in Application.OpenForms.OfType<MessageBoxWindow>().ToList()) { message = box.Message; box.Close(); } };
+				close.Start();
+				try
+				{
+					Report(flight, FlightChangedItem.ARR, flight.DepartureTime.AddHours(1), "0x30");
+					Assert.Equal("Неправильное значение времени", message);
+					Assert.Equal(state, flight.ExecuteState);
+				}
+				finally { close.Dispose(); foreach (CrewReportWindow w in Application.OpenForms.OfType<CrewReportWindow>().ToList()) w.Dispose(); }
 			});
 		}
 

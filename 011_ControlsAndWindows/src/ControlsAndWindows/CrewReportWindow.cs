@@ -159,9 +159,11 @@ namespace ControlsAndWindows
 		private void AppendReport()
 		{
 			// The next estimate is checked only for level-off reports with the next point enabled;
-			// for other types the box is hidden, yet it is still parsed below.
+			// for other types the box is hidden, yet it is still parsed below. The land time is
+			// checked for the arrival report, the one type that shows its box.
 			if (!FlightPlan.CheckSpan(_atoBox.Text) ||
-				(_nextEtoBox.Enabled && _report.Type == FlightChangedItem.CrewReport && !FlightPlan.CheckSpan(_nextEtoBox.Text)))
+				(_nextEtoBox.Enabled && _report.Type == FlightChangedItem.CrewReport && !FlightPlan.CheckSpan(_nextEtoBox.Text)) ||
+				(_report.Type == FlightChangedItem.ARR && !FlightPlan.CheckSpan(_landTimeBox.Text)))
 			{
 				MessageBoxWindow.Show("Неправильное значение времени", "Ошибка", MessageBoxButtons.OK,
 					MessageBoxIcon.Error);
