@@ -342,28 +342,33 @@ namespace ControlsAndWindows
                 #endregion
 
                 _chart.BeginUpdate();
-
-                if (updateBounds)
+                try
                 {
-                    _chart.SetSourceAndChartBounds(new Bounds(0, 0, chartXSize, chartYSize), new Bounds(0, 0, chartXSize, chartYSize));
-                    // Puts back the zoom captured before the rebuild after the bounds are
-                    // replaced.
-                    _chart.Zoom = currentZoom;
+                    if (updateBounds)
+                    {
+                        _chart.SetSourceAndChartBounds(new Bounds(0, 0, chartXSize, chartYSize), new Bounds(0, 0, chartXSize, chartYSize));
+                        // Puts back the zoom captured before the rebuild after the bounds are
+                        // replaced.
+                        _chart.Zoom = currentZoom;
+                    }
+
+
+                    List<Visualizer> visualizers = new List<Visualizer>();
+                    visualizers.AddRange(GetTableVisualizers());
+                    visualizers.AddRange(GetAxisVisualizers());
+                    visualizers.AddRange(GetBarsVisualizers());
+
+                    // Every visualizer is bound to the chart before any of them is refreshed.
+                    visualizers.ForEach(v => { v.SetChart(_chart, false, false, false); });
+                    visualizers.ForEach(v => { v.Refresh(); });
+
+                    _chart.AddRange(visualizers);
                 }
-
-
-                List<Visualizer> visualizers = new List<Visualizer>();
-                visualizers.AddRange(GetTableVisualizers());
-                visualizers.AddRange(GetAxisVisualizers());
-                visualizers.AddRange(GetBarsVisualizers());
-
-                // Every visualizer is bound to the chart before any of them is refreshed.
-                visualizers.ForEach(v => { v.SetChart(_chart, false, false, false); });
-                visualizers.ForEach(v => { v.Refresh(); });
-
-                _chart.AddRange(visualizers);
-
-                _chart.EndUpdate(false);
+                finally
+                {
+                    // The chart leaves its update mode even when building fails, so it draws again.
+                    _chart.EndUpdate(false);
+                }
 
                 // After a bounds reset the view is centred on the whole chart at scale 1.
                 if (updateBounds)
