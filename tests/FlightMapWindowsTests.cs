@@ -280,7 +280,7 @@ namespace Tests
 					Host(form, table);
 					Assert.Equal(FlightTimetableWindowGC.GUIState_RPLShowMode.RPLMode, table.GUIState_RPLShow);
 					Assert.Equal("1430", All(table).Single(c => c.Name == "_txt_DepartureTime").Text);
-					Assert.Equal("N0450F0330 UUEE DCT ABADA DCT ULLI", All(table).Single(c => c.Name == "_txt_Field15_RouteAsText").Text);
+					Assert.Equal("N0450F330 UUEE DCT ABADA DCT ULLI", All(table).Single(c => c.Name == "_txt_Field15_RouteAsText").Text);
 				}
 				finally { Manager.DAL_RPL = dal; }
 			}));

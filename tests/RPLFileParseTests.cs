@@ -53,7 +53,7 @@ namespace Tests
 
 				var again = Read(toSave.FileName, File.ReadAllText(written));
 				Assert.Empty(again.FoundedErrors);
-				Assert.Equal("N0450F0350 UUEE DCT TUSOS B145 URSS",
+				Assert.Equal("N0450F350 UUEE DCT TUSOS B145 URSS",
 					again.RPLSections.Single().RPLs.Single().SpeedAndHeightOfFlight.FormattedStr() + " " + again.RPLSections.Single().RPLs.Single().Route);
 			}
 			finally

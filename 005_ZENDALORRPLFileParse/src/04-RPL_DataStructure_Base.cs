@@ -387,9 +387,10 @@ using System.Linq;
             }
             public string FormattedStr()
             {
-                // Numbers are padded to four digits. Example: K0850 with F0330 prints
-                // "K0850F0330". Values over 9999 print wider than four digits.
-                return string.Format("{0}{1:0000}{2}{3:0000}", SpeedLetter, Speed, AltitudeLetter, Altitude);
+                // Speed is padded to four digits, a flight level (F) or altitude (A) in hundreds of
+                // feet to three, a level in metres to four. Example: K0850 with F330 prints
+                // "K0850F330". Values over 9999 print wider than four digits.
+                return string.Format(AltitudeLetter == 'F' || AltitudeLetter == 'A' ? "{0}{1:0000}{2}{3:000}" : "{0}{1:0000}{2}{3:0000}", SpeedLetter, Speed, AltitudeLetter, Altitude);
             }
             protected string AnalizeSpeedAndHeightStr(string SpeedAndHeightOnTrace)
             {
