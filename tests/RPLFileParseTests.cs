@@ -123,5 +123,27 @@ namespace Tests
 			Assert.Single(data.FoundedErrors);
 			Assert.Empty(data.RPLSections);
 		}
+
+		// Job: the window's test-save button in a folder with no .rpl file writes nothing and does not fail.
+		[Fact]
+		public void TestSaveWithNoFileWritesNothing()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "rpl-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			string cwd = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = dir;
+			try
+			{
+				using (var form = new frmRPLFileParsing_Main())
+					typeof(frmRPLFileParsing_Main).GetMethod("btnTestSaveRPLFile_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+						.Invoke(form, new object[] { null, EventArgs.Empty });
+				Assert.Empty(Directory.GetFiles(dir));
+			}
+			finally
+			{
+				Environment.CurrentDirectory = cwd;
+				Directory.Delete(dir, true);
+			}
+		}
 	}
 }

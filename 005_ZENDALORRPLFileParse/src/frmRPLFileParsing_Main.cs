@@ -34,6 +34,9 @@ namespace ZENDALOR.RPLFileParse
             // Appends every file in the folder again to RPLFilesToAnalize, so index 0 is the first
             // file ever read, not necessarily one from this run.
             RPLProcessModel.ProcessIncomingRPLFiles();
+            // With no file read there is nothing to write.
+            if (RPLProcessModel.RPLFilesToAnalize.Count == 0)
+                return;
             RPLFile_SyntaxAnalizeData rplFileAnalized = RPLProcessModel.RPLFilesToAnalize[0];
             string writeFileName = rplFileDataToSave.FileName;
 
