@@ -124,6 +124,14 @@ namespace Tests
 			Assert.Empty(data.RPLSections);
 		}
 
+		// A flight index that is not six characters is reported.
+		[Fact]
+		public void WrongLengthFlightIndexIsReported()
+		{
+			var data = Read("AFL16w153.rpl", GoodRpl.Replace("AFL123", "AFL12"));
+			Assert.Contains(data.FoundedErrors, er => er.ErrorMsg == "Ошибка записи индекса рейса");
+		}
+
 		// Job: the window's test-save button in a folder with no .rpl file writes nothing and does not fail.
 		[Fact]
 		public void TestSaveWithNoFileWritesNothing()

@@ -168,6 +168,14 @@ namespace Tests
 			Assert.DoesNotContain(FlightManager.RPLFlights, f => f.Number == "QQQ963");
 		}
 
+		// Job: a record whose flight index is not six characters is reported with its line and not loaded.
+		[Fact]
+		public void RplFileRecordWithShortIndexIsReported()
+		{
+			FormatException error = LoadRpl("QQQ16w965.rpl", "2 161030 170325 1234567 QQQ96 A320 M UUEE 0830 ULLI 0120 +\n3 N0450F330 DCT TUSOS DCT\n4 ULLO0010\n");
+			Assert.Equal("QQQ16w965.rpl, строка 3: запись не загружена. Ошибка записи индекса рейса", error?.Message);
+		}
+
 		// Job: the OBREREN RPL list saves RPLFlights to a file (StaticSerializer.SerializeToBinary) and
 		// FlightManager.LoadRplFlights reads it back, the plans' diagnostic records with them.
 		[Fact]

@@ -197,7 +197,7 @@ namespace ZENDALOR.RPLFileParse
         /// Fields are positional and split on spaces: begin date, end date, week days, flight
         /// index, aircraft type, turbulence category, departure airport, departure time, arrival
         /// airport, duration, operation sign. Fewer than eleven tokens throws
-        /// IndexOutOfRangeException. The error list is never filled here.
+        /// IndexOutOfRangeException. Only a wrong-length flight index is added to the error list.
         /// </summary>
         public void ReadRPLRecord_Type2(string RecordType2, List<RPLFileAnalizeError> FoundedErrors)
             {
@@ -216,9 +216,11 @@ namespace ZENDALOR.RPLFileParse
                 bool DaysWeekFormated = FlightDays.IsWellFormatted;
 
                 string AircraftIndexStr = WordsInRecord[3];
-                // The returned error text is discarded, so a wrong-length index leaves the old
-                // owner code and number unchanged.
-                this.SetAircraftIndex(AircraftIndexStr);
+                // A wrong-length index leaves the old owner code and number unchanged and is
+                // reported in the error list.
+                string AircraftIndexError = this.SetAircraftIndex(AircraftIndexStr);
+                if (AircraftIndexError.Length > 0)
+                    FoundedErrors.Add(new RPLFileAnalizeError(AircraftIndexError));
 
                 string Aircraft_Type = WordsInRecord[4];
                 this.AircraftType = Aircraft_Type;

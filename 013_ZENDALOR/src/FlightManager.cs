@@ -951,6 +951,9 @@ namespace ZENDALOR
 			if (texts[4] != null) record.ReadRPLRecord_Type4(texts[4], errors);
 			if (texts[5] != null) record.ReadRPLRecord_Type5(texts[5], errors);
 			if (texts[6] != null) record.ReadRPLRecord_Type6(texts[6], errors);
+			// A record the parser reports on is not loaded; the caller names it with its line.
+			if (errors.Count > 0)
+				throw new FormatException(errors[0].ErrorMsg);
 
 			flightInfo.TelegramType = TelegramType.RPL;
 			flightInfo.IsRPL = true;
