@@ -337,14 +337,14 @@ namespace WpfClassGenerator
 
         protected void SaveClasses()
         {
-            // The try covers both the dialog and the write; any failure leaves the file unwritten
-            // without a message.
+            // The try covers both the dialog and the write; a failure is shown to the user.
             try
             {
                 if(_saveFileDialog.ShowDialog().Value) StaticSerializer.SerializeToXml(_saveFileDialog.FileName, _classes);
             }
-            catch
+            catch (Exception ex)
             { 
+                MessageBox.Show(ex.Message, Title, MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 
@@ -372,8 +372,9 @@ namespace WpfClassGenerator
             {
                 if (_saveFileDialog.ShowDialog().Value) StaticSerializer.SerializeToXml(_saveFileDialog.FileName, _tables);
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, Title, MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 
