@@ -368,6 +368,30 @@ namespace Tests
 			}
 		}
 
+		// Job: the map chart's grid captions follow the view: UpdateLatLongCaptionsPositions moves them to its edges.
+		[Fact]
+		public void GridCaptionsMoveToViewEdges()
+		{
+			Coordinate zero = Coordinate.ZeroPoint;
+			Coordinate.ZeroPoint = Coordinate.FromGeographical(57.5, 34.5);
+			try
+			{
+				var map = new Map();
+				Map.Current = map;
+				Manager.Map = map;
+				map.Volumes.Add(Volume("ЗОНА7", VolumeType.Sector, 55, 29, 61, 29, 61, 39, 55, 39));
+				using (var form = new System.Windows.Forms.Form { Width = 600, Height = 500 })
+				{
+					var mgr = ChartIn(form, map, new GisMap());
+					var captions = mgr.Chart.Visualizers.OfType<CaptionVisualizer>().Where(c => c.GroupName == "GeographicBoundary[Captions]").ToList();
+					var placed = captions.ToDictionary(c => c, c => new PointF((float)c.Point.X, (float)c.Point.Y));
+					mgr.UpdateLatLongCaptionsPositions();
+					Assert.Contains(captions, c => placed[c] != new PointF((float)c.Point.X, (float)c.Point.Y));
+				}
+			}
+			finally { Coordinate.ZeroPoint = zero; }
+		}
+
 		// Without a point named by ControlArea the map centres on the projection's zero point, whose
 		// own X and Y stay those it had before it became the zero.
 		[Fact]

@@ -2011,7 +2011,7 @@ namespace Visualization.OpenGL
             List<Visualizer> visualizers = new List<Visualizer>();
 
             // Captions and lines are added to the shared list under a lock, because the delegates
-            // run in parallel.
+            // run in parallel; each caption also goes to the latitude or longitude caption list.
             ParallelManager.For(delegate(Tuple<double, double, string, System.Drawing.ContentAlignment> tuple)
                 {
                     CaptionVisualizer visualizer = new CaptionVisualizer
@@ -2028,6 +2028,10 @@ namespace Visualization.OpenGL
                     lock (visualizers)
                     {
                         visualizers.Add(visualizer);
+                        if (tuple.Item4 == System.Drawing.ContentAlignment.TopCenter || tuple.Item4 == System.Drawing.ContentAlignment.BottomCenter)
+                            longitudesCaptions.Add(visualizer);
+                        else
+                            latitudesCaptions.Add(visualizer);
                     }
                 }, captions, "MapChartManager.CreateGridCaptionsVisualizers");
 
