@@ -386,7 +386,7 @@ namespace Tests
 					var captions = mgr.Chart.Visualizers.OfType<CaptionVisualizer>().Where(c => c.GroupName == "GeographicBoundary[Captions]").ToList();
 					var placed = captions.ToDictionary(c => c, c => new PointF((float)c.Point.X, (float)c.Point.Y));
 					mgr.UpdateLatLongCaptionsPositions();
-					Assert.Contains(captions, c => placed[c] != new PointF((float)c.Point.X, (float)c.Point.Y));
+					Assert.All(captions, c => Assert.NotEqual(placed[c], new PointF((float)c.Point.X, (float)c.Point.Y)));
 				}
 			}
 			finally { Coordinate.ZeroPoint = zero; }

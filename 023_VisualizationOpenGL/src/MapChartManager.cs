@@ -2098,12 +2098,11 @@ namespace Visualization.OpenGL
                     coordinate = new Coordinate(axes.X, chartRectangle.Min.Y);
                     coordinate = Coordinate.FromGeographical(coordinate.Latitude, p.Longitude);
                     captionVisualizer.SetPoint(new ChartPoint(ChartUnit.Source, coordinate.X, coordinate.Y), false);
-                    break;
+                    continue;
                 }
                 coordinate = new Coordinate(axes.X, chartRectangle.Max.Y);
                 coordinate = Coordinate.FromGeographical(coordinate.Latitude, p.Longitude);
                 captionVisualizer.SetPoint(new ChartPoint(ChartUnit.Source, coordinate.X, coordinate.Y), false);
-                break;
             }
 
             for (int i = 0; i < _latitudesCaptions.Count; i++)
@@ -2115,12 +2114,11 @@ namespace Visualization.OpenGL
                     coordinate = new Coordinate(chartRectangle.Min.X, axes.Y);
                     coordinate = Coordinate.FromGeographical(p.Latitude, coordinate.Longitude);
                     captionVisualizer.SetPoint(new ChartPoint(ChartUnit.Source, coordinate.X, coordinate.Y), false);
-                    break;
+                    continue;
                 }
                 coordinate = new Coordinate(chartRectangle.Max.X, axes.Y);
                 coordinate = Coordinate.FromGeographical(p.Latitude, coordinate.Longitude);
                 captionVisualizer.SetPoint(new ChartPoint(ChartUnit.Source, coordinate.X, coordinate.Y), false);
-                break;
             }
 
             // Hit regions are recomputed for the moved captions, so clicking matches where they
