@@ -345,6 +345,19 @@ namespace Tests
 			Assert.Contains(bad.Diagnostics.Records, d => d.Content == DiagnosticRecordContent.PointNotFound);
 		}
 
+		// Job: a telegram linked to its flight once more (FlightManager.LinkFlightWithTelegram) is not added to the
+		// flight's sources again, and gives false, so the link is not stored twice.
+		[Fact]
+		public void TelegramAmongTheSourcesIsNotAddedAgain()
+		{
+			Host();
+			var flight = new Flight();
+			Telegram t = Telegram.CreateTelegram(Fpl);
+			Assert.True(flight.TryAddSource(t));
+			Assert.False(flight.TryAddSource(t));
+			Assert.Single(flight.Sources);
+		}
+
 		// Job: the flight menu's "АЛР" makes the alerting message from the flight.
 		[Fact]
 		public void AlrMessageIsMadeFromTheFlight()

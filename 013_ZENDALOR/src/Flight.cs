@@ -2724,8 +2724,7 @@ namespace ZENDALOR {
 			if (telegram == null)
 				return false;
 			if (_sources.ContainsByRE(telegram)) {
-				_sources.Add(telegram);
-				return true;
+				return false;
 			}
 			List<Telegram> prevSources = _sources.FindAll(fs => fs is Telegram).ConvertAll<Telegram>(fs => fs as Telegram);
 			if (prevSources.Find(t => t.SourceText == telegram.SourceText) == null) {
