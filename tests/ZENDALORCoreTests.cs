@@ -534,6 +534,42 @@ namespace Tests
 			finally { Manager.Map.ControlArea = area; }
 		}
 
+		// Job: a plan from a foreign aerodrome that enters by an airway across the control area (both ends on its
+		// border), naming next a point of it away from the border, starts with the airway's points up to that point,
+		// from the end it comes from (north: it goes on south-west).
+		[Fact]
+		public void PlanEnteringByAnAirwayStartsWithItsPoints()
+		{
+			FlightMap();
+			AddPoint("ВХДА", 56.0, 35.0, FacilityType.PDZ);
+			AddPoint("ВХДБ", 57.2, 35.0, FacilityType.PDZ);
+			AddPoint("ВХДВ", 58.0, 35.0, FacilityType.PDZ);
+			var airway = new Airway { Code = "Р987", Name = "Р987" };
+			lock (Manager.Map.Points)
+				foreach (string code in new[] { "ВХДА", "ВХДБ", "ВХДВ" }) airway.Points.Add(Manager.Map.Points.First(p => p.Code == code));
+			lock (Manager.Map.Airways) Manager.Map.Airways.Add(airway);
+			lock (Manager.Map.Ports)
+				if (Manager.Map.FindPort("ЕВРА") == null) Manager.Map.Ports.Add(new AirspaceElement { Code = "ЕВРА" });
+			RunSettings.Settings.AutoAcceptTelegrams = true;
+			Manager.RaiseManagerStartWorking();
+			DateTime dep = Manager.CurrentUTCTime.Date.AddHours(Manager.CurrentUTCTime.Hour + 1);
+			AirspaceVolume area = Manager.Map.ControlArea;
+			Manager.Map.ControlArea = new AirspaceVolume { Code = "ЗОНА" };
+			foreach (var c in new[] { new[] { 56.0, 33.0 }, new[] { 58.0, 33.0 }, new[] { 58.0, 37.0 }, new[] { 56.0, 37.0 } })
+				Manager.Map.ControlArea.Border.Add(Coordinate.FromGeographical(c[0], c[1]));
+			try
+			{
+				Incoming("(ФПЛ-ЛБА538-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-ЕВРА" + dep.ToString("HHmm") + "\n-Н0450Ф330 Р987 ВХДБ ДЦТ ТУСОС ДЦТ\n-УЛЛИ0120 УЛЛИ\n-ДОФ/" + dep.ToString("yyMMdd") + ")");
+				Flight f = FlightManager.Flights.Concat(FlightManager.NotAcceptedFlights).Single(x => x.Number == "ЛБА538");
+				Assert.Equal(new[] { "ВХДВ", "ВХДБ", "ТУСОС" }, f.FlightPlan.Points.Select(p => p.Point.Code).Where(c => !string.IsNullOrEmpty(c)).Take(3));
+			}
+			finally
+			{
+				Manager.Map.ControlArea = area;
+				lock (Manager.Map.Airways) Manager.Map.Airways.Remove(airway);
+			}
+		}
+
 		// Job: an outgoing telegram made by TelegramManager.AddTelegram and sent by SendTelegram is written
 		// to the directory gate's out folder; DistributionManager writes each control zone's plans into
 		// that zone's sub-folder through the same gate.

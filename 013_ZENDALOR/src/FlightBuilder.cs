@@ -59,6 +59,11 @@ namespace ZENDALOR
             {
                 return DiagnosticType.Error;
             }
+            // A route entering by an airway starts with that airway's points up to the point after it.
+            if (incomingTrace != null)
+            {
+                StartRouteWithTrace(flight, incomingTrace);
+            }
 
             // The exit point is appended once unless the plan already ends on it. An empty plan
             // never receives it, so a route with no resolved points stays empty and fails the
@@ -397,7 +402,7 @@ namespace ZENDALOR
                     {
                         // When the next point is missing or outside the area and both airway ends
                         // are in it, the airway itself is the incoming trace and startIndex points
-                        // at it. No point is added here.
+                        // at it. No point is added here; BuildPlan puts the airway's points first.
                         if (Manager.Map.ControlArea.HasNear(trace.Points[0])
                             && Manager.Map.ControlArea.HasNear(trace.Points[trace.Points.Count - 1]))
                         {
