@@ -378,6 +378,13 @@ namespace Tests
 			interval.Open = new DateTime(2024, 1, 2, 6, 0, 0);
 			Assert.True(interval.IsClosed(new DateTime(2024, 3, 5, 23, 0, 0)));
 			Assert.True(interval.IsClosed(new DateTime(2024, 3, 5, 23, 0, 0), new DateTime(2024, 3, 5, 23, 30, 0)));
+			// A range that begins before closing time and runs into the window is closed; one between two windows is not.
+			Assert.True(interval.IsClosed(new DateTime(2024, 3, 5, 21, 0, 0), new DateTime(2024, 3, 5, 23, 0, 0)));
+			Assert.False(interval.IsClosed(new DateTime(2024, 3, 5, 12, 0, 0), new DateTime(2024, 3, 5, 13, 0, 0)));
+			interval.Close = new DateTime(2024, 1, 1, 8, 0, 0);
+			interval.Open = new DateTime(2024, 1, 1, 17, 0, 0);
+			Assert.True(interval.IsClosed(new DateTime(2024, 3, 5, 7, 0, 0), new DateTime(2024, 3, 5, 9, 0, 0)));
+			Assert.False(interval.IsClosed(new DateTime(2024, 3, 5, 18, 0, 0), new DateTime(2024, 3, 5, 19, 0, 0)));
 		}
 	}
 }

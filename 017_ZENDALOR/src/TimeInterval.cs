@@ -234,11 +234,11 @@ namespace ZENDALOR
                 var close = _close.TimeOfDay;
                 var open = _open.TimeOfDay;
                 if (open < close) open = open.Add(TimeSpan.FromDays(1));
-                var from_date = from.Date;
-                // Both ends of the query are shifted like the single-instant check, but the window
-                // below is always built from the original date of from.
-                if (from < from.Date + close) from = from.AddDays(1);
-                if (to < to.Date + close) to = to.AddDays(1);
+                var from_date = from.Date.AddDays(-1);
+                // The window below is the first one that has not ended by from: the one that
+                // began the day before, today's or tomorrow's.
+                if (from > from_date + open) from_date = from_date.AddDays(1);
+                if (from > from_date + open) from_date = from_date.AddDays(1);
                 var first = from > from_date + close ? from : from_date + close;
                 var last = to < from_date + open ? to : from_date + open;
                 return first <= last;
