@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -21,6 +22,7 @@ namespace Tests
 	{
 		const string Pg = "Host=127.0.0.1;Port=5432;Database=rusppvd;Username=ptappvd;Password=<password>";
 		const string My = "server=127.0.0.1;port=3306;database=zentenor;User Id=navuser;Password=<password>";
+		const string aftnDb = "database=aftn_db;port=3306;server=127.0.0.1;User Id=user;Password=PASSWORD_PLACEHOLDER;Allow Zero Datetime=true;Convert Zero Datetime=true;Charset=utf8";
 
 		static void Pg_(string sql)
 		{
@@ -106,7 +108,6 @@ namespace Tests
 		[Fact]
 		public void ObrerenStoreAddsReadsAndQueuesATelegram()
 		{
-			const string aftnDb = "database=aftn_db;port=3306;server=127.0.0.1;User Id=user;Password=PASSWORD_PLACEHOLDER;Allow Zero Datetime=true;Convert Zero Datetime=true;Charset=utf8";
 			ZENDALORCoreTests.Host();
 			string saved = Utils.Settings.ConnectionString;
 			Utils.Settings.ConnectionString = aftnDb;
@@ -132,6 +133,48 @@ namespace Tests
 					queued.Parameters.AddWithValue("@id", t.ID);
 					Assert.Equal(1L, Convert.ToInt64(queued.ExecuteScalar()));
 				}
+			}
+			finally { Utils.Settings.ConnectionString = saved; }
+		}
+
+		// Job: when the server has dropped the store's connection (its wait_timeout, a restart), the BeginTransaction of
+		// UploadTelegram (or of ChangeTelegramProcessState) fails: that call fails and the next upload, from another
+		// thread, is stored.
+		[Fact]
+		public void ObrerenStoreUploadsAgainAfterTheServerDroppedItsConnection()
+		{
+			ZENDALORCoreTests.Host();
+			string saved = Utils.Settings.ConnectionString;
+			Utils.Settings.ConnectionString = aftnDb;
+			try
+			{
+				var dal = new DataAccessLayer_OBREREN();
+				Assert.True(dal.Open());
+				var connection = (MySqlConnection)typeof(DataAccessLayer_OBREREN).GetField("_connection", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dal);
+				Action drop = () =>
+				{
+					using (var c = new MySqlConnection(aftnDb))
+					{
+						c.Open();
+						My_(c, "KILL " + connection.ServerThread);
+					}
+				};
+				const string cnl = "ЗЦЗЦ 121200 ЗЦЗЦ\nФФ УУУУЗРЗЬ\n121200 УУЕЕЗТЗЬ\n(ЦНЛ-АФЛ102-УУЕЕ1200-УЛЛИ-ДОФ/201213)\n";
+				Func<Telegram> uploadFromAnotherThread = () =>
+				{
+					Telegram t = Telegram.CreateTelegram(cnl);
+					var other = new Thread(() => dal.UploadTelegram(t));
+					other.Start();
+					other.Join();
+					return t;
+				};
+				drop();
+				Record.Exception(() => dal.UploadTelegram(Telegram.CreateTelegram(cnl)));
+				Telegram stored = uploadFromAnotherThread();
+				Assert.True(stored.ID > 0);
+				drop();
+				Record.Exception(() => dal.ChangeTelegramProcessState(new List<Telegram> { stored }, TelegramProcessState.Ignored));
+				Assert.True(uploadFromAnotherThread().ID > 0);
 			}
 			finally { Utils.Settings.ConnectionString = saved; }
 		}

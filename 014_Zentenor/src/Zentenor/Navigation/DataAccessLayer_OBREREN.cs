@@ -610,12 +610,11 @@ namespace Zentenor.Navigation
             com.Parameters.AddWithValue("@str_rating", EnumHandler.GetEnumDescription(tlg.PriorityRank) ?? String.Empty);
             com.Parameters.AddWithValue("@arm_process", arm_process);
 
-            // The transaction starts outside the try block. If BeginTransaction throws, the
-            // exception propagates and the lock taken above is not released.
-            MySqlTransaction transaction = _connection.BeginTransaction();
+            MySqlTransaction transaction = null;
 
             try
             {
+                transaction = _connection.BeginTransaction();
                 com.Transaction = transaction;
                 com.ExecuteNonQuery();
                 transaction.Commit();
@@ -631,7 +630,8 @@ namespace Zentenor.Navigation
             }
             catch (Exception e)
             {
-                transaction.Rollback();
+                if (transaction != null)
+                    transaction.Rollback();
                 RaiseEquipmentStateChanged(EquipmentState.Warning);
                 Utils.Log.Add(new Exception("Ошибка выгрузки сообщения " + tlg.Identifier));
                 while (!ReferenceEquals(null, e.InnerException))
@@ -673,7 +673,16 @@ namespace Zentenor.Navigation
 
             bool commit = true;
 
-            MySqlTransaction transaction = _connection.BeginTransaction();
+            MySqlTransaction transaction;
+            try
+            {
+                transaction = _connection.BeginTransaction();
+            }
+            catch
+            {
+                SetFree();
+                throw;
+            }
 
             foreach (Telegram tlg in tlgs)
             {
@@ -754,7 +763,16 @@ namespace Zentenor.Navigation
 
             bool commit = true;
 
-            MySqlTransaction transaction = _connection.BeginTransaction();
+            MySqlTransaction transaction;
+            try
+            {
+                transaction = _connection.BeginTransaction();
+            }
+            catch
+            {
+                SetFree();
+                throw;
+            }
 
             foreach (Telegram tlg in tlgs)
             {
@@ -836,7 +854,16 @@ namespace Zentenor.Navigation
             otherState = '\'' + otherState + '\'';
 
             bool commit = true;
-            MySqlTransaction transaction = _connection.BeginTransaction();
+            MySqlTransaction transaction;
+            try
+            {
+                transaction = _connection.BeginTransaction();
+            }
+            catch
+            {
+                SetFree();
+                throw;
+            }
 
             foreach (Telegram tlg in tlgs)
             {
