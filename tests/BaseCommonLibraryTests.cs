@@ -197,6 +197,23 @@ namespace Tests
 			Assert.Equal(System.Drawing.RectangleF.FromLTRB(7, 15, 13, 25), new EllipseRegion(5, 3, 10, 20, 0).GetBounds(null));
 		}
 
+		private class FiringScheduleHandler : ScheduleHandler
+		{
+			public void Fire() { OnTimerCallback(null); }
+		}
+
+		// A task 60 days ahead is scheduled, and the timer running out before it (it waits at most about 49.7 days) does not run it.
+		[Fact]
+		public void TaskMonthsAheadWaitsForItsTime()
+		{
+			var handler = new FiringScheduleHandler();
+			bool ran = false;
+			handler.AddTask(() => ran = true, DateTime.Now.AddDays(60));
+			handler.Fire();
+			Assert.False(ran);
+			Assert.Single(handler.Tasks);
+		}
+
 		// The text of the mail settings, shown in the settings grid, leaves the password out.
 		[Fact]
 		public void MailSettingsTextLeavesThePasswordOut()

@@ -122,8 +122,11 @@ namespace BaseCommonLibrary {
 			}
 			_nextExecuteTime = _tasks[0].ExecuteTime.ToLocalTime();
 			TimeSpan timeSpan = _nextExecuteTime - DateTime.Now;
-			// An overdue time is clamped to zero so it fires immediately. A period of -1 ms makes
-			// this a single shot.
+			// An overdue time is clamped to zero so it fires immediately, and one beyond the timer's
+			// limit of 4294967294 ms (about 49.7 days) to that limit; OnTimerCallback then re-aims it.
+			// A period of -1 ms makes this a single shot.
+			if (timeSpan > TimeSpan.FromMilliseconds(4294967294))
+				timeSpan = TimeSpan.FromMilliseconds(4294967294);
 			_timer.Change(timeSpan < TimeSpan.Zero ? TimeSpan.Zero : timeSpan, TimeSpan.FromMilliseconds(-1));
 		}
 		#endregion Restart
@@ -140,6 +143,11 @@ namespace BaseCommonLibrary {
 				if (_tasks.Count == 0)
 					return;
 				task = _tasks[0];
+				// The timer ran out before a task more than about 49.7 days ahead is due.
+				if (task.ExecuteTime.ToLocalTime() > DateTime.Now) {
+					Restart();
+					return;
+				}
 				_tasks.Remove(task);
 				Restart();
 			}
