@@ -214,6 +214,15 @@ namespace Tests
 			Assert.Single(handler.Tasks);
 		}
 
+		// A copy of configured settings keeps them.
+		[Fact]
+		public void SettingsCopyKeepsTheSource()
+		{
+			var source = new BaseApplicationSettings { PathToGis = "/srv/gis" };
+			var copy = new BaseApplicationSettings(source);
+			Assert.Equal("/srv/gis", copy.PathToGis);
+		}
+
 		// The text of the mail settings, shown in the settings grid, leaves the password out.
 		[Fact]
 		public void MailSettingsTextLeavesThePasswordOut()

@@ -1036,8 +1036,7 @@ namespace BaseCommonLibrary
         {
             // Locals are reset to the application-data defaults first, but the three paths are
             // overwritten again from the source just below, so only fields the source leaves unset
-            // fall back here. _pathToGis is never copied, so a copy always keeps the
-            // application-data Gis folder regardless of the source.
+            // fall back here.
             string appData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             _pathToLocalData = Path.Combine(appData, "Data");
             _pathToGis = Path.Combine(appData, "Gis");
@@ -1051,6 +1050,7 @@ namespace BaseCommonLibrary
             // getter's fallback on first read, not by the application-data default set above.
             _pathToLocalData = other._pathToLocalData;
             _pathToSharedData = other._pathToSharedData;
+            _pathToGis = other._pathToGis;
             _pathToLogs = other._pathToLogs;
             _pathToReceivingTelegrams = other._pathToReceivingTelegrams;
             _pathToSendingTelegrams = other._pathToSendingTelegrams;
