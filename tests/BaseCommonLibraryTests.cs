@@ -218,9 +218,11 @@ namespace Tests
 		[Fact]
 		public void SettingsCopyKeepsTheSource()
 		{
-			var source = new BaseApplicationSettings { PathToGis = "/srv/gis" };
+			var source = new BaseApplicationSettings { PathToGis = "/srv/gis", ConnectionString = "Server=db1", TimeZone = 3, ZCAddress = "УУУУЗДЗЦ", PelengatorPort = 4005, MaximumSpeed = 900 };
+			source.PopSettings.MailServerAdress = "127.0.0.1";
 			var copy = new BaseApplicationSettings(source);
 			Assert.Equal("/srv/gis", copy.PathToGis);
+			Assert.Equal(new object[] { "Server=db1", 3, "УУУУЗДЗЦ", 4005, 900.0, "127.0.0.1" }, new object[] { copy.ConnectionString, copy.TimeZone, copy.ZCAddress, copy.PelengatorPort, copy.MaximumSpeed, copy.PopSettings.MailServerAdress });
 		}
 
 		// The text of the mail settings, shown in the settings grid, leaves the password out.

@@ -1054,10 +1054,6 @@ namespace BaseCommonLibrary
             _pathToLogs = other._pathToLogs;
             _pathToReceivingTelegrams = other._pathToReceivingTelegrams;
             _pathToSendingTelegrams = other._pathToSendingTelegrams;
-            // Only the fields listed here are copied. Time zone, connection string, view area, map
-            // center, ZC address, direction-finder precision, channels, port and address, mail
-            // settings, zoom steps, speed, altitude, declination, meteo pattern and backup count
-            // all keep this instance's field defaults.
             _startTime = other._startTime;
             _twoLetterCodePrefix = other._twoLetterCodePrefix;
             _allowTelegramsAutoProcessing = other._allowTelegramsAutoProcessing;
@@ -1066,9 +1062,28 @@ namespace BaseCommonLibrary
             _pathToFilesStorage = other._pathToFilesStorage;
             _defaultAftnMailingList = other._defaultAftnMailingList;
             // Longitude and latitude are copied together so the direction-finder position stays
-            // consistent; precision is not copied.
+            // consistent.
             _pelengatorLocationLongitude = other._pelengatorLocationLongitude;
             _pelengatorLocationLatitude = other._pelengatorLocationLatitude;
+            _pelengatorPrecision = other._pelengatorPrecision;
+            _maxBackupCount = other._maxBackupCount;
+            _timeZone = other._timeZone;
+            _viewArea = other._viewArea;
+            _mapCenterPoint = other._mapCenterPoint;
+            _connectionString = other._connectionString;
+            _zcAddress = other._zcAddress;
+            // The mail settings and the lists are shared with the source, not duplicated.
+            _popSettings = other._popSettings;
+            _smtpSettings = other._smtpSettings;
+            _pelengatorListeningChannel = other._pelengatorListeningChannel;
+            _pelengatorPort = other._pelengatorPort;
+            _pelengatorAddress = other._pelengatorAddress;
+            _chartZoomValues = other._chartZoomValues;
+            _maximumSpeed = other._maximumSpeed;
+            _maximumAltitude = other._maximumAltitude;
+            _defaultMagneticDeclination = other._defaultMagneticDeclination;
+            _aftnMeteoAddressPattern = other._aftnMeteoAddressPattern;
+            UserSettings = other.UserSettings;
         }
 
         /// <summary>
