@@ -197,6 +197,19 @@ namespace Tests
 			Assert.Equal(System.Drawing.RectangleF.FromLTRB(7, 15, 13, 25), new EllipseRegion(5, 3, 10, 20, 0).GetBounds(null));
 		}
 
+		// The a-axis of an ellipse at orientation 0 runs along Y, at a quarter turn along X; an ellipse whose axis end lies inside another meets it.
+		[Fact]
+		public void EllipseHoldsThePointsAlongItsAxes()
+		{
+			var ellipse = new EllipseRegion(5, 3, 10, 20, 0);
+			Assert.True(ellipse.IsPointInside(10, 24));
+			Assert.False(ellipse.IsPointInside(14, 20));
+			var turned = new EllipseRegion(5, 3, 10, 20, Math.PI / 2);
+			Assert.True(turned.IsPointInside(14, 20));
+			Assert.False(turned.IsPointInside(10, 24));
+			Assert.True(ellipse.IsIntersects(new EllipseRegion(1, 1, 10, 25.5, 0)));
+		}
+
 		private class FiringScheduleHandler : ScheduleHandler
 		{
 			public void Fire() { OnTimerCallback(null); }

@@ -185,13 +185,14 @@ namespace BaseCommonLibrary
         }
 
         /// <summary>
-        /// Tests (dx/a)^2 + (dy/b)^2 &lt;= 1 with a on X and b on Y and ignores alpha and the zoom
-        /// argument. With a or b at zero, as after the parameterless constructor, the division
-        /// gives infinity or NaN and the result is false.
+        /// Tests (u/a)^2 + (v/b)^2 &lt;= 1, u and v measured along the a-axis and the b-axis as the
+        /// constructor lays them (a along Y at alpha 0), and ignores the zoom argument. With a or b
+        /// at zero, as after the parameterless constructor, the division gives infinity or NaN and
+        /// the result is false.
         /// </summary>
         public bool IsPointInside(double x, double y, double zoom = 1)
         {
-            return (Math.Pow((x - _O.X)/_a, 2) + Math.Pow((y - _O.Y)/_b, 2) <= 1);
+            return (Math.Pow(((x - _O.X) * Math.Sin(_alpha) + (y - _O.Y) * Math.Cos(_alpha))/_a, 2) + Math.Pow(((x - _O.X) * Math.Cos(_alpha) - (y - _O.Y) * Math.Sin(_alpha))/_b, 2) <= 1);
         }
 
         public bool IsRectangleIntersect(Rectangle rec)
