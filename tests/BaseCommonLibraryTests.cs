@@ -210,6 +210,14 @@ namespace Tests
 			Assert.True(ellipse.IsIntersects(new EllipseRegion(1, 1, 10, 25.5, 0)));
 		}
 
+		// A daily range offers its working times in the property grid.
+		[Fact]
+		public void DailyRangeOffersItsWorkingTimes()
+		{
+			var range = new TimeRange { Kind = TimeRangeKind.Daily };
+			Assert.NotNull(new ExpandConverter().GetProperties(null, range, null)["TimeSpanRanges"]);
+		}
+
 		private class FiringScheduleHandler : ScheduleHandler
 		{
 			public void Fire() { OnTimerCallback(null); }

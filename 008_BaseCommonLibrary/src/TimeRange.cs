@@ -638,8 +638,7 @@ namespace BaseCommonLibrary
 
         if (_kind != TimeRangeKind.Once)
         {
-          selectProperties.Add("DayBegin");
-          selectProperties.Add("DayEnd");
+          selectProperties.Add("TimeSpanRanges");
         }
       }
 
