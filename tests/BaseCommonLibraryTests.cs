@@ -208,6 +208,9 @@ namespace Tests
 			Assert.True(turned.IsPointInside(14, 20));
 			Assert.False(turned.IsPointInside(10, 24));
 			Assert.True(ellipse.IsIntersects(new EllipseRegion(1, 1, 10, 25.5, 0)));
+			// a box whose side crosses the ellipse near the end of its a-axis
+			Assert.True(ellipse.IsRectangleIntersect(5, 24.5, 15, 30));
+			Assert.True(turned.IsRectangleIntersect(14.5, 15, 20, 25));
 		}
 
 		// A daily range offers its working times in the property grid.

@@ -507,6 +507,10 @@ namespace BaseCommonLibrary
 
             double a, c, d, e, x1, y1, x2, y2;
 
+            // alpha is the orientation as EllipseRegion lays it and as the foci lie, the Ea-axis
+            // along Y at zero; the formulas below take the Ea-axis's angle from X.
+            alpha = Math.PI / 2 - alpha;
+
             if (line.K == null)
             {
                 double dx = line.B - O.X;
