@@ -211,6 +211,7 @@ namespace Tests
 			// a box whose side crosses the ellipse near the end of its a-axis
 			Assert.True(ellipse.IsRectangleIntersect(5, 24.5, 15, 30));
 			Assert.True(turned.IsRectangleIntersect(14.5, 15, 20, 25));
+			Assert.True(ellipse.IsIntersects(new CircleRegion(10, 20, 1)));
 		}
 
 		// A daily range offers its working times in the property grid.

@@ -247,6 +247,11 @@ namespace BaseCommonLibrary
                 CircleRegion rr = region as CircleRegion;
                 // cc is the squared distance between the two centres.
                 double cc = (rr.X - _O.X) * (rr.X - _O.X) + (rr.Y - _O.Y) * (rr.Y - _O.Y);
+                // A circle on this centre meets the ellipse, and gives no line to measure along.
+                if (cc.Equals(0))
+                {
+                    return true;
+                }
                 List<PointD> p = RegionService.GetIntersectsPointsForSegmentAndEllipse(_O, new PointD(rr.X, rr.Y), _O, _a, _b,
                                                                           _alpha);
                 // The loop returns on its first pass, so only the first intersection point is
