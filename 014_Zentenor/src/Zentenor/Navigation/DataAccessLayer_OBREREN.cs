@@ -191,6 +191,23 @@ namespace Zentenor.Navigation
         }
 
         /// <summary>
+        /// Begins a transaction on the connection. If that fails (a connection the server dropped),
+        /// the lock taken by WaitIfBusyThenContinue is freed and the error is passed on.
+        /// </summary>
+        private MySqlTransaction BeginTransactionOrSetFree()
+        {
+            try
+            {
+                return _connection.BeginTransaction();
+            }
+            catch
+            {
+                SetFree();
+                throw;
+            }
+        }
+
+        /// <summary>
         /// Получает значение из MySqlDataReader, заменяет DBNUll на default(T),
         /// преобразовывает к типу T и возвращает.
         /// В случае возникновения ошибки выводит ее и возвращает default(T) типа значения.
@@ -673,16 +690,7 @@ namespace Zentenor.Navigation
 
             bool commit = true;
 
-            MySqlTransaction transaction;
-            try
-            {
-                transaction = _connection.BeginTransaction();
-            }
-            catch
-            {
-                SetFree();
-                throw;
-            }
+            MySqlTransaction transaction = BeginTransactionOrSetFree();
 
             foreach (Telegram tlg in tlgs)
             {
@@ -763,16 +771,7 @@ namespace Zentenor.Navigation
 
             bool commit = true;
 
-            MySqlTransaction transaction;
-            try
-            {
-                transaction = _connection.BeginTransaction();
-            }
-            catch
-            {
-                SetFree();
-                throw;
-            }
+            MySqlTransaction transaction = BeginTransactionOrSetFree();
 
             foreach (Telegram tlg in tlgs)
             {
@@ -854,16 +853,7 @@ namespace Zentenor.Navigation
             otherState = '\'' + otherState + '\'';
 
             bool commit = true;
-            MySqlTransaction transaction;
-            try
-            {
-                transaction = _connection.BeginTransaction();
-            }
-            catch
-            {
-                SetFree();
-                throw;
-            }
+            MySqlTransaction transaction = BeginTransactionOrSetFree();
 
             foreach (Telegram tlg in tlgs)
             {
