@@ -515,6 +515,13 @@ namespace Tests
 			AddPoint("НИАР", 55.9, 35.0, FacilityType.PDZ);
 			AddPoint("ИНСАЙ", 57.0, 35.5, FacilityType.PDZ);
 			lock (Manager.Map.Points) Manager.Map.Points.First(p => p.Code == "НИАР").IsInOut = true;
+			Assert.Equal(new[] { "НИАР", "ИНСАЙ", "ТУСОС" }, PlanThroughSquareArea("ЛБА537", "НИАР ИНСАЙ ДЦТ ТУСОС ДЦТ").Take(3));
+		}
+
+		// Sends the plan of a flight from the foreign aerodrome ЕВРА along the route given, through a control area
+		// ЗОНА of 56-58 N, 33-37 E, and gives its plan's named points; the map's own area is put back after.
+		static string[] PlanThroughSquareArea(string number, string route)
+		{
 			// The foreign aerodrome is known as a port (a GC workstation checks that), not as a map point.
 			lock (Manager.Map.Ports)
 				if (Manager.Map.FindPort("ЕВРА") == null) Manager.Map.Ports.Add(new AirspaceElement { Code = "ЕВРА" });
@@ -527,9 +534,9 @@ namespace Tests
 				Manager.Map.ControlArea.Border.Add(Coordinate.FromGeographical(c[0], c[1]));
 			try
 			{
-				Incoming("(ФПЛ-ЛБА537-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-ЕВРА" + dep.ToString("HHmm") + "\n-Н0450Ф330 НИАР ИНСАЙ ДЦТ ТУСОС ДЦТ\n-УЛЛИ0120 УЛЛИ\n-ДОФ/" + dep.ToString("yyMMdd") + ")");
-				Flight f = FlightManager.Flights.Concat(FlightManager.NotAcceptedFlights).Single(x => x.Number == "ЛБА537");
-				Assert.Equal(new[] { "НИАР", "ИНСАЙ", "ТУСОС" }, f.FlightPlan.Points.Select(p => p.Point.Code).Where(c => !string.IsNullOrEmpty(c)).Take(3));
+				Incoming("(ФПЛ-" + number + "-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-ЕВРА" + dep.ToString("HHmm") + "\n-Н0450Ф330 " + route + "\n-УЛЛИ0120 УЛЛИ\n-ДОФ/" + dep.ToString("yyMMdd") + ")");
+				Flight f = FlightManager.Flights.Concat(FlightManager.NotAcceptedFlights).Single(x => x.Number == number);
+				return f.FlightPlan.Points.Select(p => p.Point.Code).Where(c => !string.IsNullOrEmpty(c)).ToArray();
 			}
 			finally { Manager.Map.ControlArea = area; }
 		}
@@ -548,24 +555,12 @@ namespace Tests
 			lock (Manager.Map.Points)
 				foreach (string code in new[] { "ВХДА", "ВХДБ", "ВХДВ" }) airway.Points.Add(Manager.Map.Points.First(p => p.Code == code));
 			lock (Manager.Map.Airways) Manager.Map.Airways.Add(airway);
-			lock (Manager.Map.Ports)
-				if (Manager.Map.FindPort("ЕВРА") == null) Manager.Map.Ports.Add(new AirspaceElement { Code = "ЕВРА" });
-			RunSettings.Settings.AutoAcceptTelegrams = true;
-			Manager.RaiseManagerStartWorking();
-			DateTime dep = Manager.CurrentUTCTime.Date.AddHours(Manager.CurrentUTCTime.Hour + 1);
-			AirspaceVolume area = Manager.Map.ControlArea;
-			Manager.Map.ControlArea = new AirspaceVolume { Code = "ЗОНА" };
-			foreach (var c in new[] { new[] { 56.0, 33.0 }, new[] { 58.0, 33.0 }, new[] { 58.0, 37.0 }, new[] { 56.0, 37.0 } })
-				Manager.Map.ControlArea.Border.Add(Coordinate.FromGeographical(c[0], c[1]));
 			try
 			{
-				Incoming("(ФПЛ-ЛБА538-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-ЕВРА" + dep.ToString("HHmm") + "\n-Н0450Ф330 Р987 ВХДБ ДЦТ ТУСОС ДЦТ\n-УЛЛИ0120 УЛЛИ\n-ДОФ/" + dep.ToString("yyMMdd") + ")");
-				Flight f = FlightManager.Flights.Concat(FlightManager.NotAcceptedFlights).Single(x => x.Number == "ЛБА538");
-				Assert.Equal(new[] { "ВХДВ", "ВХДБ", "ТУСОС" }, f.FlightPlan.Points.Select(p => p.Point.Code).Where(c => !string.IsNullOrEmpty(c)).Take(3));
+				Assert.Equal(new[] { "ВХДВ", "ВХДБ", "ТУСОС" }, PlanThroughSquareArea("ЛБА538", "Р987 ВХДБ ДЦТ ТУСОС ДЦТ").Take(3));
 			}
 			finally
 			{
-				Manager.Map.ControlArea = area;
 				lock (Manager.Map.Airways) Manager.Map.Airways.Remove(airway);
 			}
 		}

@@ -108,13 +108,8 @@ namespace Tests
 		[Fact]
 		public void ObrerenStoreAddsReadsAndQueuesATelegram()
 		{
-			ZENDALORCoreTests.Host();
-			string saved = Utils.Settings.ConnectionString;
-			Utils.Settings.ConnectionString = aftnDb;
-			try
+			WithObrerenStore(dal =>
 			{
-				var dal = new DataAccessLayer_OBREREN();
-				Assert.True(dal.Open());
 				Telegram t = Telegram.CreateTelegram("ЗЦЗЦ 121200 ЗЦЗЦ\nФФ УУУУЗРЗЬ\n121200 УУЕЕЗТЗЬ\n(ФПЛ-АФЛ101-ИС\n-А320/М-СДЕ2ЕИРВ/С\n-УУЕЕ1200\n-Н0450Ф330 ДЦТ\n-УЛЛИ0120 УЛЛИ\n-ДОФ/201213)\n");
 				dal.SendTelegram(t);
 				Assert.True(t.ID > 0);
@@ -133,8 +128,7 @@ namespace Tests
 					queued.Parameters.AddWithValue("@id", t.ID);
 					Assert.Equal(1L, Convert.ToInt64(queued.ExecuteScalar()));
 				}
-			}
-			finally { Utils.Settings.ConnectionString = saved; }
+			});
 		}
 
 		// Job: when the server has dropped the store's connection (its wait_timeout, a restart), the BeginTransaction of
@@ -143,13 +137,8 @@ namespace Tests
 		[Fact]
 		public void ObrerenStoreUploadsAgainAfterTheServerDroppedItsConnection()
 		{
-			ZENDALORCoreTests.Host();
-			string saved = Utils.Settings.ConnectionString;
-			Utils.Settings.ConnectionString = aftnDb;
-			try
+			WithObrerenStore(dal =>
 			{
-				var dal = new DataAccessLayer_OBREREN();
-				Assert.True(dal.Open());
 				var connection = (MySqlConnection)typeof(DataAccessLayer_OBREREN).GetField("_connection", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dal);
 				Action drop = () =>
 				{
@@ -175,6 +164,20 @@ namespace Tests
 				drop();
 				Record.Exception(() => dal.ChangeTelegramProcessState(new List<Telegram> { stored }, TelegramProcessState.Ignored));
 				Assert.True(uploadFromAnotherThread().ID > 0);
+			});
+		}
+
+		// Opens DataAccessLayer_OBREREN on aftn_db, through the connection setting it reads, for the job given.
+		static void WithObrerenStore(Action<DataAccessLayer_OBREREN> job)
+		{
+			ZENDALORCoreTests.Host();
+			string saved = Utils.Settings.ConnectionString;
+			Utils.Settings.ConnectionString = aftnDb;
+			try
+			{
+				var dal = new DataAccessLayer_OBREREN();
+				Assert.True(dal.Open());
+				job(dal);
 			}
 			finally { Utils.Settings.ConnectionString = saved; }
 		}
